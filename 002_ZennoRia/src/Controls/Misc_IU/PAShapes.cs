@@ -1,0 +1,29 @@
+using ZennoRia.Controls.Misc_IU;
+using ZennoRia.PA;
+using MiraRa;
+using MiraRa.Gizmos;
+using MathNet.Numerics.LinearAlgebra.Double;
+using MathNet.Numerics.LinearAlgebra.Generic;
+using System.Windows.Forms;
+
+namespace ZennoRia.Controls.Misc_IU
+{
+    /// <summary>
+    /// Implicit values 0 to 4 follow declaration order, and None is last, so it is not the default
+    /// value.
+    /// </summary>
+    public enum TargetAnchorCorners
+    {
+        TL,
+        TR,
+        BR,
+        BL,
+        None
+    }
+
+    public enum TargetAnchorTypes
+    {
+        SDH,
+        Notch
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace ZennoRia.Modules.Visualizations
+{
+    public class FermatHelperX
+    {
+        /// <summary>
+        /// Value type, so assignments and method arguments receive copies.
+        /// </summary>
+        public struct CPoint
+        {
+            public Double X;
+            public Double Y;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+namespace MiraRa  {
+    /// <summary>
+    /// Correction values whose exit delta and deflection change sign with WedgeFlip.
+    /// </summary>
+    public class BeamCorrection {
+
+      public float WedgeVelocity;
+      public float PieceVelocityCorrectionFactor = 1;
+
+      private double _ExitDelta;
+      public double ExitDelta {
+        // Stored unsigned; with WedgeFlip = -1 a stored 2.5 reads back as -2.5.
+        get {
+          return _ExitDelta * WedgeFlip;
+        }
+        set {
+          _ExitDelta = value;
+        }
+      }
+
+      private double _ExitDeflection;
+      public double ExitDeflection {
+        get {
+          return _ExitDeflection * WedgeFlip;
+        }
+        set {
+          _ExitDeflection = value;
+        }
+      }
+
+      public int WedgeFlip = 1;
+
+      /// <summary>
+      /// PieceVelocityCorrectionFactor defaults to 0 here, not to the field initializer's 1.
+      /// </summary>
+      public BeamCorrection(double ExitDelta = 0, double ExitDeflection = 0, float WedgeVelocity = 0, float PieceVelocityCorrectionFactor = 0) {
+        this._ExitDelta = ExitDelta;
+        this._ExitDeflection = ExitDeflection;
+        this.WedgeVelocity = WedgeVelocity;
+        this.PieceVelocityCorrectionFactor = PieceVelocityCorrectionFactor;
+      }
+
+    }
+}

@@ -1,0 +1,16 @@
+namespace MiraRa
+{
+    /// <summary>
+    /// Values are set explicitly. Renumbering changes the meaning of any value stored as an
+    /// integer.
+    /// </summary>
+    public enum BeamCropTypes
+    {
+        Skips = 0,
+        Distance=1,
+        Time=2,
+        DistanceFromWedge = 3,
+        TimeFromWedge=4,
+        Signal = 5
+    }
+}

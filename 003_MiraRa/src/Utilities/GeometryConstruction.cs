@@ -1,0 +1,12 @@
+namespace MiraRa.Utilities
+{
+    /// <summary>
+    /// Holds no state or behaviour.
+    /// </summary>
+    class GeometryConstruction
+    {
+        public GeometryConstruction()
+        {
+        }
+    }
+}
