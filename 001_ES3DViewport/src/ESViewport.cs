@@ -16,6 +16,7 @@ using System.Diagnostics;
 
 using SYTAREX.UI;
 using MiraRa;
+using MiraRa.Primitives;
 
 using EyeEntities = devDept.Eyeshot.Entities;
 
@@ -941,6 +942,14 @@ namespace ES3DViewport
         #region Import & Export Functions ***********************************************************
         public void ImportAutodesk(esgLayers Layers, string FileName)
         {
+            // The 3D control in this build reads no file, so a DXF file goes to the drawing's own
+            // reader, which asks for the units itself.
+            if (System.IO.Path.GetExtension(FileName).Equals(".dxf", StringComparison.OrdinalIgnoreCase))
+            {
+                new DXF().ImportDXF(GetLayer(Layers, 0), FileName);
+                return;
+            }
+
             double conversion = 1.0;
 
             using (frmImportAutodesk form = new frmImportAutodesk())

@@ -21,3 +21,4 @@ using System.Runtime.InteropServices;
 
 [assembly: CLSCompliant(false)]
 [assembly: ComVisible(false)]
+[assembly: InternalsVisibleTo("Tests")]

@@ -13,7 +13,6 @@ using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Style;
-using SYTAREX.UI.Progress;
 using SYTAREX.UI.Graphite;
 
 namespace ZennoRia

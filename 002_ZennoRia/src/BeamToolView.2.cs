@@ -11,11 +11,10 @@ namespace ZennoRia {
 	using ES3DViewport;
 	using MiraRa;
 	using SYTAREX.Services;
-	using SYTAREX.Services.sytarexRegistry;
+	using static SYTAREX.Services.sytarexRegistry;
 	using SYTAREX.UI;
 	using SYTAREX.UI.Popups;
 	using SYTAREX.UI.Plastic;
-	using g = MiraRa.Utilities.Conversions;
 	using ZennoRia.UTObjects;
 
 	public partial class BeamToolView : UserControl, IMessageFilter {

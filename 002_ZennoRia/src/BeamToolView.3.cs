@@ -9,7 +9,6 @@ using System.Diagnostics;
 using MiraRa;
 using ZennoRia;
 using ZennoRia.PA;
-using SYTAREX.UI.SpecializedControls.ToolWindow;
 using ZennoRia.Defects;
 using ZennoRia.CalBlock;
 using ZennoRia.TOFD;
@@ -36,7 +35,7 @@ namespace ZennoRia
             // tag instead of the self-closing form. The other elements below do the same.
             xmlMaterial.InnerText = " ";
 
-            xmlMaterial.SetAttribute("Name", this.Document.SubjectPiece.MaterialName);
+            xmlMaterial.SetAttribute("Name", Document.SubjectPiece.MaterialName);
             // Velocities are scaled by 1000, e.g. 5.92 is written as 5920. Thickness is written
             // unscaled.
             xmlMaterial.SetAttribute("Compression", string.Format("{0}", Document.SubjectPiece.VelocityLong * 1000.0F));
@@ -326,12 +325,12 @@ namespace ZennoRia
             // The reflective set is rebuilt on every render. For a custom subject piece it stays
             // empty here and only gets the visible user layers, defects and overlays added below.
             Controller.ReflectiveGeometries = new esgLayer("");
-            if (this.Document.CurrentPiece is SubjectPiece)
+            if (Document.CurrentPiece is SubjectPiece)
             {
-                if (this.Document.PieceMode != PieceTypeEnum.Custom)
+                if (Document.PieceMode != PieceTypeEnum.Custom)
                 {
-                    Controller.ReflectiveGeometries = this.Document.CurrentPiece.ReflectiveGeometry();
-                    Controller.PieceGeometries = this.Document.CurrentPiece.ReflectiveGeometry();
+                    Controller.ReflectiveGeometries = Document.CurrentPiece.ReflectiveGeometry();
+                    Controller.PieceGeometries = Document.CurrentPiece.ReflectiveGeometry();
                 }
                 
                 if (Document.PieceMode == PieceTypeEnum.Custom)
@@ -343,9 +342,9 @@ namespace ZennoRia
                 }
 
             }
-            else if( this.Document.CurrentPiece is CalBlockPiece)
+            else if( Document.CurrentPiece is CalBlockPiece)
             {
-                Controller.ReflectiveGeometries = this.Document.CurrentPiece.ReflectiveGeometry();
+                Controller.ReflectiveGeometries = Document.CurrentPiece.ReflectiveGeometry();
             }
 
             // Hidden user layers are not ray traced.
@@ -390,13 +389,13 @@ namespace ZennoRia
             }
 
             layerPiece = new esgLayer("");
-            if (this.Document.CurrentPiece is SubjectPiece)
+            if (Document.CurrentPiece is SubjectPiece)
             {
-                if (this.Document.PieceMode != PieceTypeEnum.Custom) this.Document.CurrentPiece.RenderSideView(layerPiece);
+                if (Document.PieceMode != PieceTypeEnum.Custom) Document.CurrentPiece.RenderSideView(layerPiece);
             }
-            else if (this.Document.CurrentPiece is CalBlockPiece)
+            else if (Document.CurrentPiece is CalBlockPiece)
             {
-                this.Document.CurrentPiece.RenderSideView(layerPiece);
+                Document.CurrentPiece.RenderSideView(layerPiece);
             }
            
             TheCadSurface.Layers.SystemLayer.MoveGeometries(layerPiece);
@@ -424,25 +423,25 @@ namespace ZennoRia
             }
 
 
-            if (this.Document.CurrentPiece is SubjectPiece)
+            if (Document.CurrentPiece is SubjectPiece)
             {
 
 
                 // Defects and zone targets are drawn only on a subject piece, not on a calibration
                 // block.
                 layerDefects = new esgLayer("");
-                if (this.Document.Defects.Visible)
+                if (Document.Defects.Visible)
                 {
                     foreach (Defect D in Document.Defects)
-                        D.RenderSideView(layerDefects, this.Document.Defects.DimensionPositionVisible, this.Document.Defects.DimensionSizeVisible, this.Document.Defects.AnnotationVisible);
+                        D.RenderSideView(layerDefects, Document.Defects.DimensionPositionVisible, Document.Defects.DimensionSizeVisible, Document.Defects.AnnotationVisible);
                 }
                 TheCadSurface.Layers.SystemLayer.MoveGeometries(layerDefects);
 
 
                 layerTargets = new esgLayer("");
-                if (this.Document.ZonalCalBlock.ShowOnMainSurface)
+                if (Document.ZonalCalBlock.ShowOnMainSurface)
                 {
-                    List<ZoneTarget> targs = this.Document.ZonalCalBlock.AllTargets;
+                    List<ZoneTarget> targs = Document.ZonalCalBlock.AllTargets;
 
                     foreach (ZoneTarget T in targs)
                     {
@@ -454,11 +453,11 @@ namespace ZennoRia
                     // Dashed guides at plus and minus OverlapWidth run from the surface (y = 0)
                     // down to the back wall. For example, OverlapWidth 2 and thickness 20 give
                     // lines at x = -2 and x = 2 from y = 0 to y = -20.
-                    esgLine L1 = new esgLine(-this.Document.ZonalCalBlock.OverlapWidth,0, -this.Document.ZonalCalBlock.OverlapWidth, -this.Document.SubjectPiece.Thickness);
+                    esgLine L1 = new esgLine(-Document.ZonalCalBlock.OverlapWidth,0, -Document.ZonalCalBlock.OverlapWidth, -Document.SubjectPiece.Thickness);
                     L1.LineColor = Color.Gray;
                     L1.LineDashStyle = DashStyle.Dash;
                     TheCadSurface.Layers.SystemLayer.Add(L1);
-                    esgLine L2 = new esgLine(this.Document.ZonalCalBlock.OverlapWidth, 0, this.Document.ZonalCalBlock.OverlapWidth, -this.Document.SubjectPiece.Thickness);
+                    esgLine L2 = new esgLine(Document.ZonalCalBlock.OverlapWidth, 0, Document.ZonalCalBlock.OverlapWidth, -Document.SubjectPiece.Thickness);
                     L2.LineColor = Color.Gray;
                     L2.LineDashStyle = DashStyle.Dash;
                     TheCadSurface.Layers.SystemLayer.Add(L2);
@@ -570,7 +569,7 @@ namespace ZennoRia
                 Controller.ReflectiveGeometries = new esgLayer("");
                 if (Document.PieceMode != PieceTypeEnum.Custom)
                 {
-                    Controller.ReflectiveGeometries = this.Document.CurrentPiece.ReflectiveGeometry();
+                    Controller.ReflectiveGeometries = Document.CurrentPiece.ReflectiveGeometry();
                 }
                 
                 esgLayer layerProbe = new esgLayer("");
@@ -596,21 +595,21 @@ namespace ZennoRia
                 esgLayer layerPiece = new esgLayer("");
                 layerPiece.Name = "Piece";
 
-                if (this.Document.CurrentPiece is SubjectPiece)
+                if (Document.CurrentPiece is SubjectPiece)
                 {
-                    if (this.Document.PieceMode != PieceTypeEnum.Custom) this.Document.CurrentPiece.RenderTopView(layerPiece);
+                    if (Document.PieceMode != PieceTypeEnum.Custom) Document.CurrentPiece.RenderTopView(layerPiece);
 
                     layerDefects = new esgLayer("");
-                    if (this.Document.Defects.Visible)
+                    if (Document.Defects.Visible)
                     {
                         foreach (Defect D in Document.Defects)
-                            D.RenderTopView(layerDefects, this.Document.Defects.DimensionPositionVisible, this.Document.Defects.DimensionSizeVisible, this.Document.Defects.AnnotationVisible);
+                            D.RenderTopView(layerDefects, Document.Defects.DimensionPositionVisible, Document.Defects.DimensionSizeVisible, Document.Defects.AnnotationVisible);
                     }
 
                     layerTargets = new esgLayer("");
-                    if (this.Document.ZonalCalBlock.ShowOnMainSurface)
+                    if (Document.ZonalCalBlock.ShowOnMainSurface)
                     {
-                        List<ZoneTarget> targs = this.Document.ZonalCalBlock.AllTargets;
+                        List<ZoneTarget> targs = Document.ZonalCalBlock.AllTargets;
 
                         foreach (ZoneTarget T in targs)
                         {
@@ -618,9 +617,9 @@ namespace ZennoRia
                         }
                     }
                 }
-                else if (this.Document.CurrentPiece is CalBlockPiece)
+                else if (Document.CurrentPiece is CalBlockPiece)
                 {
-                    this.Document.CurrentPiece.RenderTopView(layerPiece);
+                    Document.CurrentPiece.RenderTopView(layerPiece);
                 }
 
                 // Piece, probes and defects are moved into the system layer in that order. Targets
@@ -642,7 +641,7 @@ namespace ZennoRia
         {
             Document.SubjectPiece.ReflectiveGeometry();
 
-            if (this.Document.CurrentPiece is SubjectPiece)
+            if (Document.CurrentPiece is SubjectPiece)
             {
             
 
@@ -651,16 +650,16 @@ namespace ZennoRia
 
                 // Custom pieces extrude along the normal. Built-in pieces extrude by their
                 // thickness.
-                if (this.Document.SubjectPiece.PieceMode == PieceTypeEnum.Custom) viewport3D.ExtrudeFromMode = ExtrudeFromModes.Normal;
+                if (Document.SubjectPiece.PieceMode == PieceTypeEnum.Custom) viewport3D.ExtrudeFromMode = ExtrudeFromModes.Normal;
                 else viewport3D.ExtrudeFromMode = ExtrudeFromModes.Thickness;
 
-                if (this.Document.SubjectPiece.PieceMode == PieceTypeEnum.Circumferential)
+                if (Document.SubjectPiece.PieceMode == PieceTypeEnum.Circumferential)
                 {
                     // A circumferential piece is revolved around the pipe centre, OD/2 below the
                     // surface, and its depth is the outer circumference. For example, OD 300 gives
                     // about 942.5.
-                    viewport3D.DefaultExtrudeDepth = this.Document.SubjectPiece.OD * Math.PI;
-                    esgPoint P = new esgPoint(0, -this.Document.SubjectPiece.OD / 2 );
+                    viewport3D.DefaultExtrudeDepth = Document.SubjectPiece.OD * Math.PI;
+                    esgPoint P = new esgPoint(0, -Document.SubjectPiece.OD / 2 );
                     viewport3D.SetupRevolve(P);
                 }
                 else
@@ -668,7 +667,7 @@ namespace ZennoRia
                     viewport3D.ClearRevolve();
                     // Other pieces extrude straight by their length, with any earlier revolve
                     // cleared.
-                    viewport3D.DefaultExtrudeDepth = this.Document.SubjectPiece.Length;
+                    viewport3D.DefaultExtrudeDepth = Document.SubjectPiece.Length;
                 }
 
 
@@ -679,7 +678,7 @@ namespace ZennoRia
 
                 viewport3D.RefreshView();
             }
-            else if (this.Document.CurrentPiece is CalBlockPiece)
+            else if (Document.CurrentPiece is CalBlockPiece)
             {
                 RenderSideView(TheCadCurface);
                 viewport3D.Clear();

@@ -12,21 +12,14 @@ using SYTAREX.UI.Popups;
 using MiraRa;
 using ZennoRia.Modules.Visualizations;
 using ES3DViewport;
-using ZennoRia.Modules.Geometries;
-using ZennoRia.Misc_Forms.Design;
 using ZennoRia.Misc_Forms;
-using ZennoRia.Core.Export;
 using System.Windows.Forms.VisualStyles;
 using System.Diagnostics;
 using ZennoRia.Modules.Reports;
-using ZennoRia.Misc_Forms.Licensing;
 using MiraRa.Utilities;
 using static ZennoRia.Controller;
-using MiraRa.Features;
-using ZennoRia.Misc_Forms.Core;
 using System.Runtime.InteropServices;
 using System.Runtime;
-using ZennoRia.Misc_Forms.ToolBox;
 using System.Drawing;
 using sytarexSoftLicense;
 
@@ -319,7 +312,7 @@ namespace ZennoRia
 
 		private void UpdatePieceParameters()
 		{
-			var piece = this.Document.SubjectPiece;
+			var piece = Document.SubjectPiece;
 
 			piece.ShowPieceThickness = ShowPieceDimensions;
 			piece.ShowIndexOffset = ShowPieceIndexOffset;
@@ -330,8 +323,8 @@ namespace ZennoRia
 		/// </summary>
 		private void LoadPieceParameters()
 		{
-			_showPieceDimensions = this.Document.SubjectPiece.ShowPieceThickness;
-			_showPieceIndexOffset = this.Document.SubjectPiece.ShowIndexOffset;
+			_showPieceDimensions = Document.SubjectPiece.ShowPieceThickness;
+			_showPieceIndexOffset = Document.SubjectPiece.ShowIndexOffset;
 		}
 
 		public void UpdateZonalCalBlockForm()
@@ -345,13 +338,13 @@ namespace ZennoRia
 
 		public void SetPieceMode(PieceTypeEnum PieceMode)
 		{
-			this.Document.SubjectPiece.PieceMode = PieceMode;
+			Document.SubjectPiece.PieceMode = PieceMode;
 			this.UpdatePieceMode();
 		}
 
 		internal void UpdatePieceMode()
 		{
-			var pieceMode = this.Document.SubjectPiece.PieceMode;
+			var pieceMode = Document.SubjectPiece.PieceMode;
 
 			if (pieceMode == PieceTypeEnum.Plate) { this.cmdPieceType.Image = Properties.Resources.PieceSimple; }
 			else if (pieceMode == PieceTypeEnum.Axial) { this.cmdPieceType.Image = Properties.Resources.PieceAxial; }
@@ -524,8 +517,8 @@ namespace ZennoRia
 			string ret = Common.FormatMeasurement(Length);
 			// -1 means "not given", so the piece's own velocities are used. Callers with a real
 			// velocity must never pass exactly -1.
-			if (VelocityShear == -1f) VelocityShear = this.Document.SubjectPiece.VelocityShear;
-			if (VelocityLong == -1f) VelocityLong = this.Document.SubjectPiece.VelocityLong;
+			if (VelocityShear == -1f) VelocityShear = Document.SubjectPiece.VelocityShear;
+			if (VelocityLong == -1f) VelocityLong = Document.SubjectPiece.VelocityLong;
 			// Times are path length divided by each velocity: a 6.4 length at a shear velocity of
 			// 3.2 shows "S:2.00µs". The division is in double, so a zero velocity prints as
 			// infinity instead of throwing.
@@ -559,11 +552,11 @@ namespace ZennoRia
 			try
 			{
 				Controller.StartRequestRender(requestor);
-				this.Document.Changed = true;
+				Document.Changed = true;
 				// The snapshot is taken for every geometry edit, even when the re-render below is
 				// skipped.
 				this.UndoSnapshot("Geometry " + Caption);
-				if (this.Document.DrawingSet.CurrentDrawing == null)
+				if (Document.DrawingSet.CurrentDrawing == null)
 				{
 					// Journaled Drawings are being rendered by the CadSurface Object
 					if (GeometryChanged)

@@ -24,11 +24,10 @@ using ZennoRia.Modules;
 using ZennoRia.Modules.HighTemp;
 using ZennoRia.Modules.Visualizations;
 
-using ZennoRia.Document;
+using static ZennoRia.Document;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.Base;
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.Probes;
 
 namespace ZennoRia
 {

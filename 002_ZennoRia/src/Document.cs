@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.Xml;
 using SYTAREX.Services;
 using ZennoRia.Defects;
-using SYTAREX.Services.Utility;
-using ZennoRia.OtherSolvers;
+using static SYTAREX.Services.Utility;
 using System.Diagnostics;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
 using ZennoRia.UTObjects.Traditional;
 using ZennoRia.PA;
 using ZennoRia.CalBlock;
-using SYTAREX.Services.Exceptions;
 using ZennoRia.TOFD;
 
 namespace ZennoRia
@@ -297,7 +295,7 @@ namespace ZennoRia
             Defects.Reset();
             ZonalSolverOptions = new ZonalSolverOptions();
             ZonalCalBlock = new ZonalCalBlock();
-            SubjectPiece = new SubjectPiece();
+            CurrentPiece = SubjectPiece = new SubjectPiece();
             CalBlock = new CalBlockPiece();
             PieceMode = PieceTypeEnum.Plate;
 

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using SYTAREX.Services;
-using SYTAREX.UI.Base;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;
 using MiraRa;

@@ -67,7 +67,7 @@ namespace ZennoRia
             Density = 7.8f;
 
         }
-        public MiraRa.VelocityModes VelocityMode = esgGraphics.VelocityModes.Long;
+        public MiraRa.VelocityModes VelocityMode = esgGraphics.VelocityModes.Longitudinal;
 
         #region Sloped Piece stuff 
         public float SlopeTopLeftOffset = 20;
@@ -2883,6 +2883,8 @@ namespace ZennoRia
 
             node.AddAttribute("MaterialName", MaterialName);
             node.AddAttribute("Velocity", VelocityLong);
+            // The ultrasound import plug-in reads the longitudinal velocity as Velocity2.
+            node.AddAttribute("Velocity2", VelocityLong);
             node.AddAttribute("VelocityShear", VelocityShear);
             node.AddAttribute("VelocityMode", (int)VelocityMode);
             

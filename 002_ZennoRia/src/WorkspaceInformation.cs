@@ -3,7 +3,6 @@ using ZennoRia.Modules.FocalLaw;
 using SYTAREX.Services;
 using SYTAREX.UI;
 using SYTAREX.UI.Misc;
-using SYTAREX.UI.Tabs;
 
 namespace ZennoRia
 {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZennoRia.Properties;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Plastic;

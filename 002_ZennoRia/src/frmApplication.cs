@@ -2,10 +2,9 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using SYTAREX.UI.WebUpdate;
-using SYTAREX.Services.Exceptions;
-using SYTAREX.Services.Utility;
+using static SYTAREX.Services.Utility;
 using SYTAREX.Services;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 using SYTAREX.UI;
 
 namespace ZennoRia

@@ -3,7 +3,6 @@ namespace ZennoRia
     using System;
     using System.Windows.Forms;
     using ZennoRia;
-    using ESVisualizer.ViewClasses;
     using SYTAREX.UI;
 
     public partial class frmPieceEditor : TransparentMoveForm

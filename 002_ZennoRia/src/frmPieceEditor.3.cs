@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using SYTAREX.ExtensionMethods;
 using SYTAREX.UI;
 
 namespace ZennoRia

@@ -3,10 +3,7 @@ using System.Windows.Forms;
 using MiraRa;
 using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
-using SYTAREX.UI.ES3D;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.ES;
-using SYTAREX.UI.Controls;
 using ZennoRia.Controls;
 
 namespace ZennoRia

@@ -5,6 +5,10 @@ namespace MiraRa
     /// </summary>
     public enum ArcDirections
     {
-        Clockwise = 1, CounterClockwise = -1
+        Clockwise = 1, CounterClockwise = -1,
+        // names used by callers
+        CCW = CounterClockwise, Right = Clockwise,
+        // no direction stored (older drawings)
+        dwNone = 0
     }
 }

@@ -11,6 +11,12 @@ namespace MiraRa
         Time=2,
         DistanceFromWedge = 3,
         TimeFromWedge=4,
-        Signal = 5
+        Signal = 5,
+        DistanceProbe = DistanceFromWedge,
+        TimeProbe = TimeFromWedge,
+        AT_DISTANCE = Distance, AT_TIME = Time, AT_SIGNAL = Signal,
+        NONE = 6,
+        AT_DISTANCE_UT_SKIP = 7,
+        AT_TIME_UT_SKIP = 8
     }
 }

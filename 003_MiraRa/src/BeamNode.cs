@@ -24,6 +24,14 @@ namespace MiraRa
 		public double Length = 0.0;
 		public float Velocity = 0.0F;
 		public double _reflectionCoefficient;
+		// False when the segment ending here was traced as a curved path (its time is then
+		// TotalTime2 and its angles and velocities the IncomingBeam* values).
+		public bool IncomingBeamIsStraightLine = true;
+		public double TotalTime2;
+		public double IncomingBeamStartAngle;
+		public double IncomingBeamEndAngle;
+		public double IncomingBeamStartVelocity;
+		public double IncomingBeamEndVelocity;
 
 		private double _dblAngleIntersect = 0.0;
 		private esgPoint _point;

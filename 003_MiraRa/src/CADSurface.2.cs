@@ -7,7 +7,6 @@ using System.Collections.Specialized;
 using System.Text.RegularExpressions;
 using System.IO;
 using MiraRa.Tools;
-using MiraRa.Forms;
 using System.Xml.Serialization;
 using Services = SYTAREX.Services;
 namespace MiraRa

@@ -2,13 +2,7 @@ using System;
 
 using System.Windows.Forms;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.Plastic.TubeMap;
-using SYTAREX.UI.Plastic.TubeMap.Tubes;
-using SYTAREX.UI.Plastic.TubeMap.TubeLinks;
 using System.Drawing;
-using ESVisualizer;
-using SYTAREX.UI.Plastic.ToolTip;
-using SYTAREX.UI.Services.Preferences;
 
 
 namespace MiraRa

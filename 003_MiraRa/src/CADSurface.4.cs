@@ -12,7 +12,6 @@ using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Services;
 using SYTAREX.Services;
 
-using ESVisualizer;
 
 
 namespace MiraRa
@@ -448,7 +447,7 @@ namespace MiraRa
             this.surface.ConstrainAngleTo = ((float)(0));
             this.surface.ConstrainDistance = false;
             this.surface.ConstrainDistanceTo = ((double)(0));
-            this.surface.CrosshairStyle = ESVisualizer.CrosshairStyles.Small;
+            this.surface.CrosshairStyle = MiraRa.CrosshairStyles.Small;
             this.surface.CurrentTool = MiraRa.esgTools.Arrow;
             this.surface.Cursor = System.Windows.Forms.Cursors.Default;
             this.surface.DefaultTool = MiraRa.esgTools.Arrow;
@@ -458,11 +457,11 @@ namespace MiraRa
             this.surface.Location = new System.Drawing.Point(0, 0);
             this.surface.MenuCommands = this.menuCommands;
             this.surface.MenuGeometries = this.menuGeometries;
-            this.surface.MouseWheelMode = ESVisualizer.MouseZoomModes.CenterMouse;
+            this.surface.MouseWheelMode = MiraRa.MouseZoomModes.CenterMouse;
             this.surface.Name = "surface";
             this.surface.OrthoTolerance = ((float)(45));
             this.surface.RetainTool = false;
-            this.surface.ScaleMode = ESVisualizer.ScaleUnits.Metric;
+            this.surface.ScaleMode = MiraRa.ScaleUnits.Metric;
             this.surface.SelectionBox = false;
             this.surface.ShowAlignmentMarker = false;
             this.surface.ShowAnnotations = true;
@@ -485,13 +484,13 @@ namespace MiraRa
             this.surface.TabStop = false;
             this.superTooltips.SetToolTipImage(this.surface, null);
             this.surface.ToolChanged += new System.EventHandler(this.surface_ToolChanged);
-            this.surface.SelectionChanged += new ESVisualizer.SimpleEventHandler(this.surface_SelectionChanged);
-            this.surface.Prompt += new ESVisualizer.StatusMessageArgs(this.surface_Prompt);
-            this.surface.PositionChanged += new ESVisualizer.StatusMessageArgs(this.surface_PositionChanged);
-            this.surface.GeometriesChanged += new ESVisualizer.GeometriesChangedArgs(this.surface_GeometriesChanged);
-            this.surface.GeometryDoubleClick += new ESVisualizer.GeometryDoubleClickDelegate(this.surface_GeometryDoubleClick);
-            this.surface.AngleConstraintChanged += new ESVisualizer.AngleConstraintChangedDelegate(this.surface_AngleConstraintChanged);
-            this.surface.DistanceConstraintChanged += new ESVisualizer.DistanceConstraintChangedDelegate(this.surface_DistanceConstraintChanged);
+            this.surface.SelectionChanged += new MiraRa.SimpleEventHandler(this.surface_SelectionChanged);
+            this.surface.Prompt += new MiraRa.StatusMessageArgs(this.surface_Prompt);
+            this.surface.PositionChanged += new MiraRa.StatusMessageArgs(this.surface_PositionChanged);
+            this.surface.GeometriesChanged += new MiraRa.GeometriesChangedArgs(this.surface_GeometriesChanged);
+            this.surface.GeometryDoubleClick += new MiraRa.GeometryDoubleClickDelegate(this.surface_GeometryDoubleClick);
+            this.surface.AngleConstraintChanged += new MiraRa.AngleConstraintChangedDelegate(this.surface_AngleConstraintChanged);
+            this.surface.DistanceConstraintChanged += new MiraRa.DistanceConstraintChangedDelegate(this.surface_DistanceConstraintChanged);
             this.surface.Click += new System.EventHandler(this.surface_Click);
             // 
             // promptCLI

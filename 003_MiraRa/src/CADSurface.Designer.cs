@@ -9,12 +9,8 @@ using System.IO.Compression;
 using MiraRa;
 using MiraRa.Controls;
 using MiraRa.Properties;
-using ESVisualizer;
 using SYTAREX.UI.Plastic;
-using SYTAREX.Services.Math;
 using SYTAREX.UI.Popups;
-using SYTAREX.UI.ExcelDataGrid;
-using SYTAREX.UI.CJK;
 
 namespace MiraRa
 {

@@ -5,9 +5,7 @@ using System.Drawing.Drawing2D; /*used for vector drawing*/
 using System.Windows.Forms; /* UserControl and other windowing functions*/
 using System.Xml; /* For XmlDocument classes*/
 using System.IO;
-using MiraRa.ClipperLib;
 using MiraRa.Tools;
-using MiraRa.Spline;
 
 namespace MiraRa
 {

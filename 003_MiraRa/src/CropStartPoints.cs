@@ -6,6 +6,8 @@ namespace MiraRa
     public enum CropStartPoints
     {
         Root =0,
-        FirstNode =1
+        FirstNode =1,
+        // the root node is the transducer, the first node the probe front face
+        TRANSDUCER = Root, BeamStartPoint = Root, ProbeFrontFace = FirstNode
     }
 }

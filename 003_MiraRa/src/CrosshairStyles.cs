@@ -6,6 +6,10 @@ namespace MiraRa
     public enum CrosshairStyles
     {
         Small =0,
-        Large =1
+        Large =1,
+        Simple = Small, Classical = Large,
+        None = 2,
+        // take the style of the owning control
+        Inherit = 3
     }
 }

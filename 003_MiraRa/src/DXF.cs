@@ -7,7 +7,6 @@ namespace MiraRa
 	using System.Windows.Forms;
 	using System.Collections;
 	using System.Collections.Generic;
-	using MiraRa.Utilities.DXF;
 
 	/// <summary>
 	/// Imports and exports DXF drawings.

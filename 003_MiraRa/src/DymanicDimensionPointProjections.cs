@@ -5,6 +5,7 @@ namespace MiraRa
     /// </summary>
     public enum DymanicDimensionPointProjections
     {
-        Absolute=0
+        Absolute=0,
+        OrginalLocation = 1
     }
 }

@@ -8,6 +8,7 @@ namespace MiraRa
         None =0,
         Depth=1,
         Projection=2,
-        HalfPath=3
+        HalfPath=3,
+        FocusNone = None
     }
 }

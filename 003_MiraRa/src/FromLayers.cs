@@ -6,6 +6,7 @@ namespace MiraRa
     public enum FromLayers
     {
         All = 0,
-        Current = 1
+        Current = 1,
+        AllLayers = All
     }
 }

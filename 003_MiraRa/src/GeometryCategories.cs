@@ -10,6 +10,14 @@ namespace MiraRa
     {
         None=0,
         Weld=1, 
-        Piece=2
+        Piece=2,
+        WeldBevel = Weld, Base = Piece, General = None,
+        AScanPath = 4,
+        ForegroundGeometry = 8,
+        GeometryComplex = 16,
+        Line = 32,
+        UTObjects = 64,
+        Custom = 128,
+        All = 255
     }
 }

@@ -6,7 +6,7 @@ namespace MiraRa
         /// Tolerances and alignment values are passed by ref, so the implementer can read and
         /// replace them.
         /// </summary>
-        void Align(ESVisualizer.esgPoint PointRef, double ExcludeBuffer, ref double XTolerance, ref double YTolerance, ref double XAlign, ref double YAlign);
+        void Align(MiraRa.esgPoint PointRef, double ExcludeBuffer, ref double XTolerance, ref double YTolerance, ref double XAlign, ref double YAlign);
     }
 
 }

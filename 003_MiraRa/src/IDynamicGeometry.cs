@@ -1,4 +1,3 @@
-using ESVisualizer;
 
 namespace MiraRa
 {

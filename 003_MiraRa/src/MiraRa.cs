@@ -9,6 +9,9 @@ namespace MiraRa
         Arrow,
         Pan,
         LinkInspector,
+        View,
+        Selection,
+        ZoomIn
     };
 
     /// <summary>
@@ -23,7 +26,8 @@ namespace MiraRa
         /// </summary>
         Start = 1,
         End = 2,
-        Both = 3
+        Both = 3,
+        StartAndEnd = Both, InfinitePositive = End, ExtendByDistance = End
     }
 
     /// <summary>
@@ -50,7 +54,8 @@ namespace MiraRa
     public enum NotchTypes
     {
         Flat,
-        V
+        V,
+        Straight = Flat
     }
 
     /// <summary>
@@ -70,7 +75,9 @@ namespace MiraRa
     public enum ScaleUnits
     {
         Metric,
-        Imperial
+        Imperial,
+        mm = Metric, Millimetres = Metric, Inch = Imperial, Inches = Imperial,
+        Pixels
     }
 
     /// <summary>
@@ -80,7 +87,9 @@ namespace MiraRa
     public enum TextScaleModes
     {
         World,
-        Screen
+        Screen,
+        // text grows and shrinks with the view, as world text does
+        Zoom = World
     }
 
     /// <summary>
@@ -89,7 +98,9 @@ namespace MiraRa
     public enum PointTypes
     {
         Vertex,
-        Arc
+        Arc,
+        Normal = Vertex, Line = Vertex, General = Vertex, CartesianStandard = Vertex, Entry = Vertex, UserInput = Vertex, TopBar = Vertex,
+        Bow = Arc, ArcCW = Arc, ArcLocus = Arc
     }
 
     /// <summary>
@@ -130,7 +141,8 @@ namespace MiraRa
         /// </summary>
         Normal = 0,
         Explode = 1,
-        ExplodeCopy = 2
+        ExplodeCopy = 2,
+        Add = Normal
     }
 
     /// <summary>
@@ -143,7 +155,10 @@ namespace MiraRa
 
         Shear = 1,
 
-        Compression = 2
+        Compression = 2,
+        COMPRESS = Compression, CompressionWave = Compression, RefractedCompress = Compression,
+        SHEAR = Shear, ShearWave = Shear, ReflectedShear = Shear, RefractedShear = Shear,
+        FlankRefractor = 4
     }
 
     /// <summary>
@@ -160,6 +175,11 @@ namespace MiraRa
         /// callers must compare against it directly.
         /// </summary>
         Both = 2,
+        Long = Longitudinal, Compression = Longitudinal, COMPRESSION = Longitudinal, Compress = Longitudinal, VL = Longitudinal,
+        SHEAR = Shear, TransverseOnly = Shear,
+        BOTH = Both, All = Both, Combined = Both,
+        Shear_Converted = 3,
+        CombinedCSR = 4
     };
 
     public delegate void StatusMessageArgs(string Message);
@@ -231,6 +251,9 @@ namespace MiraRa
         /// BR Placed at bottom right
         /// </summary>
         BR = 8,
+        TopLeft = TL, TopCenter = TC, Top = TC, TopRight = TR,
+        MiddleLeft = CL, CenterLeft = CL, MiddleCenter = CC, Middle = CC, Centered = CC, MiddleRight = CR, CenterRight = CR,
+        BottomLeft = BL, BottomCenter = BC, BottomRight = BR
     };
 
     /// <summary>
@@ -270,7 +293,11 @@ namespace MiraRa
         /// <summary>
         /// This member disables mouse-wheel zooming entirely.
         /// </summary>
-        None
+        None,
+        AnchoredDolly = CenterMouse, ScaleUponXY = CenterMouse,
+        // the wheel scrolls or pans the view instead of zooming
+        Scroll = 3,
+        Pan = 4
     }
 
     /// <summary>

@@ -2,11 +2,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Reflection.Emit;
 using MiraRa.Utilities;
-using ESVisualizer;
 
 namespace MiraRa
 {
-    public enum ExtrudeTransformMode { Sweep, ExtrudeAndTransform };
+    public enum ExtrudeTransformMode { Sweep, ExtrudeAndTransform, ExtrudeAroundLine = Sweep, ModelAndWorldAndOutline = ExtrudeAndTransform, Translate, Translate2D = Translate, AffectContour, Y };
     public delegate void GeometriesChanged2Args(
      object sender, string Caption, bool GeometryChanged, IEnumerable<esgGraphic> graphics);
     public interface IIsRaytraceGeometryProvider

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Xml;
 using SYTAREX.UI.Style;
-using ESVisualizer;
 
 namespace MiraRa
 {

@@ -96,5 +96,10 @@ namespace MiraRa
         {
             base.Draw(Surface, dc);
         }
+
+        // Scope the wave animation imports statically; it holds no members of its own.
+        public static class ESBeamPath2
+        {
+        }
     }
 }

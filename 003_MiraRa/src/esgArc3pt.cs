@@ -76,7 +76,7 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
             StartAngle = (float)esgMath.FixAngle( 360.0 - StartAngle );
 
             if( _Hilighted == true )
-                ((Graphics) dc ).DrawArc( esgGraphic.HilightPen , rect, (float)StartAngle, (float)SweepAngle );
+                ((Graphics) dc ).DrawArc( HilightPen , rect, (float)StartAngle, (float)SweepAngle );
             dc.DrawArc( GetDrawLineStyle( Surface ), rect, (float)StartAngle, (float)SweepAngle );
             if( FillStyle != null ) {
                 // Get the start and end points in view coordinates
@@ -491,7 +491,7 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
             // perpendicular, so a point off the bisector still only sets the bulge size. The side
             // of the chord decides the direction.
             _Height = esgMath.Distance( Cord.Center , point );
-            if( PointOnSide( point ) == esgLine.LineSides.Left)
+            if( PointOnSide( point ) == LineSides.Left)
                 ArcDirection = ArcDirections.Clockwise;
             else
                 ArcDirection = ArcDirections.CounterClockwise;

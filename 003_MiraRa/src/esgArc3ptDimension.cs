@@ -2,10 +2,8 @@ using System;
 using System.Xml;
 
 using SYTAREX;
-using SYTAREX.Data.DMO;
 using SYTAREX.Services;
 using SYTAREX.UI.Dialogs;
-using ESVisualizer;
 
 using System.Windows.Forms;
 using System.Drawing;
@@ -170,7 +168,7 @@ namespace MiraRa
 					// Height is the distance from the chord center, and which side of the chord
 					// the point lies on sets the arc direction.
 					Height = esgMath.Distance(Center, point);
-					if (PointOnSide(point) == LineMath.LinePointSide.lpsLeft)
+					if (PointOnSide(point) == LineSides.Left)
 						ArcDirection = ArcDirections.Clockwise;
 					else
 						ArcDirection = ArcDirections.CounterClockwise;

@@ -1,10 +1,8 @@
 using System.Xml;
 
 using SYTAREX;
-using SYTAREX.Data.DMO;
 using SYTAREX.Services;
 using SYTAREX.UI.Dialogs;
-using ESVisualizer;
 
 using System.Windows.Forms;
 using System.Drawing;

@@ -1,5 +1,4 @@
 using System;
-using esGeometry;
 
 using System.Drawing;
 using System.Drawing.Drawing2D;

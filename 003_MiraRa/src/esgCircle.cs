@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using esGeometry;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Text;

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Drawing;
 using SYTAREX;
 using System.Windows.Forms;
-using VisualizationServer.Geometry;
 
 namespace MiraRa
 {

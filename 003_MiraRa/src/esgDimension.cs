@@ -500,7 +500,7 @@ namespace MiraRa
             _TextOnBar = Node.GetAttributeBool("TextOnBar", true);
             // Enum.Parse throws on an unknown name, so the saved value must be one of the
             // TextPositions names.
-            _TextPosition = (TextPositions)Enum.Parse(typeof(TextPositions), Node.GetAttribute("TextPosition", "Parallel"));
+            _TextPosition = (TextPositions)Enum.Parse(typeof(TextPositions), Node.GetAttributeString("TextPosition", "Parallel"));
             LegendID = Node.GetAttribute("LegendID");
             _HideEndHandle = Node.GetAttributeBool("HideEndHandle", false);
             _HideStartHandle = Node.GetAttributeBool("HideStartHandle", false);

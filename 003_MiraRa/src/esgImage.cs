@@ -17,7 +17,7 @@ namespace MiraRa
     public class esgImage : esgRectangle
     {
 
-        public MiraRa.Geometry.CompressedImage Image = new Geometry.CompressedImage();
+        public SYTAREX.UI.Misc.CompressedImage Image = new SYTAREX.UI.Misc.CompressedImage();
         public float Alpha = (float)0.0;
         public esgPolygon CropPolygon;
         public esgImage() : base()
@@ -84,7 +84,7 @@ namespace MiraRa
                 {
                     return false;
                 }
-                Image.LoadFromFile(FileDialog.FileName);
+                Image.FileLoad(FileDialog.FileName);
                 if (this.Image == null)
                     return false;
                 else
@@ -275,7 +275,7 @@ namespace MiraRa
         }
         public void LoadImage(string FileName)
         {
-            Image.LoadFromFile(FileName);
+            Image.FileLoad(FileName);
         }
 
         public void LoadImage(Image Image)

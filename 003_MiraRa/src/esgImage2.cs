@@ -3,9 +3,10 @@ using System.Xml;
 using System.Drawing;
 using SYTAREX;
 using SYTAREX.Services;
-using MiraRa.Geometry;
+using SYTAREX.UI.Misc;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using System.Collections.Generic;
 
 namespace MiraRa
 {
@@ -17,6 +18,19 @@ namespace MiraRa
     {
         public CompressedImage Image = new CompressedImage();
         public float Alpha;
+        // World outline the picture is clipped to, and further clips combined with it.
+        protected internal esgPolygon _clipPath;
+        public List<ClipObject> _clipObjects = new List<ClipObject>();
+        // When set, the picture spans (0,0)-(Width,Height) mapped by _overrideTransform and then
+        // _overrideBackBottomTrans, instead of the rectangle's own placement.
+        protected Matrix2 _overrideTransform;
+        protected Matrix2 _overrideBackBottomTrans;
+
+        public esgPolygon ClipPath
+        {
+            get { return _clipPath; }
+            set { _clipPath = value; }
+        }
         public esgImage2()
         {
             CanRayTrace = false;
@@ -32,6 +46,24 @@ namespace MiraRa
         }
         public esgImage2(esgPoint Start, esgPoint End, Image Image = null)
             : base(Start, End)
+        {
+            CanRayTrace = false;
+            if (Image != null)
+            {
+                this.LoadImage(Image);
+            }
+        }
+        public esgImage2(esgPoint Start, esgPoint End, double Height, Image Image)
+            : base(Start, End, Height)
+        {
+            CanRayTrace = false;
+            if (Image != null)
+            {
+                this.LoadImage(Image);
+            }
+        }
+        public esgImage2(double StartX, double StartY, double EndX, double EndY, double Height, Image Image)
+            : base(StartX, StartY, EndX, EndY, Height)
         {
             CanRayTrace = false;
             if (Image != null)
@@ -78,10 +110,21 @@ namespace MiraRa
             base.Copy(Source);
             this.Image = Source.Image.Clone();
             Alpha = Source.Alpha;
+            _clipPath = Source._clipPath;
+            _clipObjects = new List<ClipObject>(Source._clipObjects);
+            _overrideTransform = Source._overrideTransform;
+            _overrideBackBottomTrans = Source._overrideBackBottomTrans;
+        }
+
+        // Moves the picture so its top left corner sits on point.
+        public void MoveHandleTo(RenderSurface Surface, esgPoint point, ParentOffsetModes Mode)
+        {
+            esgPoint topLeft = TopLeft;
+            Move(point.X - topLeft.X, point.Y - topLeft.Y, Surface);
         }
         public void LoadImage(string FileName)
         {
-            Image.LoadFromFile(FileName);
+            Image.FileLoad(FileName);
         }
         public void LoadImage(Image Image)
         {
@@ -116,7 +159,7 @@ namespace MiraRa
                 OpenDlg.Filter = "All Supported|*.jpg;*.gif;*.bmp;*.png|JPEG (*.jpg)|*.jpg|GIF (*.gif)|*.gif|BMP (*.bmp)|*.bmp|PNG (*.png)|*.png";
                 if (OpenDlg.ShowDialog(Parent) != System.Windows.Forms.DialogResult.Cancel)
                 {
-                    Image.LoadFromFile(OpenDlg.FileName);
+                    Image.FileLoad(OpenDlg.FileName);
                     // Image is the CompressedImage holder and is not null here. A load failure
                     // shows up as an exception, which the catch turns into false.
                     if (Image == null)
@@ -156,6 +199,16 @@ namespace MiraRa
             if (bmp == null)
             {
                 base.Draw(Surface, dc);
+                return;
+            }
+
+            Region oldClip = dc.Clip;
+            Region clip = BuildClip(Surface);
+            if (clip != null) dc.SetClip(clip, CombineMode.Intersect);
+            if (_overrideTransform != null)
+            {
+                DrawPlaced(Surface, dc, bmp);
+                dc.Clip = oldClip;
                 return;
             }
 
@@ -202,7 +255,105 @@ namespace MiraRa
             // The saved transform is restored so later shapes are not drawn in this rotated frame.
             dc.Transform = orig;
             //-----------------------------------
+            dc.Clip = oldClip;
+        }
 
+        private esgPoint PlacedToWorld(double x, double y)
+        {
+            esgPoint p = new esgPoint(x, y);
+            p.Transform(_overrideTransform);
+            if (_overrideBackBottomTrans != null) p.Transform(_overrideBackBottomTrans);
+            return p;
+        }
+
+        // Draws the picture into the parallelogram given by the override transforms.
+        private void DrawPlaced(RenderSurface Surface, Graphics dc, Image bmp)
+        {
+            PointF[] corners = {
+                Surface.TransWorldToView(PlacedToWorld(0, _Height)),
+                Surface.TransWorldToView(PlacedToWorld(Width, _Height)),
+                Surface.TransWorldToView(PlacedToWorld(0, 0)) };
+            ImageAttributes imgAttr = new ImageAttributes();
+            float opacity = 1 - Alpha;
+            if (opacity < 1 && opacity >= 0)
+            {
+                ColorMatrix clrMat = new ColorMatrix();
+                clrMat.Matrix33 = opacity;
+                imgAttr.SetColorMatrix(clrMat);
+            }
+            dc.DrawImage(bmp, corners, new RectangleF(0, 0, bmp.Width, bmp.Height), GraphicsUnit.Pixel, imgAttr);
+        }
+
+        // View-space clip from ClipPath and the clip objects; null when there is none.
+        private Region BuildClip(RenderSurface Surface)
+        {
+            Region clip = null;
+            if (_clipPath != null && _clipPath.Points.Count > 2)
+            {
+                PointF[] pts = new PointF[_clipPath.Points.Count];
+                for (int i = 0; i < pts.Length; i++)
+                {
+                    esgPoint p = _clipPath.Points[i];
+                    if (_overrideTransform != null) p = PlacedToWorld(p.X, p.Y);
+                    pts[i] = Surface.TransWorldToView(p);
+                }
+                GraphicsPath path = new GraphicsPath();
+                path.AddPolygon(pts);
+                clip = new Region(path);
+            }
+            foreach (ClipObject co in _clipObjects)
+            {
+                GraphicsPath path = co.clipPath != null ? ViewPath(Surface, co.clipPath) : ClipObjectPath(Surface, co.clipObject);
+                if (path == null) continue;
+                if (clip == null)
+                {
+                    clip = new Region();
+                    if (co.combineMode == CombineMode.Union || co.combineMode == CombineMode.Xor) clip.MakeEmpty();
+                }
+                switch (co.combineMode)
+                {
+                    case CombineMode.Union: clip.Union(path); break;
+                    case CombineMode.Exclude: clip.Exclude(path); break;
+                    case CombineMode.Complement: clip.Complement(path); break;
+                    case CombineMode.Xor: clip.Xor(path); break;
+                    case CombineMode.Replace: clip = new Region(path); break;
+                    default: clip.Intersect(path); break;
+                }
+            }
+            return clip;
+        }
+
+        // A world-coordinate path moved into view coordinates.
+        private static GraphicsPath ViewPath(RenderSurface Surface, GraphicsPath world)
+        {
+            if (world.PointCount == 0) return null;
+            PointF[] pts = world.PathPoints;
+            for (int i = 0; i < pts.Length; i++) pts[i] = Surface.TransWorldToView(pts[i]);
+            return new GraphicsPath(pts, world.PathTypes);
+        }
+
+        private static GraphicsPath ClipObjectPath(RenderSurface Surface, esgGraphic g)
+        {
+            if (g == null) return null;
+            GraphicsPath path = new GraphicsPath();
+            if (g is esgPolyline)
+            {
+                if (((esgPolyline)g).Points.Count < 3) return null;
+                path.AddPolygon(((esgPolyline)g).DrawPath(Surface));
+                return path;
+            }
+            esgRegion r = g.MBR();
+            if (r.IsEmpty) return null;
+            PointF a = Surface.TransWorldToView(r.TopLeft), b = Surface.TransWorldToView(r.BottomRight);
+            RectangleF rect = RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+            if (g is esgCircle || g is esgEllipse) path.AddEllipse(rect);
+            else if (g is esgRectangle2)
+            {
+                esgRectangle2 r2 = (esgRectangle2)g;
+                path.AddPolygon(new PointF[] { Surface.TransWorldToView(r2.TopLeft), Surface.TransWorldToView(r2.TopRight), Surface.TransWorldToView(r2.BottomRight), Surface.TransWorldToView(r2.BottomLeft) });
+            }
+            else path.AddRectangle(rect);
+            return path;
         }
 
         protected internal override void CreateInteractiveRegion(RenderSurface Surface)
@@ -223,5 +374,11 @@ namespace MiraRa
             return base.IsGeometryDuplicate(Compare);
         }
 
+    }
+
+    // How a preview position relates to the parent's offset; None places in world coordinates.
+    public enum ParentOffsetModes
+    {
+        None
     }
 }

@@ -132,6 +132,23 @@ namespace MiraRa
             this.ValidatePoints();
         }
 
+        // A copy of Line (points and settings), so the copy can change without moving Line.
+        public esgLine(esgLine Line)
+        {
+            this.CanRayTrace = CanRaytrace;
+            base.Copy(Line);
+            this.Start = Line.Start;
+            this.End = Line.End;
+            this.Weight = Line.Weight;
+            this.SetUpABC();
+        }
+
+        // A line from Start running Length at Angle (degrees).
+        public esgLine(esgPoint Start, double Length, double Angle, GeometryCategories Category = GeometryCategories.None)
+            : this(Start, Start.Project(Length, Angle, PointTypes.Vertex), Category)
+        {
+        }
+
         /// <summary>
         /// Initializes a new instance of the <see cref="esgLine"/> class.
         /// </summary>
@@ -1451,7 +1468,7 @@ namespace MiraRa
         /// <summary>
         /// Sets up A, B, C.
         /// </summary>
-        protected void SetUpABC()
+        protected internal void SetUpABC()
         {
             // Line is Ax+By=C
             m_A = this.End.Y - this.Start.Y;

@@ -373,6 +373,23 @@ namespace MiraRa
         }
 
         /// <summary>
+        /// The 1-based handle whose point lies within a few pixels of World on the surface, or 0
+        /// when none does.
+        /// </summary>
+        public int PointOnHandle(esgPoint World, RenderSurface Surface)
+        {
+            const float HandlePixels = 6f;
+            PointF view = Surface.TransWorldToView(World);
+            for (int i = 0; i < Points.Count; i++)
+            {
+                PointF p = Surface.TransWorldToView(Points[i]);
+                if (Math.Abs(p.X - view.X) <= HandlePixels && Math.Abs(p.Y - view.Y) <= HandlePixels)
+                    return i + 1;
+            }
+            return 0;
+        }
+
+        /// <summary>
         /// Handle numbers start at 1. Handle 1 refers to the second point and any other handle to
         /// the point before it, giving the ortho reference for a drag.
         /// </summary>

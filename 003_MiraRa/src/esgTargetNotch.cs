@@ -327,11 +327,11 @@ namespace MiraRa
         public override void XMLNodeSave(XmlElement Node)
         {
             base.XMLNodeSave(Node);
-            SYTAREX.Services.XMLExtensions.AddAttribute(Node, "OrientationLock", (int)_orientationLock);
-            SYTAREX.Services.XMLExtensions.AddAttribute(Node, "NotchType", (int)_notchType);
-            SYTAREX.Services.XMLExtensions.AddAttribute(Node, "NotchAngle", _notchAngle);
-            SYTAREX.Services.XMLExtensions.AddAttribute(Node, "Radiused", _radiused);
-            SYTAREX.Services.XMLExtensions.AddAttribute(Node, "ZLength", _zLength);
+            SYTAREX.Services.sytarexXML.AddAttribute(Node, "OrientationLock", (int)_orientationLock);
+            SYTAREX.Services.sytarexXML.AddAttribute(Node, "NotchType", (int)_notchType);
+            SYTAREX.Services.sytarexXML.AddAttribute(Node, "NotchAngle", _notchAngle);
+            SYTAREX.Services.sytarexXML.AddAttribute(Node, "Radiused", _radiused);
+            SYTAREX.Services.sytarexXML.AddAttribute(Node, "ZLength", _zLength);
         }
 
         public override void XMLNodeLoad(XmlElement Node)

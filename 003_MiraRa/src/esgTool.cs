@@ -11,6 +11,8 @@ namespace MiraRa
         protected bool _blnComplete;
         protected bool _blnLeftMouseDown;
         protected internal RenderSurface Surface;
+        // CLI parameter names of the first and second point prompts
+        protected const string PointStart = "PointStart", PointEnd = "PointEnd";
 
         public abstract void Stop();
         public abstract esgPoint LastPoint();
@@ -225,6 +227,12 @@ namespace MiraRa
 
         protected virtual void ProcessToolClick(ToolEventArgs e)
         {
+        }
+
+        // Draws the whole shape from one typed command; true when the command made it.
+        protected virtual bool ProcessDrawCommand(string Command, bool Cancel = false)
+        {
+            return false;
         }
 
         protected void Finalize(bool Cancel = false)

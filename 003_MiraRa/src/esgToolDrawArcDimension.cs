@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using SYTAREX;
-using SYTAREX.Data.DMO;
-using SYTAREX.Data.DMLL;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 

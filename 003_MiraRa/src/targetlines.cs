@@ -814,8 +814,8 @@ namespace MiraRa
 				line = new esgLine(xT2, top, xT2, bottom);
 
 				esgEllipse ell2 = new esgEllipse(xT1, top, xT2 + xAdd, bottom);
-				esgPoint int1 = null;
-				esgPoint int2 = null;
+				esgPoint int1 = esgPoint.EmptyPoint;
+				esgPoint int2 = esgPoint.EmptyPoint;
 				ell2.Intersect(line, ref int1, ref int2);
 
 				double sAng = ell2.Center.Angle(int1);

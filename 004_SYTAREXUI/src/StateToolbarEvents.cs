@@ -14,3 +14,19 @@ namespace SYTAREX.UI
     public delegate void StateBarChangeEventHandler(object sender, StateBarChangeEventArgs e);
     #endregion
 }
+
+namespace SYTAREX.UI
+{
+    public class StateBarChangeEventArgs : System.EventArgs
+    {
+        public string CurrentState;
+        public SYTAREX.UI.StateMachine.StateItem NewState;
+        public string Verb;
+        public string TransitionType;
+        public bool Cancel;
+    }
+
+    public class StateBarTransitionAddEventArgs : System.EventArgs
+    {
+    }
+}

@@ -170,17 +170,16 @@ namespace UltravisionImport
 			OpenFileForm.OpenDialog.Filter = "ZennoRia Workspace Files(*.ebwk)|*.ebwk";
 
 			string ResultFilename = OpenFileForm.ShowDialog();
-			// When the dialog is cancelled the result is expected to be empty. GetDirectoryName of
-			// an empty string throws before the length check below, and it is stored before that
-			// check.
-			workspace_directory_location = Path.GetDirectoryName(ResultFilename);
-			Application.UserAppDataRegistry.SetValue("LastWorkspaceFolder", workspace_directory_location);
 			OpenFileForm.Dispose();
 
+			// A cancelled dialog gives an empty name, which GetDirectoryName would throw on.
 			if (ResultFilename.Length == 0)
 			{
 				return;
 			}
+
+			workspace_directory_location = Path.GetDirectoryName(ResultFilename);
+			Application.UserAppDataRegistry.SetValue("LastWorkspaceFolder", workspace_directory_location);
 
 			//
 			// Import Workspace

@@ -7,8 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ZennoRia.UTObjects.Traditional;
 using ZennoRia.PA;
-using ESVisualizer;
-using ZennoRia.Modules.Geometry;
 using MiraRa;
 using ZennoRia.Modules.AScan;
 using MathNet.Numerics;

@@ -212,7 +212,7 @@ namespace ZennoRia.AScan
 			this.chkShowSpread.TabIndex = 10;
 			this.chkShowSpread.Text = "$1800 Show Spread";
 			this.tooltipProvider.SetToolTip(this.chkShowSpread, "$1783");
-			this.tooltipProvider.SetToolTipImage(this.chkShowSpread, resources.GetObject("chkShowSpread.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.chkShowSpread, (System.Drawing.Bitmap)resources.GetObject("chkShowSpread.ToolTipImage"));
 			this.chkShowSpread.Changed += new System.EventHandler(this.chkShowSpread_CheckedChanged);
 			// 
 			// spinSpreadWidth
@@ -243,7 +243,7 @@ namespace ZennoRia.AScan
 			this.spinSpreadWidth.Text = "$1798 Spread Width";
 			this.spinSpreadWidth.TicSpace = 0F;
 			this.tooltipProvider.SetToolTip(this.spinSpreadWidth, "$1782");
-			this.tooltipProvider.SetToolTipImage(this.spinSpreadWidth, resources.GetObject("spinSpreadWidth.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.spinSpreadWidth, (System.Drawing.Bitmap)resources.GetObject("spinSpreadWidth.ToolTipImage"));
 			this.spinSpreadWidth.UnitLabel = "mm";
 			this.spinSpreadWidth.UnitMode = SYTAREX.UI.UnitModes.Default;
 			this.spinSpreadWidth.UnitSystem = SYTAREX.UI.UnitsSystem.Imperial;
@@ -299,7 +299,7 @@ namespace ZennoRia.AScan
 			this.spinSpreadDensity.Text = "$1796 Spread Density";
 			this.spinSpreadDensity.TicSpace = 0F;
 			this.tooltipProvider.SetToolTip(this.spinSpreadDensity, "$1780");
-			this.tooltipProvider.SetToolTipImage(this.spinSpreadDensity, resources.GetObject("spinSpreadDensity.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.spinSpreadDensity, (System.Drawing.Bitmap)resources.GetObject("spinSpreadDensity.ToolTipImage"));
 			this.spinSpreadDensity.UnitLabel = "";
 			this.spinSpreadDensity.UnitMode = SYTAREX.UI.UnitModes.Default;
 			this.spinSpreadDensity.UnitSystem = SYTAREX.UI.UnitsSystem.Imperial;
@@ -335,7 +335,7 @@ namespace ZennoRia.AScan
 			this.spinMaterialAttenuationPercent.Text = "$1803 Percent";
 			this.spinMaterialAttenuationPercent.TicSpace = 0F;
 			this.tooltipProvider.SetToolTip(this.spinMaterialAttenuationPercent, "$1786");
-			this.tooltipProvider.SetToolTipImage(this.spinMaterialAttenuationPercent, resources.GetObject("spinMaterialAttenuationPercent.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.spinMaterialAttenuationPercent, (System.Drawing.Bitmap)resources.GetObject("spinMaterialAttenuationPercent.ToolTipImage"));
 			this.spinMaterialAttenuationPercent.UnitLabel = "%";
 			this.spinMaterialAttenuationPercent.UnitMode = SYTAREX.UI.UnitModes.Default;
 			this.spinMaterialAttenuationPercent.UnitSystem = SYTAREX.UI.UnitsSystem.Imperial;
@@ -360,7 +360,7 @@ namespace ZennoRia.AScan
 			this.chkMaterialAttenuation.TabIndex = 4;
 			this.chkMaterialAttenuation.Text = "$1802 Apply Material Attenuation";
 			this.tooltipProvider.SetToolTip(this.chkMaterialAttenuation, "$1785");
-			this.tooltipProvider.SetToolTipImage(this.chkMaterialAttenuation, resources.GetObject("chkMaterialAttenuation.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.chkMaterialAttenuation, (System.Drawing.Bitmap)resources.GetObject("chkMaterialAttenuation.ToolTipImage"));
 			this.chkMaterialAttenuation.Changed += new System.EventHandler(this.chkMaterialAttenuation_CheckedChanged);
 			// 
 			// valGrass
@@ -391,7 +391,7 @@ namespace ZennoRia.AScan
 			this.valGrass.Text = "$1791 Noise";
 			this.valGrass.TicSpace = 0F;
 			this.tooltipProvider.SetToolTip(this.valGrass, "$1774");
-			this.tooltipProvider.SetToolTipImage(this.valGrass, resources.GetObject("valGrass.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.valGrass, (System.Drawing.Bitmap)resources.GetObject("valGrass.ToolTipImage"));
 			this.valGrass.UnitLabel = "";
 			this.valGrass.UnitMode = SYTAREX.UI.UnitModes.Position;
 			this.valGrass.UnitSystem = SYTAREX.UI.UnitsSystem.Imperial;
@@ -493,7 +493,7 @@ namespace ZennoRia.AScan
 			this.spinNumberOfRings.Text = "$1795 Rings";
 			this.spinNumberOfRings.TicSpace = 0F;
 			this.tooltipProvider.SetToolTip(this.spinNumberOfRings, "$1779");
-			this.tooltipProvider.SetToolTipImage(this.spinNumberOfRings, resources.GetObject("spinNumberOfRings.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.spinNumberOfRings, (System.Drawing.Bitmap)resources.GetObject("spinNumberOfRings.ToolTipImage"));
 			this.spinNumberOfRings.UnitLabel = "";
 			this.spinNumberOfRings.UnitMode = SYTAREX.UI.UnitModes.Default;
 			this.spinNumberOfRings.UnitSystem = SYTAREX.UI.UnitsSystem.Imperial;
@@ -529,7 +529,7 @@ namespace ZennoRia.AScan
 			this.spinPulseWidth.Text = "$1794 Pulse Width";
 			this.spinPulseWidth.TicSpace = 0F;
 			this.tooltipProvider.SetToolTip(this.spinPulseWidth, "$1778");
-			this.tooltipProvider.SetToolTipImage(this.spinPulseWidth, resources.GetObject("spinPulseWidth.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.spinPulseWidth, (System.Drawing.Bitmap)resources.GetObject("spinPulseWidth.ToolTipImage"));
 			this.spinPulseWidth.UnitLabel = "ns";
 			this.spinPulseWidth.UnitMode = SYTAREX.UI.UnitModes.Default;
 			this.spinPulseWidth.UnitSystem = SYTAREX.UI.UnitsSystem.Imperial;
@@ -805,7 +805,7 @@ namespace ZennoRia.AScan
 			this.spinZeroOffset.Text = "$1792 Zero Offset";
 			this.spinZeroOffset.TicSpace = 0F;
 			this.tooltipProvider.SetToolTip(this.spinZeroOffset, "$1775");
-			this.tooltipProvider.SetToolTipImage(this.spinZeroOffset, resources.GetObject("spinZeroOffset.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.spinZeroOffset, (System.Drawing.Bitmap)resources.GetObject("spinZeroOffset.ToolTipImage"));
 			this.spinZeroOffset.UnitLabel = "µs";
 			this.spinZeroOffset.UnitMode = SYTAREX.UI.UnitModes.Default;
 			this.spinZeroOffset.UnitSystem = SYTAREX.UI.UnitsSystem.Imperial;
@@ -1017,7 +1017,7 @@ namespace ZennoRia.AScan
 			this.spinGain.Text = "$1790 Gain";
 			this.spinGain.TicSpace = 0F;
 			this.tooltipProvider.SetToolTip(this.spinGain, "$1773");
-			this.tooltipProvider.SetToolTipImage(this.spinGain, resources.GetObject("spinGain.ToolTipImage"));
+			this.tooltipProvider.SetToolTipImage(this.spinGain, (System.Drawing.Bitmap)resources.GetObject("spinGain.ToolTipImage"));
 			this.spinGain.UnitLabel = "dB";
 			this.spinGain.UnitMode = SYTAREX.UI.UnitModes.Default;
 			this.spinGain.UnitSystem = SYTAREX.UI.UnitsSystem.Imperial;
@@ -1073,7 +1073,7 @@ namespace ZennoRia.AScan
 			// chart
 			// 
 			this.chart.AScan = null;
-			this.chart.AScanDisplayMode = ESVisualizer.AScanDisplayModes.Sum;
+			this.chart.AScanDisplayMode = MiraRa.AScanDisplayModes.Sum;
 			this.chart.AutoRefresh = false;
 			this.chart.AutoRefreshInterval = 100;
 			this.chart.BackColor = System.Drawing.Color.Silver;
@@ -1102,7 +1102,7 @@ namespace ZennoRia.AScan
 			this.chart.SpreadDensity = 20;
 			this.chart.TabIndex = 1;
 			this.chart.TimebaseMax = 100000;
-			this.chart.TimeDistanceMode = ESVisualizer.AScanTimeDistanceModes.Time;
+			this.chart.TimeDistanceMode = MiraRa.AScanTimeDistanceModes.Time;
 			this.tooltipProvider.SetToolTipImage(this.chart, null);
 			this.chart.UseMaterialAttenuation = true;
 			this.chart.Velocity = 0D;

@@ -5,10 +5,9 @@ using System.Windows.Forms;
 using MiraRa;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.Traditional;
-using ESVisualizer;
 
 using SYTAREX.UI.Services;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 
 namespace ZennoRia.AScan
 {
@@ -513,21 +512,21 @@ namespace ZennoRia.AScan
 			{
 				case VelocityModes.Shear:
 					{
-						chart.AScanDisplayMode = ESVisualizer.AScanDisplayModes.Shear;
+						chart.AScanDisplayMode = AScanDisplayModes.Shear;
 						cmdDisplayMode.Text = "Shear";
 						cmdDisplayMode.Image = (Bitmap)mnuDisplayModeShear.Image;
 						break;
 					}
 				case VelocityModes.Compression:
 					{
-						chart.AScanDisplayMode = ESVisualizer.AScanDisplayModes.Compression;
+						chart.AScanDisplayMode = AScanDisplayModes.Compression;
 						cmdDisplayMode.Text = "Compression";
 						cmdDisplayMode.Image = (Bitmap)mnuDisplayModeCompession.Image;
 						break;
 					}
 				case VelocityModes.CombinedCSR:
 					{
-						chart.AScanDisplayMode = ESVisualizer.AScanDisplayModes.Sum;
+						chart.AScanDisplayMode = AScanDisplayModes.Sum;
 						cmdDisplayMode.Text = "Combined";
 						cmdDisplayMode.Image = (Bitmap)mnuDisplayModeCombined.Image;
 						break;

@@ -1,9 +1,7 @@
 using ZennoRia.UTObjects;
 using MiraRa;
-using MiraRa.Basic3DShapes;
 using MathNet.Numerics.LinearAlgebra.Double;
 using System.Windows.Forms;
-using MiraRa.Gizmos;
 
 namespace ZennoRia.CalBlock
 {
@@ -43,6 +41,9 @@ namespace ZennoRia.CalBlock
         CrossPenetration = 15,
         
         Slot = 16,
+
+        // Refused as a choice by the designer's target table.
+        None = 17,
     }
 
     /// <summary>

@@ -1,18 +1,13 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using SYTAREX.UI.Controls;
 using SYTAREX.UI.Graphite;
-using SYTAREX.UI.Panels;
 using SYTAREX.UI.Popups;
-using SYTAREX.UI.Dialogbox;
 using SYTAREX.UI.Plastic;
-using SYTAREX.UI.Move;
 
-using ZennoRia.Controls.XYChart;
 using ZennoRia.Controls.Misc_IU;
-using ZennoRia.Controls.PosPickers;
 using ZennoRia.UTObjects.CalBlock.UI;
+using SYTAREX.UI;
 
 namespace ZennoRia.CalBlock {
     [System.ComponentModel.Designer("System.Windows.Forms.Design.ParentControlDesigner, System.Design", typeof(System.ComponentModel.Design.IDesigner))]

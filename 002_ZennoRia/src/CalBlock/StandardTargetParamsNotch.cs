@@ -53,7 +53,7 @@ namespace ZennoRia.CalBlock
 			this.valX.CaptionWidth = 100;
 			this.valX.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
 			this.valX.Factor = 0.5F;
-			this.valX.FactorMode = ZennoRia.Controls.Misc_IU.FactorModes.Absolute;
+			this.valX.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valX.FillVisible = true;
 			this.valX.Format = "0.00";
 			this.valX.Glyph = null;
@@ -95,7 +95,7 @@ namespace ZennoRia.CalBlock
 			this.valLength.CaptionWidth = 100;
 			this.valLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
 			this.valLength.Factor = 0.5F;
-			this.valLength.FactorMode = ZennoRia.Controls.Misc_IU.FactorModes.Absolute;
+			this.valLength.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valLength.FillVisible = true;
 			this.valLength.Format = "0.00";
 			this.valLength.Glyph = null;
@@ -177,7 +177,7 @@ namespace ZennoRia.CalBlock
 			this.valDepth.CaptionWidth = 100;
 			this.valDepth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
 			this.valDepth.Factor = 0.5F;
-			this.valDepth.FactorMode = ZennoRia.Controls.Misc_IU.FactorModes.Absolute;
+			this.valDepth.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valDepth.FillVisible = true;
 			this.valDepth.Format = "0.00";
 			this.valDepth.Glyph = null;
@@ -219,7 +219,7 @@ namespace ZennoRia.CalBlock
 			this.valY.CaptionWidth = 100;
 			this.valY.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
 			this.valY.Factor = 0.5F;
-			this.valY.FactorMode = ZennoRia.Controls.Misc_IU.FactorModes.Absolute;
+			this.valY.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valY.FillVisible = true;
 			this.valY.Format = "0.00";
 			this.valY.Glyph = null;
@@ -335,16 +335,16 @@ namespace ZennoRia.CalBlock
         public override void UpdateReadouts()
         {
 			StandardTargetNotch thisTarget = (StandardTargetNotch)_target;
-			if (thisTarget.XMode != Controls.Misc_IU.FactorModes.Absolute)
+			if (thisTarget.XMode != FactorModes.Absolute)
 				valX.Value = thisTarget.X;
 
-			if (thisTarget.LengthMode != Controls.Misc_IU.FactorModes.Absolute)
+			if (thisTarget.LengthMode != FactorModes.Absolute)
 				valLength.Value = thisTarget.Length;
 			
-			if (thisTarget.YMode != Controls.Misc_IU.FactorModes.Absolute)
+			if (thisTarget.YMode != FactorModes.Absolute)
 				valY.Value = thisTarget.Y;
 
-			if (thisTarget.DepthMode != Controls.Misc_IU.FactorModes.Absolute)
+			if (thisTarget.DepthMode != FactorModes.Absolute)
 				valDepth.Value = thisTarget.Depth;
 
 			// disabled

@@ -164,7 +164,7 @@ namespace ZennoRia.CalBlock
 					dim.ShowStartHandle = false;
 					// Factor text is shown only for derived values; an absolute value shows the
 					// plain measured length.
-					if (Document.CalBlock.ShowDimFactors && XMode!=FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && XMode!=FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Xfactor), XMode);
 					}
@@ -173,7 +173,7 @@ namespace ZennoRia.CalBlock
 					dim = new esgDimension(tGeom.X, tGeom.Y, tGeom.X, SBlock.Bottom, 0.8f);
 					dim.BarHeight = 0;
 					dim.ShowStartHandle = false;
-					if (Document.CalBlock.ShowDimFactors && YMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && YMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Yfactor), YMode);
 					}
@@ -190,7 +190,7 @@ namespace ZennoRia.CalBlock
 					esgDimension dim = new esgDimension(tGeom.X, tGeom.Y, SBlock.Right, tGeom.Y, 0.8f);
 					dim.BarHeight = 0;
 					dim.ShowStartHandle = false;
-					if (Document.CalBlock.ShowDimFactors && XMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && XMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Xfactor), XMode);
 					}
@@ -199,7 +199,7 @@ namespace ZennoRia.CalBlock
 					dim = new esgDimension(tGeom.X, tGeom.Y, tGeom.X, SBlock.Bottom, 0.8f);
 					dim.BarHeight = 0;
 					dim.ShowStartHandle = false;
-					if (Document.CalBlock.ShowDimFactors && YMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && YMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Yfactor), YMode);
 					}
@@ -215,7 +215,7 @@ namespace ZennoRia.CalBlock
 					esgDimension dim = new esgDimension(tGeom.X, tGeom.Y, SBlock.Left, tGeom.Y, 0.8f);
 					dim.BarHeight = 0;
 					dim.ShowStartHandle = false;
-					if (Document.CalBlock.ShowDimFactors && XMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && XMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Xfactor), XMode);
 					}
@@ -224,7 +224,7 @@ namespace ZennoRia.CalBlock
 					dim = new esgDimension(tGeom.X, tGeom.Y, tGeom.X, SBlock.Top, 0.8f);
 					dim.BarHeight = 0;
 					dim.ShowStartHandle = false;
-					if (Document.CalBlock.ShowDimFactors && YMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && YMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Yfactor), YMode);
 					}
@@ -240,7 +240,7 @@ namespace ZennoRia.CalBlock
 					esgDimension dim = new esgDimension(tGeom.X, tGeom.Y, SBlock.Right, tGeom.Y, 0.8f);
 					dim.BarHeight = 0;
 					dim.ShowStartHandle = false;
-					if (Document.CalBlock.ShowDimFactors && XMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && XMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Xfactor), XMode);
 					}
@@ -249,7 +249,7 @@ namespace ZennoRia.CalBlock
 					dim = new esgDimension(tGeom.X, tGeom.Y, tGeom.X, SBlock.Top, 0.8f);
 					dim.BarHeight = 0;
 					dim.ShowStartHandle = false;
-					if (Document.CalBlock.ShowDimFactors && YMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && YMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Yfactor), YMode);
 					}
@@ -311,7 +311,7 @@ namespace ZennoRia.CalBlock
 				if (Document.CalBlock.ShowDimensions || _hilight)
 				{
 					esgDimension dim = new esgDimension(rect.TopRight, rect.BottomRight, 5, 0.8f);
-					if (Document.CalBlock.ShowDimFactors && DepthMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && DepthMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(DepthFactor), DepthMode);
 					}
@@ -342,7 +342,7 @@ namespace ZennoRia.CalBlock
 
 					// The second top-view dimension measures X along the block edge, so it takes
 					// the X factor text.
-					if (Document.CalBlock.ShowDimFactors && XMode != FactorModes.A)
+					if (Document.CalBlock.ShowDimFactors && XMode != FactorModes.Absolute)
 					{
 						dim.Text = string.Format("{0}{1}\n", FactorString(Xfactor), XMode);
 					}

@@ -1,5 +1,4 @@
 using MiraRa;
-using ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -105,16 +104,16 @@ namespace ZennoRia.CalBlock {
 
 				Func<esgDimension> dimBuilder=()=>new esgDimension { TextScale = 2, LineScale = 2 };
 
-				var topScan = new esgRectangle(usLeft, usaEnd, dsRight, usaEnd + BracketLength) { }
+				esgRectangle topScan = new esgRectangle(usLeft, usaEnd, dsRight, usaEnd + BracketLength) { }
 				, bottomScan = new esgRectangle(usLeft, usastart, usRight, usastart - BracketLength) { }, leftScan = new esgRectangle(dsLeft, usbEnd, dsRight, usbEnd + BracketLength)
 					, rightScan = new esgRectangle(dsLeft, usbhalfStart, usRight, usbhalfStart - BracketLength);
 
 				var radius = BracketHoleDiameter / 2;
 
 				var TLWing = new { Rect = topScan, Up = false, Right = true, isV=false, innerX = BracketWInnerInnerX, innerY = BracketWInnerInnerY, outerX = BracketWInnerOuterX, outerY = BracketWInnerOuterY }
-				, LWingOu = new { Rect = bottomScan, Up = true, Right = false, isV=false, innerX = BracketWOuterInnerX, innerY = BracketWOuterInnerY, outerX = BracketWOuterOuterX, outerY = BracketWOuterOuterY }
-				, TRWing = new { Rect = rightScan, Up = false, Right = false, isV=true, innerX = BracketWInnerInnerX, innerY = BracketWInnerInnerY, outerX = BracketWInnerOuterX, outerY = BracketWInnerOuterY }
-				, RWingOu = new { Rect = leftScan, Up = true, Right = true, isV=true, innerX = BracketWOuterInnerX, innerY = BracketWOuterInnerY, outerX = BracketWOuterOuterX, outerY = BracketWOuterOuterY }
+				; var LWingOu = new { Rect = bottomScan, Up = true, Right = false, isV=false, innerX = BracketWOuterInnerX, innerY = BracketWOuterInnerY, outerX = BracketWOuterOuterX, outerY = BracketWOuterOuterY }
+				; var TRWing = new { Rect = rightScan, Up = false, Right = false, isV=true, innerX = BracketWInnerInnerX, innerY = BracketWInnerInnerY, outerX = BracketWInnerOuterX, outerY = BracketWInnerOuterY }
+				; var RWingOu = new { Rect = leftScan, Up = true, Right = true, isV=true, innerX = BracketWOuterInnerX, innerY = BracketWOuterInnerY, outerX = BracketWOuterOuterX, outerY = BracketWOuterOuterY }
 				;
 
 				var xform = (Matrix3.RotateX(Angle.FromDegree(-90)) * Matrix3.RotateY(Angle.FromDegree(180))).AsArray;

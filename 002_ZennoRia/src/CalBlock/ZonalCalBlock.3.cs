@@ -5,8 +5,6 @@ using SYTAREX.Services;
 using System.Reflection;
 using System.Drawing.Imaging;
 using System.Xml.Xsl;
-using SYTAREX.Services.Math;
-using SYTAREX.Services.Math.Analysis;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Numerics.LinearAlgebra.Double;
 
@@ -308,7 +306,7 @@ namespace ZennoRia.CalBlock {
                     // missing Description, Author or Date becomes an empty string.
                     foreach(XmlNode nodeRevisionHistory in nodeRevisionHistories.ChildNodes)
                     {
-                        _revisionHistories.Add(new RevisionHistory(nodeRevisionHistory.GetAttribute("Description", ""), nodeRevisionHistory.GetAttribute("Author", ""), nodeRevisionHistory.GetAttribute("Date", "")));
+                        _revisionHistories.Add(new RevisionHistory(nodeRevisionHistory.GetAttributeString("Description", ""), nodeRevisionHistory.GetAttributeString("Author", ""), nodeRevisionHistory.GetAttributeString("Date", "")));
                     }
                 }
 				// BuildEdges runs after the dimensions, spacing table, bracket settings and report

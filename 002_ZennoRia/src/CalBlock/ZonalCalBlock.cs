@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZennoRia.Settings;
 using MiraRa;
 
 namespace ZennoRia.CalBlock

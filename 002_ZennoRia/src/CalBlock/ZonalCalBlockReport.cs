@@ -543,9 +543,9 @@ namespace ZennoRia.CalBlock
                 
                 // Volumetrics view. It differs from the fills view below only in isFlipHChange
                 // being true and isFormerFillsPos being false.
-                _zonalCalBlock.RenderSide(ps5, volumetricsChange: true, volumetricsWeld: true, volumetricsHAZ: true, volumetricsStart: true,
-                    isFormerFillsNeg: false, isFormerFillsPos: false, isFlipHChange: true,
-                    isTimeOfFlightChange: false, isSectionChange: false, isLabelChange: false, isLinesChange: false
+                _zonalCalBlock.RenderSide(ps5, clToStartDims: true, surfaceToStartDims: true, angleDims: true, widthDims: true,
+                    includeNotches: false, includeFills: false, includeVolumetrics: true,
+                    includeTOFD: false, includeTransverse: false, includeMisc: false, includeSlot: false
                 );
                 ps5.ZoomFit(padding: true);
                 var pic9 = ps5.CopyImage((int)vaf2ToVaf1Width, (int)vaf2Height);
@@ -572,9 +572,9 @@ namespace ZennoRia.CalBlock
 
                 // Fills view: isFormerFillsPos is true and isFlipHChange is false; the other flags
                 // match the volumetrics view.
-                _zonalCalBlock.RenderSide(ps6, volumetricsChange: true, volumetricsWeld: true, volumetricsHAZ: true, volumetricsStart: true,
-                    isFormerFillsNeg: false, isFormerFillsPos: true, isFlipHChange: false,
-                    isTimeOfFlightChange: false, isSectionChange: false, isLabelChange: false, isLinesChange: false
+                _zonalCalBlock.RenderSide(ps6, clToStartDims: true, surfaceToStartDims: true, angleDims: true, widthDims: true,
+                    includeNotches: false, includeFills: true, includeVolumetrics: false,
+                    includeTOFD: false, includeTransverse: false, includeMisc: false, includeSlot: false
                 );
                 ps6.ZoomFit(padding: true);
                 var pic10 = ps6.CopyImage((int)vaf2ToVaf1Width, (int)vaf1BottomHeight);
@@ -640,9 +640,9 @@ namespace ZennoRia.CalBlock
                 ps.CurrentLayer.Add(wethAreaDiv3);
                 // Notches view: among the former-fill, flip, time-of-flight, section, label and
                 // lines flags, only isFormerFillsNeg is set.
-                _zonalCalBlock.RenderSide(ps, volumetricsChange: true, volumetricsWeld: true, volumetricsHAZ: true, volumetricsStart: true,
-                    isFormerFillsNeg: true, isFormerFillsPos: false, isFlipHChange: false,
-                    isTimeOfFlightChange: false, isSectionChange: false, isLabelChange: false, isLinesChange: false
+                _zonalCalBlock.RenderSide(ps, clToStartDims: true, surfaceToStartDims: true, angleDims: true, widthDims: true,
+                    includeNotches: true, includeFills: false, includeVolumetrics: false,
+                    includeTOFD: false, includeTransverse: false, includeMisc: false, includeSlot: false
                 );
 
                 ps.ZoomFit(padding: true);
@@ -667,9 +667,9 @@ namespace ZennoRia.CalBlock
 
                 ps2.CurrentLayer.Add(wethAreaDiv3);
                 // Miscellaneous view: of those flags, only isLabelChange is set.
-                _zonalCalBlock.RenderSide(ps2, volumetricsChange: true, volumetricsWeld: true, volumetricsHAZ: true, volumetricsStart: true,
-                    isFormerFillsNeg: false, isFormerFillsPos: false, isFlipHChange: false,
-                    isTimeOfFlightChange: false, isSectionChange: false, isLabelChange: true, isLinesChange: false
+                _zonalCalBlock.RenderSide(ps2, clToStartDims: true, surfaceToStartDims: true, angleDims: true, widthDims: true,
+                    includeNotches: false, includeFills: false, includeVolumetrics: false,
+                    includeTOFD: false, includeTransverse: false, includeMisc: true, includeSlot: false
                 );
 
                 ps2.ZoomFit(padding: true);
@@ -694,9 +694,9 @@ namespace ZennoRia.CalBlock
 
                 ps3.CurrentLayer.Add(wethAreaDiv3);
                 // TOFD and transverse view: isTimeOfFlightChange and isSectionChange are set.
-                _zonalCalBlock.RenderSide(ps3, volumetricsChange: true, volumetricsWeld: true, volumetricsHAZ: true, volumetricsStart: true,
-                    isFormerFillsNeg: false, isFormerFillsPos: false, isFlipHChange: false,
-                    isTimeOfFlightChange: true, isSectionChange: true, isLabelChange: false, isLinesChange: false
+                _zonalCalBlock.RenderSide(ps3, clToStartDims: true, surfaceToStartDims: true, angleDims: true, widthDims: true,
+                    includeNotches: false, includeFills: false, includeVolumetrics: false,
+                    includeTOFD: true, includeTransverse: true, includeMisc: false, includeSlot: false
                 );
                 ps3.ZoomFit(padding: true);
                 var pic3 = ps3.CopyImage((int)rightWidth, (int)afterTop1Height);
@@ -721,9 +721,9 @@ namespace ZennoRia.CalBlock
                 ps4.CurrentLayer.Add(wethAreaDiv3);
                 // Complete overlay: the only view with the volumetrics flags off and every other
                 // flag on.
-                _zonalCalBlock.RenderSide(ps4, volumetricsChange: false, volumetricsWeld: false, volumetricsHAZ: false, volumetricsStart: false,
-                    isFormerFillsNeg: true, isFormerFillsPos: true, isFlipHChange: true,
-                    isTimeOfFlightChange: true, isSectionChange: true, isLabelChange: true, isLinesChange: true
+                _zonalCalBlock.RenderSide(ps4, clToStartDims: false, surfaceToStartDims: false, angleDims: false, widthDims: false,
+                    includeNotches: true, includeFills: true, includeVolumetrics: true,
+                    includeTOFD: true, includeTransverse: true, includeMisc: true, includeSlot: true
                 );
                 ps4.ZoomFit(padding: true);
                 var pic4 = ps4.CopyImage((int)rightWidth, (int)afterTop2Height);

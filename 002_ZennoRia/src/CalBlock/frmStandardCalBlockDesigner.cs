@@ -1,10 +1,5 @@
 using ZennoRia.UTObjects;
-using SYTAREX.Colorimetry.Illuminants;
-using SYTAREX.Colorimetry.Observers;
-using SYTAREX.Colorimetry.Primaries;
-using SYTAREX.Geometry;
 using SYTAREX.Services;
-using SYTAREX.Spectral;
 using SYTAREX.UI.Dialogs;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Plastic;

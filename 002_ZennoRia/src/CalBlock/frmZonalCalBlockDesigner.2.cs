@@ -4,18 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ZennoRia.BeamTool;
 using ZennoRia.CalBlock;
 using ZennoRia.Properties;
-using ZennoRia.Services;
 using ZennoRia.UTObjects.Weld;
-using ZennoRia.Visualizer;
 using MiraRa;
 using ES3DViewport;
 using ZennoRia.UTObjects;
 using SYTAREX.UI.Services;
-using ZennoRia.Dialogs;
-using ZennoRia.BeamTool.DataEntryPanels;
 using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
 
@@ -99,7 +94,7 @@ namespace ZennoRia.CalBlock
 			_calBlock.SlotDimsVisible = cmdSlotsDimsVisible.Checked;
 
 			// Positioning
-			_calBlock.PositionFrom = rdoCenter.Checked ? PositionFrom.Center : (rdoUSEdge.Checked ? PositionFrom.USEdge : PositionFrom.DSEdge);
+			_calBlock.PositionFrom = rdoCenter.Checked ? PositionFrom.Center : (rdoUSEdge.Checked ? PositionFrom.US : PositionFrom.DS);
 			_calBlock.AutoPositioning = chkAutoPositioning.Checked;
 			_calBlock.Symmetrical = chkSymmetrical.Checked;
 			_calBlock.OverlapNotches = chkOverlapNotches.Checked;
@@ -224,7 +219,7 @@ namespace ZennoRia.CalBlock
 				if (dgvTargets.SelectedRows.Count > 0)
 				{
 					var target = (ZoneTarget) dgvTargets.SelectedRows[0].DataBoundItem;
-					if (target.Type != CalBlockSimpleTargetTypes.Center) cmdCloneManual.Enabled = true;
+					if (target.Type != CalBlockTargetTypes.Center) cmdCloneManual.Enabled = true;
 					if (target.Manual || !_calBlock.AutoGenerate) cmdRemoveManual.Enabled = true;
 				}
 			}
@@ -306,7 +301,7 @@ namespace ZennoRia.CalBlock
 					{LineDashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot};
 				surface.CurrentLayer.Add(TNL);
 
-				_calBlock.RenderSide(surface, renderSWDims: true);
+				_calBlock.RenderSide(surface, true, true, true, true);
 				surface.BringToFront();
 			}
 			else if (cmdTop.Checked)

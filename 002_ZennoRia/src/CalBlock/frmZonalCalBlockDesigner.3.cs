@@ -11,26 +11,14 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ZennoRia.CalBlock;
-using ZennoRia.Controller;
-using ZennoRia.ESRemote;
-using ZennoRia.Modules.Geometry;
-using ZennoRia.Modules.Resources;
-using ZennoRia.Modules.Scan;
+using static ZennoRia.Controller;
 using ZennoRia.PA;
-using ZennoRia.Settings;
-using ZennoRia.Specimen;
-using ZennoRia.ToolOptions;
-using ZennoRia.UI;
 using ZennoRia.UTObjects;
 using MiraRa;
-using FastColoredTextBoxNS;
 using SYTAREX.UI.DataGridView;
 using Microsoft.Win32;
 using ZennoRia.Modules.CalBlock;
-using ZennoRia.ESRemote.Parsers;
-using WinHTMLEditorControl.SourceEditor.Services;
 using ZennoRia.Modules.CalBlock.Auto;
-using ZennoRia.Modules.Report;
 using ZennoRia;
 
 #endregion Using Directives

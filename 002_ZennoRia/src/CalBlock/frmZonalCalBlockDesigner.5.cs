@@ -3,11 +3,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using ES3DViewport;
-using ModelObjects;
 using System.Drawing.Drawing2D;
-using static ES3DViewport.ES3DVLines;
-using ZennoRia.Controlling3DViewport;
-using ZennoRia.SYTAREXEverest3D;
 using System.Numerics;
 
 namespace ZennoRia.CalBlock

@@ -2,16 +2,13 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using ZennoRia.Reflector;
 using ZennoRia.Properties;
 using ZennoRia.Controls;
 using ZennoRia.CalBlock;
-using ZennoRia.Document;
+using static ZennoRia.Document;
 using System.ComponentModel;
 using MiraRa;
 
-using ZennoRia.Reports;
-using SYTAREX.Services.Math;
 
 namespace ZennoRia.CalBlock
 {
@@ -740,7 +737,7 @@ namespace ZennoRia.CalBlock
             this.sideDrilledHoleIDParams.TabIndex = 2;
             this.sideDrilledHoleIDParams.Text = "$1950 Side-drilled Hole DS";
             this.toolTipProvider.SetToolTipImage(this.sideDrilledHoleIDParams, null);
-            this.sideDrilledHoleIDParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.sideDrilledHoleIDParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // sideDrilledHoleODParams
             // 
@@ -753,7 +750,7 @@ namespace ZennoRia.CalBlock
             this.sideDrilledHoleODParams.TabIndex = 1;
             this.sideDrilledHoleODParams.Text = "$1949 Side-drilled Hole US";
             this.toolTipProvider.SetToolTipImage(this.sideDrilledHoleODParams, null);
-            this.sideDrilledHoleODParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.sideDrilledHoleODParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // wtStripParams
             // 
@@ -766,7 +763,7 @@ namespace ZennoRia.CalBlock
             this.wtStripParams.TabIndex = 0;
             this.wtStripParams.Text = "$1877 Wall Thickness Strip";
             this.toolTipProvider.SetToolTipImage(this.wtStripParams, null);
-            this.wtStripParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.wtStripParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // transIDParams
             // 
@@ -779,7 +776,7 @@ namespace ZennoRia.CalBlock
             this.transIDParams.TabIndex = 1;
             this.transIDParams.Text = "$1946 Transverse ID";
             this.toolTipProvider.SetToolTipImage(this.transIDParams, null);
-            this.transIDParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.transIDParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // transODParams
             // 
@@ -792,7 +789,7 @@ namespace ZennoRia.CalBlock
             this.transODParams.TabIndex = 0;
             this.transODParams.Text = "$1945 Transverse OD";
             this.toolTipProvider.SetToolTipImage(this.transODParams, null);
-            this.transODParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.transODParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // TOFDIDParams
             // 
@@ -805,7 +802,7 @@ namespace ZennoRia.CalBlock
             this.TOFDIDParams.TabIndex = 4;
             this.TOFDIDParams.Text = "$1943 TOFD ID";
             this.toolTipProvider.SetToolTipImage(this.TOFDIDParams, null);
-            this.TOFDIDParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.TOFDIDParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // TOFDOD2Params
             // 
@@ -818,7 +815,7 @@ namespace ZennoRia.CalBlock
             this.TOFDOD2Params.TabIndex = 3;
             this.TOFDOD2Params.Text = "$1942 TOFD OD 2";
             this.toolTipProvider.SetToolTipImage(this.TOFDOD2Params, null);
-            this.TOFDOD2Params.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.TOFDOD2Params.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // TOFDODParams
             // 
@@ -831,7 +828,7 @@ namespace ZennoRia.CalBlock
             this.TOFDODParams.TabIndex = 0;
             this.TOFDODParams.Text = "$1941 TOFD OD";
             this.toolTipProvider.SetToolTipImage(this.TOFDODParams, null);
-            this.TOFDODParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.TOFDODParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // volumetricRootsParams
             // 
@@ -844,7 +841,7 @@ namespace ZennoRia.CalBlock
             this.volumetricRootsParams.TabIndex = 1;
             this.volumetricRootsParams.Text = "$1939 Volumetric Roots";
             this.toolTipProvider.SetToolTipImage(this.volumetricRootsParams, null);
-            this.volumetricRootsParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.volumetricRootsParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // volumetricsParams
             // 
@@ -857,7 +854,7 @@ namespace ZennoRia.CalBlock
             this.volumetricsParams.TabIndex = 0;
             this.volumetricsParams.Text = "$1938 Volumetrics";
             this.toolTipProvider.SetToolTipImage(this.volumetricsParams, null);
-            this.volumetricsParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.volumetricsParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // hotPassParams
             // 
@@ -870,7 +867,7 @@ namespace ZennoRia.CalBlock
             this.hotPassParams.TabIndex = 2;
             this.hotPassParams.Text = "$1937 Hot Pass";
             this.toolTipProvider.SetToolTipImage(this.hotPassParams, null);
-            this.hotPassParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.hotPassParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // rootFillsParams
             // 
@@ -883,7 +880,7 @@ namespace ZennoRia.CalBlock
             this.rootFillsParams.TabIndex = 1;
             this.rootFillsParams.Text = "$1936 Root Fills";
             this.toolTipProvider.SetToolTipImage(this.rootFillsParams, null);
-            this.rootFillsParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.rootFillsParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // fillsParams
             // 
@@ -896,7 +893,7 @@ namespace ZennoRia.CalBlock
             this.fillsParams.TabIndex = 0;
             this.fillsParams.Text = "$1935 Fills";
             this.toolTipProvider.SetToolTipImage(this.fillsParams, null);
-            this.fillsParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.fillsParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // rootNotchHAZParams
             // 
@@ -909,7 +906,7 @@ namespace ZennoRia.CalBlock
             this.rootNotchHAZParams.TabIndex = 6;
             this.rootNotchHAZParams.Text = "$1931 Root Notch HAZ";
             this.toolTipProvider.SetToolTipImage(this.rootNotchHAZParams, null);
-            this.rootNotchHAZParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.rootNotchHAZParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // rootNotch15Params
             // 
@@ -922,7 +919,7 @@ namespace ZennoRia.CalBlock
             this.rootNotch15Params.TabIndex = 7;
             this.rootNotch15Params.Text = "$1930 Root Notch 1.5";
             this.toolTipProvider.SetToolTipImage(this.rootNotch15Params, null);
-            this.rootNotch15Params.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.rootNotch15Params.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // rootNotch10Params
             // 
@@ -935,7 +932,7 @@ namespace ZennoRia.CalBlock
             this.rootNotch10Params.TabIndex = 5;
             this.rootNotch10Params.Text = "$1929 Root Notch 1.0";
             this.toolTipProvider.SetToolTipImage(this.rootNotch10Params, null);
-            this.rootNotch10Params.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.rootNotch10Params.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // rootNotch05Params
             // 
@@ -948,7 +945,7 @@ namespace ZennoRia.CalBlock
             this.rootNotch05Params.TabIndex = 4;
             this.rootNotch05Params.Text = "$1928 Root Notch 0.5";
             this.toolTipProvider.SetToolTipImage(this.rootNotch05Params, null);
-            this.rootNotch05Params.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.rootNotch05Params.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // capNotchHAZParams
             // 
@@ -961,7 +958,7 @@ namespace ZennoRia.CalBlock
             this.capNotchHAZParams.TabIndex = 3;
             this.capNotchHAZParams.Text = "$1927 Cap Notch HAZ";
             this.toolTipProvider.SetToolTipImage(this.capNotchHAZParams, null);
-            this.capNotchHAZParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.capNotchHAZParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // capNotch10Params
             // 
@@ -974,7 +971,7 @@ namespace ZennoRia.CalBlock
             this.capNotch10Params.TabIndex = 2;
             this.capNotch10Params.Text = "$1926 Cap Notch 1.0";
             this.toolTipProvider.SetToolTipImage(this.capNotch10Params, null);
-            this.capNotch10Params.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.capNotch10Params.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // capNotch05Params
             // 
@@ -987,7 +984,7 @@ namespace ZennoRia.CalBlock
             this.capNotch05Params.TabIndex = 1;
             this.capNotch05Params.Text = "$1925 Cap Notch 0.5";
             this.toolTipProvider.SetToolTipImage(this.capNotch05Params, null);
-            this.capNotch05Params.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.capNotch05Params.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // centerNotchParams
             // 
@@ -1000,7 +997,7 @@ namespace ZennoRia.CalBlock
             this.centerNotchParams.TabIndex = 0;
             this.centerNotchParams.Text = "$1924 Center Notch";
             this.toolTipProvider.SetToolTipImage(this.centerNotchParams, null);
-            this.centerNotchParams.ParameterChanged += new ZennoRia.Reflector.SimpleEventHandler(this.ParameterChanged);
+            this.centerNotchParams.ParameterChanged += new SYTAREX.UI.SimpleEventHandler(this.ParameterChanged);
             // 
             // frmZonalCalBlockDesigner
             // 

@@ -3,11 +3,8 @@ using System.ComponentModel;
 using MiraRa;
 using System.Windows.Forms;
 using ES3DViewport;
-using ZennoRia.ViewModels;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Popups;
-using ZennoRia.Controllers;
-using ZennoRia.Model;
 namespace ZennoRia.CalBlock
 {
     /// <summary>

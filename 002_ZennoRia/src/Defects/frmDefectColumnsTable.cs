@@ -1,9 +1,6 @@
 using ZennoRia.Defects;
-using ZennoRia.Settings;
-using ESTransducerLibrary;
-using ESVisualizer;
 using SYTAREX.Services;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 using SYTAREX.UI.DataGridView;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;

@@ -32,8 +32,12 @@ namespace ZennoRia.Defects
             InitializeComponent();
 
             // Registers this form as a member of the Clipboard Viewer chain,
-            // receiving notification when changes occur to the Clipboard.
-            SetClipboardViewer(Handle);
+            // receiving notification when changes occur to the Clipboard. Only Windows has
+            // the chain; elsewhere Paste stays enabled and checks the clipboard text itself.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                SetClipboardViewer(Handle);
+            else
+                cmdPaste.Enabled = true;
 
             // Update toolbar states and populate
             gridDefects.AutoGenerateColumns = false;

@@ -4,6 +4,7 @@ using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
 using System.Drawing;
+using SYTAREX.UI;
 
 namespace ZennoRia.Misc_Forms
 {

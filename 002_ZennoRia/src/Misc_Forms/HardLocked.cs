@@ -4,10 +4,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SYTAREX.Services;
-using SYTAREX.Module.Interfaces;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.Forms;
-using SYTAREX.UI.CustomControls;
 using sytarexSoftLicense;
 using HASP;
 

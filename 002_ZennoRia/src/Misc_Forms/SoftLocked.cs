@@ -6,7 +6,6 @@ using System.Numerics;
 using ZennoRia.PA;
 using MiraRa;
 using SYTAREX.Services;
-using SYTAREX.UI.Controls;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
 using sytarexSoftLicense;

@@ -4,15 +4,11 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using ESVisualizer.Legacy;
 using SYTAREX.UI;
 using System.Text;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
-using ESVisualizer.ExternalPartLibrary;
-using ESVisualizer.Renderers;
 using SYTAREX.Services;
-using SYTAREX.UI.Renderers;
 namespace ZennoRia.Misc_Forms
 {
 	/// <summary>

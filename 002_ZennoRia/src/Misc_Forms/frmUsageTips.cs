@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using SYTAREX.Services;
-using SYTAREX.Common;
 using SYTAREX.UI.Services;
 
 #endregion

@@ -9,7 +9,6 @@ using System.Diagnostics;
 
 using SYTAREX.Services;
 using SYTAREX.UI;
-using SYTAREX.UI.Controls;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
 using ZennoRia.PA;

@@ -8,11 +8,9 @@ using MiraRa;
 
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.PhasedArray;
-using ZennoRia.UIControllers;
 
 using SYTAREX.UI;
 using SYTAREX.Services;
-using MathNet.Numerics.LinearAlgebra;
 
 using ZennoRia.Properties;
 using ZennoRia.UTObjects.Weld;

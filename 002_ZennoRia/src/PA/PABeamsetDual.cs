@@ -133,7 +133,7 @@ namespace ZennoRia.PA {
                 _rx.CatchProbeID = CatchProbeID;
                 _rx.GateShow = false;
 
-                _rx.FocusType = PA.FocusTypes.None;
+                _rx.FocusType = FocusTypes.None;
                 _rx.FocusLength = 0;
 
             } else if (ReceiveMode == PAReceiveModesExtended.PitchCatchAuto || ReceiveMode == PAReceiveModesExtended.PitchCatchAutoModeConverted) {
@@ -236,7 +236,7 @@ namespace ZennoRia.PA {
                     double beamLength = this._beamPath.Length - this._beamPath.FirstSegment().Length;
 
                     // set up the focal plane
-                    FocusType = PA.FocusTypes.HalfPath;
+                    FocusType = FocusTypes.HalfPath;
                     // Taking 0.1 off keeps the focus just short of the end of the path.
                     FocusLength = (float)(beamLength - .1);
 
@@ -265,7 +265,7 @@ namespace ZennoRia.PA {
                         double rxBaseLength = this._rxBeamPath.Length - this._rxBeamPath.FirstSegment().Length;
 
                         // set up the focal plane
-                        _rx.FocusType = PA.FocusTypes.HalfPath;
+                        _rx.FocusType = FocusTypes.HalfPath;
                         // Same 0.1 margin as the transmit focus.
                         _rx.FocusLength = (float)(rxBaseLength - .1);
 

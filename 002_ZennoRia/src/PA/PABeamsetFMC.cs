@@ -5,14 +5,7 @@ using SYTAREX.Services;
 using MiraRa;
 using static ZennoRia.PA.PABeamset;
 using ZennoRia.UTObjects.Base;
-using ZennoRia.UTObjects.Properties;
-using ZennoRia.Viewport;
-using ZennoRia.UI;
-using MathNet.Numerics.LinearAlgebra.Double;
-using MathNet.Numerics.LinearAlgebra;
 using System.Linq;
-using MathNet.Numerics.Integration;
-using ZennoRia.UTObjects.Properties.UTMessageLog;
 using System.Xml;
 using System.Diagnostics;
 using System.Drawing;
@@ -263,7 +256,7 @@ namespace ZennoRia.PA
         public override void RenderToLayer(esgLayer Layer)
         {
             if (!DisplayOnDrawing) return;
-            if ((!DisplayOnDrawing) && (!this.Controller.IgnoreRenderVisibility)) return;
+            if ((!DisplayOnDrawing) && (!Controller.IgnoreRenderVisibility)) return;
 
             // Draws a faint uncorrected copy first, then the corrected beams at full opacity on
             // top of it.
@@ -280,7 +273,7 @@ namespace ZennoRia.PA
         {
             SetWedgeFlipCorrection(Probe.Flip);
 
-            if ((!DisplayOnDrawing) && (!this.Controller.IgnoreRenderVisibility)) return;
+            if ((!DisplayOnDrawing) && (!Controller.IgnoreRenderVisibility)) return;
             // Weld bevel geometry is left out of ray tracing when IgnoreWeld is set.
             Controller.srvRayTrace.ExcludeGeometryTag = (IgnoreWeld) ? "WeldBevel" : "";
             esgLayer TempLayer = new esgLayer("");
@@ -338,13 +331,13 @@ namespace ZennoRia.PA
                 }
                 if (ShowCenterBeams) // Show Beams data for beamset
                 {
-                    // Catch settings are cleared on every render with ShowCenterBeams. beamList
+                    // Catch settings are cleared on every render with ShowCenterBeams. Beams
                     // holds only beams whose trace succeeded, so its positions can differ from
                     // beam indices.
                     CatchProbeID = null;
                     CatchElementStart = 0;
                     CatchElementEnd = 0;
-                    beamList = new List<PABeam>();
+                    Beams = new List<PABeam>();
                     for (int i = 0; i < NumBeams; i++)
                         if (!(_beamTrees[i] == null))
                         {
@@ -357,7 +350,7 @@ namespace ZennoRia.PA
                             b.StartElement = (int)(StartElement + (i * ElementStep));
                             b.ApertureElements = ApertureElements;
                             b.LastRenderedBeamTree = _beamTrees[i];
-                            beamList.Add(b);
+                            Beams.Add(b);
                         }
                 }
                 // Beams reach Layer in one step, after the fill area has been added.
@@ -590,9 +583,9 @@ namespace ZennoRia.PA
 
             if (ShowNearField) _beamTrees[index].EnableNearField(thisNearField, Controller.Options.NearFieldColor);
             if (GateShow) _beamTrees[index].EnableGateMarker(GateStart, GateLength, HasWedge, Controller.Options.GateColor);
-            if (FocusType != FocusMarker.FocusNone)
+            if (FocusType != FocusTypes.None)
             {
-                FocusMarker localFC = FocusType;
+                FocusMarker localFC = (FocusMarker)FocusType;
                 _beamTrees[index].EnableFocusMarker(localFC, FocusLength, _lineFocusReference, HasWedge, Controller.Options.FocalPointColor);
             }
             // The first leg of each beam tree is not drawn.
@@ -600,20 +593,20 @@ namespace ZennoRia.PA
 
             switch (BeamCropType)
             {
-                case BeamCropTypes.Distance:
-                    _beamTrees[index].CropAtDistance(BeamCropDistance, CropStartPoints.BeamStartPoint);
+                case CroppingTypeEnum.Distance:
+                    _beamTrees[index].CropAtDistance(BeamCropDistance, CropStartPoints.Root);
                     break;
-                case BeamCropTypes.Signal:
+                case CroppingTypeEnum.Signal:
                     _beamTrees[index].CropAtSignal(BeamCropSignal);
                     break;
-                case BeamCropTypes.Time:
-                    _beamTrees[index].CropAtTime(BeamCropTime, CropStartPoints.BeamStartPoint);
+                case CroppingTypeEnum.Time:
+                    _beamTrees[index].CropAtTime(BeamCropTime, CropStartPoints.Root);
                     break;
-                case BeamCropTypes.DistanceProbe:
-                    _beamTrees[index].CropAtDistance(BeamCropDistance, CropStartPoints.ProbeFrontFace);
+                case CroppingTypeEnum.DistanceProbe:
+                    _beamTrees[index].CropAtDistance(BeamCropDistance, CropStartPoints.FirstNode);
                     break;
-                case BeamCropTypes.TimeProbe:
-                    _beamTrees[index].CropAtTime(BeamCropTime, CropStartPoints.ProbeFrontFace);
+                case CroppingTypeEnum.TimeProbe:
+                    _beamTrees[index].CropAtTime(BeamCropTime, CropStartPoints.FirstNode);
                     break;
             }
             _beamTrees[index].ExtrudeZ = Probe.SidePosition;

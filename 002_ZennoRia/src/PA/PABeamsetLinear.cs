@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Xml;
+using SYTAREX.Services;
 
 namespace ZennoRia.PA
 {
@@ -244,7 +245,7 @@ namespace ZennoRia.PA
 
                 OnCalculatedValuesChanged();
 
-                _teraBeams = new List<PABeam>();
+                Beams = new List<PABeam>();
                 // These are reset before the beam loop because CalculateCatchElements treats 0 as
                 // unset and takes the min and max across beams.
                 CatchProbeID = null;
@@ -253,7 +254,7 @@ namespace ZennoRia.PA
 
                 for (int i = 0; i < NumBeams; i++)
                 {
-                    // Beams that failed to generate are skipped, so _teraBeams can hold fewer
+                    // Beams that failed to generate are skipped, so Beams can hold fewer
                     // entries than NumBeams and its indices then no longer match beam numbers.
                     if (cp[i] != null)
                     {
@@ -266,7 +267,7 @@ namespace ZennoRia.PA
                         teraBeam.ApertureElements = ApertureElements;
                         teraBeam.RefractedAngle = RefractedAngle;
                         teraBeam.LastRenderedBeamTree = cp[i];
-                        _teraBeams.Add(teraBeam);
+                        Beams.Add(teraBeam);
 
                         if (ShowCatch)
                         {

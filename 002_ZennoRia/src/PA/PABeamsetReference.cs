@@ -263,8 +263,8 @@ namespace ZennoRia.PA
                 beam.EnableGateMarker(GateStart, GateLength, ProbeHasWedge, Controller.Options.GateColor);
 
             //Add Focus Marker
-            if (this.FocusType != FocusMarker.None)
-                beam.EnableFocusMarker(this.FocusType, FocusLength, _lineFocusReference, ProbeHasWedge, Controller.Options.FocalPointColor);
+            if (this.FocusType != FocusTypes.None)
+                beam.EnableFocusMarker((FocusMarker)this.FocusType, FocusLength, _lineFocusReference, ProbeHasWedge, Controller.Options.FocalPointColor);
 
             #endregion
 
@@ -300,7 +300,7 @@ namespace ZennoRia.PA
             if (ShowWeldRefAngle) RenderWeldRefAngle(Layer, FirstBeam);
             if (ShowBeamExitWedgeDim) AddDimBeamExitWedge(Layer, FirstBeam);
             if (ShowBeamExitWeldDim) AddDimBeamExitWeld(Layer, FirstBeam);
-            if (ShowSnells) beam.AddSnellsChartToLayer(Layer, VelocityMode, Controller.Options.DimensionLineColor, Controller.Options.DimensionTextColor);
+            if (ShowSnells) beam.AddSnellsChartToLayer(Layer, VelocityMode);
 
             #endregion
 
@@ -321,7 +321,7 @@ namespace ZennoRia.PA
                     if (Probe.Transducer.TransducerReversed) offset *= -1;
                     l.Extend(offset);
 
-                    l.Rotate(l.Start, 90 - Probe.Transducer.TransducerBaseline().Angle);
+                    l.Rotate(l.Start, 90 - Probe.Transducer.TransducerBaseline().Angle, ArcDirections.CCW);
                     esgRectangle2 rectMarker = new esgRectangle2(Color.Transparent, 1, l.Start, l.End, Probe.Transducer.ElementWidth);
 
                     rectMarker.ExtrudeDepth = Probe.Transducer.ElementPassiveWidth;
@@ -385,7 +385,7 @@ namespace ZennoRia.PA
 
             if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinOD)
             {
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], (esgPoint)FirstBeam.Points[index]);
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], (esgPoint)FirstBeam.Points[index]) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleCenter;
@@ -393,7 +393,7 @@ namespace ZennoRia.PA
             }
             else if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinID)
             {
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], (esgPoint)FirstBeam.Points[index]);
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], (esgPoint)FirstBeam.Points[index]) { TextColor = Controller.Options.DimensionTextColor };
                 ;
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = 6;
@@ -404,12 +404,12 @@ namespace ZennoRia.PA
             {
                 // The end point is projected onto Y = 0, so the dimension spans only the
                 // horizontal gap.
-                esgDimension dim = new esgDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, (esgPoint)FirstBeam.Points[1], new esgPoint(((esgPoint)FirstBeam.Points[index]).X, 0), 0, 0.8f, "");
+                esgDimension dim = new esgDimension((esgPoint)FirstBeam.Points[1], new esgPoint(((esgPoint)FirstBeam.Points[index]).X, 0), 0, 0.8f, "") { LineStyle = new System.Drawing.Pen(Controller.Options.DimensionLineColor), TextColor = Controller.Options.DimensionTextColor };
                 dim.TextScale = 0.8f;
                 dim.BarHeight = 3;
                 // Rotated 180° about its center when the probe is not mirrored.
                 if (!Probe.Mirrored)
-                    dim.Rotate(dim.Center, 180);
+                    dim.Rotate(dim.Center, 180, ArcDirections.CCW);
                 Layer.Add(dim);
             }
         }
@@ -498,7 +498,7 @@ namespace ZennoRia.PA
 
             if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinOD)
             {
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, pCenter, point1, Probe.Wedge.PointFrontBottom);
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), pCenter, point1, Probe.Wedge.PointFrontBottom) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = 6;
                 dim.Alignment = TextAlignmentEnum.BottomRight;
@@ -506,7 +506,7 @@ namespace ZennoRia.PA
             }
             else if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinID)
             {
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], Probe.Wedge.PointFrontBottom);
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], Probe.Wedge.PointFrontBottom) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleCenter;
@@ -548,7 +548,7 @@ namespace ZennoRia.PA
                 double r = Document.SubjectPiece.OD / 2;
                 // The arc ends at the point on the OD at 90° from the piece center. The ID branch
                 // uses the same angle on the ID.
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, pCenter, (esgPoint)FirstBeam.Points[1], pCenter.Project(r, 90));
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), pCenter, (esgPoint)FirstBeam.Points[1], pCenter.Project(r, 90)) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleCenter;
@@ -557,7 +557,7 @@ namespace ZennoRia.PA
             else if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinID)
             {
                 double r = Document.SubjectPiece.ID / 2;
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], pCenter.Project(r, 90));
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], pCenter.Project(r, 90)) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = 6;
                 dim.Alignment = TextAlignmentEnum.BottomRight;

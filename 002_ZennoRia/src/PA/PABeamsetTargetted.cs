@@ -3,12 +3,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using SYTAREX.Services;
 using MiraRa;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using ZennoRia.Modules.Renderer;
-using MathNet.Numerics;
-using ZennoRia.UTObjects.Analysis;
 using ZennoRia.Modules.FocalLaw;
 using ZennoRia.UTObjects.Base;
 
@@ -243,7 +241,7 @@ namespace ZennoRia.PA
                     beampath = VelocityMode == VelocityModes.Shear ? projectedBeam.GetShearBeamPath() : projectedBeam.GetCompressBeamPath();
 
                     // Validate elements
-                    CatchProbeFound = CalculateCatchElements(this, candidateProbe.Probe, candidateProbe.TransducerPoint);
+                    CatchProbeFound = CalculateCatchElements(this, candidateProbe.Probe as PAProbe, candidateProbe.TransducerPoint);
                     if (CatchProbeFound)
                     {
                         // Find the number of segments in the intersection, then mark as skips
@@ -486,7 +484,7 @@ namespace ZennoRia.PA
 
 
                         // Validate elements
-                        bool RxCatchElements = CalculateCatchElements(Rx, candidateProbe.Probe, candidateProbe.TransducerPoint);
+                        bool RxCatchElements = CalculateCatchElements(Rx, candidateProbe.Probe as PAProbe, candidateProbe.TransducerPoint);
                         if (RxCatchElements)
                         {
                             // Find the number of segments in the intersection, then mark as skips
@@ -763,7 +761,7 @@ namespace ZennoRia.PA
 
 
             // A missing mode loads as PulseEcho; an unknown name makes Enum.Parse throw.
-            _receiveMode = (PAReceiveModes)Enum.Parse(typeof(PAReceiveModes), node.GetAttribute("ReceiveMode", "PulseEcho"));
+            _receiveMode = (PAReceiveModes)Enum.Parse(typeof(PAReceiveModes), node.GetAttributeString("ReceiveMode", "PulseEcho"));
 
 
             // Without a Target attribute the fields below keep their current values.
@@ -774,7 +772,7 @@ namespace ZennoRia.PA
                 _targetAngle = node.GetAttributeDouble("TargetAngle", 0);
 
 
-                _targetSide = (WeldZone.ZoneSides)Enum.Parse(typeof(WeldZone.ZoneSides), node.GetAttribute("TargetSide", "Left"));
+                _targetSide = (WeldZone.ZoneSides)Enum.Parse(typeof(WeldZone.ZoneSides), node.GetAttributeString("TargetSide", "Left"));
 
 
                 // The defaults here (0 and false) differ from the field initialisers of 45 and

@@ -484,6 +484,9 @@ namespace ZennoRia.PA
         {
             get { return Wedge.Velocity; }
         }
+        // The wedge carries one velocity for both wave modes.
+        public float VelocityShear { get { return Wedge.Velocity; } }
+        public float VelocityLong { get { return Wedge.Velocity; } }
         public esgPolygon Damper
         {
             get

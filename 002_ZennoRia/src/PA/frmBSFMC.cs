@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.Beams;
-using ZennoRia.UTObjects.Settings;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
 using SYTAREX.UI;
 using SYTAREX.UI.Services;
@@ -54,7 +52,7 @@ namespace ZennoRia.PA
 			sepSpread.Visible = false;
 			sep6.Visible  = false;
 			// The spread factor is still saved when its slider is hidden.
-			if (Program.IsBeta || Controller.ShowNextGenTools)			
+			if (Controller.ShowNextGenTools)			
 				valSpreadFactor.Visible = true;
 			else
 				valSpreadFactor.Visible = false;

@@ -8,13 +8,13 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Drawing.Drawing2D;
 using ZennoRia.UTObjects.Weld;
-using ZennoRia.UTObjects.Simulation;
 using ZennoRia.UTObjects.Traditional;
 using ZennoRia.PA;
 using ZennoRia.UTObjects;
 using ZennoRia.TOFD;
 using SYTAREX.Services;
 using SYTAREX.UI.Services;
+using SYTAREX.UI.HTML;
 
 namespace ZennoRia.Reporting
 {
@@ -91,7 +91,7 @@ namespace ZennoRia.Reporting
         
 		public void AvailableFields()
 		{
-            sytarexHTML HTML = new sytarexHTML();
+            HTMLBuilder HTML = new HTMLBuilder();
             HTML.HTML();
             HTML.Body();
             // The page is loaded from a string with no base location, so the stylesheet needs an
@@ -128,7 +128,7 @@ namespace ZennoRia.Reporting
             htmlPreview.DocumentText = HTML.ToString();
         }
 
-        private void AddObjectFields(sytarexHTML HTML, object SourceObject)
+        private void AddObjectFields(HTMLBuilder HTML, object SourceObject)
         {
             Type T = SourceObject.GetType();
 
@@ -223,7 +223,7 @@ namespace ZennoRia.Reporting
 
 			string HTML;
 
-			sytarexHTML hTML = new sytarexHTML();
+			HTMLBuilder hTML = new HTMLBuilder();
 			string sReportFileName = Controller.TempPath() + "report.htm";
 
 			Node = TemplateRoot.SelectSingleNode("Styles");

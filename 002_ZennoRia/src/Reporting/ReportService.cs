@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using SYTAREX.UI.HTML;
 
 namespace ZennoRia.Reporting
 {
@@ -11,7 +12,7 @@ namespace ZennoRia.Reporting
         {
             Type sourceType = SourceObject.GetType();
 
-            sytarexHTML html = new sytarexHTML();
+            HTMLBuilder html = new HTMLBuilder();
             html.H3(sourceType.Name);
             html.Table();
 

@@ -3,8 +3,6 @@ using SYTAREX.Services;
 using System;
 using System.Drawing;
 using System.Xml;
-using sytarexSoftTypes;
-using ZennoRia.Core;
 using ZennoRia.Modules.HighTemp;
 
 namespace ZennoRia.UTObjects

@@ -4,11 +4,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using SYTAREX.Services;
-using SYTAREX.Services.Extensions;
-using SYTAREX.Services.Xml;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Popups;
-using SYTAREX.UI.Extensions;
 
 namespace MiraRa.Controls
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using SYTAREX.Services;
-using SYTAREX.UI.Forms;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Services;

@@ -160,7 +160,6 @@ namespace MiraRa.Utilities
 
             // With Filling
             esgPolygon newPolygon = new esgPolygon(newPolyline);
-            newPolygon.Copy(newPolyline);
             newPolygon.FillStyle = new SolidBrush(Color.FromArgb(int.Parse(Params[11]), int.Parse(Params[12]), int.Parse(Params[13])));
 
             return newPolygon;

@@ -25,6 +25,15 @@ namespace SYTAREX.UI.Graphite
 			DrawBottomBorder = 2,
 			DrawToolbarBottom = 4,
 			TopStyleLinked = 8,
+			Caption = 16,
+			NormalText = 32,
+			Transparent = 64,
+			Fill = 128,
+			Background = 256,
+			paintBackground = 512,
+			paintForeground = 1024,
+			Border = DrawTopBorder | DrawBottomBorder,
+			Frame = Border,
 			All = DrawTopBorder | DrawBottomBorder | DrawToolbarBottom 
 		}
 
@@ -442,7 +451,7 @@ namespace SYTAREX.UI.Graphite
 					rectClient.Width--;
 					rectClient.Height--;
 
-					System.Drawing.Drawing2D.GraphicsPath pathRoundRect = GraphicsHelper.GetRoundedRect(rectClient, 3);
+					System.Drawing.Drawing2D.GraphicsPath pathRoundRect = GraphicsExtenders.GetRoundedRect(rectClient, 3);
 
 					g.FillPath(new SolidBrush(mclrBackground), pathRoundRect);
 
@@ -508,7 +517,7 @@ namespace SYTAREX.UI.Graphite
 						// grey outline must be drawn last to stay on top.
 						rectClient.Inflate(-1, -1);
 
-						pathRoundRect = GraphicsHelper.GetRoundedRect(rectClient, 3);
+						pathRoundRect = GraphicsExtenders.GetRoundedRect(rectClient, 3);
 
 						g.DrawPath(new Pen(System.Drawing.Color.LightGray, 3), pathRoundRect);
 
@@ -516,7 +525,7 @@ namespace SYTAREX.UI.Graphite
 						rectClient.Width--;
 						rectClient.Height--;
 
-						pathRoundRect = GraphicsHelper.GetRoundedRect(rectClient, 3);
+						pathRoundRect = GraphicsExtenders.GetRoundedRect(rectClient, 3);
 
 
 						g.DrawPath(Pens.Gray, pathRoundRect);

@@ -21,7 +21,9 @@ namespace SYTAREX.UI.Graphite
 		public enum SpinComboDisplayModes
 		{
 			Edit = 0,
-			Readout = 1
+			Readout = 1,
+			Normal = Edit,
+			Graphite = Edit
 		}
 
 		#region Properties
@@ -34,9 +36,11 @@ namespace SYTAREX.UI.Graphite
 		]
 		public override string Text
 		{
-			get;
-			set;
+			// Never null: Mono cannot create the window with a null caption.
+			get { return _strText ?? ""; }
+			set { _strText = value; }
 		}
+		private string _strText;
 
 		[
 		Description("Specifies the value."),
@@ -233,8 +237,8 @@ namespace SYTAREX.UI.Graphite
 
 			Rectangle rSpinner = RectSpinner;
 			Rectangle rText = new Rectangle(0, 0, rSpinner.Left - 2, rSpinner.Height);
-				using (StringFormat FrmtText = GraphicsHelper.FormatFromContentAlignment(_TextAlign))
-					using (StringFormat FrmtValue = GraphicsHelper.FormatFromContentAlignment(_ValueTextAlign)) {
+				using (StringFormat FrmtText = GraphicsExtenders.FormatFromContentAlignment(_TextAlign))
+					using (StringFormat FrmtValue = GraphicsExtenders.FormatFromContentAlignment(_ValueTextAlign)) {
 						if (Enabled) {
 							g.DrawString(Text, this.Font, Brushes.Black, (RectangleF)rText, FrmtText);
 						} else {

@@ -64,9 +64,9 @@ namespace SYTAREX.UI.Graphite
             Rectangle r = RectSpinner;
             // draw text
             Rectangle rcText = new Rectangle(0, 0, r.Left - PAD, r.Height);
-            using (StringFormat tFormat = GraphicsHelper.FormatFromContentAlignment(_TextAlign))
+            using (StringFormat tFormat = GraphicsExtenders.FormatFromContentAlignment(_TextAlign))
             {
-                using (StringFormat vFormat = GraphicsHelper.FormatFromContentAlignment(_ValueTextAlign))
+                using (StringFormat vFormat = GraphicsExtenders.FormatFromContentAlignment(_ValueTextAlign))
                 {
                     if (Enabled)
                     {
@@ -124,7 +124,13 @@ namespace SYTAREX.UI.Graphite
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         [Bindable(true)]
-        public override string Text { get; set; }
+        public override string Text
+        {
+            // Never null: Mono cannot create the window with a null caption.
+            get { return _strText ?? ""; }
+            set { _strText = value; }
+        }
+        private string _strText;
         [Description("Specifies the value.")]
         [Category("Data")]
         public List<String> Values { 
@@ -319,7 +325,8 @@ namespace SYTAREX.UI.Graphite
         public enum SpinMultiComboDisplayModes
         {
             Edit=0,
-            Readout=1
+            Readout=1,
+            Normal=Edit
         }
     }
     #endregion

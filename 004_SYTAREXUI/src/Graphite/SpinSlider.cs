@@ -14,7 +14,14 @@ namespace SYTAREX.UI.Graphite
 		public event MouseEventHandler SliderMouseDown;
 		public event MouseEventHandler SliderMouseUp;
 
-        public enum SpinSliderDisplayModes { Edit = 0, Readout = 1, SmallEdit = 2, SmallReadout = 3 }
+        public enum SpinSliderDisplayModes
+        {
+            Edit = 0, Readout = 1, SmallEdit = 2, SmallReadout = 3,
+            Command, Local, ValueFirst, Abosolute, smAllRelative, UnitsOnly, ValueAndLabel,
+            Normal = Edit, Slider = Edit, AlwaysSlider = Edit, Always = Edit, Both = Edit, Combined = Edit, Horizontal = Edit, Graphite = Edit,
+            Numeric = SmallEdit, Integer = SmallEdit, Textbox = SmallEdit, NormalTextBox = SmallEdit, SpinCtrlOnly = SmallEdit,
+            ValueLock = Readout, ValueOnly = SmallReadout
+        }
 
 		/// <summary>
 		/// Passed to Validate; set Cancel to restore the previous value.
@@ -237,9 +244,11 @@ namespace SYTAREX.UI.Graphite
 		[Bindable(true)]
 		public override string Text
 		{
-			get;
-			set;
+			// Never null: Mono cannot create the window with a null caption.
+			get { return _strText ?? ""; }
+			set { _strText = value; }
 		}
+		private string _strText;
 
 		public int ValueInt
 		{

@@ -664,7 +664,7 @@ namespace SYTAREX.UI.HTML
     {
       try
       {
-        string FileName = Services.Utility.FormatTempFileName("Busy.gif", "", "");
+        string FileName = SYTAREX.Services.Utility.FormatTempFileName("Busy.gif", "", "");
         Properties.Resources.Busy.Save(FileName);
         Image(FileName);
       }
@@ -771,7 +771,7 @@ namespace SYTAREX.UI.HTML
 
           if (source.Table.Columns.Contains("__ForeColor"))
           {
-            ForeColor = Services.DataRowExtenders.GetString(DR, "__ForeColor", "");
+            ForeColor = SYTAREX.Services.DataRowExtenders.GetString(DR, "__ForeColor", "");
           }
           else
           {
@@ -796,10 +796,10 @@ namespace SYTAREX.UI.HTML
               FormattedCell = FormattedCell + "\" nowrap";
 
               if (dc.DataType == typeof(DateTime))
-                TableCell(BackColor + FormattedCell, Services.SafeDataCaster.ToDateTime(DR[dc.ColumnName]).ToString(_strDateFormat));
+                TableCell(BackColor + FormattedCell, SYTAREX.Services.SafeDataCaster.ToDateTime(DR[dc.ColumnName]).ToString(_strDateFormat));
               else if (dc.ColumnName.ToLower().Contains("date") && (dc.DataType == typeof(Int32) || dc.DataType == typeof(Int16) || dc.DataType == typeof(Int32) || dc.DataType == typeof(Int64)))
-                TableCell(BackColor + FormattedCell, Services.SafeDataCaster.ToDateTime(DR[dc.ColumnName]).ToString(_strDateFormat));
-              else if (Services.DataRowExtenders.IsNumeric(dc) && IsNumeric(TheValue))
+                TableCell(BackColor + FormattedCell, SYTAREX.Services.SafeDataCaster.ToDateTime(DR[dc.ColumnName]).ToString(_strDateFormat));
+              else if (SYTAREX.Services.DataRowExtenders.IsNumeric(dc) && IsNumeric(TheValue))
                 TableCell(BackColor + FormattedCell, string.Format("{0:###,###,###,##0.##}", double.Parse(TheValue)));
               else
               {

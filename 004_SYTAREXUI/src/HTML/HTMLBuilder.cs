@@ -812,6 +812,15 @@ namespace SYTAREX.UI.HTML
         }
 
         /// <summary>
+        /// The HTML written so far; setting it replaces everything.
+        /// </summary>
+        public string Text
+        {
+            get { return this.strHTML.ToString(); }
+            set { this.strHTML = new StringBuilder(value ?? ""); }
+        }
+
+        /// <summary>
         /// Returns the HTML
         /// </summary>
         /// <returns></returns>
@@ -904,7 +913,7 @@ namespace SYTAREX.UI.HTML
         public void BusyImage()
         {
             try {
-                string TempName = Services.Utility.FormatTempFileName("Busy.gif", "", "");
+                string TempName = SYTAREX.Services.Utility.FormatTempFileName("Busy.gif", "", "");
                 UI.Properties.Resources.Busy.Save(TempName);
                 this.Image(TempName);
             } catch {

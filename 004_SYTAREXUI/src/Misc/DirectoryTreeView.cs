@@ -637,4 +637,10 @@ namespace SYTAREX.UI.Misc
             return dirInfo.Name.CompareTo(dirInfo2.Name);
         }
     }
+
+    public enum DirTreeRoot
+    {
+        Desktop,
+        MyComputer
+    }
 }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Drawing;
-using SYTAREX.UI.Winform;
 
 namespace SYTAREX.UI.Misc {
   class WrapLabel : Label {

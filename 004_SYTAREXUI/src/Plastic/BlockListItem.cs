@@ -79,7 +79,7 @@ namespace SYTAREX.UI.Plastic
             GraphicsPath path;
 
             rect = BlockOnScreen(OffsetY);
-            path = GraphicsHelper.GetRoundedRect(rect, PAD);
+            path = GraphicsExtenders.GetRoundedRect(rect, PAD);
 
             if (_IsSelected)
             {

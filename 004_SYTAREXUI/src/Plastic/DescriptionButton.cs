@@ -21,12 +21,15 @@ namespace SYTAREX.UI.Plastic
             HilightOrange = 0,
             HilightBlue = 1,
             HilightGrey = 2,
+            Normal = HilightOrange,
+            HighlightOnHover = HilightOrange,
         }
 
         public enum CaptionPositions
         {
             Right = 0,
-            Bottom = 1
+            Bottom = 1,
+            Top = 2
         }
 
         /// <summary>

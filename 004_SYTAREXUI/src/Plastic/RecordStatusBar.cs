@@ -147,17 +147,17 @@ namespace SYTAREX.UI.Plastic {
                 }
                 if (!Enabled) {
                     e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Bold), Brushes.DarkGray,
-                                                    r, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                                                    r, GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                 }
                 else {
                     if (item == _itemSelected)
                     {
                         e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Bold), Brushes.Black,
-                                                        r, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                                                        r, GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                     }
                     else {
                         e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Regular), Brushes.Black,
-                                                        r, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                                                        r, GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                     }
                 }
                 // Next item starts 4 pixels after this one.

@@ -43,7 +43,18 @@ namespace SYTAREX.UI.Plastic
         public enum ToolButtonBackground
         {
             Normal,
-            Invisible
+            Invisible,
+            TopCenterBoth,
+            tbbToolbar,
+            ColorSkin,
+            Default = Normal,
+            Standard = Normal,
+            Themed = Normal,
+            Colored = Normal,
+            Silver = Normal,
+            None = Invisible,
+            OnHover = Invisible,
+            Latent = Invisible
         }
 
         public enum ToolButtonStyle
@@ -55,26 +66,62 @@ namespace SYTAREX.UI.Plastic
             RowStart = 1,
             RowMiddle = 0,
             RowEnd = 2,
-            RowFull = 3
+            RowFull = 3,
+            Left = RowStart,
+            Right = RowEnd,
+            Single = RowFull,
+            Button = RowFull,
+            tbButton = RowFull,
+            Rectangle = RowFull,
+            Flat = RowFull,
+            Vista = RowFull,
+            GradientUp = RowFull,
+            GradientDown = RowFull,
+            Image = RowFull,
+            ImageAndText = RowFull,
+            ImageLabel = RowFull,
+            MenuButton = RowFull,
+            StickyButton = RowFull,
+            StickyLabel = RowFull,
+            Slider = RowFull
         }
 
         public enum ToolButtonType
         {
             Normal,
-            Toggle
+            Toggle,
+            tbAction,
+            PushButton = Normal,
+            Check = Toggle,
+            CheckBox = Toggle,
+            CheckButton = Toggle
         }
 
         public enum ToolButtonDropStyle
         {
             Always,
-            OnArrow
+            OnArrow,
+            None,
+            ShowDropArrow,
+            BelowOrRightToolBar,
+            tbsShow,
+            Default = Always,
+            Normal = Always,
+            Standard = Always,
+            Arrow = OnArrow,
+            ShowOnArrow = OnArrow,
+            SeperateClick = OnArrow,
+            ArrowAndButton = OnArrow
         }
 
         public enum TextAlignments
         {
             Left,
             Center,
-            Right
+            Right,
+            ImageLeftText,
+            taLeftJustify = Left,
+            MiddleCenter = Center
         }
 
         private ToolButtonBackground _BackgroundStyle = ToolButtonBackground.Normal;

@@ -73,7 +73,7 @@ namespace SYTAREX.UI.Plastic
                 {
                     // Width and height are reduced by one so the rounded outline's right and
                     // bottom edges fall inside the client area.
-                    path = GraphicsHelper.GetRoundedRect(new RectangleF(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1), 3);
+                    path = GraphicsExtenders.GetRoundedRect(new RectangleF(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1), 3);
                     e.Graphics.FillPath(brush, path);
                 }
             }
@@ -81,7 +81,7 @@ namespace SYTAREX.UI.Plastic
             {
                 using (LinearGradientBrush brush = new LinearGradientBrush(this.ClientRectangle, _FillGradientStart, _FillGradientEnd, 90f))
                 {
-                    path = GraphicsHelper.GetRoundedRect(new RectangleF(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1), 3);
+                    path = GraphicsExtenders.GetRoundedRect(new RectangleF(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1), 3);
                     e.Graphics.FillPath(brush, path);
                 }
             }
@@ -103,7 +103,7 @@ namespace SYTAREX.UI.Plastic
                         e.Graphics.FillRectangle(brush, rect);
                     }
                 }
-                using (StringFormat format = GraphicsHelper.FormatFromContentAlignment(_TextAlignment))
+                using (StringFormat format = GraphicsExtenders.FormatFromContentAlignment(_TextAlignment))
                 {
 
                     if (_blnTextShadow)
@@ -481,7 +481,9 @@ namespace SYTAREX.UI.Plastic
         {
             Office2007,
             Office2010,
-            Custom
+            Custom,
+            Horizontal,
+            Vista
         }
 
     }

@@ -254,7 +254,7 @@ namespace SYTAREX.UI.Services
 				item.Desciption = GetLocalizedString(item.Desciption);
 			}
 		}
-		private void LocalizeDataGridView(DataGridView dgv, object ToolTipProvider)
+		private void LocalizeDataGridView(System.Windows.Forms.DataGridView dgv, object ToolTipProvider)
 		{
 			foreach (DataGridViewColumn col in dgv.Columns)
 			{

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SYTAREX.UI.Plastic;
 using System.Xml;
-using SYTAREX.UI.StateMachine.Design;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
 using System.Diagnostics.CodeAnalysis;

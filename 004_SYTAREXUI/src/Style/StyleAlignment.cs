@@ -255,7 +255,18 @@ namespace SYTAREX.UI.Style
             CR,
             BL,
             BC,
-            BR
+            BR,
+            TopLeft = TL,
+            TopCenter = TC,
+            TopRight = TR,
+            MiddleLeft = CL,
+            MiddleCenter = CC,
+            Center = CC,
+            MiddleRight = CR,
+            BottomLeft = BL,
+            BottomCenter = BC,
+            bc = BC,
+            BottomRight = BR
         }
     }
 }

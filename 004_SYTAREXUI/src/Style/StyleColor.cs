@@ -17,7 +17,10 @@ namespace SYTAREX.UI.Style
         public enum ColorPreviewStyles
         {
             Solid,
-            Line
+            Line,
+            Normal = Solid,
+            Basic = Solid,
+            ColorBox = Solid
         }
 
         // Events

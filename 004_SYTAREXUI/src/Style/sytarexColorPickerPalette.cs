@@ -88,8 +88,16 @@ namespace SYTAREX.UI.Style
             FileStream stream2 = info.Create();
             stream2.Write(buffer, 0, buffer.Length);
             stream2.Close();
-            IntPtr handle = LoadCursorFromFile(path);
-            Cursor cursor = new Cursor(handle);
+            Cursor cursor;
+            try
+            {
+                cursor = new Cursor(LoadCursorFromFile(path));
+            }
+            catch (Exception)
+            {
+                // Without user32 (Mono) the cursor is read from the bytes instead.
+                cursor = new Cursor(new MemoryStream(buffer));
+            }
             info.Delete();
             return cursor;
         }

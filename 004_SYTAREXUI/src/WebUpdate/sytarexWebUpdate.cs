@@ -9,7 +9,7 @@ using SYTAREX.Services;
 using static SYTAREX.Services.Utility;
 using SYTAREX.UI.Properties;
 using SYTAREX.UI.Dialogs;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 
 namespace SYTAREX.UI.WebUpdate
 {

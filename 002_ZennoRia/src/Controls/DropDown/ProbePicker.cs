@@ -28,25 +28,25 @@ namespace ZennoRia.Controls.DropDown
 
     private void cmdPA_Click(object sender, EventArgs e)
     {
-      Program.MainForm.AddProbe(ProbeTypes.PA, true);
+      Controller.View.AddProbe(ProbeTypes.PA, true);
       this.ClosePopup();
       // The undo snapshot is taken after the probe is added, so it records the state that includes
       // the new probe.
-      Program.UndoSnapshot("Add PA Probe");
+      Controller.UndoSnapshot("Add PA Probe");
     }
 
     private void cmdTOFD_Click(object sender, EventArgs e)
     {
-      Program.MainForm.AddProbe(ProbeTypes.TOFD, true);
+      Controller.View.AddProbe(ProbeTypes.TOFD, true);
       this.ClosePopup();
-      Program.UndoSnapshot("Add TOFD Probe");
+      Controller.UndoSnapshot("Add TOFD Probe");
     }
 
     private void cmdUT_Click(object sender, EventArgs e)
     {
-      Program.MainForm.AddProbe(ProbeTypes.UT, true);
+      Controller.View.AddProbe(ProbeTypes.UT, true);
       this.ClosePopup();
-      Program.UndoSnapshot("Add UT Probe");
+      Controller.UndoSnapshot("Add UT Probe");
     }
 
     protected override void Dispose(bool disposing)

@@ -1,9 +1,7 @@
 using ZennoRia.Controls.Misc_IU;
 using ZennoRia.PA;
 using MiraRa;
-using MiraRa.Gizmos;
 using MathNet.Numerics.LinearAlgebra.Double;
-using MathNet.Numerics.LinearAlgebra.Generic;
 using System.Windows.Forms;
 
 namespace ZennoRia.Controls.Misc_IU

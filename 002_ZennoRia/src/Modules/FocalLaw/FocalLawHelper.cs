@@ -1,5 +1,4 @@
 using System;
-using ESVisualizer;
 using ZennoRia.PA;
 using System.Linq;
 using MiraRa;
@@ -176,7 +175,7 @@ namespace ZennoRia.Modules.FocalLaw
 
             foreach (PABeam beam in beams)
             {
-                ESVisualizer.FocalLaw law = new ESVisualizer.FocalLaw();
+                MiraRa.FocalLaw law = new MiraRa.FocalLaw();
 
                 v.Add(law);
 

@@ -10,6 +10,7 @@ using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Popups;
 using MiraRa.Utilities;
 using ZennoRia.PA;
+using GroupBox = System.Windows.Forms.GroupBox;
 
 namespace ZennoRia.Modules.FocalLaw
 {

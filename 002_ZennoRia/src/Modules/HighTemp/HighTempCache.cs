@@ -1,11 +1,8 @@
 using ZennoRia.PA;
-using ZennoRia.Services;
 using MiraRa;
 using MiraRa.Utilities;
-using ESVisualizer.Operations;
 using SYTAREX.Services;
 using SYTAREX.UI;
-using SYTAREX.UI.TreeList;
 using MathNet.Numerics.LinearAlgebra;
 using System;
 using System.Collections.Generic;

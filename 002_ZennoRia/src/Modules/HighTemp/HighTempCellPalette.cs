@@ -1,5 +1,5 @@
 using System.Drawing;
-using ESVisualizer;
+using MiraRa;
 
 namespace ZennoRia.Modules.HighTemp
 {

@@ -4,7 +4,6 @@ namespace ZennoRia.Modules.HighTemp
     using ZennoRia.UTObjects;
     using MiraRa;
     using MiraRa.Utilities;
-    using ESVisualizer;
     using System.Collections.Generic;
     using System.Drawing;
 

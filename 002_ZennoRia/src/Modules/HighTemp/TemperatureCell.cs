@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml;
 using MiraRa;
-using ESVisualizer;
 using SYTAREX.Services;
 
 namespace ZennoRia.Modules.HighTemp

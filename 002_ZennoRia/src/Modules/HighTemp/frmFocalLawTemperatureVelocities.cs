@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZennoRia.Modules.ZennoRia;
 
 namespace ZennoRia.Modules.HighTemp
 {

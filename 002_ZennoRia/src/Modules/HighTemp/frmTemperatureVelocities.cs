@@ -4,23 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SYTAREX.UI;
-using SYTAREX.UI.Cache;
-using SYTAREX.UI.Controls;
 using SYTAREX.UI.Graphite;
-using SYTAREX.UI.Layout;
-using SYTAREX.UI.Objects;
 using SYTAREX.UI.Popups;
-using SYTAREX.UI.Searchers;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.TreeList;
-using MiraRa.Operations;
-using SYTAREX.UI.Viewport;
-using ESVisualizer;
-using ESVisualizer.WinForms.Viewport;
-using ESVisualizer.Operations;
-using ESVisualizer.WinForms;
-using ESVisualizer.Objects;
-using ESVisualizer.WinForms.Objects;
 
 namespace ZennoRia.Modules.HighTemp {
     /// <summary>

@@ -9,9 +9,7 @@ using System.Windows.Forms;
 using ZennoRia;
 using ZennoRia.UTObjects;
 using MiraRa;
-using MiraRa.Analysis;
 using MiraRa.Utilities;
-using ESVisualizer;
 using SYTAREX.Services;
 
 namespace ZennoRia.Modules.Visualizations

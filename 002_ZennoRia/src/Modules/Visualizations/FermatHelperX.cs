@@ -2,7 +2,7 @@ using System;
 
 namespace ZennoRia.Modules.Visualizations
 {
-    public class FermatHelperX
+    public partial class FermatHelper
     {
         /// <summary>
         /// Value type, so assignments and method arguments receive copies.

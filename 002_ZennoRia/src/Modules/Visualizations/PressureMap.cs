@@ -5,7 +5,6 @@ using System.Xml;
 using ES3DViewport;
 using MiraRa;
 using MiraRa.Utilities;
-using ESVisualizer;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using static ZennoRia.Modules.Visualizations.BeamPathVisualizationBase;

@@ -1,8 +1,6 @@
 using MiraRa;
 using MiraRa.Utilities;
 using SYTAREX.UI;
-using SYTAREX.UI.AdvPropertyGrid;
-using SYTAREX.Utilities;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

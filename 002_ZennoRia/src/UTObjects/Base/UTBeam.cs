@@ -250,12 +250,12 @@ namespace ZennoRia.UTObjects.Base
             // SidePosition equal to the beam's ExtrudeZ.
             foreach (var probe in orderedProbes)
             {
-                if (probe is TOFD.TOFDProbe) continue;
+                if (probe is ZennoRia.TOFD.TOFDProbe) continue;
 
                 if (pitchProbe.GetType() != probe.GetType()) continue;
                 if (probe.SidePosition != beamTree.ExtrudeZ) continue;
 
-                if (catchMode == CatchModes.SELF && probe != pitchProbe) continue;
+                if (catchMode == CatchModes.Single && probe != pitchProbe) continue;
 
                 // Probes on opposite sides of zero FrontPosition are skipped. A FrontPosition of
                 // exactly zero passes either way.

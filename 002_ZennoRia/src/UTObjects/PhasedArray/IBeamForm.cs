@@ -6,7 +6,6 @@ using ZennoRia.Controls;
 using MiraRa;
 using ZennoRia.Modules.FocalLaw;
 using ZennoRia.Modules.Visualizations;
-using ZennoRia.Services;
 
 namespace ZennoRia.UTObjects.PhasedArray
 {

@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.Base;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
-using SYTAREX.API.Models;
 using SYTAREX.UI;
 using SYTAREX.UI.Plastic.Gallery;
-using SYTAREX.UI.Plastic.Inspector;
-using SYTAREX.UI.Plastic.Inspector.Fields;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;
 

@@ -43,7 +43,7 @@ namespace ZennoRia.UTObjects.PhasedArray
             this.drawing.Layers.CurrentLayer.Add(marker);
             // A fixed 50-unit ray, turned from the aperture normal by the alpha angle: a 36 degree
             // wedge with alpha 0 gives -54 degrees.
-            esgLine line2 = new esgLine(point3, point3.Project(50.0, ((wedge.Angle - 90f) + this._beamset.AlphaAngle), PointTypes.Normal), GeometryCategories.All);
+            esgLine line2 = new esgLine(point3, point3.Project(50.0, ((wedge.Angle - 90f) + this._beamset.AlphaAngle(this._beamset.RefractedAngle)), PointTypes.Normal), GeometryCategories.All);
             this.drawing.Layers.CurrentLayer.Add(line2);
             this.drawing.ZoomFit(FitAlignment.Center);
         }

@@ -8,7 +8,6 @@ using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Services;
 
 using ZennoRia.UTObjects.Base;
-using ZennoRia.Objects;
 
 
 namespace ZennoRia.UTObjects.TOFD
@@ -341,7 +340,7 @@ namespace ZennoRia.UTObjects.TOFD
 
             // Elevation is locked only when all three hold: axial piece, some pin mode, and a
             // wedge. The local name records the panel's reading of that case.
-            bool wedgeIsNull = (Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode != ProbePinModes.None
+            bool wedgeIsNull = (Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode != ProbePinModes.PinNone
                 && Probe.WedgeMode == ProbeWedgeModes.Wedge);
 
             valWedgeElevation.Enabled = !wedgeIsNull;

@@ -77,7 +77,7 @@ namespace ZennoRia.UTObjects.TOFD
 
             // Wedge elevation is greyed out when axial cylindrical.
             bool gray = Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && 
-                Probe.PinMode != ProbePinModes.Contact &&
+                Probe.PinMode != ProbePinModes.PinNone &&
                 Probe.WedgeMode == ProbeWedgeModes.Wedge;
 
             valWedgeElevation.Enabled = !gray;

@@ -22,7 +22,7 @@ namespace ZennoRia.UTObjects.Traditional
         /// </summary>
         private void mnuShowAScanClicked( object Sender, EventArgs EventArgs )
         {
-            if ( this.Controller.ModuleAScanValid() ) this.Controller.AttachAScan( (UTProbe)this.Probe );
+            if ( Controller.ModuleAScanValid() ) Controller.AttachAScan( (UTProbe)this.Probe );
         }
 
         private void InitializeComponent()

@@ -1,6 +1,5 @@
 using MiraRa;
 using SYTAREX.Services;
-using SYTAREX.UI.Utilities;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

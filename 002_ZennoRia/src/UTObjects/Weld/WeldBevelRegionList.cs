@@ -4,7 +4,7 @@ using System.ComponentModel;
 using Drawing = System.Drawing;
 using Windows = System.Windows.Forms;
 
-using SYTAREX.UI.Plastic.Panel;
+using SYTAREX.UI;
 
 using ZennoRia.UTObjects.Weld.Regions;
 
@@ -56,7 +56,7 @@ namespace ZennoRia.UTObjects.Weld
         {
             this.SuspendLayout();
             this.Name = "BevelComponentParams";
-            this.Size = new Drawing.Size(350, 81);
+            this.Size = new System.Drawing.Size(350, 81);
             this.ResumeLayout(false);
         }
         #endregion

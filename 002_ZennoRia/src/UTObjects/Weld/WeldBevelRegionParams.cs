@@ -3,12 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ZennoRia.UTObjects.Weld.Regions;
-using ZennoRia.UTObjects.Chandler;
 
 using SYTAREX;
-using SYTAREX.Database;
-using SYTAREX.Types;
-using SYTAREX.Types.Numerics;
 using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;

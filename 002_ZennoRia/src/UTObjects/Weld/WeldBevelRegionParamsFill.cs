@@ -3,12 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ZennoRia.UTObjects.Weld.Regions;
-using ZennoRia.UTObjects.Chandler;
 
 using SYTAREX;
-using SYTAREX.Database;
-using SYTAREX.Types;
-using SYTAREX.Types.Numerics;
 using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
@@ -57,7 +53,7 @@ namespace  ZennoRia.UTObjects.Weld
             this.valAngle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.valAngle.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
-            this.valAngle.CaptionWidth = ((uint)(70));
+            this.valAngle.CaptionWidth = ((int)(70));
             this.valAngle.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.AlwaysSlider;
             this.valAngle.FillVisible = true;
             this.valAngle.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -81,7 +77,7 @@ namespace  ZennoRia.UTObjects.Weld
             this.valAngle.UnitLabel = "°";
             this.valAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
             this.valAngle.UnitSystem = SYTAREX.UI.UnitsSystem.SI;
-            this.valAngle.UnitWidth = ((uint)(45));
+            this.valAngle.UnitWidth = ((int)(45));
             this.valAngle.Value = 0F;
             this.valAngle.Changed += new System.EventHandler(this.valAngle_Changed);
             // 
@@ -90,7 +86,7 @@ namespace  ZennoRia.UTObjects.Weld
             this.valHeight.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.valHeight.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
-            this.valHeight.CaptionWidth = ((uint)(70));
+            this.valHeight.CaptionWidth = ((int)(70));
             this.valHeight.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.AlwaysSlider;
             this.valHeight.FillVisible = true;
             this.valHeight.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -114,7 +110,7 @@ namespace  ZennoRia.UTObjects.Weld
             this.valHeight.UnitLabel = "mm";
             this.valHeight.UnitMode = SYTAREX.UI.UnitModes.Dimensional;
             this.valHeight.UnitSystem = SYTAREX.UI.UnitsSystem.SI;
-            this.valHeight.UnitWidth = ((uint)(45));
+            this.valHeight.UnitWidth = ((int)(45));
             this.valHeight.Value = 0F;
             this.valHeight.Changed += new System.EventHandler(this.valHeight_Changed);
             // 

@@ -21,7 +21,7 @@ namespace ZennoRia.UTObjects.Weld
         /// </summary>
         bool _combinable = true;
 
-        public WeldFace(esgPoint start, esgPoint end, string prefix, double maxZoneLength, esgPoint target, WeldZone.ZoneTypes type, WeldZone.ZoneSides side)
+        public WeldFace(esgPoint start, esgPoint end, string prefix, double maxZoneLength, esgPoint target, WeldZone.ZoneTypes type, WeldZone.ZoneSides side = WeldZone.ZoneSides.Symmetric)
             : base(start, end)
         {
             _name = prefix;
@@ -34,7 +34,7 @@ namespace ZennoRia.UTObjects.Weld
         /// <summary>
         /// Without an explicit target, the target defaults to the midpoint of the face.
         /// </summary>
-        public WeldFace(esgPoint start, esgPoint end, string prefix, double maxZoneLength, WeldZone.ZoneTypes type, WeldZone.ZoneSides side)
+        public WeldFace(esgPoint start, esgPoint end, string prefix, double maxZoneLength, WeldZone.ZoneTypes type, WeldZone.ZoneSides side = WeldZone.ZoneSides.Symmetric)
             : base(start, end)
         {
             _name = prefix;

@@ -44,7 +44,7 @@ namespace ZennoRia.UTObjects.Weld
             _side = ZoneSides.Symmetric;
         }
 
-        public WeldZone(string name, esgLine face, ZoneTypes type, esgPoint target, ZoneSides side)
+        public WeldZone(string name, esgLine face, ZoneTypes type, esgPoint target, ZoneSides side = ZoneSides.Symmetric)
         {
             _name = name;
             _face = face;
@@ -106,7 +106,7 @@ namespace ZennoRia.UTObjects.Weld
                 // The face is rotated about the target by the difference between the current and
                 // requested angle, so the target stays fixed and only the face turns.
                 double ang = Angle - value;
-                this.Face.Rotate(_target, ang);
+                this.Face.Rotate(_target, ang, ArcDirections.Clockwise);
                 UpdateFaceFromTarget();
             }
         }

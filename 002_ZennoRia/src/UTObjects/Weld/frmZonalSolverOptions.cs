@@ -5,15 +5,10 @@ using System.Windows.Forms;
 using ZennoRia.PA;
 
 using SYTAREX;
-using SYTAREX.Data;
-using SYTAREX.Mathematics;
 using SYTAREX.UI;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
-using Palette = SYTAREX.UI.Services.StaticPalette;
-using Storage = SYTAREX.Data.StaticStorage;
-using Unit = SYTAREX.Mathematics.UnitAnalyzer;
 using Localization = SYTAREX.UI.Services.StaticLocalization;
 
 namespace ZennoRia.UTObjects.Weld

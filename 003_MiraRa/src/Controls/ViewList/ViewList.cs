@@ -212,7 +212,7 @@ namespace MiraRa.Controls.ViewList
             g.DrawImage(Properties.Resources.ViewSmall, 3, Rect.Top + 2);
             Rect.X += 20;
             Rect.Inflate(0, -3);
-            using (StringFormat format = GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft))
+            using (StringFormat format = GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft))
             {
                 g.DrawString(Name, font, Brushes.Black, Rect);
             }

@@ -139,7 +139,7 @@ namespace SYTAREX.UI.Plastic.Gallery
     {
       // List height is capped to the height of the screen holding this control so the popup fits
       // on it.
-      Screen screen = Services.sytarexScreen.GetControlScreen(this);
+      Screen screen = SYTAREX.Services.sytarexScreen.GetControlScreen(this);
 
       if (_dropDown.List.Height > screen.Bounds.Height)
       {

@@ -24,7 +24,7 @@ namespace ZennoRia.Controls.DropDown.PieceType
 
         private void OnPieceTypeChanged(PieceTypeEnum PieceType)
         {
-            Program.MainForm.SetPieceMode(PieceType);
+            Controller.View.SetPieceMode(PieceType);
             ClosePopup();
         } // OnPieceTypeChanged
 

@@ -80,7 +80,7 @@ namespace ZennoRia.Controls.DropDown.WedgeMode
             this.cmdImmersion.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cmdImmersion.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.cmdImmersion.HilightStyle = SYTAREX.UI.Plastic.DescriptionButton.DescriptionButtonHilightStyle.HighlightOnHover;
-            this.cmdImmersion.Image = global::ZennoRia.Properties.Resources.WedgeModeImmersion;
+            this.cmdImmersion.Image = global::ZennoRia.Properties.Resources.WedgeModeImersion;
             this.cmdImmersion.Location = new System.Drawing.Point(0, 104);
             this.cmdImmersion.Margin = new System.Windows.Forms.Padding(0);
             this.cmdImmersion.MinimumSize = new System.Drawing.Size(24, 22);

@@ -8,7 +8,6 @@ using ZennoRia.PA;
 using SYTAREX.UI;
 using SYTAREX.UI.Popups;
 using ZennoRia.Properties;
-using SYTAREX.UI.Controls;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Services;
 using System.Xml.Serialization;

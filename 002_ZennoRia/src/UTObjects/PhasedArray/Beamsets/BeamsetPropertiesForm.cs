@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using ZennoRia.PA;
-using SYTAREX.Graphics3D;
 using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 
@@ -10,7 +9,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
   /// <summary>
   /// Beamset Properties Form base class
   /// </summary>
-  public class BeamsetPropertiesForm : TransparentMoveForm
+  public class BeamsetPropertiesForm : TransparentMoveForm, IBeamForm
   {
     /// <summary>
     /// Base for beamset editors; derived forms override the load, save, calculate and bounds hooks
@@ -40,7 +39,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
    
     public void RequestRender()
     {
-      Program.RequestRender();
+      Controller.RequestRender();
       // Recalculation follows the render request, so calculated readouts reflect the values just
       // sent for drawing.
       UpdateCalculatedProperties();

@@ -2,7 +2,7 @@ using ZennoRia.Modules.FocalLaw;
 using ZennoRia.PA;
 using MiraRa;
 using MiraRa.Utilities;
-using ESVisualizer;
+
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,7 +65,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             bs.FocusTypeUnfocused = true;
             var tree = bs.CalculateBeam(bs.BeamCenter, 8, bs.RefractedAngle, 0,
                 new BeamCorrection());
-            var path = tree.GetBeamNodePathReflectShear();
+            var path = tree.GetBeamNodePathFromBeamset(VelocityModes.Shear);
 
             // Exports 21 x 9 = 189 files, all at negative Y below the beam. Each call overwrites
             // the angle and focus length on the same beamset.

@@ -43,7 +43,7 @@ namespace ZennoRia.UTObjects.Weld.Regions
             /// <summary>
             /// Without a height the region is automatic, and Height stays at its 3.0 default.
             /// </summary>
-            public WeldBevelRegionHotPassJType(float radius, float landingWidth) : this() 
+            public WeldBevelRegionHotPassJType(float radius, float landingWidth = 0) : this() 
             {
                 Radius = radius;
                 LandingWidth = landingWidth;

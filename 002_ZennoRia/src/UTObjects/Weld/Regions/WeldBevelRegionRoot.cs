@@ -32,7 +32,7 @@ namespace ZennoRia.UTObjects.Weld.Regions
             /// <summary>
             /// The setters only store the value, so this is the same as assigning the fields.
             /// </summary>
-            public WeldBevelRegionRoot(float height, float gapWidth) : this() 
+            public WeldBevelRegionRoot(float height, float gapWidth = 0) : this() 
                 {
                     Height = height;
                     GapWidth = gapWidth;

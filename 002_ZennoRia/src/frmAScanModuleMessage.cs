@@ -1,0 +1,9 @@
+namespace ZennoRia
+{
+	public class frmAScanModuleMessage : frmModuleMessage
+	{
+		public frmAScanModuleMessage() : base("A-Scan")
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZennoRia
+{
+	public class frmCalBlockModuleMessage : frmModuleMessage
+	{
+		public frmCalBlockModuleMessage() : base("Zonal Calibration Block")
+		{
+		}
+	}
+}

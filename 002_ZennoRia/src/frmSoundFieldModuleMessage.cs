@@ -1,0 +1,9 @@
+namespace ZennoRia
+{
+	public class frmSoundFieldModuleMessage : frmModuleMessage
+	{
+		public frmSoundFieldModuleMessage() : base("Sound Field")
+		{
+		}
+	}
+}

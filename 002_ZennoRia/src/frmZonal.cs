@@ -1,0 +1,9 @@
+namespace ZennoRia
+{
+	public class frmZonal : frmModuleMessage
+	{
+		public frmZonal() : base("ZONAL")
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace UltravisionImport
+{
+	// The interface under which the plug-in registers itself in the host's public container.
+	public interface IUltravisionImport
+	{
+	}
+}

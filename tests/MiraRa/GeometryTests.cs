@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Xml;
+using MiraRa;
+using MiraRa.Utilities;
+using Xunit;
+
+namespace Tests.MiraRa
+{
+	public class GeometryTests
+	{
+		static void Near(double expected, double actual) { Assert.Equal(expected, actual, 6); }
+
+		// An L shape: the square notch at the top right is outside.
+		static esgPolygon LShape()
+		{
+			return new esgPolygon(new esgPoint(0, 0), new esgPoint(4, 0), new esgPoint(4, 1), new esgPoint(1, 1),
+				new esgPoint(1, 3), new esgPoint(0, 3), new esgPoint(0, 0));
+		}
+
+		[Fact]
+		public void PolygonHitTestAndBoundsFollowTheOutline()
+		{
+			esgPolygon poly = LShape();
+			Assert.True(poly.ContainsPoint(new esgPoint(0.5, 2)));
+			Assert.True(poly.ContainsPoint(new esgPoint(3, 0.5)));
+			Assert.False(poly.ContainsPoint(new esgPoint(2, 2)));
+			Assert.True(poly.IsPointOnPolygonOutline(new esgPoint(2, 1.05), 0.1));
+			Assert.False(poly.IsPointOnPolygonOutline(new esgPoint(2, 1.5), 0.1));
+
+			esgRegion box = poly.MBR();
+			Near(0, box.Left); Near(4, box.Right); Near(0, box.Bottom); Near(3, box.Top);
+
+			esgPoint exit; int segment;
+			Assert.True(poly.IntersectClosestAlongRay(new esgPoint(0.5, 2), 0, out exit, out segment));
+			Near(1, exit.X); Near(2, exit.Y);
+			Assert.Equal(3, segment);
+		}
+
+		[Fact]
+		public void EllipseMeetsALineAtBothCrossingsOrNotAtAll()
+		{
+			esgEllipse ellipse = new esgEllipse(-2, 1, 2, -1);
+			esgPoint p1 = esgPoint.EmptyPoint, p2 = esgPoint.EmptyPoint;
+			Assert.True(ellipse.Intersect(new esgLine(-5, 0.5, 5, 0.5), ref p1, ref p2));
+			Near(-Math.Sqrt(3), p1.X); Near(0.5, p1.Y);
+			Near(Math.Sqrt(3), p2.X);
+			Assert.True(ellipse.OnSegment(ref p2));
+
+			Assert.False(ellipse.Intersect(new esgLine(-5, 2, 5, 2), ref p1, ref p2));
+
+			esgLine tangent = ellipse.AngleCord(new esgPoint(0, 1));
+			Near(1, tangent.Start.Y); Near(1, tangent.End.Y);
+		}
+
+		[Fact]
+		public void GraphicsSurviveXmlSaveAndLoadThroughALayer()
+		{
+			esgLayer layer = new esgLayer("Piece");
+			esgPolygon poly = LShape();
+			poly.Name = "Block";
+			poly.FillStyle = new SolidBrush(Color.FromArgb(255, 200, 10, 10));
+			poly.LineDashStyle = DashStyle.Dash;
+			poly.Reflective = true;
+			poly.VelocityLong = 5.9f;
+			esgEllipse ellipse = new esgEllipse(-2, 1, 2, -1);
+			ellipse.ExtrudeDepth = 3;
+			layer.Add(poly);
+			layer.Add(ellipse);
+
+			XmlDocument doc = new XmlDocument();
+			XmlElement node = layer.XMLLayerElement(doc);
+			doc.AppendChild(node);
+			layer.XMLSave(node);
+
+			esgLayer copy = new esgLayer("");
+			copy.XMLLoad(doc.DocumentElement);
+
+			Assert.Equal(layer.ID, copy.ID);
+			Assert.Equal("Piece", copy.Name);
+			Assert.Equal(2, copy.Count);
+			esgPolygon p = Assert.IsType<esgPolygon>(copy[0]);
+			Assert.Equal("Block", p.Name);
+			Assert.Equal(poly.Points.Count, p.Points.Count);
+			for (int i = 0; i < poly.Points.Count; i++) Assert.Equal(poly.Points[i], p.Points[i]);
+			Assert.True(p.Reflective);
+			Assert.Equal(5.9f, p.VelocityLong);
+			Assert.Equal(DashStyle.Dash, p.LineDashStyle);
+			Assert.Equal(Color.FromArgb(255, 200, 10, 10).ToArgb(), ((SolidBrush)p.FillStyle).Color.ToArgb());
+			esgEllipse e = Assert.IsType<esgEllipse>(copy[1]);
+			Near(3, e.ExtrudeDepth);
+			Assert.True(double.IsNaN(e.ExtrudeZ));
+			Near(4, e.Width);
+		}
+
+		[Fact]
+		public void TransformsOnAGroupMoveItsMembersAndItsBox()
+		{
+			esgLine a = new esgLine(0, 0, 2, 0), b = new esgLine(0, 0, 0, 1);
+			esgGroup group = new esgGroup(new esgGraphic[] { a, b });
+
+			Matrix2 shift = new Matrix2();
+			shift.Translate(10, 5, MatrixOrder.Append);
+			group.Transform(shift);
+			Near(10, a.Start.X); Near(5, a.Start.Y); Near(12, a.End.X);
+			Near(10, group.Left); Near(12, group.Right); Near(5, group.Bottom); Near(6, group.Top);
+
+			group.Rotate(new esgPoint(10, 5), 90, ArcDirections.CounterClockwise);
+			Near(10, a.End.X); Near(7, a.End.Y);
+			Near(9, b.End.X); Near(5, b.End.Y);
+			Near(9, group.Left); Near(10, group.Right); Near(7, group.Top);
+		}
+
+		[Fact]
+		public void LeastSquaresRecoversAnExactQuadratic()
+		{
+			List<PointD> points = new List<PointD>();
+			for (int x = -2; x <= 3; x++) points.Add(new PointD(x, 1 + 2 * x - 0.5 * x * x));
+			double[] c = LeastSquares.PolynomialFit(points, 2);
+			Near(1, c[0]); Near(2, c[1]); Near(-0.5, c[2]);
+		}
+	}
+}

@@ -1,0 +1,178 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using SYTAREX.UI;
+using SYTAREX.UI.Graphite;
+using SYTAREX.UI.Popups;
+using SYTAREX.UI.Services;
+using SYTAREX.UI.StateMachine;
+using Xunit;
+
+namespace Tests.UI
+{
+	public class UITests
+	{
+		const string LocaleXML =
+			"<Localization Default='en'>" +
+			"<Locale ID='en'><String ID='12' Value='Save'/><String ID='13' Value='Open'/></Locale>" +
+			"<Locale ID='de'><Group><String ID='12' Value='Speichern'/></Group></Locale>" +
+			"</Localization>";
+
+		[Fact]
+		public void SpinSliderValueAndUnitsRoundTrip()
+		{
+			UnitsSystem before = StaticLocalization.UnitSystem;
+			try
+			{
+				StaticLocalization.UnitSystem = UnitsSystem.Imperial;
+				SpinSlider slider = new SpinSlider();
+				slider.Max = 1000;
+				slider.UnitMode = UnitModes.Distance;
+				Assert.Equal("IN", slider.UnitLabel);
+				slider.ScaleValue = 2;
+				Assert.Equal(50.8f, slider.Value, 3);
+				Assert.Equal(2f, slider.ScaleValue, 3);
+
+				// The stored millimetres stay; only the display unit follows the system.
+				StaticLocalization.UnitSystem = UnitsSystem.Metric;
+				slider.UnitMode = UnitModes.Distance;
+				Assert.Equal("mm", slider.UnitLabel);
+				Assert.Equal(50.8f, slider.ScaleValue, 3);
+
+				StaticLocalization.UnitSystem = UnitsSystem.Imperial;
+				slider.UnitMode = UnitModes.Temperature;
+				slider.Value = 20;
+				Assert.Equal(68f, slider.ScaleValue, 3);
+			}
+			finally
+			{
+				StaticLocalization.UnitSystem = before;
+			}
+		}
+
+		[Fact]
+		public void SpinSliderWidensASymmetricRangeButStopsAtTheHardLimit()
+		{
+			SpinSlider slider = new SpinSlider();
+			slider.Min = -10;
+			slider.Max = 10;
+			slider.Value = 25;
+			Assert.Equal(-25f, slider.Min);
+			Assert.Equal(25f, slider.Max);
+
+			slider.HardMax = 30;
+			slider.Value = 40;
+			Assert.Equal(30f, slider.Value);
+
+			slider.OverrideMax = false;
+			slider.Value = -100;
+			Assert.Equal(slider.Min, slider.Value);
+		}
+
+		[Fact]
+		public void PopupShowsItsContentAndClosesFromIt()
+		{
+			using (Form form = new Form())
+			{
+				form.Show();
+				PopupContentControl content = new PopupContentControl();
+				content.Size = new Size(120, 40);
+				Popup popup = new Popup(content);
+				Assert.Same(content, popup.Content);
+				Assert.Equal(new Size(120, 40), popup.Size);
+
+				popup.ShowBelow(form);
+				Assert.True(popup.Visible);
+				Assert.Same(popup, content.Parent);
+				Assert.True(content.Visible);
+
+				content.ClosePopup();
+				Assert.False(popup.Visible);
+
+				popup.ResizeContents(new Size(200, 60));
+				Assert.Equal(new Size(200, 60), popup.Size);
+			}
+		}
+
+		[Fact]
+		public void LocalizationReplacesCodedStrings()
+		{
+			StaticLocalization.LoadLocaleXML(LocaleXML, "de");
+			Assert.Equal("Speichern", StaticLocalization.GetLocalizedString("$12 Save file"));
+			// Strings missing from the locale come from the default locale.
+			Assert.Equal("Open", StaticLocalization.GetLocalizedString("$13"));
+			// An unknown ID falls back to the text after the code; uncoded text is kept.
+			Assert.Equal("Close window", StaticLocalization.GetLocalizedString("$99 Close window"));
+			Assert.Equal("Plain", StaticLocalization.GetLocalizedString("Plain"));
+
+			using (Form form = new Form())
+			{
+				Label label = new Label { Text = "$12 Save" };
+				ToolStrip strip = new ToolStrip();
+				strip.Items.Add("$13 Open");
+				form.Controls.Add(label);
+				form.Controls.Add(strip);
+				StaticLocalization.LocalizeControls(form);
+				Assert.Equal("Speichern", label.Text);
+				Assert.Equal("Open", strip.Items[0].Text);
+			}
+		}
+
+		[Fact]
+		public void ParseKeySplitsAtTheFirstSeparator()
+		{
+			string key = null, value = null;
+			ExtensionMethods.ParseKey("Angle GT 45", ref key, ref value, " ", true);
+			Assert.Equal("Angle", key);
+			Assert.Equal("GT 45", value);
+			ExtensionMethods.ParseKey("Angle", ref key, ref value, " ", true);
+			Assert.Equal("Angle", key);
+			Assert.Equal("", value);
+			Assert.True(ExtensionMethods.Contains("Beam_UUID", "uuid", true));
+			Assert.False(ExtensionMethods.Contains("Beam_UUID", "uuid", false));
+		}
+
+		[Fact]
+		public void ContentAlignmentMapsToStringFormat()
+		{
+			using (StringFormat f = GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.BottomRight))
+			{
+				Assert.Equal(StringAlignment.Far, f.Alignment);
+				Assert.Equal(StringAlignment.Far, f.LineAlignment);
+			}
+			using (StringFormat f = GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft))
+			{
+				Assert.Equal(StringAlignment.Near, f.Alignment);
+				Assert.Equal(StringAlignment.Center, f.LineAlignment);
+			}
+		}
+
+		[Fact]
+		public void StateMachineSurvivesAnXmlRoundTrip()
+		{
+			StateService service = new StateService();
+			StateItem open = service.AddState("Open", "Being written");
+			StateItem done = service.AddState("Done", "Approved");
+			Assert.Equal("State", service.AddState().Name);
+			Assert.Equal("State 1", service.AddState().Name);
+			open.Transitions.Add("Approve", new StateTransition(NewTransition("Approve", "Done", 1)) { To = done });
+
+			StateService copy = new StateService();
+			copy.XML = service.XML;
+			Assert.Equal(4, copy.States.Count);
+			StateTransition approve = copy.States["Open"].Transitions["Approve"];
+			Assert.Same(copy.States["Done"], approve.To);
+			Assert.Equal(TransitionTypes.Promote, approve.TransitionType);
+			Assert.Equal("Approved", copy.States["Done"].Description);
+		}
+
+		static System.Xml.XmlElement NewTransition(string verb, string to, int type)
+		{
+			System.Xml.XmlElement node = new System.Xml.XmlDocument().CreateElement("Transition");
+			node.SetAttribute("Verb", verb);
+			node.SetAttribute("ToState", to);
+			node.SetAttribute("Type", type.ToString());
+			return node;
+		}
+	}
+}

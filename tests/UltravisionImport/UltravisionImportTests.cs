@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using Xunit;
+using Zetec.Core;
+using Zetec.Core.SpecimenManager;
+using Zetec.FocalLawCalculatorEngine;
+using Zetec.Ultrasound.DAL;
+
+namespace Tests.UltravisionImport
+{
+	public class UltravisionImportTests
+	{
+		[Fact]
+		public void LoadRegistersTheShowActionAndItsMenuItem()
+		{
+			Host host = new Host();
+			global::UltravisionImport.UltravisionImport plugin = new global::UltravisionImport.UltravisionImport();
+			plugin.Create(host.ComponentManager);
+			plugin.Load();
+			plugin.OnRequestBarInfo();
+
+			Assert.Same(plugin, host.ComponentManager.PublicContainerInstance.ConnectToObject<global::UltravisionImport.IUltravisionImport>());
+			Assert.True(host.ActionManager.Exist("UltravisionImport.Show"));
+			Assert.Equal("Import ZennoRia Workspace", host.BarItemManager.Items["UltravisionImport.Show"].Text);
+			Assert.NotNull(host.BarItemManager.Items["UltravisionImport.Show"].Image);
+			Assert.Equal(new[] { "UltravisionImport.Show", "MainFrame.File.Open" }, host.BarManager.Bars["Menu File"].Items);
+			Assert.Contains("UltravisionImport.Show", host.BarManager.Bars["EclipseScientific"].Items);
+		}
+
+		[Fact]
+		public void ImportBuildsButtWeldSpecimenAndOneChannelPerBeamset()
+		{
+			Host host = new Host();
+			global::UltravisionImport.UltravisionImport plugin = new global::UltravisionImport.UltravisionImport();
+			plugin.Create(host.ComponentManager);
+			plugin.Load();
+			string workspace = Path.Combine(Path.GetDirectoryName(typeof(UltravisionImportTests).Assembly.Location), "..", "UltravisionImport", "PAWeld.ebwk");
+
+			// The steps and order of the plug-in's import.
+			plugin.ReadWorkspace(workspace);
+			plugin.SetSpecimen();
+			plugin.SetProbes();
+			plugin.SetBeamsets();
+
+			// The first weld point's X of 10 on a 20 mm plate gives asin(0.5) = 30 degrees.
+			SpecimenShapePlateButtWeld weld = Assert.IsType<SpecimenShapePlateButtWeld>(host.Specimen.SpecimenShapeParameters);
+			Assert.Equal(30, weld.WeldParameter.UpperWeldAngle.Value, 6);
+			Assert.Equal(20, weld.PlatesThickness.Value);
+
+			// The reference beamset is skipped, so the sectorial one is beamset 2.
+			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
+			Assert.Equal(new[] { "PA1.L60 1", "PA1.S40-70 2" }, channels.ConvertAll(c => c.Name));
+			FocalLawGeneratorLinear linear = Assert.IsType<FocalLawGeneratorLinear>(host.FocalLawCalculator.Applications[channels[0]].LawGenerator);
+			Assert.Equal(60, linear.BeamAngleSelection.RefractedAngleStart.Value);
+			Assert.Equal(16u, linear.TransmitterElementConnection.PrimaryAxisAperture);
+			FocalLawGeneratorAzimuthal sectorial = Assert.IsType<FocalLawGeneratorAzimuthal>(host.FocalLawCalculator.Applications[channels[1]].LawGenerator);
+			Assert.Equal(FocusingType.DepthFocus, sectorial.FocalPointSelection.FocusingType);
+			Assert.Equal(1, sectorial.BeamAngleSelection.RefractedAngleResolution.Value, 6);
+
+			// Gates are round-trip times at the shear velocity of 3.24 mm/us: 10 mm gives 2 * 10 / 3.24e6 s.
+			TimeGate gate = ((UTGate)channels[0].Beams[0].Gates[0]).TimeGate;
+			Assert.Equal(2 * 10 / 3.24e6, gate.Start.Value, 12);
+			Assert.Equal(2 * 5 / 3.24e6, ((UTGate)channels[1].Beams[0].Gates[0]).TimeGate.Start.Value, 12);
+			Assert.Equal(new[] { "FocalLawCalculatorUI.ComputeDelay", "FocalLawCalculatorUI.ComputeDelay", "FocalLawCalculatorUI.ShowBeamLayout" }, host.ActionManager.Done);
+		}
+	}
+}
