@@ -3,6 +3,7 @@ using ZennoRia.UTObjects.Base;
 using SYTAREX.Services;
 using SYTAREX.UI;
 using SYTAREX.UI.Plastic;
+using Gallery = SYTAREX.UI.Plastic.Gallery;
 using SYTAREX.UI.Services;
 using System;
 using System.ComponentModel;

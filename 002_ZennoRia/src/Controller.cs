@@ -39,6 +39,10 @@ namespace ZennoRia
     {
         private static BeamToolView _View;
 
+        // The document's piece and zonal block, whose names are also their types' names.
+        static SubjectPiece SubjectPiece => Document.SubjectPiece;
+        static ZennoRia.CalBlock.ZonalCalBlock ZonalCalBlock => Document.ZonalCalBlock;
+
         internal static frmOptions _Options = new frmOptions();
 
         internal const string UPDATE_URL = "http://updates.example/ZennoRia7.xml";
@@ -265,8 +269,8 @@ namespace ZennoRia
 
         public static string TempPath()
         {
-            // If TEMP is unset the result is just a backslash.
-            return System.Environment.GetEnvironmentVariable("TEMP") + "\\";
+            // Where TEMP is unset (Mono on Linux) the system temp folder stands in.
+            return (System.Environment.GetEnvironmentVariable("TEMP") ?? Path.GetTempPath().TrimEnd(Path.DirectorySeparatorChar)) + Path.DirectorySeparatorChar;
         }
 
         //========================================================================
@@ -299,10 +303,10 @@ namespace ZennoRia
             // looked up two directories above it.
             if (Debugger.IsAttached)
             {
-                return sytarexFileSpec.ExtractPath(Application.ExecutablePath) + @"..\..\Report Templates\";
+                return sytarexFileSpec.ExtractPath(Application.ExecutablePath) + @"..\..\Report Templates\".Replace('\\', Path.DirectorySeparatorChar);
             }
             else
-                return sytarexFileSpec.ExtractPath(Application.ExecutablePath) + @"Report Templates\";
+                return sytarexFileSpec.ExtractPath(Application.ExecutablePath) + @"Report Templates\".Replace('\\', Path.DirectorySeparatorChar);
         } //ReportTemplatePath()
 
 
@@ -310,10 +314,10 @@ namespace ZennoRia
         {
             if (Debugger.IsAttached)
             {
-                return sytarexFileSpec.ExtractPath(Application.ExecutablePath) + @"..\..\CalblockTemplates\";
+                return sytarexFileSpec.ExtractPath(Application.ExecutablePath) + @"..\..\CalblockTemplates\".Replace('\\', Path.DirectorySeparatorChar);
             }
             else
-                return sytarexFileSpec.ExtractPath(Application.ExecutablePath) + @"CalblockTemplates\";
+                return sytarexFileSpec.ExtractPath(Application.ExecutablePath) + @"CalblockTemplates\".Replace('\\', Path.DirectorySeparatorChar);
         } //CalblockTemplatesPath()
 
 

@@ -72,7 +72,7 @@ namespace ZennoRia
 
 		static string ConvertTo(object value)
 		{
-			if (value is Color[] colors) return string.Join(";", colors.Select(ConvertTo));
+			if (value is Color[] colors) return string.Join(";", colors.Select(c => ConvertTo(c)));
 			return TypeDescriptor.GetConverter(value.GetType()).ConvertToInvariantString(value);
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using SYTAREX.Services;
+using SYTAREX.UI.DataGridView;
 using System.Collections.Generic;
 
 namespace ZennoRia

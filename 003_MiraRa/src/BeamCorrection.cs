@@ -30,6 +30,22 @@ namespace MiraRa  {
 
       public int WedgeFlip = 1;
 
+      // Per-object settings (e.g. RayTraceBlackBoxSettings keyed by the wedge).
+      public System.Collections.Generic.Dictionary<object, object> ObjectSettings = new System.Collections.Generic.Dictionary<object, object>();
+
+      public bool HasSetting<T>(object key) {
+        object s;
+        return ObjectSettings.TryGetValue(key, out s) && s is T;
+      }
+
+      // Delta = X shift of the exit end from the straight beam's end; deflection = straight angle minus exit angle.
+      public static BeamCorrection MakeCorrection(esgLine idealLine, esgLine exitLine, float WedgeVelocity, int WedgeFlip) {
+        BeamCorrection c = new BeamCorrection(exitLine.End.X - idealLine.End.X,
+          idealLine.End.Angle(idealLine.Start) - exitLine.End.Angle(exitLine.Start), WedgeVelocity, 1);
+        c.WedgeFlip = WedgeFlip;
+        return c;
+      }
+
       /// <summary>
       /// PieceVelocityCorrectionFactor defaults to 0 here, not to the field initializer's 1.
       /// </summary>

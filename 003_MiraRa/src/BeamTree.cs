@@ -36,6 +36,8 @@ namespace MiraRa
         public BeamTree(esgPoint start)
         {
             base.FitIgnore = true;
+            // Beam code restyles LineStyle directly, so a tree always has its own pen.
+            base.LineStyle = new Pen(base.Color, 1f);
             _rootNode = new BeamNode(start);
             _renderNearField = _renderGateMarker = false;
         }
@@ -245,6 +247,47 @@ namespace MiraRa
         /// Copies only the node geometry through CloneNode; pens, markers, flags and other node
         /// fields are not carried over.
         /// </summary>
+        /// <summary>
+        /// The correction the ray trace applied when it built this tree (null for none).
+        /// </summary>
+        public BeamCorrection CorrectionUsed;
+
+        /// <summary>
+        /// The nodes of this tree that take the same turns as the template path: at each node the
+        /// child of the template's kind (reflected or refracted, and with matchSoundMode also the
+        /// template's shear or compression). reverse reads the template from its end, for a tree
+        /// traced back along it; extendOne adds the refraction that follows the last matched node.
+        /// Stops early where the tree has no such child.
+        /// </summary>
+        public BeamNodePath GetBeamNodePath(BeamNodePath template, bool reverse, bool matchSoundMode, bool extendOne)
+        {
+            BeamNodePath result = new BeamNodePath(this);
+            BeamNode node = _rootNode;
+            if (node == null) return result;
+            result.Add(node);
+            node = node.RefractCompressNode;
+            int segments = template.NumSegments;
+            for (int i = 1; node != null && i < segments; i++)
+            {
+                result.Add(node);
+                int seg = reverse ? segments - 1 - i : i;
+                bool reflect = template.GetInterfaceReflect(reverse ? seg + 2 : seg + 1);
+                SoundModes mode = template.GetSegmentSoundMode(seg);
+                BeamNode shear = reflect ? node.ReflectShearNode : node.RefractShearNode;
+                BeamNode compress = reflect ? node.ReflectCompressNode : node.RefractCompressNode;
+                if (matchSoundMode) node = mode == SoundModes.Shear ? shear : compress;
+                else node = (mode == SoundModes.Shear ? shear : compress) ?? shear ?? compress;
+            }
+            if (node == null) return result;
+            result.Add(node);
+            if (extendOne)
+            {
+                BeamNode next = node.RefractCompressNode ?? node.RefractShearNode;
+                if (next != null) result.Add(next);
+            }
+            return result;
+        }
+
         public BeamTree Clone() {
             BeamTree newBeamTree = new BeamTree(esgPoint.EmptyPoint);
 

@@ -27,7 +27,7 @@ namespace MiraRa
         Start = 1,
         End = 2,
         Both = 3,
-        StartAndEnd = Both, InfinitePositive = End, ExtendByDistance = End
+        StartAndEnd = Both, InfinitePositive = End, ExtendByDistance = Both
     }
 
     /// <summary>

@@ -70,6 +70,36 @@ namespace MiraRa
         /// Builds a new polygon from colour, weight, points and Reflective only. Clone copies every
         /// property.
         /// </summary>
+        // Closed outline through the rectangle's corners.
+        public static esgCompositPolygon FromRectangle(esgRectangle Rect)
+        {
+            esgCompositPolygon poly = new esgCompositPolygon(new esgPoint[] { Rect.TopLeft, Rect.TopRight, Rect.BottomRight, Rect.BottomLeft });
+            poly.ClosePolygon();
+            return poly;
+        }
+
+        public static esgCompositPolygon FromRectangle(esgRectangle2 Rect)
+        {
+            esgCompositPolygon poly = new esgCompositPolygon(Rect.BoundingPoints());
+            poly.ClosePolygon();
+            return poly;
+        }
+
+        // Appends the arc as start, arc-typed middle, end (CW: Start to End; CCW: End to Start).
+        public void AddArcCW(esgArc3pt Arc)
+        {
+            AddPoint(Arc.Start, PointTypes.Vertex);
+            AddPoint(Arc.CenterArc, PointTypes.Arc);
+            AddPoint(Arc.End, PointTypes.Vertex);
+        }
+
+        public void AddArcCCW(esgArc3pt Arc)
+        {
+            AddPoint(Arc.End, PointTypes.Vertex);
+            AddPoint(Arc.CenterArc, PointTypes.Arc);
+            AddPoint(Arc.Start, PointTypes.Vertex);
+        }
+
         public virtual esgCompositPolygon CloneGeometry()
         {
             return new esgCompositPolygon(Color, Weight, Points.ToArray()) { Reflective = this.Reflective };

@@ -767,6 +767,20 @@ namespace MiraRa
             return false;
         }
 
+        // Index in CompositeSegments of the first segment the point lies on.
+        public bool FindIntersectionSegment(esgPoint ThePoint, out int SegmentIndex)
+        {
+            List<esgGraphic> _segs = CompositeSegments;
+            for (SegmentIndex = 0; SegmentIndex < _segs.Count; SegmentIndex++)
+            {
+                esgGraphic _graphic = _segs[SegmentIndex];
+                if ((_graphic is esgArc3pt && ((esgArc3pt)_graphic).OnArc(ref ThePoint)) || (_graphic is esgLine && ((esgLine)_graphic).OnSegment(ref ThePoint, 0.1f)))
+                    return true;
+            }
+            SegmentIndex = -1;
+            return false;
+        }
+
         /// <summary>
         /// Determines if a point is on the train segment the polyline represents without checking small end point tolerances
         /// </summary>

@@ -86,6 +86,7 @@ namespace MiraRa
             Perpendicular = 1,
             Horizontal = 2,
             Vertical = 3,
+            MiddleRight = Horizontal, // level caption beside the bar's middle
         }
 
         public Color TextColor

@@ -478,6 +478,13 @@ namespace MiraRa
             if (_layerViewport != null) _layerViewport.DeleteSelected();
         }
         
+        // Removes the graphic from whichever layer holds it.
+        public void RemoveGraphic(esgGraphic Graphic)
+        {
+            foreach (esgLayer layer in this)
+                if (layer.Remove(Graphic)) return;
+        }
+
         /// <summary>
         /// sets the name of all geometry contained in this layer
         /// </summary>

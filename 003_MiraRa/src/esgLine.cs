@@ -912,6 +912,22 @@ namespace MiraRa
         }
 
         /// <summary>
+        /// The point on the line whose vertical distance from Start is Distance.
+        /// </summary>
+        public esgPoint PointAlongLine_Vertical(double Distance)
+        {
+            return PointAlongLine(Distance / Math.Abs(Math.Sin(esgMath.Radians(this.Angle))));
+        }
+
+        /// <summary>
+        /// The point on the line whose horizontal distance from Start is Distance.
+        /// </summary>
+        public esgPoint PointAlongLine_Horizontal(double Distance)
+        {
+            return PointAlongLine(Distance / Math.Abs(Math.Cos(esgMath.Radians(this.Angle))));
+        }
+
+        /// <summary>
         /// Inverts this instance.
         /// </summary>
         /// <returns></returns>
@@ -1075,6 +1091,24 @@ namespace MiraRa
                 ThePoint = esgPoint.EmptyPoint;
                 return false;
             }
+        }
+
+        // A line from (X, Y), or Start, running Length at Angle (degrees).
+        public static esgLine ProjectLine(double X, double Y, double Length, double Angle)
+        {
+            return new esgLine(new esgPoint(X, Y, PointTypes.Vertex), Length, Angle);
+        }
+
+        public static esgLine ProjectLine(esgPoint Start, double Length, double Angle)
+        {
+            return new esgLine(Start, Length, Angle);
+        }
+
+        // WithinSegments: the point must lie on both segments; otherwise the lines count as endless.
+        public bool Intersect(esgLine TheLine, out esgPoint ThePoint, bool WithinSegments)
+        {
+            if (!Intersect(TheLine, out ThePoint) || double.IsNaN(ThePoint.X) || double.IsInfinity(ThePoint.X)) return false;
+            return !WithinSegments || (OnSegment(ref ThePoint) && TheLine.OnSegment(ref ThePoint));
         }
 
         /// <summary>

@@ -367,5 +367,21 @@ namespace MiraRa
         {
             return (value ? 1 : -1);
         }
+
+		// Bessel function of the first kind, order 1 (polynomial approximations, Abramowitz & Stegun 9.4.4 / 9.4.6).
+		public static double BesselJ1(double x)
+		{
+			double ax = Math.Abs(x);
+			if (ax <= 3.0)
+			{
+				double y = (x / 3.0) * (x / 3.0);
+				return x * (0.5 + y * (-0.56249985 + y * (0.21093573 + y * (-0.03954289 + y * (0.00443319 + y * (-0.00031761 + y * 0.00001109))))));
+			}
+			double z = 3.0 / ax;
+			double f1 = 0.79788456 + z * (0.00000156 + z * (0.01659667 + z * (0.00017105 + z * (-0.00249511 + z * (0.00113653 - z * 0.00020033)))));
+			double t1 = ax - 2.35619449 + z * (0.12499612 + z * (0.00005650 + z * (-0.00637879 + z * (0.00074348 + z * (0.00079824 - z * 0.00029166)))));
+			double r = f1 * Math.Cos(t1) / Math.Sqrt(ax);
+			return x < 0 ? -r : r;
+		}
 	}
 }

@@ -98,11 +98,30 @@ namespace MiraRa
             Output.RootNode.RefractCompressNode = newNode;
             Output.RootNode.RefractCompressNode.SoundMode = SoundModes.Compression;
 
+            Output.CorrectionUsed = correction;
+
             // return
             return Output;
         }
 
-        private BeamNode TraceRay(BeamNode Origin, double rayAngle, int depth, Stack<esgGraphic> geometryStack, 
+        /// <summary>
+        /// A copy with the same settings and scene; changing its settings leaves this one as it is.
+        /// </summary>
+        public esgRayTrace Clone()
+        {
+            return (esgRayTrace)MemberwiseClone();
+        }
+
+        /// <summary>
+        /// A copy for one iteration of a parallel loop: ProjectRay keeps its state in the tracer,
+        /// so parallel traces must not share one.
+        /// </summary>
+        public esgRayTrace CloneForParallelRayTrace()
+        {
+            return Clone();
+        }
+
+        public BeamNode TraceRay(BeamNode Origin, double rayAngle, int depth, Stack<esgGraphic> geometryStack, 
             double firstSkipOverrideRefractionAngleShear, double firstSkipOverrideRefractionAngleCompression, float OriginVelocity, SoundModes WaveMode, 
             double parallelAngleCompression = 9999, double parallelAngleShear = 9999, BeamCorrection correction = null)
         {

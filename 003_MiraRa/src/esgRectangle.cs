@@ -62,6 +62,14 @@ namespace MiraRa
             this.Color = Color;
         }
 
+        // The rectangle spanning both; one with no size (a new, empty rectangle) adds nothing.
+        public static esgRectangle MergeBoundingRectangles(esgRectangle A, esgRectangle B)
+        {
+            if (A.Start == A.End) return new esgRectangle(B.Start, B.End);
+            if (B.Start == B.End) return new esgRectangle(A.Start, A.End);
+            return new esgRectangle(Math.Min(A.Left, B.Left), Math.Max(A.Top, B.Top), Math.Max(A.Right, B.Right), Math.Min(A.Bottom, B.Bottom));
+        }
+
         /// <summary>
         /// The rectangle is copied field by field into the existing Start and End points, so Start
         /// is (X,Y) and End is (X+Width, Y+Height) with no flip of the Y axis.

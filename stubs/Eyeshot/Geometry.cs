@@ -14,8 +14,6 @@ namespace devDept.Geometry
         {
             return Math.Sqrt((p.X - X) * (p.X - X) + (p.Y - Y) * (p.Y - Y) + (p.Z - Z) * (p.Z - Z));
         }
-
-        public override string ToString() { return string.Format("{0}, {1}, {2}", X, Y, Z); }
     }
 
     public class Vector3D

@@ -20,6 +20,11 @@ namespace Tests.ES3DViewport
 			return vp.Controls.OfType<ViewportLayout>().Single().Entities;
 		}
 
+		static string Xyz(Point3D p)
+		{
+			return p.X + ", " + p.Y + ", " + p.Z;
+		}
+
 		static esgRectangle Block()
 		{
 			return new esgRectangle(0, 0, 10, 5) { ExtrudeDepth = 4, ExtrudeZ = 2, ExtrudeFrom = ExtrudeFromModes.Floor };
@@ -46,7 +51,7 @@ namespace Tests.ES3DViewport
 				// One line per node: the root's own zero-length line, then child to parent, moved by ExtrudeZ.
 				Line[] beams = Scene(vp).OfType<Line>().ToArray();
 				Assert.Equal(2, beams.Length);
-				Assert.Equal("10, 1, 0 -> 0, 1, 10", beams[1].StartPoint + " -> " + beams[1].EndPoint);
+				Assert.Equal("10, 1, 0 -> 0, 1, 10", Xyz(beams[1].StartPoint) + " -> " + Xyz(beams[1].EndPoint));
 			}
 		}
 

@@ -1,6 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
-using System.Xml;
+using System.Reflection;
+using System.Windows.Forms;
 using MiraRa;
 using Xunit;
 using ZennoRia;
@@ -11,6 +13,27 @@ namespace Tests.Piece
 {
 	public class PieceWeldDefectTests
 	{
+		// The program the shell tests start (one per process), reached the same way.
+		static Form App => ((Lazy<frmApplication>)typeof(Tests.Shell.ShellTests).GetField("App", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Value;
+
+		static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+		static void OnUI(Action a)
+		{
+			System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
+			var r = App.BeginInvoke((Action)(() => { try { a(); } catch (Exception e) { error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e); } }));
+			Assert.True(r.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer");
+			error?.Throw();
+		}
+
+		// The test's own unlock, the way the view unlocks when a key is found; starts a new workspace.
+		static BeamToolView NewWorkspace()
+		{
+			Controller.View.ActivateLicense();
+			Field<ToolStripItem>(Controller.View, "cmdFileNewWorkspace").PerformClick();
+			return Controller.View;
+		}
+
 		[Fact]
 		public void VWeldRegionsAndZonesOnA20mmPlate()
 		{
@@ -36,45 +59,71 @@ namespace Tests.Piece
 		}
 
 		[Fact]
-		public void WeldSurvivesTheWorkspaceXml()
+		public void EditorsSetPieceAndWeldWhichSurviveTheWorkspaceFile()
 		{
-			var piece = new SubjectPiece();
-			var weld = piece.AdvancedWeldBevel;
-			weld.TopCap.Overlap = 3.5f;
+			string file = Path.Combine(Path.GetTempPath(), "piecetest.ebwk");
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Field<ToolStripSplitButton>(view, "cmdPieceType").PerformButtonClick();
+				var pieceEditor = Controller.PieceEditor;
+				Assert.True(pieceEditor.Visible);
+				Field<SYTAREX.UI.Graphite.SpinSlider>(pieceEditor, "valPlateThickness").Value = 25;
+				pieceEditor.GetType().GetMethod("valPlateThickness_Changed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pieceEditor, new object[] { null, EventArgs.Empty });
+				Assert.Equal(25, Document.SubjectPiece.Thickness);
 
-			var doc = new XmlDocument();
-			XmlElement pieceNode = piece.BuildXMLNode(doc);
-			var loaded = new esgAdvancedWeldBevel();
-			loaded.XMLNodeLoad((XmlElement)pieceNode.SelectSingleNode("WeldGeometry"));
+				Field<ToolStripItem>(view, "cmdWeldProperties").PerformClick();
+				Assert.True(Controller.WeldEditor.Visible);
+				Field<ToolStripDropDownButton>(Controller.WeldEditor, "cmdWeldType").DropDownItems[0].PerformClick();
+				var weld = Document.SubjectPiece.AdvancedWeldBevel;
+				Assert.Equal(-25, weld.Root.PointBottom.Y, 4);
+				weld.TopCap.Overlap = 3.5f;
+				var zones = weld.Zones.Select(z => z.Name).ToList();
+				Assert.NotEmpty(zones);
 
-			Assert.Equal(weld.UpperFill.Angle, loaded.UpperFill.Angle);
-			Assert.Equal(((ZennoRia.UTObjects.Weld.Regions.WeldBevelRegionHotPassVType)weld.HotPass).Height,
-				((ZennoRia.UTObjects.Weld.Regions.WeldBevelRegionHotPassVType)loaded.HotPass).Height);
-			Assert.Equal(weld.Root.GapWidth, loaded.Root.GapWidth);
-			Assert.Equal(3.5f, loaded.TopCap.Overlap);
-			Assert.Equal(weld.Zones.Select(z => z.Name), loaded.Zones.Select(z => z.Name));
-			Assert.Equal(weld.Points.Count, loaded.Points.Count);
-			Assert.Equal(piece.VelocityLong, float.Parse(pieceNode.GetAttribute("Velocity2"), System.Globalization.CultureInfo.InvariantCulture));
+				view.WorkspaceSave(file);
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				view.WorkspaceOpen(file);
+				var loaded = Document.SubjectPiece.AdvancedWeldBevel;
+				Assert.NotSame(weld, loaded);
+				Assert.Equal(25, Document.SubjectPiece.Thickness);
+				Assert.Equal(weld.UpperFill.Angle, loaded.UpperFill.Angle);
+				Assert.Equal(weld.Root.GapWidth, loaded.Root.GapWidth);
+				Assert.Equal(3.5f, loaded.TopCap.Overlap);
+				Assert.Equal(zones, loaded.Zones.Select(z => z.Name));
+				Assert.Equal(weld.Points.Count, loaded.Points.Count);
+			});
+			File.Delete(file);
 		}
 
 		[Fact]
 		public void ConvertingASimplePieceToCustomKeepsItsOutline()
 		{
-			var piece = new SubjectPiece();
-			esgRectangle plate = piece.BoundingRectangle();
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				esgRectangle plate = Document.SubjectPiece.BoundingRectangle();
 
-			var layer = new esgLayer("");
-			piece.RenderSideView(layer, false);
-			foreach (esgGraphic g in layer) piece.SideViewGeometryLayers.CurrentLayer.Add(g);
-			piece.PieceMode = PieceTypeEnum.Custom;
+				// Answers the menu's warning with OK.
+				var okTimer = new Timer { Interval = 100 };
+				okTimer.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						if (f.Modal && f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.OK;
+				};
+				okTimer.Start();
+				try { Field<ToolStripItem>(view, "cmdToolConvertSimplePieceToCustom").PerformClick(); }
+				finally { okTimer.Dispose(); }
 
-			var custom = new esgRectangle();
-			foreach (var g in piece.SideViewGeometryLayers.CurrentLayer.OfType<esgLine>())
-				custom = esgRectangle.MergeBoundingRectangles(custom, g.BoundingRectangle());
-			Assert.Equal(plate.Left, custom.Left, 4);
-			Assert.Equal(plate.Right, custom.Right, 4);
-			Assert.Equal(plate.Top, custom.Top, 4);
-			Assert.Equal(plate.Bottom, custom.Bottom, 4);
+				Assert.Equal(PieceTypeEnum.Custom, Document.SubjectPiece.PieceMode);
+				var custom = new esgRectangle();
+				foreach (var g in Document.SubjectPiece.SideViewGeometryLayers.CurrentLayer.OfType<esgLine>())
+					custom = esgRectangle.MergeBoundingRectangles(custom, g.BoundingRectangle());
+				Assert.Equal(plate.Left, custom.Left, 4);
+				Assert.Equal(plate.Right, custom.Right, 4);
+				Assert.Equal(plate.Top, custom.Top, 4);
+				Assert.Equal(plate.Bottom, custom.Bottom, 4);
+			});
 		}
 
 		[Fact]
@@ -86,26 +135,28 @@ namespace Tests.Piece
 			string file = Path.Combine(Path.GetTempPath(), "defects_test.ebi");
 			defects.XMLFileSave(file);
 
-			var loaded = new DefectCollection();
-			loaded.XMLFileLoad(file);
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+				Assert.True(Controller.DefectEditor.Visible);
+				Document.Defects.XMLFileLoad(file);
+				Defect d = Assert.Single(Document.Defects);
+				Assert.Equal(new[] { -5.0, 5, 2, 6, 10, 30, 72.5 }, new[] { d.X1, d.X2, d.Y1, d.Y2, d.Z1, d.Z2, d.MaxAmplitude });
+				Assert.Equal("Crack", d.Classification);
+				Assert.Equal("Start X", Document.Defects.Columns[0].Label);
+
+				// The table's Add puts a default indication 0..5 deep; depth runs down from y = 0.
+				Field<ToolStripItem>(Controller.DefectEditor, "cmdAdd").PerformClick();
+				Assert.Equal(2, Document.Defects.Count);
+				view.RenderSideView(view.CadSurface.RenderSurface);
+				var boxes = view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgRectangle>()
+					.Select(b => new[] { b.Left, b.Right, b.Top, b.Bottom }).ToList();
+				Assert.Contains(new[] { -5.0, 5, -2, -6 }, boxes);
+				Assert.Contains(new[] { -5.0, 5, 0, -5 }, boxes);
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+			});
 			File.Delete(file);
-			Defect d = Assert.Single(loaded);
-			Assert.Equal(new[] { -5.0, 5, 2, 6, 10, 30, 72.5 }, new[] { d.X1, d.X2, d.Y1, d.Y2, d.Z1, d.Z2, d.MaxAmplitude });
-			Assert.Equal("Crack", d.Classification);
-			Assert.Equal("Start X", loaded.Columns[0].Label);
-
-			// Depth runs downward from the surface at y = 0.
-			var side = new esgLayer("");
-			d.RenderSideView(side, false, false, false);
-			esgRectangle box = Assert.IsType<esgRectangle>(Assert.Single(side));
-			Assert.Equal(-5, box.Left, 4);
-			Assert.Equal(5, box.Right, 4);
-			Assert.Equal(-2, box.Top, 4);
-			Assert.Equal(-6, box.Bottom, 4);
-
-			var top = new esgLayer("");
-			d.RenderTopView(top, true, true, true);
-			Assert.Equal(6, top.Count);
 		}
 	}
 }

@@ -223,7 +223,7 @@ namespace ZennoRia.CalBlock {
             this.TargetFace.TargetFace = CalTargetFaces.Front;
             this.TargetFace.Text = "targetFacePicker1";
             this.tips.SetToolTipImage(this.TargetFace, ((System.Drawing.Bitmap)(null)));
-            this.TargetFace.Changed += new SimpleEventHandler(this.TargetFace_Changed);
+            this.TargetFace.Changed += new SYTAREX.UI.SimpleEventHandler(this.TargetFace_Changed);
             // 
             // Anchor
             // 
@@ -238,7 +238,7 @@ namespace ZennoRia.CalBlock {
             this.Anchor.TabIndex = 4;
             this.Anchor.Text = "targetAnchor1";
             this.tips.SetToolTipImage(this.Anchor, ((System.Drawing.Bitmap)(null)));
-            this.Anchor.Changed += new SimpleEventHandler(this.targetAnchor1_Changed);
+            this.Anchor.Changed += new SYTAREX.UI.SimpleEventHandler(this.targetAnchor1_Changed);
             // 
             // StandardTargetParams
             // 

@@ -182,7 +182,7 @@ namespace ZennoRia.CalBlock
 					// This dimension spans the hole vertically, so it reads the diameter.
 					dim = new esgDimension(tGeom.X, tGeom.Top, tGeom.X, tGeom.Bottom, 0.8f);
 					dim.BarHeight = 5;
-					dim.TextPosition = esgDimension.TextPositions.Above;
+					dim.TextPosition = esgDimension.TextPositions.Parallel;
 					Layer.Add(dim);
 				}
 				else if (_anchor == Controls.Misc_IU.TargetAnchorCorners.BR)
@@ -207,7 +207,7 @@ namespace ZennoRia.CalBlock
 
 					dim = new esgDimension(tGeom.X, tGeom.Bottom, tGeom.X, tGeom.Top, 0.8f);
 					dim.BarHeight = 5;
-					dim.TextPosition = esgDimension.TextPositions.Above;
+					dim.TextPosition = esgDimension.TextPositions.Parallel;
 					Layer.Add(dim);
 				}
 				else if (_anchor == Controls.Misc_IU.TargetAnchorCorners.TL)
@@ -232,7 +232,7 @@ namespace ZennoRia.CalBlock
 
 					dim = new esgDimension(tGeom.X, tGeom.Top, tGeom.X, tGeom.Bottom, 0.8f);
 					dim.BarHeight = 5;
-					dim.TextPosition = esgDimension.TextPositions.Above;
+					dim.TextPosition = esgDimension.TextPositions.Parallel;
 					Layer.Add(dim);
 				}
 				else if (_anchor == Controls.Misc_IU.TargetAnchorCorners.TR)
@@ -257,7 +257,7 @@ namespace ZennoRia.CalBlock
 
 					dim = new esgDimension(tGeom.X, tGeom.Bottom, tGeom.X, tGeom.Top, 0.8f);
 					dim.BarHeight = 5;
-					dim.TextPosition = esgDimension.TextPositions.Above;
+					dim.TextPosition = esgDimension.TextPositions.Parallel;
 					Layer.Add(dim);
 				}
 			}

@@ -286,7 +286,7 @@ namespace ZennoRia.CalBlock
                             widthDim.BarHeight = Math.Abs(s1.Length - s2.Length) + 2;
                         }
 
-                        widthDim.TextPosition = esgDimension.TextPositions.AboveLeader;
+                        widthDim.TextPosition = esgDimension.TextPositions.Parallel;
                         widthDim.TextScale = 0.25F;
                         widthDim.LineScale = 0.25F;
                         layer.Add(widthDim);
@@ -389,7 +389,7 @@ namespace ZennoRia.CalBlock
                             widthDim.BarHeight = Math.Abs(s1.Length - s2.Length) + 2;
                         }
 
-                        widthDim.TextPosition = esgDimension.TextPositions.AboveLeader;
+                        widthDim.TextPosition = esgDimension.TextPositions.Parallel;
                         widthDim.TextScale = 0.25F;
                         widthDim.LineScale = 0.25F;
                         layer.Add(widthDim);

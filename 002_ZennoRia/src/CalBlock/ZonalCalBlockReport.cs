@@ -169,7 +169,7 @@ namespace ZennoRia.CalBlock
             
             surface.CurrentLayer.RefreshExtents();
             surface.ZoomFit(FitAlignment.TopLeft);
-            surface.Render(e.Graphics);
+            surface.Render(e.Graphics, false, false);
             
             var surface2 = new RenderSurface();
             surface2.ShowRulers = false;
@@ -207,7 +207,7 @@ namespace ZennoRia.CalBlock
 
             surface2.Pad = 40;
             surface2.ZoomFit(FitAlignment.TopLeft, 0, true);
-            surface2.Render(e.Graphics, showSelectionPoints: false);
+            surface2.Render(e.Graphics, false, false);
             
             // More pages are requested until every section flag is set, so the table page is
             // always the last.
@@ -532,7 +532,7 @@ namespace ZennoRia.CalBlock
                 }
                 if (_zonalCalBlock.ShowHAZ)
                 {
-                    Document.SubjectPiece.RenderHAZToLayer(ps5.CurrentLayer, hideLabels: false, showColors: _zonalCalBlock.ShowReportColors);
+                    Document.SubjectPiece.RenderHAZToLayer(ps5.CurrentLayer, false, _zonalCalBlock.ShowReportColors);
                 }
 
                 // Dash-dot line at x = 0, running from y = 1 down to −Thickness − 1. The same
@@ -565,7 +565,7 @@ namespace ZennoRia.CalBlock
                 }
                 if (_zonalCalBlock.ShowHAZ)
                 {
-                    Document.SubjectPiece.RenderHAZToLayer(ps6.CurrentLayer, hideLabels: false, showColors: _zonalCalBlock.ShowReportColors);
+                    Document.SubjectPiece.RenderHAZToLayer(ps6.CurrentLayer, false, _zonalCalBlock.ShowReportColors);
                 }
 
                 ps6.CurrentLayer.Add(wethAreaDiv5);
@@ -632,7 +632,7 @@ namespace ZennoRia.CalBlock
                 }
                 if (_zonalCalBlock.ShowHAZ)
                 {
-                    Document.SubjectPiece.RenderHAZToLayer(ps.CurrentLayer, hideLabels: false, showColors: _zonalCalBlock.ShowReportColors);
+                    Document.SubjectPiece.RenderHAZToLayer(ps.CurrentLayer, false, _zonalCalBlock.ShowReportColors);
                 }
 
                 var wethAreaDiv3 = new esgLine(0, 1, 0, -Document.SubjectPiece.Thickness - 1);
@@ -662,7 +662,7 @@ namespace ZennoRia.CalBlock
                 }
                 if (_zonalCalBlock.ShowHAZ)
                 {
-                    Document.SubjectPiece.RenderHAZToLayer(ps2.CurrentLayer, hideLabels: false, showColors: _zonalCalBlock.ShowReportColors);
+                    Document.SubjectPiece.RenderHAZToLayer(ps2.CurrentLayer, false, _zonalCalBlock.ShowReportColors);
                 }
 
                 ps2.CurrentLayer.Add(wethAreaDiv3);
@@ -689,7 +689,7 @@ namespace ZennoRia.CalBlock
                 }
                 if (_zonalCalBlock.ShowHAZ)
                 {
-                    Document.SubjectPiece.RenderHAZToLayer(ps3.CurrentLayer, hideLabels: false, showColors: _zonalCalBlock.ShowReportColors);
+                    Document.SubjectPiece.RenderHAZToLayer(ps3.CurrentLayer, false, _zonalCalBlock.ShowReportColors);
                 }
 
                 ps3.CurrentLayer.Add(wethAreaDiv3);
@@ -715,7 +715,7 @@ namespace ZennoRia.CalBlock
                 }
                 if (_zonalCalBlock.ShowHAZ)
                 {
-                    Document.SubjectPiece.RenderHAZToLayer(ps4.CurrentLayer, hideLabels: false, showColors: _zonalCalBlock.ShowReportColors);
+                    Document.SubjectPiece.RenderHAZToLayer(ps4.CurrentLayer, false, _zonalCalBlock.ShowReportColors);
                 }
 
                 ps4.CurrentLayer.Add(wethAreaDiv3);
@@ -1007,7 +1007,7 @@ namespace ZennoRia.CalBlock
                 targetOverlapMidDim.SuppressUnit = true;
                 targetOverlapMidDim.TextScale = 2;
                 targetOverlapMidDim.LineScale = 2;
-                targetOverlapMidDim.TextPosition = esgDimension.TextPositions.Above;
+                targetOverlapMidDim.TextPosition = esgDimension.TextPositions.Parallel;
                 
                 wtStripTopView.CurrentLayer.Add(targetOverlapMidDim);
 
@@ -1155,7 +1155,7 @@ namespace ZennoRia.CalBlock
                 depthDim2.TextScale = 0.5f;
                 depthDim2.LineScale = 0.5f;
                 depthDim2.SuppressUnit = true;
-                depthDim2.TextPosition = esgDimension.TextPositions.Above;
+                depthDim2.TextPosition = esgDimension.TextPositions.Parallel;
                 holeTopView.CurrentLayer.Add(depthDim2);
 
                 var lengthDim = new esgDimension(holeFlat.Start, holeFlat.End, 0, 0.8f);
@@ -1265,7 +1265,7 @@ namespace ZennoRia.CalBlock
                     holeDia.BarHeight = 6;
                     holeDia.TextScale = 2;
                     holeDia.LineScale = 2;
-                    holeDia.TextPosition = esgDimension.TextPositions.Above;
+                    holeDia.TextPosition = esgDimension.TextPositions.Parallel;
                     holeTopView.CurrentLayer.Add(holeDia);
 
                     var holeSize = new esgDimension(holeSideDrilled.Center.X - target.Width / 2, holeSideDrilled.ExtrudeZ + holeSideDrilled.ExtrudeDepth + 2, holeSideDrilled.Center.X + target.Width / 2, holeSideDrilled.ExtrudeZ + holeSideDrilled.ExtrudeDepth + 2, 0.8f);
@@ -1312,7 +1312,7 @@ namespace ZennoRia.CalBlock
                     holeDia.BarHeight = 6;
                     holeDia.TextScale = 2;
                     holeDia.LineScale = 2;
-                    holeDia.TextPosition = esgDimension.TextPositions.Above;
+                    holeDia.TextPosition = esgDimension.TextPositions.Parallel;
                     holeTopView.CurrentLayer.Add(holeDia);
 
                     var holeSize = new esgDimension(holeSideDrilled.Center.X - target.Width / 2, holeSideDrilled.ExtrudeZ + 2, holeSideDrilled.Center.X + target.Width / 2, holeSideDrilled.ExtrudeZ + 2, 0.8f);
@@ -1514,7 +1514,7 @@ namespace ZennoRia.CalBlock
 
                 if (_zonalCalBlock.ShowHAZ)
                 {
-                    Document.SubjectPiece.RenderHAZToLayer(notchTopView.CurrentLayer, hideLabels: false, showColors: _zonalCalBlock.ShowReportColors);
+                    Document.SubjectPiece.RenderHAZToLayer(notchTopView.CurrentLayer, false, _zonalCalBlock.ShowReportColors);
                 }
 
                 _zonalCalBlock.RenderEdges(notchTopView.CurrentLayer, -1, -1);
@@ -1568,7 +1568,7 @@ namespace ZennoRia.CalBlock
                     notchLength.BarHeight = 3;
                     notchLength.TextScale = 1;
                     notchLength.LineScale = 1;
-                    notchLength.TextPosition = esgDimension.TextPositions.Above;
+                    notchLength.TextPosition = esgDimension.TextPositions.Parallel;
                     notchTopView.CurrentLayer.Add(notchLength);
 
                     var notchWidth = new esgDimension(targetLeftX, ExtrudeBottomEdge + 1, targetRightX, ExtrudeBottomEdge + 1, 0.8f);
@@ -1599,7 +1599,7 @@ namespace ZennoRia.CalBlock
                             notchRadius.BarHeight = -3;
                             notchRadius.TextScale = 1;
                             notchRadius.LineScale = 1;
-                            notchRadius.TextPosition = esgDimension.TextPositions.Above;
+                            notchRadius.TextPosition = esgDimension.TextPositions.Parallel;
                             notchTopView.CurrentLayer.Add(notchRadius);
                         }
                     }
@@ -1616,7 +1616,7 @@ namespace ZennoRia.CalBlock
                     flatBottomRadius.BarHeight = 3;
                     flatBottomRadius.TextScale = 1;
                     flatBottomRadius.LineScale = 1;
-                    flatBottomRadius.TextPosition = esgDimension.TextPositions.Above;
+                    flatBottomRadius.TextPosition = esgDimension.TextPositions.Parallel;
                     notchTopView.CurrentLayer.Add(flatBottomRadius);
                 }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using MiraRa;
 using SYTAREX.UI.Graphite;
 
 namespace ZennoRia.CalBlock

@@ -543,13 +543,4 @@ namespace ZennoRia.Controls
         public delegate float GetFactorVariableValueDelegate(string Variable);
     }
 
-
-    #region Public Enums
-    public enum FactorModes
-    {
-        Absolute,
-        T,
-        D
-    }
-    #endregion
 }

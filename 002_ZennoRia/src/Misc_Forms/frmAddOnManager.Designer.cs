@@ -255,7 +255,7 @@ namespace ZennoRia.Misc_Forms
 			this.addOnZonal.Size = new System.Drawing.Size(508, 74);
 			this.addOnZonal.TabIndex = 0;
 			this.tooltip.SetToolTipImage(this.addOnZonal, null);
-			this.addOnZonal.StateChanged += new ZennoRia.Misc_Forms.SimpleEventHandler(this.AddOnStateChanged);
+			this.addOnZonal.StateChanged += new SYTAREX.UI.SimpleEventHandler(this.AddOnStateChanged);
 			// 
 			// helpProvider
 			// 

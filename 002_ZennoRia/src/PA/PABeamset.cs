@@ -594,11 +594,10 @@ namespace ZennoRia.PA
 
         public virtual void UpdateCalculatedBeams() { }
 
-        public event EventHandler CalculatedValuesChanged;
-
+        // A render has new beams: an open form refreshes its readouts.
         protected void OnCalculatedValuesChanged()
         {
-            if (CalculatedValuesChanged != null) CalculatedValuesChanged(this, EventArgs.Empty);
+            UpdateCalculatedProperties();
         }
 
         public void UpdateParameterBounds()
@@ -663,8 +662,8 @@ namespace ZennoRia.PA
                     if (dlg.ShowDialog() != DialogResult.OK) return;
                     try
                     {
-                        LawFile file = FocalLawHelper.MakeFocalLaws(this, options.MyOptions, LawFileVersion.V2);
-                        file.SaveLawFile(dlg.FileName, LawFileVersion.V2, true);
+                        LawFile file = FocalLawHelper.MakeFocalLaws(this, options.MyOptions, LawFileVersion.LX1000);
+                        file.SaveLawFile(dlg.FileName, LawFileVersion.LX1000, true);
                     }
                     catch (FocalLawExportException ex)
                     {

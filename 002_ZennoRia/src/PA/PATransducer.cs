@@ -93,7 +93,7 @@ namespace ZennoRia.PA
             }
 
             poly.Name = "TransducerOutline";
-            poly.Reverse();
+            poly.Points.Reverse();
 
             // This depth matches the top-view width: 10 + 2 × 0.6 = 11.2.
             poly.ExtrudeDepth = ElementPassiveWidth + (ElementPitch * 2);
@@ -191,7 +191,7 @@ namespace ZennoRia.PA
         public esgLayer DrawElements(double Height = .5)
         {
             esgLine L = Probe.Transducer.TransducerBaseline();
-            esgLayer Layer = new esgLayer();
+            esgLayer Layer = new esgLayer("");
             for (int i = 1; i < Probe.Transducer.TotalElements + 1; i++)
             {
                 // Element i sits (i - 1) pitches along the baseline, so the last element lands at
@@ -204,7 +204,7 @@ namespace ZennoRia.PA
                 if (Probe.Mirrored) h *= -1;
                 if (Probe.Transducer.TransducerReversed) h *= -1;
                 LN.Extend(h);
-                LN.Rotate(LN.Start, 90 - Probe.Transducer.TransducerBaseline().Angle);
+                LN.Rotate(LN.Start, 90 - Probe.Transducer.TransducerBaseline().Angle, ArcDirections.CounterClockwise);
                 esgRectangle2 E = new esgRectangle2(Color.Transparent, 1, LN.Start, LN.End, Probe.Transducer.ElementWidth);
 
                 E.ExtrudeDepth = Probe.Transducer.ElementPassiveWidth;

@@ -383,7 +383,7 @@ namespace ZennoRia.Reporting
                                         // Beams with a receive mode use the BeamZonalPC node. If
                                         // that node is missing the beam is skipped; there is no
                                         // fallback to BeamZonal.
-                                        if (Beam.ReceiveMode != ReceiveModeEnum.NA)
+                                        if (Beam.ReceiveMode != PAReceiveModes.PulseEcho)
                                             BeamNode = TemplateRoot.SelectSingleNode("BeamZonalPC");
 
                                         if (BeamNode != null)

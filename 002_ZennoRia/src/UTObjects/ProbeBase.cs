@@ -305,8 +305,8 @@ namespace ZennoRia.UTObjects
         public virtual void ParseXMLNode(XmlElement node)
         {
             if (node == null) return;
-            ID = node.GetAttribute("ID", ID);
-            Name = node.GetAttribute("Label", Name);
+            ID = node.GetAttributeString("ID", ID);
+            Name = node.GetAttributeString("Label", Name);
             _frontPosition = node.GetAttributeFloat("FrontPosition", _frontPosition);
             _frontY = node.GetAttributeFloat("FrontY", _frontY);
             _sidePosition = node.GetAttributeFloat("SidePosition", _sidePosition);

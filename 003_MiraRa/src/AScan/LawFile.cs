@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 
 namespace MiraRa
 {
@@ -17,19 +16,12 @@ namespace MiraRa
 	/// </summary>
 	public class Delay
 	{
-		public const int Disabled = 65535;
-
 		public int Element;
 		public int TxDelay;
 		public int RxDelay;
 		public int ChannelGain;
 		public int Voltage;
 		public int PulseWidth;
-
-		public bool Active
-		{
-			get { return TxDelay != Disabled || RxDelay != Disabled; }
-		}
 	}
 
 	/// <summary>
@@ -65,37 +57,37 @@ namespace MiraRa
 		public LawFileVersion Version = LawFileVersion.LX1000;
 
 		/// <summary>
-		/// ActiveOnly leaves out the elements whose transmit and receive delays are both disabled.
+		/// Without Overwrite an existing file is kept and an IOException is thrown.
 		/// </summary>
-		public void SaveLawFile(string FileName, LawFileVersion Version, bool ActiveOnly)
+		public void SaveLawFile(string FileName, LawFileVersion Version, bool Overwrite)
 		{
-			using (StreamWriter w = new StreamWriter(FileName, false))
-				Write(w, Version, ActiveOnly);
+			using (StreamWriter w = new StreamWriter(new FileStream(FileName, Overwrite ? FileMode.Create : FileMode.CreateNew)))
+				Write(w, Version);
 		}
 
-		public void Write(TextWriter w, LawFileVersion Version, bool ActiveOnly)
+		// Every element of a law is written; a disabled one carries 65535 as its delays.
+		private void Write(TextWriter w, LawFileVersion Version)
 		{
 			CultureInfo c = CultureInfo.InvariantCulture;
 			w.WriteLine("{0}\t{1}", Version, Count);
 			foreach (FocalLaw law in this)
 			{
-				List<Delay> delays = law.Where(d => !ActiveOnly || d.Active).ToList();
 				if (Version == LawFileVersion.V2)
 				{
 					// V2: one name=value pair per setting, then the delays
 					w.WriteLine("Law");
 					foreach (var field in typeof(FocalLaw).GetFields())
 						w.WriteLine(string.Format(c, "{0}={1}", field.Name, field.GetValue(law)));
-					w.WriteLine("Delays={0}", delays.Count);
+					w.WriteLine("Delays={0}", law.Count);
 				}
 				else
 				{
 					// LX1000 and LX2000: the settings on one tab separated line
 					w.WriteLine(string.Format(c, "{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}\t{7}\t{8}\t{9}\t{10}\t{11}\t{12}\t{13}\t{14}\t{15}\t{16}",
-						delays.Count, law.Frequency, law.Cycles, law.SumGain, law.Mode, law.Filter, law.RAngle, law.ProbeSkew, law.BeamSkew,
+						law.Count, law.Frequency, law.Cycles, law.SumGain, law.Mode, law.Filter, law.RAngle, law.ProbeSkew, law.BeamSkew,
 						law.PieceVelocity, law.ExitX, law.ExitY, law.FocalDepth, law.GlobalDelay, law.TXFirstElement, law.RXFirstElement, law.NumElements));
 				}
-				foreach (Delay d in delays)
+				foreach (Delay d in law)
 				{
 					// LX1000 keeps element and delays only; the later versions add gain, voltage and width
 					if (Version == LawFileVersion.LX1000)

@@ -26,9 +26,9 @@ namespace MiraRa
         private string _name = "";
 
         internal bool _Reflective;
-        internal float _Velocity;
-        internal float _VelocityLong;
-        internal float _VelocityShear;
+        protected internal float _Velocity;
+        protected internal float _VelocityLong;
+        protected internal float _VelocityShear;
         internal string _MaterialName = "";
         internal double _ExtrudeDepth = double.NaN;
         internal double _ExtrudeZ = double.NaN;
@@ -628,6 +628,13 @@ namespace MiraRa
         {
             esgGraphic g = new esgGraphic();
             g.Copy(this);
+            return g;
+        }
+
+        public esgGraphic CloneAndTransform(Matrix2 m)
+        {
+            esgGraphic g = Clone();
+            g.Transform(m);
             return g;
         }
 

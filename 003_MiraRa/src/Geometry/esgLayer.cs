@@ -186,9 +186,13 @@ namespace MiraRa
         // Flips about the centre of the layer's extents.
         public void FlipH()
         {
-            esgPoint center = RefreshExtents().Center;
+            FlipH(RefreshExtents().Center);
+        }
+
+        public void FlipH(esgPoint Center)
+        {
             foreach (esgGraphic g in this)
-                g.FlipH(center);
+                g.FlipH(Center);
         }
 
         public void FlipV()

@@ -246,6 +246,17 @@ namespace MiraRa
 		{
 			base.OnMouseWheel(e);
 			if (MouseWheelMode == MouseZoomModes.None || e.Delta == 0) return;
+			if (MouseWheelMode == MouseZoomModes.Scroll || MouseWheelMode == MouseZoomModes.Pan)
+			{
+				// a tenth of the view per notch; across with SHIFT held
+				double step = e.Delta / 120.0 / 10;
+				if ((ModifierKeys & Keys.Shift) == Keys.Shift)
+					Extents.Offset(-step * Extents.Width, 0);
+				else
+					Extents.Offset(0, step * Extents.Height);
+				Invalidate();
+				return;
+			}
 			float factor = e.Delta > 0 ? 1 / 1.25f : 1.25f;
 			if (MouseWheelMode == MouseZoomModes.CenterScreen)
 				Zoom(factor);

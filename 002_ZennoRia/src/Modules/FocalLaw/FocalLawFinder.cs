@@ -759,12 +759,12 @@ namespace ZennoRia.Modules.FocalLaw
                     square.VelocityShear = Document.SubjectPiece.VelocityShear;
 
                     Matrix2 squareWarp = new Matrix2();
-                    squareWarp.Translate(0.5, 0, System.Drawing.Drawing2D.MatrixOrder.Prepend);
-                    squareWarp.Scale(StandardFocusModeSquareSize, StandardFocusModeSquareSize, System.Drawing.Drawing2D.MatrixOrder.Prepend); //square should have a width approaching infinity
+                    squareWarp.Translate(0.5, 0, System.Drawing.Drawing2D.MatrixOrder.Append);
+                    squareWarp.Scale(StandardFocusModeSquareSize, StandardFocusModeSquareSize, System.Drawing.Drawing2D.MatrixOrder.Append); //square should have a width approaching infinity
                     // Turned 180 degrees when the first segment points against perp, so the square
                     // sits on the side that segment travels toward.
                     if (AxisRay.Dot(line.Vector, perp.Vector) < 0)
-                        squareWarp.Rotate(180, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                        squareWarp.Rotate(180, System.Drawing.Drawing2D.MatrixOrder.Append);
 
                     square.Transform(squareWarp);
                     esgPoint focalPlaneCoordinate = new esgPoint(0, 0);

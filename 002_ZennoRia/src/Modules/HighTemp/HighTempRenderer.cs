@@ -71,7 +71,7 @@ namespace ZennoRia.Modules.HighTemp
             _beamNormal = _probe.BeamOrigin(Element, Angle, 1000);
             _beamNormal.Transform(matrixWorldToWedge);
 
-            BeamNormal.FindIntersection(pgWedgeOutline, ref ptWedgeExit, ref lnHit);
+            BeamNormal.FindIntersection(pgWedgeOutline, out ptWedgeExit, out lnHit);
             BeamNormal.End = ptWedgeExit;
             BeamNormal.LineStyle = new System.Drawing.Pen(System.Drawing.Color.Red, 1);
             BeamNormal.Tag = TAG_NORMAL_BEAM;
@@ -92,7 +92,7 @@ namespace ZennoRia.Modules.HighTemp
                 // below the bounding box's Bottom. Otherwise the traced end point is kept.
                 if (poly.LastPoint.Y < pgWedgeOutline.MBR().Bottom)
                 {
-                    if (poly.LastSegment().FindIntersection(pgWedgeOutline, ref ptWedgeExit, ref lnHit))
+                    if (poly.LastSegment().FindIntersection(pgWedgeOutline, out ptWedgeExit, out lnHit))
                         poly.LastPoint = ptWedgeExit;
                 }
                 poly.LineStyle = new System.Drawing.Pen(System.Drawing.Color.Green, 2);
@@ -122,7 +122,7 @@ namespace ZennoRia.Modules.HighTemp
                 if (CellLayer[i] is TemperatureCell)
                 {
                     TemperatureCell pg = (TemperatureCell)CellLayer[i];
-                    if (pg.Contains(center)) return pg;
+                    if (pg.ContainsPoint(center)) return pg;
                 }
             }
             return null;

@@ -190,7 +190,7 @@ namespace ZennoRia.Modules.Visualizations
 			this.scrRange.Text = "scaleScrollBarH1";
 			this.superTooltip1.SetToolTip(this.scrRange, "$2186 Adjust the range (start/stop) of the animation playback");
 			this.superTooltip1.SetToolTipImage(this.scrRange, null);
-			this.scrRange.Changed += new SimpleEventHandler(this.scrRange_Changed);
+			this.scrRange.Changed += new SYTAREX.UI.SimpleEventHandler(this.scrRange_Changed);
 			// 
 			// AnimationControl
 			// 

@@ -143,7 +143,7 @@ namespace ZennoRia.UTObjects.Base
             {
                 // One pixel off each size keeps the border stroke inside the client area: 254 by
                 // 47 gives a path from 0,0 to 253,46.
-                using (System.Drawing.Drawing2D.GraphicsPath path = GraphicsHelper.GetRoundedRect(new Rectangle(0, 0, Width - 1, Height - 1), 3))
+                using (System.Drawing.Drawing2D.GraphicsPath path = GraphicsExtenders.GetRoundedRect(new Rectangle(0, 0, Width - 1, Height - 1), 3))
                 {
                     // First, paint the background
                     e.Graphics.FillPath(new SolidBrush(BackColor), path);

@@ -59,7 +59,7 @@ namespace ZennoRia.UTObjects.TOFD
             var crossoverRatio = double.Parse((sender as System.Windows.Forms.ToolStripMenuItem).Tag.ToString());
 
             // Ratio of thickness.
-            var depth = Document.SubjectPiece.Thickness;
+            double depth = Document.SubjectPiece.Thickness;
 
             // If custom, use the backwall depth instead.
             if (Document.SubjectPiece.PieceMode == PieceTypeEnum.Custom)

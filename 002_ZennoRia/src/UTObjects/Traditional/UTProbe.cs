@@ -136,7 +136,7 @@ namespace ZennoRia.UTObjects.Traditional
                 esgPolygon outline = w.SideViewOutline();
                 Layer.Add(outline);
                 if (!Simple && ShowDimsWedge) w.RenderSideOutlineDimensions(Layer, Mirrored, outline);
-                if (!Simple && ShowWedgePartNumber) w.RenderSidePartLabel(Layer, Mirrored, w.PointExitBottom.X);
+                if (!Simple && ShowWedgePartNumber) w.RenderSidePartLabel(Layer, Mirrored, (float)w.PointExitBottom.X);
             }
             Layer.Add(Transducer.SideViewOutline());
             if (Simple) return;

@@ -61,7 +61,7 @@ namespace ZennoRia.UTObjects.Traditional
             if (ShapeType == UTTransducerType.Round) Margin = Diameter;
             esgLine Baseline = TransducerBaseline();
             double Angle = Baseline.Angle;
-            esgPolygon Outline = new esgPolygon(Baseline);
+            esgPolygon Outline = new esgPolygon(Baseline.Start, Baseline.End);
             Outline.AddPoint(Outline.LastPoint.Project(Height, Angle + 90));
             Outline.AddPoint(Outline.LastPoint.Project(Margin, Angle + 180));
             Outline.ClosePolygon();

@@ -154,7 +154,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 			e.Graphics.FillRectangle(Brushes.WhiteSmoke, r);
 
 			// Paint background box for quick add items and add
-			GraphicsHelper.DrawBox(e.Graphics, new Rectangle(0, this.Height-20, this.Width, 20), 
+			GraphicsExtenders.DrawBox(e.Graphics, new Rectangle(0, this.Height-20, this.Width, 20), 
 				Color.Gainsboro, Color.WhiteSmoke, Color.Empty, 0.0f, 90);
 
 			e.Graphics.DrawRectangle(Pens.Black, r);
@@ -192,7 +192,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 				e.Graphics.DrawImage(Resources.BeamSetAdd, _rectAddBeamset.X+2, _rectAddBeamset.Y+1);
 			}
 
-			using (StringFormat sfmt = GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft))
+			using (StringFormat sfmt = GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft))
 			{
 				Rectangle rRightAlign = _rectAddBeamset;
 				rRightAlign.X += 20;
@@ -209,7 +209,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 			r.X++;
 			r.Height--;
 
-			GraphicsHelper.DrawBox(e.Graphics, r, Color.Gainsboro, Color.WhiteSmoke, Color.Gray, 0.0f, 90);
+			GraphicsExtenders.DrawBox(e.Graphics, r, Color.Gainsboro, Color.WhiteSmoke, Color.Gray, 0.0f, 90);
 
 			if (_probe != null)
 			{
@@ -218,7 +218,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 					// With no beamsets, a hint is drawn to the right of the add button.
 					r.X = r.X + RectAddBeamset.Width;
 					e.Graphics.DrawString("< Click here to add beamsets", Font, Brushes.DimGray, r,
-						GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+						GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
 				}
 				else 
 				{

@@ -1,0 +1,167 @@
+using System.Linq;
+using System.Xml;
+using MiraRa;
+using Xunit;
+using ZennoRia;
+using ZennoRia.Modules.FocalLaw;
+using ZennoRia.PA;
+using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.Base;
+using ZennoRia.UTObjects.PhasedArray.Beamsets;
+using ZennoRia.UTObjects.Weld;
+
+namespace Tests.Beamsets
+{
+	public class BeamsetTests
+	{
+		// A PA probe on a new 20 mm plate, left of its V weld.
+		static PAProbe NewProbe()
+		{
+			if (Controller.srvRayTrace == null)
+			{
+				Controller.srvRayTrace = new esgRayTrace();
+				Controller.srvBeam = new UTBeam();
+				Controller.srvTableLookup = new utTableLookup();
+			}
+			Document.Probes.Clear();
+			Document.CurrentPiece = Document.SubjectPiece = new SubjectPiece();
+			Document.DrawingInfo = new WorkspaceInformation();
+			Document.ZonalSolverOptions = new ZonalSolverOptions();
+			Document.SubjectPiece.UpdateReflectiveGeometries();
+			var probe = (PAProbe)Document.AddProbe(ProbeTypes.PA);
+			probe.FrontPosition = -25;
+			return probe;
+		}
+
+		[Fact]
+		public void SectorialAnglesSpanMinToMaxAndLinearStepsItsAperture()
+		{
+			PAProbe probe = NewProbe();
+			var sectorial = new PABeamsetSectorial(Document.SubjectPiece, probe) { AngleMin = 40, AngleMax = 70, NumBeams = 4 };
+			sectorial.RenderToLayer(new esgLayer(""));
+			Assert.Equal(new double[] { 40, 50, 60, 70 }, sectorial.Beams.Select(b => b.RefractedAngle));
+			Assert.All(sectorial.Beams, b => Assert.NotNull(b.LastRenderedBeamTree));
+
+			var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { NumBeams = 4, ElementStep = 2 };
+			linear.RenderToLayer(new esgLayer(""));
+			Assert.Equal(new[] { 1, 3, 5, 7 }, linear.Beams.Select(b => b.StartElement));
+			Assert.Equal(22, linear.TxElementUsage.Count(used => used));
+		}
+
+		[Fact]
+		public void BeamsetsSurviveTheWorkspaceXml()
+		{
+			PAProbe probe = NewProbe();
+			probe.Beamsets.Add(new PABeamsetSectorial(Document.SubjectPiece, probe) { Label = "S", AngleMin = 35, AngleMax = 65, FocusType = FocusTypes.Depth, FocusLength = 15, GateStart = 3, GateLength = 9 });
+			probe.Beamsets.Add(new PABeamsetSpread(Document.SubjectPiece, probe) { Label = "P", AngleStart = 50, AngleEnd = 60, ElementStep = 4 });
+			var doc = new XmlDocument();
+			XmlElement node = probe.BuildXMLNode(doc);
+			XmlElement sectorialNode = (XmlElement)node.SelectSingleNode("Beamset[@BeamsetType='utBeamsetSectorial']");
+			Assert.Equal("1", sectorialNode.GetAttribute("FocusType"));
+			Assert.Equal("1", sectorialNode.GetAttribute("VelocityMode"));
+
+			var loaded = new PAProbe();
+			loaded.ParseXMLNode(node);
+			var s = (PABeamsetSectorial)loaded.Beamsets[0];
+			var p = (PABeamsetSpread)loaded.Beamsets[1];
+			Assert.Equal(new object[] { "S", 35.0, 65.0, FocusTypes.Depth, 15f, 3f, 9f }, new object[] { s.Label, s.AngleMin, s.AngleMax, s.FocusType, s.FocusLength, s.GateStart, s.GateLength });
+			Assert.Equal(new object[] { "P", 50.0, 60.0, 4 }, new object[] { p.Label, p.AngleStart, p.AngleEnd, p.ElementStep });
+		}
+
+		[Fact]
+		public void ZonalSolverPlacesABeamOnEachZoneOfAVWeld()
+		{
+			PAProbe probe = NewProbe();
+			Controller.MODULE_Zonal = true;
+			if (Controller.WeldEditor == null) Controller.WeldEditor = new frmAdvancedWeldEditor();
+			var zonal = new PABeamsetZonal(Document.SubjectPiece, probe) { AutoSolve = false, Side = WeldZone.ZoneSides.Left };
+			zonal.Solve();
+			var zones = Document.SubjectPiece.AdvancedWeldBevel.LeftZones;
+			Assert.All(zones, z => Assert.Contains(zonal.Beams, b => b.ZoneName == z.Name && b.Target.Equals(z.Target)));
+			Assert.Contains(zonal.Beams, b => b.Valid);
+
+			// The solved beams come back from the workspace XML (the zonal module is on).
+			probe.Beamsets.Add(zonal);
+			var loaded = new PAProbe();
+			loaded.ParseXMLNode(probe.BuildXMLNode(new XmlDocument()));
+			var beams = ((PABeamsetZonal)loaded.Beamsets.Single()).Beams;
+			Assert.Equal(zonal.Beams.Select(b => b.ZoneName + b.TxInspectionAngle + b.ReceiveMode), beams.Select(b => b.ZoneName + b.TxInspectionAngle + b.ReceiveMode));
+		}
+
+		[Fact]
+		public void ExportedFocalLawHoldsOneDelayPerActiveElement()
+		{
+			PAProbe probe = NewProbe();
+			var single = new PABeamsetSingle(Document.SubjectPiece, probe) { ApertureElements = 16, FocusType = FocusTypes.HalfPath, FocusLength = 20 };
+			using (var options = new frmSaveFocalLaw())
+			{
+				options.LoadBeamset(single);
+				LawFile file = FocalLawHelper.MakeFocalLaws(single, options.MyOptions, LawFileVersion.V2, 20);
+				FocalLaw law = Assert.Single(file);
+				Assert.Equal(16, law.Count);
+				Assert.All(law, d => Assert.NotEqual(65535, d.TxDelay));
+			}
+		}
+
+		[Fact]
+		public void ElementsOffTheTransducerAreRefused()
+		{
+			PAProbe probe = NewProbe();
+			int total = probe.Transducer.TotalElements;
+			var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { StartElement = total - 4, ApertureElements = 16, NumBeams = 1 };
+			Assert.False(linear.ValidateElements(false));
+			linear.FitToTransducer();
+			Assert.True(linear.ValidateElements(false));
+			Assert.Equal(total, linear.LastElementUsed);
+		}
+
+		[Fact]
+		public void BeamsetListRenamesMovesAndDeletes()
+		{
+			PAProbe probe = NewProbe();
+			var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { Label = "A" };
+			var sectorial = new PABeamsetSectorial(Document.SubjectPiece, probe) { Label = "B", AngleMin = 40, AngleMax = 70 };
+			probe.Beamsets.Add(linear);
+			probe.Beamsets.Add(sectorial);
+			using (var list = new BeamsetList { Probe = probe, Size = new System.Drawing.Size(300, 120) })
+			using (var bmp = new System.Drawing.Bitmap(300, 120))
+			{
+				list.DoLayout();
+				list.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, 300, 120));
+				Assert.True(sectorial.BeamsetListItemRegion.Top > linear.BeamsetListItemRegion.Top);
+
+				list.AutoRenameBeamset(sectorial);
+				Assert.Equal("Sectorial 40°-70° SW", sectorial.Label);
+				list.MoveBeamsetUp(sectorial);
+				Assert.Same(sectorial, probe.Beamsets[0]);
+				Controller.Options.PromptDeleteProbe = false;
+				list.DeleteBeamset(linear);
+				Assert.Equal(new PABeamset[] { sectorial }, probe.Beamsets);
+			}
+		}
+	
+		[Fact]
+		public void EveryBeamsetFormLoadsAndSavesItsBeamset()
+		{
+			PAProbe probe = NewProbe();
+			Controller.MODULE_Zonal = true;
+			if (Controller.WeldEditor == null) Controller.WeldEditor = new frmAdvancedWeldEditor();
+			var piece = Document.SubjectPiece;
+			var beamsets = new PABeamset[] { new PABeamsetLinear(piece, probe), new PABeamsetSectorial(piece, probe), new PABeamsetSingle(piece, probe),
+				new PABeamsetSpread(piece, probe), new PABeamsetReference(piece, probe), new PABeamsetFMC(piece, probe), new PABeamsetZonal(piece, probe) };
+			foreach (PABeamset b in beamsets)
+			{
+				b.StartElement = 5;
+				b.FocusLength = 33;
+				var form = b.NewBeamsetPropertiesForm();
+				form.Beamset = b;
+				form.LoadBeamsetProperties();
+				form.SaveBeamsetProperties();
+				form.UpdateCalculatedProperties();
+				Assert.Equal(5f, b.StartElement);
+				Assert.Equal(33f, b.FocusLength);
+				((System.Windows.Forms.Form)form).Dispose();
+			}
+		}
+}
+}

@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using MiraRa;
+using Xunit;
+using ZennoRia;
+using ZennoRia.CalBlock;
+using ZennoRia.Controls.Misc_IU;
+using ZennoRia.UTObjects.Weld;
+
+namespace Tests.CalBlock
+{
+	public class CalBlockTests
+	{
+		// The program runs once for every test class: the shell tests start it from its own Main.
+		static Form App => ((Lazy<frmApplication>)typeof(Tests.Shell.ShellTests).GetField("App", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Value;
+
+		// Runs on the program's UI thread with the zonal modules' flags set, as the licence would set them.
+		static void OnUI(Action a)
+		{
+			System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
+			var r = App.BeginInvoke((Action)(() =>
+			{
+				bool zonal = Controller.MODULE_Zonal, calBlock = Controller.MODULE_ZonalCalBlock;
+				try { Controller.MODULE_Zonal = Controller.MODULE_ZonalCalBlock = true; a(); }
+				catch (Exception e) { error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e is TargetInvocationException ? e.InnerException : e); }
+				finally { Controller.MODULE_Zonal = zonal; Controller.MODULE_ZonalCalBlock = calBlock; }
+			}));
+			Assert.True(r.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer");
+			error?.Throw();
+		}
+
+		static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+
+		// The test's own unlock (as when a key is found), then an empty workspace.
+		static void NewUnlockedWorkspace()
+		{
+			Controller.View.ActivateLicense();
+			Controller.CloseParameterForms();
+			Document.New();
+		}
+
+		[Fact]
+		public void StandardBlockDrawsAnSdhAndANotchAndKeepsThemInABtcbFile()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "calblocktest.btcb");
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowStandardCalBlockDesigner(new System.Drawing.Point(0, 0));
+				var designer = Controller.StandardCalBlockEditor;
+				Call(designer, "TargetItemClicked", null, "SDH");
+				Call(designer, "TargetItemClicked", null, "Notch");
+
+				CalBlockPiece block = Document.CalBlock;
+				block.AutoThickness = false;
+				block.Thickness = 40;
+				var sdh = (StandardTargetSDH)block._targets[0];
+				sdh.XMode = FactorModes.Absolute;
+				sdh.Xabs = 30;
+				sdh.Yfactor = 0.25f;
+				var notch = (StandardTargetNotch)block._targets[1];
+				notch.XMode = FactorModes.Absolute;
+				notch.Xabs = 60;
+				notch.DepthAbs = 3;
+
+				// The side view spans x -Width/2..Width/2 and y 0..-Thickness; the hole is anchored bottom left, the notch top left.
+				var layer = new esgLayer("");
+				block.RenderSideView(layer);
+				double left = -block.Width / 2;
+				var hole = layer.OfType<esgCircle>().Single(g => g.Name == "_SDH");
+				Assert.Equal(left + 30, hole.Center.X, 3);
+				Assert.Equal(-40 + 0.25 * 40, hole.Center.Y, 3);
+				var cut = layer.OfType<esgPolygon>().Single(g => g.Name == "_Notch").BoundingRectangle();
+				Assert.Equal(left + 60, (cut.Left + cut.Right) / 2, 3);
+				Assert.Equal(3, Math.Abs(cut.Top - cut.Bottom), 3);
+				Assert.Equal(0, Math.Max(cut.Top, cut.Bottom), 3);
+
+				// Written the way the designer's Export writes, read back through its Import.
+				var doc = new XmlDocument();
+				XmlElement root = doc.CreateElement("CalBlock");
+				root.AppendChild(block.BuildXMLNode(doc));
+				doc.AppendChild(root);
+				doc.Save(file);
+				Document.New();
+				Call(designer, "ImportCalBlock", file);
+
+				Assert.Collection(Document.CalBlock._targets,
+					t => Assert.Equal(30, ((StandardTargetSDH)t).X, 3),
+					t => Assert.Equal(3, ((StandardTargetNotch)t).Depth, 3));
+				Assert.Equal(40, Document.CalBlock.Thickness, 3);
+				Assert.Equal(2, designer.Controls.Find("panel", true)[0].Controls.Count);
+			});
+		}
+
+		[Fact]
+		public void ZonalBlockForAVWeldHasATargetPerZoneAndKeepsThemInAnEbcbFile()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "calblocktest.ebcb");
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Document.ZonalCalBlock.VolumetricsBuilder.Enabled = true;
+				Document.ZonalCalBlock.VolumetricRootsBuilder.Enabled = true;
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				Assert.True(designer.Visible);
+				designer.Generate(true);
+
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				esgAdvancedWeldBevel weld = Document.SubjectPiece.AdvancedWeldBevel;
+				foreach (WeldZone zone in weld.Zones.Where(z => z.Type != WeldZone.ZoneTypes.Root))
+					Assert.Contains(block.AutoZoneTargets, t => t.ZoneName == zone.Name);
+				// Root notches sit on the inside surface, cap notches on the outside.
+				Assert.Contains(block.AutoZoneTargets, t => t.Type == CalBlockTargetTypes.RootNotch && Math.Abs(t.Y + block.Thickness) < 1e-6);
+				Assert.Contains(block.AutoZoneTargets, t => t.Type == CalBlockTargetTypes.CapNotch && t.Y == 0);
+				// Upstream targets lie before the joint of the two halves, downstream ones after it.
+				Assert.All(block.AllTargets, t => Assert.True(t.Stream == CalBlockSides.Downstream ? t.Position >= block.CenterPosition : t.Position <= block.CenterPosition + 1e-6, t.Name));
+
+				block.Width = 80;
+				block.ManualZoneTargets.Add(ZoneTargetBuilder.BuildSDH(block, CalBlockSides.Upstream, "SDH 1", new esgPoint(-12, -5), 2, 30, 5));
+				int count = block.AllTargets.Count;
+				designer.CopyModelToView();
+				designer.CopyViewToModel();
+				block.XMLFileSave(file);
+
+				Document.ZonalCalBlock = new ZonalCalBlock();
+				designer.Reset();
+				Document.ZonalCalBlock.XMLFileLoad(file);
+				designer.CopyModelToView();
+				designer.Generate(false);
+
+				block = Document.ZonalCalBlock;
+				Assert.Equal(80, block.Width, 3);
+				Assert.True(block.VolumetricsBuilder.Enabled);
+				Assert.Equal(count, block.AllTargets.Count);
+				ZoneTarget sdh = Assert.Single(block.ManualZoneTargets);
+				Assert.Equal(CalBlockTargetTypes.SideDrilledHole, sdh.Type);
+				Assert.Equal(-12, sdh.X, 6);
+			});
+		}
+
+		[Fact]
+		public void SpsSheetIsImportedIntoTargets()
+		{
+			string sheet = Path.Combine(Path.GetDirectoryName(typeof(CalBlockTests).Assembly.Location), "..", "CalBlock", "SPSTestPiece.xls");
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				Assert.True((bool)Call(designer, "ImportSPSTestPieceParameters", sheet));
+
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				Assert.Equal(12.75 * 25.4, Document.SubjectPiece.OD, 2);
+				Assert.Equal(20, Document.SubjectPiece.Thickness, 3);
+				Assert.Equal("CB-001", block.Details["CalBlockNo"]);
+				Assert.Equal(50, block.Width, 3);
+				Assert.Equal(5, block.OverlapWidth, 3);
+				Assert.Equal(30, block.USWingLength, 3);
+				Assert.Equal(20, block.DSCenterLength, 3);
+
+				// A mirrored cap notch pair, one upstream root notch and one downstream fill hole; the TEMP row is skipped.
+				Assert.Collection(block.ManualZoneTargets,
+					t => { Assert.Equal(CalBlockTargetTypes.CapNotch, t.Type); Assert.Equal(CalBlockSides.Upstream, t.Stream); Assert.Equal(-8, t.X, 6); Assert.Equal(-15, t.Position, 6); Assert.Equal(1.5, t.Depth, 6); },
+					t => { Assert.Equal(CalBlockTargetTypes.CapNotch, t.Type); Assert.Equal(CalBlockSides.Downstream, t.Stream); Assert.Equal(8, t.X, 6); Assert.True(t.SymmetricCopy); },
+					t => { Assert.Equal(CalBlockTargetTypes.RootNotch, t.Type); Assert.Equal(-4, t.X, 6); Assert.Equal(-20, t.Y, 6); Assert.Equal(1, t.Width, 6); },
+					t => { Assert.Equal(CalBlockTargetTypes.Fill, t.Type); Assert.Equal(CalBlockSides.Downstream, t.Stream); Assert.Equal(-10, t.Y, 6); Assert.Equal(60, t.Angle, 6); Assert.Equal(3, t.Width, 6); });
+				Assert.True(block.WTStripBuilder.Enabled);
+				Assert.Equal(17, block.WTStripBuilder.Depth, 6);
+				Assert.Equal(25, block.WTStripBuilder.Length, 6);
+				Assert.All(block.ManualZoneTargets, t => Assert.True(t.Manual));
+			});
+		}
+	}
+}

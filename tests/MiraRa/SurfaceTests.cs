@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MiraRa;
+using Xunit;
+
+namespace Tests.MiraRa
+{
+	public class SurfaceTests
+	{
+		// Hands typed text to the active tool with the parameter the command line was last given,
+		// as the CAD control does when Enter is pressed in its command line.
+		static void Type(CADSurface cad, string text)
+		{
+			var cli = cad.Controls.OfType<global::MiraRa.Controls.CLI>().Single();
+			cad.RenderSurface.ActiveTool.OnCLICommand(text, cli.Parameter);
+		}
+
+		[Fact]
+		public void TypedLineLandsInCurrentLayer()
+		{
+			using (var cad = new CADSurface { Size = new Size(400, 300) })
+			{
+				cad.RenderSurface.DrawLine();
+				Type(cad, "2,3");
+				Type(cad, "10,5");   // at the angle prompt a point is the end, relative to the start
+				var line = Assert.IsType<esgLine>(Assert.Single(cad.RenderSurface.CurrentLayer));
+				Assert.Equal(new esgPoint(2, 3), line.Start);
+				Assert.Equal(new esgPoint(12, 8), line.End);
+				Assert.False(line.InEdit);
+			}
+		}
+
+		[Fact]
+		public void ZoomFitFramesTheExtents()
+		{
+			var rs = new RenderSurface { Size = new Size(200, 100) };
+			rs.CurrentLayer.Add(new esgLine(0, 0, 100, 100));
+			rs.ZoomFit(FitAlignment.Center, 0, false, true);
+			// 100 high fills the height; the wider view centres the drawing
+			Assert.Equal(1, rs.TransformScale, 6);
+			PointF topLeft = rs.TransWorldToView(new esgPoint(0, 100));
+			Assert.Equal(50f, topLeft.X, 3);
+			Assert.Equal(0f, topLeft.Y, 3);
+			Assert.Equal(new esgPoint(150, 0), rs.TransViewToWorld(200, 100));
+		}
+
+		[Fact]
+		public void LayerExportedAsDxfReadsBack()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "SurfaceTests.dxf");
+			var layer = new esgLayer("Piece");
+			layer.Add(new esgLine(1, 2, 30, 40));
+			var rs = new RenderSurface();
+			rs.Layers = new esgLayers(layer);
+			rs.ExportDXF(file);
+
+			var back = new esgLayer("Back");
+			// the import asks for the drawing units first: accept the default (mm)
+			var accept = new Timer { Interval = 200 };
+			accept.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<frmDXFImport>().ToList()) f.DialogResult = DialogResult.OK; };
+			accept.Start();
+			bool ok = new DXF().ImportDXF(back, file);
+			accept.Dispose();
+
+			Assert.True(ok);
+			var lines = back.OfType<esgGroup>().Single().Graphics.OfType<esgLine>().ToList();
+			var l = Assert.Single(lines);
+			Assert.Equal(new esgPoint(1, 2), l.Start);
+			Assert.Equal(new esgPoint(30, 40), l.End);
+		}
+
+		static LawFile TwoElementLaw()
+		{
+			var file = new LawFile();
+			var law = new FocalLaw { Frequency = 1000, Cycles = 1, SumGain = 22, Mode = 1, RAngle = 450, NumElements = 2, TXFirstElement = 1, RXFirstElement = 1 };
+			law.Add(new Delay { Element = 1, TxDelay = 10, RxDelay = 12, Voltage = 45, PulseWidth = 100 });
+			law.Add(new Delay { Element = 2, TxDelay = 65535, RxDelay = 65535, Voltage = 45, PulseWidth = 100 });
+			file.Add(law);
+			return file;
+		}
+
+		static string[] Save(LawFile file, LawFileVersion version)
+		{
+			string path = Path.Combine(Path.GetTempPath(), "SurfaceTests.law");
+			file.SaveLawFile(path, version, true);
+			return File.ReadAllLines(path);
+		}
+
+		[Fact]
+		public void LawFileWritesEveryElement()
+		{
+			string[] lx1000 = Save(TwoElementLaw(), LawFileVersion.LX1000);
+			Assert.Equal(new[] { "LX1000\t1", "2\t1000\t1\t22\t1\t0\t450\t0\t0\t0\t0\t0\t0\t0\t1\t1\t2", "1\t10\t12", "2\t65535\t65535" }, lx1000);
+
+			string[] lx2000 = Save(TwoElementLaw(), LawFileVersion.LX2000);
+			Assert.Equal("1\t10\t12\t0\t45\t100", lx2000[2]);
+
+			string[] v2 = Save(TwoElementLaw(), LawFileVersion.V2);
+			Assert.Equal("V2\t1", v2[0]);
+			Assert.Contains("RAngle=450", v2);
+			Assert.Contains("Delays=2", v2);
+		}
+
+		[Fact]
+		public void LawFileKeepsAnExistingFileWithoutOverwrite()
+		{
+			string path = Path.GetTempFileName();
+			Assert.Throws<IOException>(() => TwoElementLaw().SaveLawFile(path, LawFileVersion.LX1000, false));
+			Assert.Equal("", File.ReadAllText(path));
+		}
+	}
+}

@@ -1,0 +1,191 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using MiraRa;
+using Xunit;
+using ZennoRia;
+using ZennoRia.Modules.HighTemp;
+using ZennoRia.PA;
+using ZennoRia.Reporting;
+using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.Base;
+using ZennoRia.UTObjects.Traditional;
+
+namespace Tests.Modules
+{
+	public class ModulesTests
+	{
+		// The program finds its data files beside the running executable (under the runner, the
+		// runner's own folder): put the shipped ones there, as the installer does beside the program.
+		static ModulesTests()
+		{
+			string from = Path.GetDirectoryName(typeof(Controller).Assembly.Location);
+			string to = Path.GetDirectoryName(Common.HighTempCatalogFileSpec());
+			foreach (string f in new[] { "Catalog.mdb", "HighTempData.mdb" })
+				File.Copy(Path.Combine(from, f), Path.Combine(to, f), true);
+			Directory.CreateDirectory(Controller.ReportTemplatePath());
+			foreach (string f in Directory.GetFiles(Path.Combine(from, "Report Templates")))
+				File.Copy(f, Controller.ReportTemplatePath() + Path.GetFileName(f), true);
+		}
+
+		// The program runs from its own Main on its own thread (started once per run); the tests act
+		// on its main view, on that thread, after the test's own unlock.
+		static void OnView(Action<BeamToolView> a)
+		{
+			if (Controller.View == null)
+			{
+				var thread = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+				thread.SetApartmentState(ApartmentState.STA);
+				thread.IsBackground = true;
+				thread.Start();
+			}
+			for (int i = 0; i < 600 && !(Controller.View != null && Controller.View.IsHandleCreated && Controller.View.FindForm().Visible); i++) Thread.Sleep(100);
+			var view = Controller.View;
+			System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
+			var r = view.BeginInvoke((Action)(() =>
+			{
+				try
+				{
+					view.ActivateLicense();
+					Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+					a(view);
+				}
+				catch (Exception e) { error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e); }
+			}));
+			Assert.True(r.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer");
+			error?.Throw();
+		}
+
+		static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+		private static PAProbe AddPAProbeWithLinearBeamset(string wedgePartNo)
+		{
+			var probe = (PAProbe)Controller.View.AddProbe(ProbeTypes.PA, false);
+			probe.Name = "PA North";
+			DataView wedges = new DataView(Controller.GetCatalogTable("PAWedges"));
+			wedges.RowFilter = "PartNo='" + wedgePartNo + "'";
+			probe.Wedge.LoadCatalog(wedges[0]);
+			var beamset = new PABeamsetLinear(Document.SubjectPiece, probe) { Label = "LW 60" };
+			probe.Beamsets.Add(beamset);
+			return probe;
+		}
+
+		[Fact]
+		public void AScanOfAContactProbeShowsTheBackWallAtTwiceTheThicknessOverTheVelocity()
+		{
+			OnView(view =>
+			{
+				Document.SubjectPiece.Thickness = 25;
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.WedgeMode = ProbeWedgeModes.Contact;
+				probe.VelocityMode = VelocityModes.Longitudinal;
+				Controller.RequestRender();
+
+				// The probe panel's "A Scan" item, with the module the test's own call unlocks.
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+				chart.ZeroOffset = 0;
+				chart.Render();
+
+				// The first echo after the transmitted pulse starts when the sound is back from the back wall.
+				float[] samples = chart.AScan.Samples;
+				Console.WriteLine("DBG len=" + samples.Length + " pw=" + chart.PulseWidth + " nz=" + string.Join(",", Enumerable.Range(0, samples.Length).Where(i => samples[i] != 0).Take(40)) + " faces=" + Controller.TransducerFaces.Count);
+				foreach (esgGraphic g in Controller.ReflectiveGeometries) Console.WriteLine("DBG geo " + g.GetType().Name + " R" + g.Reflective + " F" + g.Refractive + " vl" + g.VelocityLong + " vs" + g.VelocityShear + " " + g.BoundingRectangle().Left + "," + g.BoundingRectangle().Top + "," + g.BoundingRectangle().Right + "," + g.BoundingRectangle().Bottom);
+				foreach (var t in probe.GetAScanData()) Console.WriteLine("DBG tree " + t.WedgeMode + " " + t.RootNode.ChildNodes.Count() + " " + string.Join(";", t.RootNode.ChildNodes.Select(n => n.StartPoint + "->" + n.Point + " v" + n.Velocity + " " + n.SoundMode + " c" + n.ChildNodes.Count())));
+				int echo = Enumerable.Range(chart.PulseWidth, samples.Length - chart.PulseWidth).First(i => samples[i] > 0);
+				double expected = 2 * 25 / Document.SubjectPiece.VelocityLong * 1000;
+				Controller.FormAScan.Close();
+				Assert.InRange(echo, expected - 20, expected + 20);
+			});
+		}
+
+		[Fact]
+		public void HighTempWedgeVelocitiesFollowThePieceTemperatureInTheCatalog()
+		{
+			OnView(view =>
+			{
+				var probe = AddPAProbeWithLinearBeamset("PA-H38-55S-HT");
+				Controller.MODULE_HighTemp = true;
+				Controller.AttachHighTempWedge(probe);
+				var form = Controller.FormHighTempWedge;
+
+				// Apply at 20 / 100 °C, then at 20 / 190 °C (the catalog's nearest is 200 °C); the
+				// piece velocity dialog that Apply opens is confirmed as it stands.
+				var confirm = new System.Windows.Forms.Timer { Interval = 50 };
+				confirm.Tick += (s, e) => { Console.WriteLine("DBG " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text))); foreach (var f in Application.OpenForms.OfType<frmTemperatureVelocities>().ToList()) f.DialogResult = DialogResult.OK; };
+				confirm.Start();
+				Field<NumericUpDown>(form, "numPiece").Value = 100;
+				Field<Button>(form, "cmdApply").PerformClick();
+				HighTempWedgeObject at100 = probe.Wedge.HighTempWedgeObject;
+				Field<NumericUpDown>(form, "numPiece").Value = 190;
+				Field<Button>(form, "cmdApply").PerformClick();
+				HighTempWedgeObject at190 = probe.Wedge.HighTempWedgeObject;
+				confirm.Dispose();
+				form.Close();
+
+				Assert.True(probe.RenderHighTemp);
+				// The catalog's cells at the wedge's back bottom: 100 °C / 2354 m/s, and 200 °C / 2234 m/s.
+				var backBottom = new esgPoint(0, 0);
+				Assert.Equal(100, at100.Temperatures.CalcValue(backBottom), 1);
+				Assert.Equal(200, at190.Temperatures.CalcValue(backBottom), 1);
+				Assert.Equal(2.354, at100.VelocitiesComp.CalcValue(backBottom), 3);
+				Assert.Equal(2.234, at190.VelocitiesComp.CalcValue(backBottom), 3);
+
+				// A wedge the catalog has no cells for gets none.
+				HighTempWedgeObject none;
+				Assert.False(HighTempCache.Get(probe, "PA-R36-55S", 20, 100, out none, true));
+			});
+		}
+
+		[Fact]
+		public void ReportFromTheStandardTemplateNamesThePAProbeAndItsBeamset()
+		{
+			OnView(view =>
+			{
+				File.Delete(Controller.TempPath() + "report.htm");
+				AddPAProbeWithLinearBeamset("PA-R36-55S");
+
+				// File > Report: the window builds the report from the first template when it loads.
+				Field<ToolStripItem>(view, "mnuFileReport").PerformClick();
+				Application.OpenForms.OfType<ZennoRia.Modules.Reports.frmReport>().Single().Close();
+
+				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				Assert.Contains("Phased Array Probe: PA North", html);
+				Assert.Contains("Linear Beamset: LW 60", html);
+				Assert.Contains("PA-R36-55S", html);
+			});
+		}
+
+		[Fact]
+		public void TDScanExportHoldsTheProbeAndBeamsetValues()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "modules_test.tdsx");
+			OnView(view =>
+			{
+				var probe = AddPAProbeWithLinearBeamset("PA-R36-55S");
+				var beamset = (PABeamsetLinear)probe.Beamsets[0];
+
+				// The view's export, as its menu item runs it once the file dialog has a name.
+				typeof(BeamToolView).GetMethod("TDScanExportConfiguration", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+					.Invoke(view, new object[] { file });
+
+				var doc = new XmlDocument();
+				doc.Load(file);
+				var xmlProbe = (XmlElement)doc.SelectSingleNode("/TDScanExchange/Probes/Probe");
+				Assert.Equal("PA North", xmlProbe.GetAttribute("Name"));
+				Assert.Equal("PA-R36-55S", ((XmlElement)xmlProbe.SelectSingleNode("Wedge")).GetAttribute("Name"));
+				Assert.Equal(probe.Transducer.TotalElements.ToString(), ((XmlElement)xmlProbe.SelectSingleNode("Transducer")).GetAttribute("Elements_X"));
+				var xmlBeamset = (XmlElement)xmlProbe.SelectSingleNode("LinearBeamset");
+				Assert.Equal("LW 60", xmlBeamset.GetAttribute("Name"));
+				Assert.Equal(beamset.ApertureElements.ToString(), xmlBeamset.GetAttribute("ApertureElements"));
+				Assert.Equal(beamset.RefractedAngle.ToString(), xmlBeamset.GetAttribute("RefractedAngle"));
+			});
+		}
+	}
+}

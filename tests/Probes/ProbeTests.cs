@@ -1,0 +1,189 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using MiraRa;
+using Xunit;
+using ZennoRia;
+using ZennoRia.Misc_Forms;
+using ZennoRia.PA;
+using ZennoRia.TOFD;
+using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.Traditional;
+
+namespace Tests.Probes
+{
+	public class ProbeTests
+	{
+		static string[] ProbesXml()
+		{
+			var doc = new XmlDocument();
+			return Document.Probes.Select(p => p.BuildXMLNode(doc).OuterXml).ToArray();
+		}
+
+		[Fact]
+		public void ProbesSurviveTheWorkspaceXml()
+		{
+			Document.Probes.Clear();
+			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
+			pa.Name = "PA 1";
+			pa.FrontPosition = -35.5f;
+			pa.SidePosition = 4;
+			pa.Wedge.Angle = 39;
+			pa.Wedge.PartNumber = "W-39";
+			pa.Transducer.TotalElements = 32;
+			var ut = (UTProbe)Document.AddProbe(ProbeTypes.UT);
+			ut.Mirrored = true;
+			ut.FrontPosition = 25;
+			ut.Wedge.Angle = 45;
+			ut.Transducer.Frequency = 2.25f;
+			var tofd = (TOFDProbe)Document.AddProbe(ProbeTypes.TOFD);
+			tofd.CrossoverDepth = 14;
+			tofd.ShowLocusCurve = true;
+			string[] saved = ProbesXml();
+
+			string workspace = Document.WorkspaceXML;
+			Document.Probes.Clear();
+			Assert.Empty(Document.Probes);
+			Document.WorkspaceXML = workspace;
+
+			Assert.Equal(new[] { typeof(PAProbe), typeof(UTProbe), typeof(TOFDProbe) }, Document.Probes.Select(p => p.GetType()));
+			Assert.Equal(saved, ProbesXml());
+			var pa2 = (PAProbe)Document.Probes[0];
+			Assert.Equal(pa.ID, pa2.ID);
+			Assert.Equal(39f, pa2.Wedge.Angle);
+			Assert.Equal(32, pa2.Transducer.TotalElements);
+			Assert.True(Document.Probes[1].Mirrored);
+			Assert.Equal(2.25f, Document.Probes[1].Transducer.Frequency);
+			Assert.Equal(14f, ((TOFDProbe)Document.Probes[2]).CrossoverDepth);
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void SideViewPlacesWedgeAndTransducerAtTheProbe(bool mirrored)
+		{
+			Document.Probes.Clear();
+			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
+			pa.FrontPosition = 30;
+			pa.Mirrored = mirrored;
+			var layer = new esgLayer("side");
+			pa.RenderSideView(layer, true);
+
+			// The wedge's front bottom is the probe's position, the back lies Length behind it.
+			var wedge = (esgPolygon)layer.Single(g => g.Name == "WedgeOutline");
+			double front = pa.FrontPositionWithOffset;
+			Assert.Equal(front, wedge.Points[0].X, 4);
+			Assert.Equal(0, wedge.Points[0].Y, 4);
+			Assert.Equal(front - pa.Wedge.Length * pa.Flip, wedge.Points[1].X, 4);
+			// The transducer's first element sits on the wedge, Xt ahead of the back and Z up.
+			var transducer = (esgPolygon)layer.Single(g => g.Name == "TransducerOutline");
+			esgLine face = pa.Transducer.TransducerBaseline();
+			Assert.Equal(front - (pa.Wedge.Length - pa.Wedge.Xt) * pa.Flip, face.Start.X, 4);
+			Assert.Equal(pa.Wedge.Z, face.Start.Y, 4);
+			Assert.Contains(transducer.Points, p => p.Distance(face.End) < 1e-4);
+
+			// Dragging the side view moves the probe, and its outline goes with it.
+			var view = new esgProbeSideView(pa);
+			esgPoint[] before = view.BoundingPoints();
+			view.MoveHandle = new esgPoint(front + 5, 2);
+			Assert.Equal(35f, pa.FrontPosition);
+			Assert.Equal(2f, pa.FrontY);
+			Assert.Equal(before[0].X + 5, view.BoundingPoints()[0].X, 4);
+		}
+
+		[Fact]
+		public void UTWedgeFrontFollowsTheProbe()
+		{
+			Document.Probes.Clear();
+			var ut = (UTProbe)Document.AddProbe(ProbeTypes.UT);
+			ut.FrontPosition = 12;
+			var layer = new esgLayer("side");
+			ut.RenderSideView(layer, true);
+			var outline = (esgPolygon)layer.First();
+			Assert.Equal(ut.FrontPositionWithOffset, outline.Points.Max(p => p.X), 4);
+			ut.Mirrored = true;
+			Assert.Equal(ut.FrontPositionWithOffset, ut.Wedge.SideViewOutline().Points.Min(p => p.X), 4);
+		}
+
+		[Fact]
+		public void CloneIsIndependent()
+		{
+			Document.Probes.Clear();
+			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
+			pa.Name = "Original";
+			pa.FrontPosition = 10;
+			var clone = (PAProbe)pa.Clone();
+
+			Assert.NotEqual(pa.ID, clone.ID);
+			Assert.Equal("Original", clone.Name);
+			Assert.Equal(10f, clone.FrontPosition);
+			Assert.Same(clone, clone.Wedge.Probe);
+			Assert.Same(clone, clone.Transducer.Probe);
+			clone.FrontPosition = 50;
+			clone.Wedge.Angle = 55;
+			clone.Transducer.TotalElements = 8;
+			Assert.Equal(10f, pa.FrontPosition);
+			Assert.Equal(36f, pa.Wedge.Angle);
+			Assert.NotEqual(8, pa.Transducer.TotalElements);
+
+			var tofd = (TOFDProbe)Document.AddProbe(ProbeTypes.TOFD);
+			tofd.CrossoverDepth = 7;
+			var tofdClone = (TOFDProbe)tofd.Clone();
+			tofdClone.CrossoverDepth = 3;
+			tofdClone.Wedge.Angle = 70;
+			Assert.Equal(7f, tofd.CrossoverDepth);
+			Assert.NotEqual(70f, tofd.Wedge.Angle);
+		}
+
+		[Fact]
+		public void WedgePickerListsTheCatalogAndLoadsThePickedWedge()
+		{
+			// The program reads Catalog.mdb beside its executable; under the test runner that is the runner's folder.
+			string catalog = Common.CatalogFileSpec();
+			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Document).Assembly.Location), "Catalog.mdb"), catalog, true);
+			var expected = new DataSet();
+			expected.ReadXml(catalog, XmlReadMode.ReadSchema);
+			DataTable rows = expected.Tables["PAWedges"];
+
+			DataTable table = Controller.GetCatalogTable("PAWedges");
+			Assert.Equal(rows.Rows.Count, table.Rows.Count);
+			Assert.Equal(rows.Rows.Cast<DataRow>().Select(r => r["PartNo"]), table.Rows.Cast<DataRow>().Select(r => r["PartNo"]));
+
+			Document.Probes.Clear();
+			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
+			DataRow pick = rows.Rows.Cast<DataRow>().First(r => Convert.ToDouble(r["Angle"]) > 30);
+			int listed = -1;
+			EventHandler click = (s, e) =>
+			{
+				foreach (frmVisualWedgePicker f in Application.OpenForms.OfType<frmVisualWedgePicker>().ToList())
+				{
+					var tiles = f.Controls.Find("flowList", true)[0].Controls.OfType<WedgePickerPreview>().ToList();
+					listed = tiles.Count;
+					var tile = tiles.FirstOrDefault(t => t.PartNo == (string)pick["PartNo"]);
+					if (tile == null) f.Close();
+					else typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tile, new object[] { EventArgs.Empty });
+				}
+			};
+			Action pickOne = () =>
+			{
+				Application.Idle += click;
+				try { frmVisualWedgePicker.ImportWedge(pa.Wedge, ""); }
+				finally { Application.Idle -= click; }
+			};
+			// The picker opens over the main view, on its thread when the program runs.
+			if (Controller.View != null && Controller.View.InvokeRequired) Controller.View.Invoke(pickOne);
+			else pickOne();
+
+			Assert.Equal(rows.Rows.Count, listed);
+			Assert.Equal(pick["PartNo"], pa.Wedge.PartNumber);
+			Assert.Equal(Convert.ToSingle(pick["Angle"]), pa.Wedge.Angle);
+			Assert.Equal(Convert.ToSingle(pick["Length"]), pa.Wedge.Length);
+			Assert.Equal(Convert.ToSingle(pick["Z"]), pa.Wedge.Z);
+			Assert.Equal(Convert.ToSingle(pick["Velocity"]) / 1000f, pa.Wedge.Velocity, 4);
+		}
+	}
+}
