@@ -223,6 +223,8 @@ namespace ZennoRia {
 					CadSurface.Visible = false;
 					probeList.Visible = false;
 					this.Controls.Add(panelSoftLocked);
+					// Above the 3D viewport, which stays visible behind the hidden drawing surface.
+					panelSoftLocked.BringToFront();
 					toolBar.Enabled = false;
 					menuMain.Enabled = false;
 					theSatusBar.Enabled = false;

@@ -265,6 +265,10 @@ namespace ZennoRia
             PieceEditor = new frmPieceEditor();
             WeldEditor = new frmAdvancedWeldEditor();
             DefectEditor = new frmDefectTable();
+            // The editors copy their controls into the piece on every mode update, so they start
+            // out holding the document's piece.
+            PieceEditor.UpdateView();
+            WeldEditor.UpdateView();
         }
 
         public static string TempPath()

@@ -41,7 +41,8 @@ namespace ZennoRia
                 FormSetting.Save(this);
                 Controller.View.SaveDisplaySettings();
                 Controller.View.SaveAppSettings();
-                Application.Exit();
+                // Exit raises this event again; .NET ignores the nested Exit, Mono would recurse.
+                if (e.CloseReason != CloseReason.ApplicationExitCall) Application.Exit();
             }            
         }
 

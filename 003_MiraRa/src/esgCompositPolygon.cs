@@ -66,10 +66,7 @@ namespace MiraRa
         {
             get { return MiraRa.Properties.Resources.GeometryPolygon; }
         }
-        /// <summary>
-        /// Builds a new polygon from colour, weight, points and Reflective only. Clone copies every
-        /// property.
-        /// </summary>
+
         // Closed outline through the rectangle's corners.
         public static esgCompositPolygon FromRectangle(esgRectangle Rect)
         {
@@ -100,6 +97,10 @@ namespace MiraRa
             AddPoint(Arc.Start, PointTypes.Vertex);
         }
 
+        /// <summary>
+        /// Builds a new polygon from colour, weight, points and Reflective only. Clone copies every
+        /// property.
+        /// </summary>
         public virtual esgCompositPolygon CloneGeometry()
         {
             return new esgCompositPolygon(Color, Weight, Points.ToArray()) { Reflective = this.Reflective };

@@ -12,6 +12,7 @@ using ZennoRia.UTObjects.Weld;
 
 namespace Tests.Beamsets
 {
+	[Collection("Program")]
 	public class BeamsetTests
 	{
 		// A PA probe on a new 20 mm plate, left of its V weld.
@@ -134,8 +135,10 @@ namespace Tests.Beamsets
 				Assert.Equal("Sectorial 40°-70° SW", sectorial.Label);
 				list.MoveBeamsetUp(sectorial);
 				Assert.Same(sectorial, probe.Beamsets[0]);
+				bool prompt = Controller.Options.PromptDeleteProbe;
 				Controller.Options.PromptDeleteProbe = false;
-				list.DeleteBeamset(linear);
+				try { list.DeleteBeamset(linear); }
+				finally { Controller.Options.PromptDeleteProbe = prompt; }
 				Assert.Equal(new PABeamset[] { sectorial }, probe.Beamsets);
 			}
 		}

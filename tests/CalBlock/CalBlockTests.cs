@@ -13,34 +13,43 @@ using ZennoRia.UTObjects.Weld;
 
 namespace Tests.CalBlock
 {
+	[Collection("Program")]
 	public class CalBlockTests
 	{
-		// The program runs once for every test class: the shell tests start it from its own Main.
-		static Form App => ((Lazy<frmApplication>)typeof(Tests.Shell.ShellTests).GetField("App", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Value;
+		// The program, started from its own Main.
+		static Form App => ProgramFixture.Form;
 
-		// Runs on the program's UI thread with the zonal modules' flags set, as the licence would set them.
+		// Runs on the program's UI thread; the zonal modules' flags are put back afterwards.
 		static void OnUI(Action a)
 		{
 			System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
 			var r = App.BeginInvoke((Action)(() =>
 			{
 				bool zonal = Controller.MODULE_Zonal, calBlock = Controller.MODULE_ZonalCalBlock;
-				try { Controller.MODULE_Zonal = Controller.MODULE_ZonalCalBlock = true; a(); }
+				try { a(); }
 				catch (Exception e) { error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e is TargetInvocationException ? e.InnerException : e); }
-				finally { Controller.MODULE_Zonal = zonal; Controller.MODULE_ZonalCalBlock = calBlock; }
+				finally
+				{
+					// The designers are closed and the edits dropped, so the next test starts clean.
+					Controller.CloseParameterForms();
+					Document.Changed = false;
+					Controller.MODULE_Zonal = zonal;
+					Controller.MODULE_ZonalCalBlock = calBlock;
+				}
 			}));
-			Assert.True(r.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer");
+			Assert.True(r.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer: " + string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.Text + ": " + string.Join(",", f.Controls.Cast<Control>().Select(c => c.Text)))));
 			error?.Throw();
 		}
 
 		static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
 
-		// The test's own unlock (as when a key is found), then an empty workspace.
+		// The test's own unlock (as when a key is found) with the zonal modules' flags, then the view's New Workspace.
 		static void NewUnlockedWorkspace()
 		{
 			Controller.View.ActivateLicense();
-			Controller.CloseParameterForms();
-			Document.New();
+			Controller.MODULE_Zonal = Controller.MODULE_ZonalCalBlock = true;
+			Document.Changed = false;
+			((ToolStripItem)typeof(BeamToolView).GetField("cmdFileNewWorkspace", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Controller.View)).PerformClick();
 		}
 
 		[Fact]

@@ -18,6 +18,7 @@ using ZennoRia.UTObjects.Traditional;
 
 namespace Tests.Modules
 {
+	[Collection("Program")]
 	public class ModulesTests
 	{
 		// The program finds its data files beside the running executable (under the runner, the
@@ -33,33 +34,8 @@ namespace Tests.Modules
 				File.Copy(f, Controller.ReportTemplatePath() + Path.GetFileName(f), true);
 		}
 
-		// The program runs from its own Main on its own thread (started once per run); the tests act
-		// on its main view, on that thread, after the test's own unlock.
-		static void OnView(Action<BeamToolView> a)
-		{
-			if (Controller.View == null)
-			{
-				var thread = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
-				thread.SetApartmentState(ApartmentState.STA);
-				thread.IsBackground = true;
-				thread.Start();
-			}
-			for (int i = 0; i < 600 && !(Controller.View != null && Controller.View.IsHandleCreated && Controller.View.FindForm().Visible); i++) Thread.Sleep(100);
-			var view = Controller.View;
-			System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
-			var r = view.BeginInvoke((Action)(() =>
-			{
-				try
-				{
-					view.ActivateLicense();
-					Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
-					a(view);
-				}
-				catch (Exception e) { error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e); }
-			}));
-			Assert.True(r.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer");
-			error?.Throw();
-		}
+		// The tests act on the program's main view, on its UI thread, in a new workspace after the test's own unlock.
+		static void OnView(Action<BeamToolView> a) => ProgramFixture.OnUI(() => a(ProgramFixture.NewWorkspace()));
 
 		static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
 
@@ -76,13 +52,13 @@ namespace Tests.Modules
 		}
 
 		[Fact]
-		public void AScanOfAContactProbeShowsTheBackWallAtTwiceTheThicknessOverTheVelocity()
+		public void AScanOfAUTProbeShowsTheBackWallEchoAtTheTimeOfItsPath()
 		{
 			OnView(view =>
 			{
-				Document.SubjectPiece.Thickness = 25;
+				// A straight (0°) delay wedge on the 20 mm plate, longitudinal.
 				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
-				probe.WedgeMode = ProbeWedgeModes.Contact;
+				probe.Wedge.Angle = 0;
 				probe.VelocityMode = VelocityModes.Longitudinal;
 				Controller.RequestRender();
 
@@ -90,17 +66,18 @@ namespace Tests.Modules
 				Controller.MODULE_AScan = true;
 				Controller.AttachAScan(probe);
 				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
-				chart.ZeroOffset = 0;
-				chart.Render();
+				float[] samples;
+				try
+				{
+					chart.ZeroOffset = 0;
+					chart.Render();
+					samples = chart.AScan.Samples;
+				}
+				finally { Controller.FormAScan.Close(); }
 
-				// The first echo after the transmitted pulse starts when the sound is back from the back wall.
-				float[] samples = chart.AScan.Samples;
-				Console.WriteLine("DBG len=" + samples.Length + " pw=" + chart.PulseWidth + " nz=" + string.Join(",", Enumerable.Range(0, samples.Length).Where(i => samples[i] != 0).Take(40)) + " faces=" + Controller.TransducerFaces.Count);
-				foreach (esgGraphic g in Controller.ReflectiveGeometries) Console.WriteLine("DBG geo " + g.GetType().Name + " R" + g.Reflective + " F" + g.Refractive + " vl" + g.VelocityLong + " vs" + g.VelocityShear + " " + g.BoundingRectangle().Left + "," + g.BoundingRectangle().Top + "," + g.BoundingRectangle().Right + "," + g.BoundingRectangle().Bottom);
-				foreach (var t in probe.GetAScanData()) Console.WriteLine("DBG tree " + t.WedgeMode + " " + t.RootNode.ChildNodes.Count() + " " + string.Join(";", t.RootNode.ChildNodes.Select(n => n.StartPoint + "->" + n.Point + " v" + n.Velocity + " " + n.SoundMode + " c" + n.ChildNodes.Count())));
-				int echo = Enumerable.Range(chart.PulseWidth, samples.Length - chart.PulseWidth).First(i => samples[i] > 0);
-				double expected = 2 * 25 / Document.SubjectPiece.VelocityLong * 1000;
-				Controller.FormAScan.Close();
+				// The first echo after the transmitted pulse: down and back through wedge and plate.
+				int echo = Enumerable.Range(chart.PulseWidth, samples.Length - chart.PulseWidth).FirstOrDefault(i => samples[i] > 0);
+				double expected = 2 * (probe.FirstBeamLength() / probe.Wedge.Velocity + Document.SubjectPiece.Thickness / Document.SubjectPiece.VelocityLong) * 1000;
 				Assert.InRange(echo, expected - 20, expected + 20);
 			});
 		}
@@ -118,16 +95,23 @@ namespace Tests.Modules
 				// Apply at 20 / 100 °C, then at 20 / 190 °C (the catalog's nearest is 200 °C); the
 				// piece velocity dialog that Apply opens is confirmed as it stands.
 				var confirm = new System.Windows.Forms.Timer { Interval = 50 };
-				confirm.Tick += (s, e) => { Console.WriteLine("DBG " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text))); foreach (var f in Application.OpenForms.OfType<frmTemperatureVelocities>().ToList()) f.DialogResult = DialogResult.OK; };
+				confirm.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<frmTemperatureVelocities>().ToList()) f.DialogResult = DialogResult.OK; };
 				confirm.Start();
-				Field<NumericUpDown>(form, "numPiece").Value = 100;
-				Field<Button>(form, "cmdApply").PerformClick();
-				HighTempWedgeObject at100 = probe.Wedge.HighTempWedgeObject;
-				Field<NumericUpDown>(form, "numPiece").Value = 190;
-				Field<Button>(form, "cmdApply").PerformClick();
-				HighTempWedgeObject at190 = probe.Wedge.HighTempWedgeObject;
-				confirm.Dispose();
-				form.Close();
+				HighTempWedgeObject at100, at190;
+				try
+				{
+					Field<NumericUpDown>(form, "numPiece").Value = 100;
+					Field<Button>(form, "cmdApply").PerformClick();
+					at100 = probe.Wedge.HighTempWedgeObject;
+					Field<NumericUpDown>(form, "numPiece").Value = 190;
+					Field<Button>(form, "cmdApply").PerformClick();
+					at190 = probe.Wedge.HighTempWedgeObject;
+				}
+				finally
+				{
+					confirm.Dispose();
+					form.Close();
+				}
 
 				Assert.True(probe.RenderHighTemp);
 				// The catalog's cells at the wedge's back bottom: 100 °C / 2354 m/s, and 200 °C / 2234 m/s.

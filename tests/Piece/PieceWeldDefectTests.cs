@@ -11,28 +11,12 @@ using ZennoRia.UTObjects.Weld;
 
 namespace Tests.Piece
 {
+	[Collection("Program")]
 	public class PieceWeldDefectTests
 	{
-		// The program the shell tests start (one per process), reached the same way.
-		static Form App => ((Lazy<frmApplication>)typeof(Tests.Shell.ShellTests).GetField("App", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Value;
-
-		static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-
-		static void OnUI(Action a)
-		{
-			System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
-			var r = App.BeginInvoke((Action)(() => { try { a(); } catch (Exception e) { error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e); } }));
-			Assert.True(r.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer");
-			error?.Throw();
-		}
-
-		// The test's own unlock, the way the view unlocks when a key is found; starts a new workspace.
-		static BeamToolView NewWorkspace()
-		{
-			Controller.View.ActivateLicense();
-			Field<ToolStripItem>(Controller.View, "cmdFileNewWorkspace").PerformClick();
-			return Controller.View;
-		}
+		static T Field<T>(object o, string name) => ProgramFixture.Field<T>(o, name);
+		static void OnUI(Action a) => ProgramFixture.OnUI(a);
+		static BeamToolView NewWorkspace() => ProgramFixture.NewWorkspace();
 
 		[Fact]
 		public void VWeldRegionsAndZonesOnA20mmPlate()

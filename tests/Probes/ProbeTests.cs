@@ -12,12 +12,39 @@ using ZennoRia.Misc_Forms;
 using ZennoRia.PA;
 using ZennoRia.TOFD;
 using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.Base;
 using ZennoRia.UTObjects.Traditional;
 
 namespace Tests.Probes
 {
-	public class ProbeTests
+	[Collection("Program")]
+	public class ProbeTests : IDisposable
 	{
+		// The document is shared by the whole run: leave it without probes.
+		public void Dispose() => Document.Probes.Clear();
+
+		static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+		static void Click(Control c) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+
+		// Clicks the catalog tile of partNo in the wedge picker once it is open.
+		static EventHandler PickInPicker(string partNo, Action<int> listed) => (s, e) =>
+		{
+			foreach (frmVisualWedgePicker f in Application.OpenForms.OfType<frmVisualWedgePicker>().ToList())
+			{
+				var tiles = f.Controls.Find("flowList", true)[0].Controls.OfType<WedgePickerPreview>().ToList();
+				listed(tiles.Count);
+				var tile = tiles.FirstOrDefault(t => t.PartNo == partNo);
+				if (tile == null) f.Close();
+				else Click(tile);
+			}
+		};
+
+		static void CopyCatalogBesideTheProgram()
+		{
+			// The program reads Catalog.mdb beside its executable; under the test runner that is the runner's folder.
+			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Document).Assembly.Location), "Catalog.mdb"), Common.CatalogFileSpec(), true);
+		}
+
 		static string[] ProbesXml()
 		{
 			var doc = new XmlDocument();
@@ -47,13 +74,13 @@ namespace Tests.Probes
 
 			string workspace = Document.WorkspaceXML;
 			Document.Probes.Clear();
-			Assert.Empty(Document.Probes);
 			Document.WorkspaceXML = workspace;
 
 			Assert.Equal(new[] { typeof(PAProbe), typeof(UTProbe), typeof(TOFDProbe) }, Document.Probes.Select(p => p.GetType()));
 			Assert.Equal(saved, ProbesXml());
 			var pa2 = (PAProbe)Document.Probes[0];
 			Assert.Equal(pa.ID, pa2.ID);
+			Assert.Equal("PA 1", pa2.Name);
 			Assert.Equal(39f, pa2.Wedge.Angle);
 			Assert.Equal(32, pa2.Transducer.TotalElements);
 			Assert.True(Document.Probes[1].Mirrored);
@@ -79,7 +106,7 @@ namespace Tests.Probes
 			Assert.Equal(front, wedge.Points[0].X, 4);
 			Assert.Equal(0, wedge.Points[0].Y, 4);
 			Assert.Equal(front - pa.Wedge.Length * pa.Flip, wedge.Points[1].X, 4);
-			// The transducer's first element sits on the wedge, Xt ahead of the back and Z up.
+			// The transducer face starts on the wedge, Xt ahead of the back and Z up.
 			var transducer = (esgPolygon)layer.Single(g => g.Name == "TransducerOutline");
 			esgLine face = pa.Transducer.TransducerBaseline();
 			Assert.Equal(front - (pa.Wedge.Length - pa.Wedge.Xt) * pa.Flip, face.Start.X, 4);
@@ -142,9 +169,8 @@ namespace Tests.Probes
 		[Fact]
 		public void WedgePickerListsTheCatalogAndLoadsThePickedWedge()
 		{
-			// The program reads Catalog.mdb beside its executable; under the test runner that is the runner's folder.
+			CopyCatalogBesideTheProgram();
 			string catalog = Common.CatalogFileSpec();
-			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Document).Assembly.Location), "Catalog.mdb"), catalog, true);
 			var expected = new DataSet();
 			expected.ReadXml(catalog, XmlReadMode.ReadSchema);
 			DataTable rows = expected.Tables["PAWedges"];
@@ -157,17 +183,7 @@ namespace Tests.Probes
 			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
 			DataRow pick = rows.Rows.Cast<DataRow>().First(r => Convert.ToDouble(r["Angle"]) > 30);
 			int listed = -1;
-			EventHandler click = (s, e) =>
-			{
-				foreach (frmVisualWedgePicker f in Application.OpenForms.OfType<frmVisualWedgePicker>().ToList())
-				{
-					var tiles = f.Controls.Find("flowList", true)[0].Controls.OfType<WedgePickerPreview>().ToList();
-					listed = tiles.Count;
-					var tile = tiles.FirstOrDefault(t => t.PartNo == (string)pick["PartNo"]);
-					if (tile == null) f.Close();
-					else typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tile, new object[] { EventArgs.Empty });
-				}
-			};
+			EventHandler click = PickInPicker((string)pick["PartNo"], n => listed = n);
 			Action pickOne = () =>
 			{
 				Application.Idle += click;
@@ -175,7 +191,7 @@ namespace Tests.Probes
 				finally { Application.Idle -= click; }
 			};
 			// The picker opens over the main view, on its thread when the program runs.
-			if (Controller.View != null && Controller.View.InvokeRequired) Controller.View.Invoke(pickOne);
+			if (Controller.View != null && Controller.View.IsHandleCreated && Controller.View.InvokeRequired) Controller.View.Invoke(pickOne);
 			else pickOne();
 
 			Assert.Equal(rows.Rows.Count, listed);

@@ -15,40 +15,12 @@ using ZennoRia.UTObjects.Traditional;
 
 namespace Tests.Shell
 {
+	[Collection("Program")]
 	public class ShellTests
 	{
-		// The program starts once, from its own Main on its own thread; the tests act on that thread.
-		static readonly Lazy<frmApplication> App = new Lazy<frmApplication>(() =>
-		{
-			var thread = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.IsBackground = true;
-			thread.Start();
-			// Main's Shown handler runs the licence check, which starts the HASP timer.
-			for (int i = 0; i < 600 && !(Controller.View != null && Timer(Controller.View, "timerHASPCheck").Enabled); i++) Thread.Sleep(100);
-			return (frmApplication)Controller.View.FindForm();
-		});
-
-		static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-		static System.Windows.Forms.Timer Timer(BeamToolView v, string name) => Field<System.Windows.Forms.Timer>(v, name);
-
-		// Runs on the program's UI thread; a modal box left open fails the test instead of hanging it.
-		static void OnUI(Action a)
-		{
-			System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
-			var r = App.Value.BeginInvoke((Action)(() => { try { a(); } catch (Exception e) { error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e); } }));
-			Assert.True(r.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer: " + string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.Text + ": " + string.Join(",", f.Controls.Cast<Control>().Select(c => c.Text)))));
-			error?.Throw();
-		}
-
-		// The test's own unlock, the way the view unlocks when a key is found; earlier tests' edits are dropped
-		// so that File New asks nothing.
-		static BeamToolView Unlocked()
-		{
-			Controller.View.ActivateLicense();
-			Document.Changed = false;
-			return Controller.View;
-		}
+		static frmApplication _form => ProgramFixture.Form;
+		static T Field<T>(object o, string name) => ProgramFixture.Field<T>(o, name);
+		static void OnUI(Action a) => ProgramFixture.OnUI(a);
 
 		[Fact]
 		public void StartShowsTheViewBehindTheLicencePanel()
@@ -56,11 +28,14 @@ namespace Tests.Shell
 			OnUI(() =>
 			{
 				var view = Controller.View;
-				Assert.IsType<frmApplication>(App.Value);
-				Assert.True(App.Value.Visible);
-				Assert.Contains(view, App.Value.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())));
+				Assert.IsType<frmApplication>(_form);
+				Assert.True(_form.Visible);
+				Assert.Contains(view, _form.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())));
 				view.DoVerifyLicense();
-				Assert.Single(view.Controls.OfType<HardLocked>());
+				// The licence panel covers the whole view.
+				var locked = Assert.Single(view.Controls.OfType<HardLocked>());
+				Assert.Equal(0, view.Controls.GetChildIndex(locked));
+				Assert.Equal(DockStyle.Fill, locked.Dock);
 				Assert.False(view.CadSurface.Visible);
 				Assert.False(Field<MenuStrip>(view, "menuMain").Enabled);
 			});
@@ -72,8 +47,7 @@ namespace Tests.Shell
 			string file = Path.Combine(Path.GetTempPath(), "shelltest.ebwk");
 			OnUI(() =>
 			{
-				var view = Unlocked();
-				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				var view = ProgramFixture.NewWorkspace();
 				// An edit of the piece as its editor makes it.
 				Document.SubjectPiece.Thickness = 31;
 				Controller.UpdateParameterViews();
@@ -83,7 +57,7 @@ namespace Tests.Shell
 
 				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
 				Assert.Empty(Document.Probes);
-				Assert.NotEqual(31, Document.SubjectPiece.Thickness);
+				Assert.Equal(20, Document.SubjectPiece.Thickness);
 
 				view.WorkspaceOpen(file);
 				Assert.Equal(31, Document.SubjectPiece.Thickness, 3);
@@ -98,8 +72,7 @@ namespace Tests.Shell
 		{
 			OnUI(() =>
 			{
-				var view = Unlocked();
-				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				var view = ProgramFixture.NewWorkspace();
 				var undo = Field<ToolStripItem>(view, "mnuEditUndo");
 				Assert.False(undo.Enabled);
 

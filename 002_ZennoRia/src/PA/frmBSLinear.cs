@@ -44,6 +44,7 @@ namespace ZennoRia.PA
             Preview.Top = y;
             beamStyle.Top = Preview.Bottom + 4;
             ClientSize = new Size(484, beamStyle.Bottom);
+            Text = "Beamset Configuration";
         }
 
         private void ValueChanged(object sender, EventArgs e)

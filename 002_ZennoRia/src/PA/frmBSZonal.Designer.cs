@@ -64,7 +64,6 @@ namespace ZennoRia.PA
 		public void LoadBeamsetProperties()
 		{
 			if (_beamset == null) return;
-			Text = _beamset.Label;
 			clmZoneName.Items.Clear();
 			clmZoneName.Items.Add("");
 			if (Document.SubjectPiece.AdvancedWeldBevel != null)

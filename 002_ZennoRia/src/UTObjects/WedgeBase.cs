@@ -56,7 +56,7 @@ namespace ZennoRia.UTObjects
             MaterialName = Source.MaterialName;
         }
 
-        public float Velocity
+        public override float Velocity
         {
             get { return ActualVelocity; }
             set { ActualVelocity = value; }

@@ -296,13 +296,13 @@ namespace MiraRa
 		}
 
 		/// <summary>
-		/// Fits the layer extents into the control. Margin grows the extents in world units,
-		/// padding keeps Pad pixels free round the drawing and RefreshExtents rebuilds the layer
-		/// extents first (otherwise the last known ones are used when there are any).
+		/// Fits the layer extents into the control. Margin grows the extents in world units and
+		/// padding keeps Pad pixels free round the drawing. The extents are always rebuilt, as callers
+		/// fit right after adding graphics; RefreshExtents is kept for them.
 		/// </summary>
 		public void ZoomFit(FitAlignment Alignment = FitAlignment.Center, double Margin = 0, bool padding = true, bool RefreshExtents = false)
 		{
-			esgRegion r = (RefreshExtents || _Layers.Extents.IsEmpty) ? _Layers.RefreshExtents() : _Layers.Extents;
+			esgRegion r = _Layers.RefreshExtents();
 			if (r.IsEmpty) r = new esgRegion(100, 100);
 			r.Pad(Margin);
 			if (r.Width <= 0 && r.Height <= 0) r.Pad(1);

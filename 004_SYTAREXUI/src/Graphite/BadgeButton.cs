@@ -42,7 +42,8 @@ namespace SYTAREX.UI.Graphite
         {
             get
             {
-                return _strText;
+                // Never null: Mono reads it as the window caption when the handle is made.
+                return _strText ?? "";
             }
 
             set

@@ -108,7 +108,8 @@ namespace ZennoRia.UTObjects.Base
 
             SuspendLayout();
             int x = 2 + AutoScrollPosition.X, y = 2 + AutoScrollPosition.Y, extent = 0;
-            foreach (ProbePanel panel in _panels)
+            // Laying out a panel can pump messages and run this again, so the local list is walked.
+            foreach (ProbePanel panel in ordered)
             {
                 panel.DoLayout();
                 panel.Location = new Point(x, y);

@@ -237,7 +237,6 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
                 valGateLength.Value = _beamset.GateLength;
                 LoadCropSlider();
                 beamStyle.CopyBeamsetToParameters(_beamset);
-                Text = _beamset.Label;
             }
             finally { _loading = false; }
             UpdateCalculatedProperties();
