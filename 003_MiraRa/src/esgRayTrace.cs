@@ -189,7 +189,7 @@ namespace MiraRa
                 }
 
                 // Now perform reflect (before any refraction)
-                rayAngle = ReflectionAngle(IntersectLine, IntersectPoint, NewNode.IntersectRefLine, OriginVelocity, ReflectVelocity);   // expects trace ends to be specified.
+                rayAngle = ReflectionAngle(beam, IntersectPoint, NewNode.IntersectRefLine, OriginVelocity, ReflectVelocity);   // expects trace ends to be specified.
 
                 // 9999 means "not set". A set value replaces the angle of the first reflection
                 // after entry, which is depth 2.
@@ -241,7 +241,7 @@ namespace MiraRa
                 }
 
                 // Now perform reflect (before any refraction)
-                rayAngle = ReflectionAngle(IntersectLine, IntersectPoint, NewNode.IntersectRefLine, OriginVelocity, ReflectVelocity);   // expects trace ends to be specified.
+                rayAngle = ReflectionAngle(beam, IntersectPoint, NewNode.IntersectRefLine, OriginVelocity, ReflectVelocity);   // expects trace ends to be specified.
 
                 // 9999 means "not set", as for shear.
                 if (depth == 2 && parallelAngleCompression != 9999)

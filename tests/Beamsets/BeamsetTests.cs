@@ -50,6 +50,17 @@ namespace Tests.Beamsets
 		}
 
 		[Fact]
+		public void ALinearShearBeamRefractsAtTheWedgeToItsAngleInTheSteel()
+		{
+			PAProbe probe = NewProbe();
+			var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { RefractedAngle = 60 };
+			linear.RenderToLayer(new esgLayer(""));
+			// The second leg of the path is the one in the piece; its angle is taken from the normal.
+			esgLine leg = linear.Beams[0].LastRenderedBeamTree.GetShearBeamPath().Segment(1);
+			Assert.InRange(System.Math.Abs(esgMath.Degrees(System.Math.Atan2(leg.End.X - leg.Start.X, leg.Start.Y - leg.End.Y))), 59.5, 60.5);
+		}
+
+		[Fact]
 		public void BeamsetsSurviveTheWorkspaceXml()
 		{
 			PAProbe probe = NewProbe();

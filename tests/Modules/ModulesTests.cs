@@ -56,29 +56,35 @@ namespace Tests.Modules
 		{
 			OnView(view =>
 			{
-				// A straight (0°) delay wedge on the 20 mm plate, longitudinal.
+				// A straight (0°) delay wedge on the 20 mm plate, longitudinal; then the same probe in contact.
 				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
 				probe.Wedge.Angle = 0;
 				probe.VelocityMode = VelocityModes.Longitudinal;
 				Controller.RequestRender();
+				double plateTime = Document.SubjectPiece.Thickness / Document.SubjectPiece.VelocityLong;
+				double expected = 2 * (probe.FirstBeamLength() / probe.Wedge.Velocity + plateTime) * 1000;
 
 				// The probe panel's "A Scan" item, with the module the test's own call unlocks.
 				Controller.MODULE_AScan = true;
 				Controller.AttachAScan(probe);
 				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
-				float[] samples;
+				float[] samples, contact;
 				try
 				{
 					chart.ZeroOffset = 0;
 					chart.Render();
 					samples = chart.AScan.Samples;
+					probe.WedgeMode = ProbeWedgeModes.Contact;
+					Controller.RequestRender();
+					chart.Render();
+					contact = chart.AScan.Samples;
 				}
 				finally { Controller.FormAScan.Close(); }
 
 				// The first echo after the transmitted pulse: down and back through wedge and plate.
-				int echo = Enumerable.Range(chart.PulseWidth, samples.Length - chart.PulseWidth).FirstOrDefault(i => samples[i] > 0);
-				double expected = 2 * (probe.FirstBeamLength() / probe.Wedge.Velocity + Document.SubjectPiece.Thickness / Document.SubjectPiece.VelocityLong) * 1000;
-				Assert.InRange(echo, expected - 20, expected + 20);
+				Func<float[], int> firstEcho = t => Enumerable.Range(chart.PulseWidth, t.Length - chart.PulseWidth).FirstOrDefault(i => t[i] > 0);
+				Assert.InRange(firstEcho(samples), expected - 20, expected + 20);
+				Assert.InRange(firstEcho(contact), 2 * plateTime * 1000 - 20, 2 * plateTime * 1000 + 20);
 			});
 		}
 

@@ -312,6 +312,7 @@ namespace ZennoRia.PA
                 if (top != null) result.Add(top);
                 if (bottom != null) result.Add(bottom);
             }
+            foreach (BeamTree t in result) t.WedgeMode = Probe.WedgeMode.ToString();
             return result;
         }
 

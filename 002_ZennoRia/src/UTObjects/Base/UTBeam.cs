@@ -140,8 +140,9 @@ namespace ZennoRia.UTObjects.Base
             var bt = new BeamTree(Origin);
             bt.FitIgnore = true;
 
-            srvRayTrace.RenderShear = (velocityMode == VelocityModes.SHEAR || velocityMode == VelocityModes.BOTH);
-            srvRayTrace.RenderCompress = (velocityMode == VelocityModes.COMPRESSION || velocityMode == VelocityModes.BOTH);
+            // A mode-converted partner beam needs both modes: it is read back in either.
+            srvRayTrace.RenderShear = (velocityMode == VelocityModes.SHEAR || velocityMode == VelocityModes.BOTH || velocityMode == VelocityModes.Shear_Converted);
+            srvRayTrace.RenderCompress = (velocityMode == VelocityModes.COMPRESSION || velocityMode == VelocityModes.BOTH || velocityMode == VelocityModes.Shear_Converted);
             srvRayTrace.DefaultVelocityShear = Document.SubjectPiece.VelocityShear;
             srvRayTrace.DefaultVelocityLong = Document.SubjectPiece.VelocityLong;
             srvRayTrace.Z = Z;
@@ -166,8 +167,8 @@ namespace ZennoRia.UTObjects.Base
             }
 
 
-            var initialMode = SoundModes.COMPRESS;
-            if (velocityMode == VelocityModes.COMPRESSION) initialMode = SoundModes.SHEAR;
+            var initialMode = SoundModes.SHEAR;
+            if (velocityMode == VelocityModes.COMPRESSION) initialMode = SoundModes.COMPRESS;
 
             return srvRayTrace.ProjectRay(Origin, ProjectionAngle, skips, overrideReflectiveGeometries, 0, 0, 9999, 9999, Correction, initialMode);
         }

@@ -167,11 +167,12 @@ namespace ZennoRia.UTObjects.Traditional
             esgLine pre = ConstructPrePieceBeamPath();
             UTBeam beam = new UTBeam();
             beam.Z = SidePosition;
-            beam.Origin = pre.Start;
+            beam.Origin = WedgeMode == ProbeWedgeModes.Contact ? pre.End : pre.Start; // contact: from the surface into the piece
             beam.ProjectionAngle = pre.Angle;
             beam.VelocityProbe = HasWedge ? Wedge.Velocity : PieceVelocity;
             beam.VelocityPiece = PieceVelocity;
             beam.CurrentWedge = HasWedge ? Wedge : null;
+            beam.Skips = 2; // down to the back wall and back up: the A-scan catches the returning leg
             BeamTree tree = beam.ProjectBeam(_velocityMode);
             if (tree != null) tree.ExtrudeZ = SidePosition;
             return tree;
@@ -234,6 +235,7 @@ namespace ZennoRia.UTObjects.Traditional
                 if (top != null) result.Add(top);
                 if (bottom != null) result.Add(bottom);
             }
+            foreach (BeamTree t in result) t.WedgeMode = WedgeMode.ToString();
             return result;
         }
 
