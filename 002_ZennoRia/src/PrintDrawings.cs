@@ -195,12 +195,14 @@ namespace ZennoRia
 					drawingRenderer.Render(gr, false, false);
 				}
 				e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+				if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(0.25f, 0.25f, MatrixOrder.Append); // libgdiplus ignores PageScale
 				e.Graphics.DrawImage(printBitmap, new Rectangle(0, 0, drawingRenderer.Width, drawingRenderer.Height), new Rectangle(0, 0, printBitmap.Width, printBitmap.Height), GraphicsUnit.Pixel);
 				e.Graphics.ResetTransform();
 				e.Graphics.TranslateTransform(x, y);
 
 				printLayers.CurrentLayer.RefreshExtents();
 				layoutRenderer.ZoomFit(FitAlignment.TopLeft, 0, false, true);
+				if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(0.25f, 0.25f, MatrixOrder.Append); // libgdiplus ignores PageScale
 				layoutRenderer.Render(e.Graphics, false, false);
 
 				_currentPage++;
@@ -507,6 +509,8 @@ namespace ZennoRia
 		{
 			// The printable area of the page.
 			RectangleF pa = _printArgs.PageSettings.PrintableArea;
+			// Mono leaves PrintableArea empty; the whole (portrait) paper stands in for it there.
+			if (pa.IsEmpty) pa = new RectangleF(0, 0, _printArgs.PageSettings.PaperSize.Width, _printArgs.PageSettings.PaperSize.Height);
 
 			// Calculate the print rectangle in print coordinates.
 			RectangleF r = new RectangleF(_printArgs.PageSettings.Landscape ? pa.Y : pa.X,

@@ -169,6 +169,7 @@ namespace ZennoRia.CalBlock
             
             surface.CurrentLayer.RefreshExtents();
             surface.ZoomFit(FitAlignment.TopLeft);
+            if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(0.25f, 0.25f, MatrixOrder.Append); // libgdiplus ignores PageScale
             surface.Render(e.Graphics, false, false);
             
             var surface2 = new RenderSurface();
@@ -207,6 +208,7 @@ namespace ZennoRia.CalBlock
 
             surface2.Pad = 40;
             surface2.ZoomFit(FitAlignment.TopLeft, 0, true);
+            if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(0.25f, 0.25f, MatrixOrder.Append); // libgdiplus ignores PageScale
             surface2.Render(e.Graphics, false, false);
             
             // More pages are requested until every section flag is set, so the table page is
@@ -1832,6 +1834,8 @@ namespace ZennoRia.CalBlock
             // height are swapped for landscape. The translations that follow change
             // _printArgs.Graphics as a side effect.
             RectangleF printableArea = _printArgs.PageSettings.PrintableArea;
+            // Mono leaves PrintableArea empty; the whole (portrait) paper stands in for it there.
+            if (printableArea.IsEmpty) printableArea = new RectangleF(0, 0, _printArgs.PageSettings.PaperSize.Width, _printArgs.PageSettings.PaperSize.Height);
 
             // This rectangle's coordinates are in hundredths of an inch.
             RectangleF printableRectangle = new RectangleF(
