@@ -390,10 +390,26 @@ namespace ZennoRia.PA
         }
 
         /// <summary>
+        /// Renders one beam per centre and angle; with the high-temperature wedge, the beams to and from the transducer.
+        /// </summary>
+        protected void RenderBeamFan(esgLayer Layer, float[] centres, double[] angles)
+        {
+            FocalLawFinder finder;
+            BeamCorrection correction;
+            GetDefaultFinderAndBeamCorrection(Layer, out finder, out correction);
+            if (Controller.MODULE_HighTemp && Probe.RenderHighTemp && Probe.Wedge.HighTempWedgeObject != null)
+            {
+                RenderBeamFan(Layer, finder.ToTransducerBeamCorrection, centres, angles, 50);
+                RenderBeamFan(Layer, finder.FromTransducerBeamCorrection, centres, angles);
+            }
+            else RenderBeamFan(Layer, correction, centres, angles);
+        }
+
+        /// <summary>
         /// Traces the beams centred on the given elements at the given angles in parallel, keeps
         /// them in Beams and draws them with the catch, spread and elements.
         /// </summary>
-        protected void RenderBeamFan(esgLayer Layer, BeamCorrection correction, float[] centres, double[] angles, int Alpha = 255)
+        private void RenderBeamFan(esgLayer Layer, BeamCorrection correction, float[] centres, double[] angles, int Alpha = 255)
         {
             SetWedgeFlipCorrection(Probe.Flip);
             if (!DisplayOnDrawing && !Controller.IgnoreRenderVisibility) return;

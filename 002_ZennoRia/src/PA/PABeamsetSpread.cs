@@ -106,17 +106,7 @@ namespace ZennoRia.PA
         public override void RenderToLayer(esgLayer Layer)
         {
             if (!DisplayOnDrawing && !Controller.IgnoreRenderVisibility) return;
-            FocalLawFinder finder;
-            BeamCorrection correction;
-            GetDefaultFinderAndBeamCorrection(Layer, out finder, out correction);
-            float[] centres = Enumerable.Range(0, NumBeams).Select(BeamCenter).ToArray();
-            double[] angles = Enumerable.Range(0, NumBeams).Select(BeamAngle).ToArray();
-            if (Controller.MODULE_HighTemp && Probe.RenderHighTemp && Probe.Wedge.HighTempWedgeObject != null)
-            {
-                RenderBeamFan(Layer, finder.ToTransducerBeamCorrection, centres, angles, 50);
-                RenderBeamFan(Layer, finder.FromTransducerBeamCorrection, centres, angles);
-            }
-            else RenderBeamFan(Layer, correction, centres, angles);
+            RenderBeamFan(Layer, Enumerable.Range(0, NumBeams).Select(BeamCenter).ToArray(), Enumerable.Range(0, NumBeams).Select(BeamAngle).ToArray());
         }
 
         public override XmlElement BuildXMLNode(XmlDocument doc)
