@@ -142,5 +142,37 @@ namespace Tests.Piece
 			});
 			File.Delete(file);
 		}
+
+		[Fact]
+		public void ColumnsDialogClosesAndItsChangesShowInTheTable()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+				var table = Controller.DefectEditor;
+				// Renames the Classification column and trims its picklist in the dialog, then closes it as the user would.
+				var timer = new Timer { Interval = 100 };
+				timer.Tick += (s, e) =>
+				{
+					var dialog = Application.OpenForms.OfType<frmDefectColumnsTable>().FirstOrDefault(f => f.Visible);
+					if (dialog == null) return;
+					timer.Stop();
+					var grid = Field<DataGridView>(dialog, "dataGridView");
+					grid.Rows[6].Cells["Label"].Value = "Kind";
+					grid.Rows[6].Cells["Picklist"].Value = "Crack, Slag";
+					dialog.Close();
+				};
+				timer.Start();
+				try { Field<ToolStripButton>(table, "cmdColumns").PerformClick(); }
+				finally { timer.Dispose(); }
+
+				Assert.True(view.FindForm().Enabled && table.Enabled && table.Visible);
+				var column = Field<DataGridView>(table, "gridDefects").Columns.OfType<DataGridViewComboBoxColumn>().Single();
+				Assert.Equal("Kind", column.HeaderText);
+				Assert.Equal(new[] { "Crack", "Slag" }, column.Items.Cast<string>());
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+			});
+		}
 	}
 }

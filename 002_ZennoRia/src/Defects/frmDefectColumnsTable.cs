@@ -103,9 +103,10 @@ namespace ZennoRia.Defects
             // Placement is saved on every close attempt, including ones that only hide.
             sytarexRegistry.FormSetting.Save(this);
 
-            // Only a user close is turned into a hide, so the same instance can be shown again.
-            // Other close reasons, such as application exit, let the form close normally.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // Only a user close of a modeless window is turned into a hide, so the same instance can
+            // be shown again. A modal one, and other close reasons such as application exit, close
+            // normally: a modal dialog that only hides leaves its owner disabled under Mono.
+            if (e.CloseReason == CloseReason.UserClosing && !Modal)
             {
                 e.Cancel = true;
                 Hide();
