@@ -1148,6 +1148,11 @@ namespace ES3DViewport
                     FileName = save.FileName;
                 }
             }
+
+            // The 3D control in this build writes no file, so a DXF file goes to the drawing's own
+            // writer, as the import goes to its reader.
+            if (System.IO.Path.GetExtension(FileName).Equals(".dxf", StringComparison.OrdinalIgnoreCase))
+                DXF.ExportDXF(FileName, Layers);
         }
 
         public void ExportSTEP(string FileName = "")

@@ -128,5 +128,38 @@ namespace Tests.ES3DViewport
 				File.Delete(file);
 			}
 		}
+
+		[Fact]
+		public void DxfExportIsReadBackByTheDxfImport()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dxf");
+			esgLayers drawing = new esgLayers(new esgLayer(""));
+			drawing[0].Add(new esgLine(1, 2, 3, 4));
+			drawing[0].Add(Block());
+			EventHandler answer = (s, e) => { foreach (Form f in Application.OpenForms.OfType<frmDXFImport>().ToList()) f.DialogResult = DialogResult.OK; };
+			Application.Idle += answer;
+			try
+			{
+				esgLayers layers = new esgLayers();
+				using (ESViewport vp = new ESViewport())
+				{
+					vp.ExportAutodesk(drawing, file);
+					vp.ImportAutodesk(layers, file);
+				}
+
+				// The line, then the rectangle as its four sides.
+				esgGroup group = layers[0].OfType<esgGroup>().Single();
+				Assert.Equal(5, group.Graphics.Count);
+				esgLine line = (esgLine)group.Graphics.First();
+				Assert.Equal(new[] { 1.0, 2, 3, 4 }, new[] { line.Start.X, line.Start.Y, line.End.X, line.End.Y });
+				esgRectangle box = group.BoundingRectangle();
+				Assert.Equal(new[] { 0.0, 0, 10, 5 }, new[] { box.Left, box.Bottom, box.Right, box.Top }.Select(v => Math.Round(v, 6)));
+			}
+			finally
+			{
+				Application.Idle -= answer;
+				File.Delete(file);
+			}
+		}
 	}
 }
