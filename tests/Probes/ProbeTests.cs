@@ -9,6 +9,7 @@ using MiraRa;
 using Xunit;
 using ZennoRia;
 using ZennoRia.Misc_Forms;
+using ZennoRia.Modules.FocalLaw;
 using ZennoRia.PA;
 using ZennoRia.TOFD;
 using ZennoRia.UTObjects;
@@ -200,6 +201,32 @@ namespace Tests.Probes
 			Assert.Equal(Convert.ToSingle(pick["Length"]), pa.Wedge.Length);
 			Assert.Equal(Convert.ToSingle(pick["Z"]), pa.Wedge.Z);
 			Assert.Equal(Convert.ToSingle(pick["Velocity"]) / 1000f, pa.Wedge.Velocity, 4);
+		}
+
+		[Fact]
+		public void EveryCatalogWedgeCarriesTheArrayAndGivesFocalLaws()
+		{
+			CopyCatalogBesideTheProgram();
+			Document.Probes.Clear();
+			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
+			foreach (DataRowView row in new DataView(Controller.GetCatalogTable("PAWedges"), "Angle > 0", "", DataViewRowState.CurrentRows))
+			{
+				pa.Wedge.LoadCatalog(row);
+				// The array's face runs up the slope within the wedge's length and height.
+				var outline = pa.Wedge.SideViewOutline().Points;
+				esgLine face = pa.Transducer.TransducerBaseline();
+				foreach (esgPoint p in new[] { face.Start, face.End })
+				{
+					Assert.InRange(p.X, outline.Min(o => o.X) - 1e-3, outline.Max(o => o.X) + 1e-3);
+					Assert.InRange(p.Y, 0, pa.Wedge.Height);
+				}
+				var single = new PABeamsetSingle(Document.SubjectPiece, pa) { ApertureElements = 16 };
+				using (var options = new frmSaveFocalLaw())
+				{
+					options.LoadBeamset(single);
+					Assert.Single(FocalLawHelper.MakeFocalLaws(single, options.MyOptions, LawFileVersion.V2, 20));
+				}
+			}
 		}
 	}
 }
