@@ -138,6 +138,21 @@ namespace Tests.Probes
 		}
 
 		[Fact]
+		public void AnImmersionBeamRefractsFromTheWaterIntoThePiece()
+		{
+			Document.Probes.Clear();
+			var ut = (UTProbe)Document.AddProbe(ProbeTypes.UT);
+			ut.WedgeMode = ProbeWedgeModes.Immersion;
+			ut.Wedge.Angle = 10;
+			ut.FrontY = 20;
+			// The leg after the water path goes down into the piece as shear, at Snell's angle from the normal.
+			esgLine leg = ut.CalculateBeam().GetShearBeamPath().Segment(1);
+			double snell = esgMath.Degrees(Math.Asin(Document.SubjectPiece.VelocityShear / 1.48 * Math.Sin(esgMath.Radians(10))));
+			Assert.True(leg.End.Y < leg.Start.Y);
+			Assert.InRange(Math.Abs(esgMath.Degrees(Math.Atan2(leg.End.X - leg.Start.X, leg.Start.Y - leg.End.Y))), snell - 0.5, snell + 0.5);
+		}
+
+		[Fact]
 		public void CloneIsIndependent()
 		{
 			Document.Probes.Clear();

@@ -26,6 +26,8 @@ namespace ZennoRia.UTObjects.Traditional
         private bool _showParallelBeams;
         private AScanChart _aScanChart;
         private BeamTree _lastBeam;
+        // The water an immersion beam starts in, traced as the wedge is.
+        private readonly UTWedge _water = new UTWedge { Velocity = 1.48f };
 
         public event SimpleEventHandler VelocityModeChanged;
 
@@ -116,7 +118,7 @@ namespace ZennoRia.UTObjects.Traditional
         public override esgLine TransducerBaseLine()
         {
             esgLine line = Transducer.TransducerBaseline();
-            line.Velocity = HasWedge ? Wedge.Velocity : PieceVelocity;
+            line.Velocity = HasWedge ? Wedge.Velocity : WedgeMode == ProbeWedgeModes.Immersion ? _water.Velocity : PieceVelocity;
             return line;
         }
 
@@ -171,7 +173,7 @@ namespace ZennoRia.UTObjects.Traditional
             beam.ProjectionAngle = pre.Angle;
             beam.VelocityProbe = HasWedge ? Wedge.Velocity : PieceVelocity;
             beam.VelocityPiece = PieceVelocity;
-            beam.CurrentWedge = HasWedge ? Wedge : null;
+            beam.CurrentWedge = HasWedge ? Wedge : WedgeMode == ProbeWedgeModes.Immersion ? _water : null;
             beam.Skips = 2; // down to the back wall and back up: the A-scan catches the returning leg
             BeamTree tree = beam.ProjectBeam(_velocityMode);
             if (tree != null) tree.ExtrudeZ = SidePosition;
