@@ -9,6 +9,7 @@ using MiraRa;
 using Xunit;
 using ZennoRia;
 using ZennoRia.Misc_Forms;
+using ZennoRia.Modules.FocalLaw;
 using ZennoRia.PA;
 using ZennoRia.TOFD;
 using ZennoRia.UTObjects;
@@ -137,6 +138,21 @@ namespace Tests.Probes
 		}
 
 		[Fact]
+		public void AnImmersionBeamRefractsFromTheWaterIntoThePiece()
+		{
+			Document.Probes.Clear();
+			var ut = (UTProbe)Document.AddProbe(ProbeTypes.UT);
+			ut.WedgeMode = ProbeWedgeModes.Immersion;
+			ut.Wedge.Angle = 10;
+			ut.FrontY = 20;
+			// The leg after the water path goes down into the piece as shear, at Snell's angle from the normal.
+			esgLine leg = ut.CalculateBeam().GetShearBeamPath().Segment(1);
+			double snell = esgMath.Degrees(Math.Asin(Document.SubjectPiece.VelocityShear / 1.48 * Math.Sin(esgMath.Radians(10))));
+			Assert.True(leg.End.Y < leg.Start.Y);
+			Assert.InRange(Math.Abs(esgMath.Degrees(Math.Atan2(leg.End.X - leg.Start.X, leg.Start.Y - leg.End.Y))), snell - 0.5, snell + 0.5);
+		}
+
+		[Fact]
 		public void CloneIsIndependent()
 		{
 			Document.Probes.Clear();
@@ -200,6 +216,32 @@ namespace Tests.Probes
 			Assert.Equal(Convert.ToSingle(pick["Length"]), pa.Wedge.Length);
 			Assert.Equal(Convert.ToSingle(pick["Z"]), pa.Wedge.Z);
 			Assert.Equal(Convert.ToSingle(pick["Velocity"]) / 1000f, pa.Wedge.Velocity, 4);
+		}
+
+		[Fact]
+		public void EveryCatalogWedgeCarriesTheArrayAndGivesFocalLaws()
+		{
+			CopyCatalogBesideTheProgram();
+			Document.Probes.Clear();
+			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
+			foreach (DataRowView row in new DataView(Controller.GetCatalogTable("PAWedges"), "Angle > 0", "", DataViewRowState.CurrentRows))
+			{
+				pa.Wedge.LoadCatalog(row);
+				// The array's face runs up the slope within the wedge's length and height.
+				var outline = pa.Wedge.SideViewOutline().Points;
+				esgLine face = pa.Transducer.TransducerBaseline();
+				foreach (esgPoint p in new[] { face.Start, face.End })
+				{
+					Assert.InRange(p.X, outline.Min(o => o.X) - 1e-3, outline.Max(o => o.X) + 1e-3);
+					Assert.InRange(p.Y, 0, pa.Wedge.Height);
+				}
+				var single = new PABeamsetSingle(Document.SubjectPiece, pa) { ApertureElements = 16 };
+				using (var options = new frmSaveFocalLaw())
+				{
+					options.LoadBeamset(single);
+					Assert.Single(FocalLawHelper.MakeFocalLaws(single, options.MyOptions, LawFileVersion.V2, 20));
+				}
+			}
 		}
 	}
 }
