@@ -114,6 +114,16 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void LayerExtentsFollowItsGraphicsWhenRead()
+		{
+			esgLayer layer = new esgLayer("");
+			layer.Add(new esgLine(0, 0, 10, 5));
+			Near(5, layer.Extents.Height);
+			layer.Add(new esgLine(0, 0, 0, 20));
+			Near(20, layer.Extents.Height);
+		}
+
+		[Fact]
 		public void LeastSquaresRecoversAnExactQuadratic()
 		{
 			List<PointD> points = new List<PointD>();

@@ -44,7 +44,7 @@ namespace MiraRa
 
         public esgRegion Extents
         {
-            get { return _extents; }
+            get { return RefreshExtents(); }
         }
 
         public esgRegion RefreshExtents()
