@@ -48,6 +48,15 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void ZoomFitTakesInTheSystemLayer()
+		{
+			var rs = new RenderSurface { Size = new Size(200, 100) };
+			rs.Layers.SystemLayer.Add(new esgLine(0, 0, 100, -100));
+			rs.ZoomFit(FitAlignment.Center, 0, false, true);
+			Assert.Equal(new esgPoint(50, -100), rs.TransViewToWorld(100, 100));
+		}
+
+		[Fact]
 		public void LayerExportedAsDxfReadsBack()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "SurfaceTests.dxf");

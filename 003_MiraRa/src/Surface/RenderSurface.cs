@@ -303,6 +303,7 @@ namespace MiraRa
 		public void ZoomFit(FitAlignment Alignment = FitAlignment.Center, double Margin = 0, bool padding = true, bool RefreshExtents = false)
 		{
 			esgRegion r = _Layers.RefreshExtents();
+			r.UpdateExtents(_Layers.SystemLayer.Extents);
 			if (r.IsEmpty) r = new esgRegion(100, 100);
 			r.Pad(Margin);
 			if (r.Width <= 0 && r.Height <= 0) r.Pad(1);
