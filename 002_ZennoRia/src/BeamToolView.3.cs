@@ -385,7 +385,7 @@ namespace ZennoRia
                 }
 
                 
-                TheCadSurface.Layers.SystemLayer.MoveGeometries(layerProbe);
+                TheCadSurface.Layers.SystemLayer.AddRange(layerProbe);
             }
 
             layerPiece = new esgLayer("");
@@ -398,7 +398,7 @@ namespace ZennoRia
                 Document.CurrentPiece.RenderSideView(layerPiece);
             }
            
-            TheCadSurface.Layers.SystemLayer.MoveGeometries(layerPiece);
+            TheCadSurface.Layers.SystemLayer.AddRange(layerPiece);
 
 
             // Transducer faces are rebuilt each pass and tagged with their probe. Non-PA probes,
