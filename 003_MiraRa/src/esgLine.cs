@@ -228,9 +228,9 @@ namespace MiraRa
             {
                 if (base.LineStyle == null)
                 {
-                    // When no style is set, a new Pen is built from Color and Weight on every
-                    // read. Callers receive a fresh GDI+ object each time.
-                    return new Pen(this.Color, this.Weight);
+                    // When no style is set, a Pen is built from Color and Weight and kept, so
+                    // edits made through it stick.
+                    base.LineStyle = new Pen(this.Color, this.Weight);
                 }
                 return base.LineStyle;
             }

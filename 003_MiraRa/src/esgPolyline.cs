@@ -238,9 +238,9 @@ namespace MiraRa
             {
                 if (base.LineStyle == null)
                 {
-                    // When no style has been set, a new pen is built on each read from the current
-                    // Color and Weight.
-                    return new Pen(Color, Weight) { MiterLimit = 0 };
+                    // When no style has been set, a pen is built from the current Color and
+                    // Weight and kept, so edits made through it stick.
+                    base.LineStyle = new Pen(Color, Weight) { MiterLimit = 0 };
                 }
                 return base.LineStyle;
             }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -54,6 +55,24 @@ namespace Tests.MiraRa
 			rs.Layers.SystemLayer.Add(new esgLine(0, 0, 100, -100));
 			rs.ZoomFit(FitAlignment.Center, 0, false, true);
 			Assert.Equal(new esgPoint(50, -100), rs.TransViewToWorld(100, 100));
+		}
+
+		[Fact]
+		public void KxlLineKeepsItsWidthAndDash()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "SurfaceTests.kxl");
+			// colour 15, style 2 (dashed), width 2
+			File.WriteAllText(file, "LINE 0,0,0,10,0,0,0,0,15,2,0,0,0,2\n");
+			var layer = new esgLayer("");
+			var accept = new Timer { Interval = 200 };
+			accept.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<frmKXLImportOptions>().ToList()) f.DialogResult = DialogResult.OK; };
+			accept.Start();
+			new global::MiraRa.Utilities.KXL().Import(layer, file);
+			accept.Dispose();
+
+			var line = Assert.IsType<esgLine>(Assert.Single(layer));
+			Assert.Equal(2f, line.LineWidth);
+			Assert.Equal(DashStyle.Dash, line.LineDashStyle);
 		}
 
 		[Fact]
