@@ -76,6 +76,22 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void AScanPlotsTheLargestSampleOfEachPixel()
+		{
+			var samples = new float[100000];
+			samples[50001] = 0.3f;
+			samples[50002] = -0.78f;   // a 2 ns echo between the samples a pixel starts at
+			using (var chart = new AScanVisualizer { Size = new Size(400, 200), Gain = 0, SmoothingMode = SmoothingMode.None, AScan = new AScanData(samples) })
+			using (var bmp = new Bitmap(400, 200))
+			{
+				chart.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 200));
+				int lowest = Enumerable.Range(0, 200).Last(y => Enumerable.Range(0, 400).Any(x => bmp.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb()));
+				// the chart's middle is y 90 and half its height 70: -0.78 plots at 144.6
+				Assert.InRange(lowest, 143, 146);
+			}
+		}
+
+		[Fact]
 		public void LayerExportedAsDxfReadsBack()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "SurfaceTests.dxf");

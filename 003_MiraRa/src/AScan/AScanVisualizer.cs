@@ -145,8 +145,10 @@ namespace MiraRa
 			PointF[] pts = new PointF[Math.Min(count, r.Width * 2)];
 			for (int i = 0; i < pts.Length; i++)
 			{
-				int index = (int)((long)i * count / pts.Length);
-				float v = index < s.Length ? s[index] : 0;
+				// the sample of largest magnitude in the point's time span, with its sign
+				int index = (int)((long)i * count / pts.Length), next = (int)((long)(i + 1) * count / pts.Length);
+				float v = 0;
+				for (int j = index; j < next && j < s.Length; j++) if (Math.Abs(s[j]) > Math.Abs(v)) v = s[j];
 				v += (float)((_noise.NextDouble() * 2 - 1) * _Grass / 100);
 				if (Rectified) v = Math.Abs(v);
 				v = Math.Max(-1, Math.Min(1, v * gain));
