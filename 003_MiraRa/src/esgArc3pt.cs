@@ -492,9 +492,9 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
             // of the chord decides the direction.
             _Height = esgMath.Distance( Cord.Center , point );
             if( PointOnSide( point ) == LineSides.Left)
-                ArcDirection = ArcDirections.Clockwise;
-            else
                 ArcDirection = ArcDirections.CounterClockwise;
+            else
+                ArcDirection = ArcDirections.Clockwise;
         }
         else {
             End = point;

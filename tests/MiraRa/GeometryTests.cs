@@ -124,6 +124,13 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void ArcPassesThroughItsThirdPoint()
+		{
+			esgPoint mid = new esgArc3pt(new esgPoint(100, 0), new esgPoint(180, 0), new esgPoint(140, 10)).CenterArc;
+			Near(140, mid.X); Near(10, mid.Y);
+		}
+
+		[Fact]
 		public void LeastSquaresRecoversAnExactQuadratic()
 		{
 			List<PointD> points = new List<PointD>();
