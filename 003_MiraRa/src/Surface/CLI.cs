@@ -74,7 +74,7 @@ namespace MiraRa.Controls
 				e.SuppressKeyPress = true;
 				string command = txtCommand.Text.Trim();
 				txtCommand.Clear();
-				if (command.Length > 0) CommandEntered?.Invoke(new CLIArgs(command, _Parameter));
+				CommandEntered?.Invoke(new CLIArgs(command, _Parameter));
 			}
 			else if (e.KeyCode == Keys.Escape)
 			{
