@@ -114,6 +114,23 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void LayerExtentsFollowItsGraphicsWhenRead()
+		{
+			esgLayer layer = new esgLayer("");
+			layer.Add(new esgLine(0, 0, 10, 5));
+			Near(5, layer.Extents.Height);
+			layer.Add(new esgLine(0, 0, 0, 20));
+			Near(20, layer.Extents.Height);
+		}
+
+		[Fact]
+		public void ArcPassesThroughItsThirdPoint()
+		{
+			esgPoint mid = new esgArc3pt(new esgPoint(100, 0), new esgPoint(180, 0), new esgPoint(140, 10)).CenterArc;
+			Near(140, mid.X); Near(10, mid.Y);
+		}
+
+		[Fact]
 		public void LeastSquaresRecoversAnExactQuadratic()
 		{
 			List<PointD> points = new List<PointD>();

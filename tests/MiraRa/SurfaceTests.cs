@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -45,6 +46,49 @@ namespace Tests.MiraRa
 			Assert.Equal(50f, topLeft.X, 3);
 			Assert.Equal(0f, topLeft.Y, 3);
 			Assert.Equal(new esgPoint(150, 0), rs.TransViewToWorld(200, 100));
+		}
+
+		[Fact]
+		public void ZoomFitTakesInTheSystemLayer()
+		{
+			var rs = new RenderSurface { Size = new Size(200, 100) };
+			rs.Layers.SystemLayer.Add(new esgLine(0, 0, 100, -100));
+			rs.ZoomFit(FitAlignment.Center, 0, false, true);
+			Assert.Equal(new esgPoint(50, -100), rs.TransViewToWorld(100, 100));
+		}
+
+		[Fact]
+		public void KxlLineKeepsItsWidthAndDash()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "SurfaceTests.kxl");
+			// colour 15, style 2 (dashed), width 2
+			File.WriteAllText(file, "LINE 0,0,0,10,0,0,0,0,15,2,0,0,0,2\n");
+			var layer = new esgLayer("");
+			var accept = new Timer { Interval = 200 };
+			accept.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<frmKXLImportOptions>().ToList()) f.DialogResult = DialogResult.OK; };
+			accept.Start();
+			new global::MiraRa.Utilities.KXL().Import(layer, file);
+			accept.Dispose();
+
+			var line = Assert.IsType<esgLine>(Assert.Single(layer));
+			Assert.Equal(2f, line.LineWidth);
+			Assert.Equal(DashStyle.Dash, line.LineDashStyle);
+		}
+
+		[Fact]
+		public void AScanPlotsTheLargestSampleOfEachPixel()
+		{
+			var samples = new float[100000];
+			samples[50001] = 0.3f;
+			samples[50002] = -0.78f;   // a 2 ns echo between the samples a pixel starts at
+			using (var chart = new AScanVisualizer { Size = new Size(400, 200), Gain = 0, SmoothingMode = SmoothingMode.None, AScan = new AScanData(samples) })
+			using (var bmp = new Bitmap(400, 200))
+			{
+				chart.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 200));
+				int lowest = Enumerable.Range(0, 200).Last(y => Enumerable.Range(0, 400).Any(x => bmp.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb()));
+				// the chart's middle is y 90 and half its height 70: -0.78 plots at 144.6
+				Assert.InRange(lowest, 143, 146);
+			}
 		}
 
 		[Fact]
