@@ -47,6 +47,8 @@ namespace ZennoRia
 			printDocument.DefaultPageSettings.Margins.Left = 25;
 			printDocument.DefaultPageSettings.Margins.Right = 25;
 			printDocument.OriginAtMargins = true;
+			// Mono's preview draws each page on an image of the paper as it stands (portrait), whatever Landscape says.
+			if (Type.GetType("Mono.Runtime") != null) printDocument.QueryPageSettings += (s, e) => { if (IsPreview && e.PageSettings.Landscape) { e.PageSettings.PaperSize = new PaperSize(e.PageSettings.PaperSize.PaperName, e.PageSettings.PaperSize.Height, e.PageSettings.PaperSize.Width); e.PageSettings.Landscape = false; } };
 
 			StaticLocalization.LocalizeControls(this, tooltip);
 		}
@@ -98,6 +100,10 @@ namespace ZennoRia
 				Printing.PrintPageOptions printDrawingOptions = _printPages[_currentPage];
 
 				e.Graphics.PageScale = 0.25f;
+				// libgdiplus ignores PageScale, and on the printer it draws text and images with a source
+				// rectangle in points whatever the page unit: there the page is drawn in points.
+				float monoScale = 0.25f;
+				if (Type.GetType("Mono.Runtime") != null && !IsPreview) { e.Graphics.PageUnit = GraphicsUnit.Point; monoScale = 0.25f * 0.72f; }
 				_printArgs = e;
 				RectangleF pb = GetPrintableRectangle();
 				int width = (int)pb.Width * 4;
@@ -195,14 +201,14 @@ namespace ZennoRia
 					drawingRenderer.Render(gr, false, false);
 				}
 				e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-				if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(0.25f, 0.25f, MatrixOrder.Append); // libgdiplus ignores PageScale
+				if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(monoScale, monoScale, MatrixOrder.Append);
 				e.Graphics.DrawImage(printBitmap, new Rectangle(0, 0, drawingRenderer.Width, drawingRenderer.Height), new Rectangle(0, 0, printBitmap.Width, printBitmap.Height), GraphicsUnit.Pixel);
 				e.Graphics.ResetTransform();
 				e.Graphics.TranslateTransform(x, y);
 
 				printLayers.CurrentLayer.RefreshExtents();
 				layoutRenderer.ZoomFit(FitAlignment.TopLeft, 0, false, true);
-				if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(0.25f, 0.25f, MatrixOrder.Append); // libgdiplus ignores PageScale
+				if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(monoScale, monoScale, MatrixOrder.Append);
 				layoutRenderer.Render(e.Graphics, false, false);
 
 				_currentPage++;
@@ -252,6 +258,7 @@ namespace ZennoRia
 			pDialog.Document = Preview.Document;
 			if (pDialog.ShowDialog(this) == DialogResult.OK)
 			{
+				Preview.Document.PrintController = new StandardPrintController(); // the preview leaves its own controller on the document
 				Preview.Document.Print();
 			}
 		}

@@ -111,6 +111,10 @@ namespace ZennoRia.CalBlock
             // Must be set before GetPrintableRectangle and IsPreview are used on this page.
             _document = (PrintDocument)sender;
             _printArgs = e;
+            // libgdiplus ignores PageScale, and on the printer it draws text and images with a source
+            // rectangle in points whatever the page unit: there the page is drawn in points.
+            float monoScale = 0.25f;
+            if (Type.GetType("Mono.Runtime") != null && !IsPreview) { e.Graphics.PageUnit = GraphicsUnit.Point; monoScale = 0.25f * 0.72f; }
 
             // Besides returning the rectangle, this call translates e.Graphics; the ResetTransform
             // further down discards that translation.
@@ -169,7 +173,7 @@ namespace ZennoRia.CalBlock
             
             surface.CurrentLayer.RefreshExtents();
             surface.ZoomFit(FitAlignment.TopLeft);
-            if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(0.25f, 0.25f, MatrixOrder.Append); // libgdiplus ignores PageScale
+            if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(monoScale, monoScale, MatrixOrder.Append);
             surface.Render(e.Graphics, false, false);
             
             var surface2 = new RenderSurface();
@@ -208,7 +212,7 @@ namespace ZennoRia.CalBlock
 
             surface2.Pad = 40;
             surface2.ZoomFit(FitAlignment.TopLeft, 0, true);
-            if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(0.25f, 0.25f, MatrixOrder.Append); // libgdiplus ignores PageScale
+            if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(monoScale, monoScale, MatrixOrder.Append);
             surface2.Render(e.Graphics, false, false);
             
             // More pages are requested until every section flag is set, so the table page is

@@ -137,7 +137,7 @@ namespace MiraRa.Printing
 		{
 			Text = "Print Preview";
 			StartPosition = FormStartPosition.CenterParent;
-			tools.Items.Add("Print", null, (s, e) => { preview.Document.Print(); });
+			tools.Items.Add("Print", null, (s, e) => { preview.Document.PrintController = new StandardPrintController(); preview.Document.Print(); });
 			tools.Items.Add(new ToolStripSeparator());
 			tools.Items.Add("Actual Size", null, (s, e) => SetZoom(ZoomMode.ActualSize));
 			tools.Items.Add("Full Page", null, (s, e) => SetZoom(ZoomMode.FullPage));
