@@ -172,7 +172,7 @@ namespace ZennoRia.Reporting
         {
             get
             {
-                return string.Format(@"{0}\{1}", Path.GetTempPath(), "CompanyLogo.png");
+                return Path.Combine(Path.GetTempPath(), "CompanyLogo.png");
             }
         }
 
