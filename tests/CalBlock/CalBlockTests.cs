@@ -19,6 +19,16 @@ namespace Tests.CalBlock
 		// The program, started from its own Main.
 		static Form App => ProgramFixture.Form;
 
+		// The program finds its block templates beside the running executable (under the runner, the
+		// runner's own folder): put the shipped ones there, as the installer does beside the program.
+		static CalBlockTests()
+		{
+			string from = Path.Combine(Path.GetDirectoryName(typeof(Controller).Assembly.Location), "CalblockTemplates");
+			Directory.CreateDirectory(Controller.CalblockTemplatesPath());
+			foreach (string f in Directory.GetFiles(from))
+				File.Copy(f, Controller.CalblockTemplatesPath() + Path.GetFileName(f), true);
+		}
+
 		// Runs on the program's UI thread; the zonal modules' flags are put back afterwards.
 		static void OnUI(Action a)
 		{
@@ -102,6 +112,25 @@ namespace Tests.CalBlock
 					t => Assert.Equal(3, ((StandardTargetNotch)t).Depth, 3));
 				Assert.Equal(40, Document.CalBlock.Thickness, 3);
 				Assert.Equal(2, designer.Controls.Find("panel", true)[0].Controls.Count);
+			});
+		}
+
+		[Fact]
+		public void AutoBlockFillsTheBlockFromTheTemplateForItsThickness()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowStandardCalBlockDesigner(new System.Drawing.Point(0, 0));
+				var designer = Controller.StandardCalBlockEditor;
+				Document.CalBlock.AutoThickness = false;
+				Document.CalBlock.Thickness = 40;
+				Call(designer, "cmdAutoBlock_Click", null, EventArgs.Empty);
+
+				// 38mmT: holes at 1/4T, 1/2T and 3/4T, placed for the block's own thickness, which stays.
+				Assert.Equal(40, Document.CalBlock.Thickness, 3);
+				Assert.Equal(new[] { 10f, 20f, 30f }, Document.CalBlock._targets.Select(t => ((StandardTargetSDH)t).Y));
+				Assert.Equal(3, designer.Controls.Find("panel", true)[0].Controls.Count);
 			});
 		}
 
