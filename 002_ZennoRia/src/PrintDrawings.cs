@@ -259,6 +259,8 @@ namespace ZennoRia
 			if (pDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				Preview.Document.PrintController = new StandardPrintController(); // the preview leaves its own controller on the document
+				PageSettings ps = Preview.Document.DefaultPageSettings;
+				if (Type.GetType("Mono.Runtime") != null && ps.Landscape) { ps.PaperSize = new PaperSize(ps.PaperSize.PaperName, ps.PaperSize.Height, ps.PaperSize.Width); ps.Landscape = false; } // Mono lays the page out turned, and its print job turns it again
 				Preview.Document.Print();
 			}
 		}

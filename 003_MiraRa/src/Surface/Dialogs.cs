@@ -137,7 +137,13 @@ namespace MiraRa.Printing
 		{
 			Text = "Print Preview";
 			StartPosition = FormStartPosition.CenterParent;
-			tools.Items.Add("Print", null, (s, e) => { preview.Document.PrintController = new StandardPrintController(); preview.Document.Print(); });
+			tools.Items.Add("Print", null, (s, e) =>
+			{
+				preview.Document.PrintController = new StandardPrintController();
+				PageSettings ps = preview.Document.DefaultPageSettings;
+				if (Type.GetType("Mono.Runtime") != null && ps.Landscape) { ps.PaperSize = new PaperSize(ps.PaperSize.PaperName, ps.PaperSize.Height, ps.PaperSize.Width); ps.Landscape = false; } // Mono lays the page out turned, and its print job turns it again
+				preview.Document.Print();
+			});
 			tools.Items.Add(new ToolStripSeparator());
 			tools.Items.Add("Actual Size", null, (s, e) => SetZoom(ZoomMode.ActualSize));
 			tools.Items.Add("Full Page", null, (s, e) => SetZoom(ZoomMode.FullPage));
