@@ -31,8 +31,11 @@ namespace ZennoRia
 		/// </summary>
 		private void LoadWorkspace(string Xml)
 		{
-			bool inDrawing = Document.DrawingSet.CurrentDrawing != null;
+			// The drawing's display flags are saved, and the workspace's put back, before the set is
+			// replaced.
+			if (Document.DrawingSet.CurrentDrawing != null) ActivateDrawing();
 			CloseProbePropertyPopovers();
+			Controller.CloseParameterForms();
 			_overlays.Clear();
 			Document.New();
 			if (Xml.Length > 0) Document.WorkspaceXML = Xml;
@@ -42,17 +45,19 @@ namespace ZennoRia
 			UpdateProbeListState();
 			Controller.UpdateParameterViews();
 			Controller.BroadcastUpdateAllViews();
-			if (inDrawing) ActivateDrawing();
 		}
 
 		public void WorkspaceOpen(string FileName)
 		{
+			string xml = Document.WorkspaceXML;
 			try
 			{
 				LoadWorkspace(File.ReadAllText(FileName));
 			}
 			catch (Exception ex)
 			{
+				// A failed open puts the open workspace back as it was.
+				LoadWorkspace(xml);
 				MessageBox.Show(ex.Message, "Open Workspace", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
@@ -423,6 +428,7 @@ namespace ZennoRia
 			if (frmDrawingProperties.EditDrawingProperties(Document.DrawingSet.CurrentDrawing) == DialogResult.OK)
 			{
 				cmdDrawingCurrent.Text = Document.DrawingSet.CurrentDrawing.Name;
+				Document.DrawingSet.CurrentDrawing.LoadDisplaySettings(CadSurface);
 			}
 		}
 

@@ -68,7 +68,8 @@ namespace ZennoRia
 					var txt = new TextBox { Text = (string)value };
 					editor = txt; read = () => txt.Text;
 				}
-				AddRow(Regex.Replace(name, "(\\B[A-Z])", " $1"), editor);
+				editor.Name = name;
+				AddRow(Regex.Replace(name, "(?<=[a-z0-9])(?=[A-Z])|(?<=[A-Z])(?=[A-Z][a-z])", " "), editor);
 				_apply.Add(() =>
 				{
 					object v = read();

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using SYTAREX.Services;
 
 namespace ZennoRia.UTObjects.Instrument
 {
@@ -12,9 +15,30 @@ namespace ZennoRia.UTObjects.Instrument
 			"InstrumentPAChannels", "InstrumentLawChannels", "InstrumentUTChannels", "TransmitReceiveMode",
 			"Voltage", "PulseWidth", "PulseRepetition", "Filter", "Rectified", "VideoFilter", "Averaging" };
 
+		readonly WorkspaceInformation _info;
+
 		frmInstrumentInfo(WorkspaceInformation Info) : base("Instrument", 460, 520)
 		{
+			_info = Info;
 			AddFields(Info, Fields);
+		}
+
+		/// <summary>
+		/// OK is refused while Voltage, Pulse Width or Filter holds neither a number nor one of its
+		/// keywords.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			string bad = DialogResult != DialogResult.OK ? null
+				: !_info.ValidateVoltage(Table.Controls["Voltage"].Text) ? "Voltage"
+				: !_info.ValidatePulseWidth(Table.Controls["PulseWidth"].Text) ? "Pulse Width"
+				: !_info.ValidateFilter(Table.Controls["Filter"].Text) ? "Filter" : null;
+			if (bad != null)
+			{
+				MessageBox.Show(this, "The " + bad + " is not valid.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				e.Cancel = true;
+			}
+			base.OnFormClosing(e);
 		}
 
 		public static DialogResult ShowDialog(WorkspaceInformation Info)
@@ -23,6 +47,14 @@ namespace ZennoRia.UTObjects.Instrument
 			{
 				var result = frm.ShowDialog();
 				if (result == DialogResult.OK && frm.ApplyFields()) Document.Changed = true;
+				if (result == DialogResult.OK)
+				{
+					// The model heads the recent instruments the Instrument button's drop-down lists.
+					var items = new List<string>(sytarexRegistry.AppSetting.Load("Instruments", "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries));
+					items.Remove(Info.InstrumentModel);
+					items.Insert(0, Info.InstrumentModel);
+					sytarexRegistry.AppSetting.Save("Instruments", string.Join("|", items));
+				}
 				return result;
 			}
 		}

@@ -83,7 +83,7 @@ namespace SYTAREX.UI
         Native = Custom,
         PlainUnits = Custom,
         CustomUnits = Custom,
-        LabelOnly = Custom,
+        LabelOnly = Distance,
         Length = Distance,
         Height = Distance,
         Measurement = Distance,

@@ -11,6 +11,7 @@ using Xunit;
 using ZennoRia;
 using ZennoRia.Misc_Forms;
 using ZennoRia.PA;
+using ZennoRia.UTObjects.Instrument;
 using ZennoRia.UTObjects.Traditional;
 
 namespace Tests.Shell
@@ -64,6 +65,151 @@ namespace Tests.Shell
 				Assert.Collection(Document.Probes, p => Assert.IsType<PAProbe>(p), p => Assert.IsType<UTProbe>(p));
 				Assert.Equal(file, view.mstrFileName);
 				Assert.False(Document.Changed);
+			});
+		}
+
+		[Fact]
+		public void AFailedOpenKeepsTheWorkspaceAndItsFile()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-kept.ebwk"), bad = Path.Combine(Path.GetTempPath(), "notes.ebwk");
+			File.WriteAllText(bad, "notes");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				view.AddProbe(ProbeTypes.UT, false);
+				view.WorkspaceSave(file);
+				string saved = File.ReadAllText(file), caption = _form.Text;
+
+				// Answers the open's error message with OK.
+				var ok = new System.Windows.Forms.Timer { Interval = 100 };
+				ok.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f.Modal && f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.OK; };
+				ok.Start();
+				try { view.WorkspaceOpen(bad); }
+				finally { ok.Dispose(); }
+
+				Assert.IsType<UTProbe>(Assert.Single(Document.Probes));
+				Assert.Equal(caption, _form.Text);
+				Assert.False(Document.Changed);
+				Field<ToolStripItem>(view, "mnuFileSaveWorkspace").PerformClick();
+				Assert.Equal(saved, File.ReadAllText(file));
+			});
+		}
+
+		[Fact]
+		public void NewClosesTheCalBlockDesignerOfTheOldWorkspace()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Controller.ShowStandardCalBlockDesigner(new System.Drawing.Point(0, 0));
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				Assert.Null(Controller.StandardCalBlockEditor);
+			});
+		}
+
+		[Fact]
+		public void DrawingPropertiesApplyShowGridToTheDrawing()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var drawing = new ZennoRia.Drawing("d", "", false, false, false);
+				Document.DrawingSet.Add(drawing);
+				view.ActivateDrawing(drawing);
+
+				// Ticks Show Grid in the properties dialog and presses OK.
+				var ok = new System.Windows.Forms.Timer { Interval = 100 };
+				ok.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<frmDrawingProperties>().ToList()) { ((CheckBox)f.Controls.Find("ShowGrid", true)[0]).Checked = true; f.DialogResult = DialogResult.OK; } };
+				ok.Start();
+				try { Field<ToolStripItem>(view, "mnuDrawingSetProperties").PerformClick(); }
+				finally { ok.Dispose(); }
+
+				Assert.True(view.CadSurface.ShowGrid);
+				view.ActivateDrawing();
+				Assert.True(drawing.ShowGrid);
+			});
+		}
+
+		[Fact]
+		public void NewFromADrawingKeepsTheWorkspaceRulers()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				view.CadSurface.ShowRulers = true;
+				var drawing = new ZennoRia.Drawing("d", "", false, false, false);
+				Document.DrawingSet.Add(drawing);
+				view.ActivateDrawing(drawing);
+				Document.Changed = false;
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				Assert.True(view.CadSurface.ShowRulers);
+			});
+		}
+
+		[Fact]
+		public void InstrumentDialogRefusesABadVoltageAndListsTheModel()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				SYTAREX.Services.sytarexRegistry.AppSetting.Save("Instruments", "");
+				bool warned = false, pressing = false;
+				string[] captions = null;
+				// Enters Voltage "abc" and presses OK, answers the warning, then enters 200 and presses OK.
+				var user = new System.Windows.Forms.Timer { Interval = 100 };
+				user.Tick += (s, e) =>
+				{
+					var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+					var dlg = Application.OpenForms.OfType<frmInstrumentInfo>().FirstOrDefault();
+					if (box != null) { warned = true; box.DialogResult = DialogResult.OK; }
+					else if (dlg != null && !pressing)
+					{
+						captions = dlg.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<Label>().Select(l => l.Text).ToArray();
+						dlg.Controls.Find("InstrumentModel", true)[0].Text = "Model 17";
+						dlg.Controls.Find("Voltage", true)[0].Text = warned ? "200" : "abc";
+						// Pressed after the tick, so that the warning it raises is answered by the next one.
+						pressing = true;
+						dlg.BeginInvoke((Action)(() => { pressing = false; dlg.DialogResult = DialogResult.OK; }));
+					}
+				};
+				user.Start();
+				try { ((ToolStripSplitButton)Field<ToolStripItem>(view, "cmdInstrument")).PerformButtonClick(); }
+				finally { user.Dispose(); }
+
+				Assert.True(warned);
+				Assert.Equal("200", Document.DrawingInfo.Voltage);
+				Assert.StartsWith("Model 17", SYTAREX.Services.sytarexRegistry.AppSetting.Load("Instruments", ""));
+				Assert.Contains("Instrument PA Channels", captions);
+			});
+		}
+
+		[Fact]
+		public void CompactProbeBarReadoutsFollowTheUnits()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var options = Controller.Options;
+				var mode = view.ProbeList.DisplayMode;
+				bool mm = options.UnitMM, inch = options.UnitInch;
+				try
+				{
+					Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick();
+					view.AddProbe(ProbeTypes.UT, false);
+					options.UnitMM = false;
+					options.UnitInch = true;
+					Controller.BroadcastUpdateReadoutUnits();
+					var panel = view.ProbeList.Controls.OfType<ZennoRia.UTObjects.Base.ProbeReadoutPanel>().Single();
+					Assert.Equal("IN", Field<SYTAREX.UI.Graphite.SpinSlider>(panel, "valFrontPosition").UnitLabel);
+				}
+				finally
+				{
+					options.UnitMM = mm;
+					options.UnitInch = inch;
+					Controller.BroadcastUpdateReadoutUnits();
+					view.ProbeList.DisplayMode = mode;
+					view.UpdateProbeListState();
+				}
 			});
 		}
 
