@@ -506,7 +506,8 @@ namespace ZennoRia {
 		}
 
 		private void cmdInstrument_Click(object sender, EventArgs e) {
-			UTObjects.Instrument.frmInstrumentInfo.ShowDialog(Document.DrawingInfo);
+			if (UTObjects.Instrument.frmInstrumentInfo.ShowDialog(Document.DrawingInfo) == DialogResult.OK)
+				recentInstruments.Add(Document.DrawingInfo.InstrumentModel);
 			BroadcastUpdateAll(null);
 		}
 

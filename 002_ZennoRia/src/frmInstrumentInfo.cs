@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
-using SYTAREX.Services;
 
 namespace ZennoRia.UTObjects.Instrument
 {
@@ -47,14 +44,6 @@ namespace ZennoRia.UTObjects.Instrument
 			{
 				var result = frm.ShowDialog();
 				if (result == DialogResult.OK && frm.ApplyFields()) Document.Changed = true;
-				if (result == DialogResult.OK)
-				{
-					// The model heads the recent instruments the Instrument button's drop-down lists.
-					var items = new List<string>(sytarexRegistry.AppSetting.Load("Instruments", "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries));
-					items.Remove(Info.InstrumentModel);
-					items.Insert(0, Info.InstrumentModel);
-					sytarexRegistry.AppSetting.Save("Instruments", string.Join("|", items));
-				}
 				return result;
 			}
 		}

@@ -85,13 +85,21 @@ namespace SYTAREX.UI
             }
         }
 
-        private void Item_Click(object sender, System.EventArgs e)
+        /// <summary>
+        /// Puts the item at the top of the recent items.
+        /// </summary>
+        public void Add(string item)
         {
-            string item = ((ToolStripMenuRecentItem)sender).Item;
             List<string> items = LoadItems();
             items.Remove(item);
             items.Insert(0, item);
             sytarexRegistry.AppSetting.Save(RecentItemType, string.Join("|", items));
+        }
+
+        private void Item_Click(object sender, System.EventArgs e)
+        {
+            string item = ((ToolStripMenuRecentItem)sender).Item;
+            Add(item);
             if (ItemSelected != null) ItemSelected(this, item);
         }
     }
