@@ -169,9 +169,9 @@ namespace MiraRa
 					// the point lies on sets the arc direction.
 					Height = esgMath.Distance(Center, point);
 					if (PointOnSide(point) == LineSides.Left)
-						ArcDirection = ArcDirections.Clockwise;
-					else
 						ArcDirection = ArcDirections.CounterClockwise;
+					else
+						ArcDirection = ArcDirections.Clockwise;
 					break;
 				case 3:
 					End = point;

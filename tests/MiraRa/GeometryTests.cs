@@ -128,6 +128,10 @@ namespace Tests.MiraRa
 		{
 			esgPoint mid = new esgArc3pt(new esgPoint(100, 0), new esgPoint(180, 0), new esgPoint(140, 10)).CenterArc;
 			Near(140, mid.X); Near(10, mid.Y);
+			// The arc dimension tool's third click drags the same handle.
+			var dimension = new esgArc3ptDimension { Start = new esgPoint(100, 0), End = new esgPoint(180, 0) };
+			dimension.MoveHandleTo(null, new esgPoint(140, 10), 2);
+			Near(10, dimension.CenterArc.Y);
 		}
 
 		[Fact]
