@@ -1,12 +1,16 @@
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml;
 using MiraRa;
+using SYTAREX.UI.Graphite;
 using Xunit;
 using ZennoRia;
 using ZennoRia.Modules.FocalLaw;
 using ZennoRia.PA;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
+using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
 using ZennoRia.UTObjects.Weld;
 
@@ -113,6 +117,42 @@ namespace Tests.Beamsets
 				Assert.Equal(16, law.Count);
 				Assert.All(law, d => Assert.NotEqual(65535, d.TxDelay));
 			}
+		}
+
+		[Fact]
+		public void ARefractedAngleTypedInTheLinearFormIsKept()
+		{
+			PAProbe probe = NewProbe();
+			var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { RefractedAngle = 60 };
+			using (var form = (frmBSLinear)linear.NewBeamsetPropertiesForm())
+			{
+				form.Beamset = linear;
+				form.LoadBeamsetProperties();
+				// Click into the slider's text, type 55 and press Return.
+				var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+				var slider = (SpinSlider)typeof(frmBSLinear).GetField("valAngle", flags).GetValue(form);
+				typeof(SpinSlider).GetMethod("TextBoxShow", flags).Invoke(slider, null);
+				var box = (TextBox)typeof(SpinSlider).GetField("_txtEditBox", flags).GetValue(slider);
+				box.Text = "55";
+				typeof(SpinSlider).GetMethod("txtEditBox_KeyDown", flags).Invoke(slider, new object[] { box, new KeyEventArgs(Keys.Return) });
+				Assert.Equal(55, linear.RefractedAngle);
+			}
+		}
+
+		[Fact]
+		public void ThePAProbePopupOfTheCompactBarOpensOverItsBeamsetList()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.Beamsets.Add(new PABeamsetLinear(Document.SubjectPiece, probe));
+				// A click on the probe's box in the compact bar opens its popup.
+				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeReadoutPanel>().Single();
+				typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { System.EventArgs.Empty });
+				try { Assert.True(ProgramFixture.Field<ToolStripDropDown>(panel, "_dropDown").Height > ((PAProbePropertiesPopup)panel.Content).lstBeamsets.Bottom); }
+				finally { panel.ClosePopover(); }
+			});
 		}
 
 		[Fact]

@@ -38,8 +38,9 @@ namespace ZennoRia.PA
             valAperture = add("Aperture Elements", 1, 128, "0");
             valNumBeams = add("Number of Beams", 1, 128, "0");
             valElementStep = add("Element Step", 1, 16, "0");
-            valAngle = add("Refracted Angle", 0, 89, "0.0°");
-            valAngleEnd = add("Refracted Angle End", 0, 89, "0.0°");
+            valAngle = add("Refracted Angle", 0, 89, "0.0");
+            valAngleEnd = add("Refracted Angle End", 0, 89, "0.0");
+            valAngle.UnitLabel = valAngleEnd.UnitLabel = "°";
             valSkips = add("Skips", 0, 8, "0");
             Preview.Top = y;
             beamStyle.Top = Preview.Bottom + 4;

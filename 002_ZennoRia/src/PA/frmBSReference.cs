@@ -20,7 +20,8 @@ namespace ZennoRia.PA
         public frmBSReference()
         {
             valStartElement = AddSlider("Element", 1, 128, "0", 54);
-            valAngle = AddSlider("Refracted Angle", 0, 89, "0.0°", 73);
+            valAngle = AddSlider("Refracted Angle", 0, 89, "0.0", 73);
+            valAngle.UnitLabel = "°";
             valSkips = AddSlider("Skips", 0, 8, "0", 92);
             valStartElement.Validate += (s, e) =>
             {

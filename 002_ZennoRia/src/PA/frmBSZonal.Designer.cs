@@ -368,8 +368,9 @@ namespace ZennoRia.PA
 			pnlBeamset.Controls.Add(tsBeam);
 
 			int y = 30;
-			valTxAngle = NewSlider("Tx Inspection Angle", 0, 180, "0.0°", ref y);
-			valRxAngle = NewSlider("Rx Inspection Angle", 0, 180, "0.0°", ref y);
+			valTxAngle = NewSlider("Tx Inspection Angle", 0, 180, "0.0", ref y);
+			valRxAngle = NewSlider("Rx Inspection Angle", 0, 180, "0.0", ref y);
+			valTxAngle.UnitLabel = valRxAngle.UnitLabel = "°";
 			valAperture = NewSlider("Aperture Elements", 1, 128, "0", ref y);
 			valGateOffset = NewSlider("Gate Before Target", 0, 50, "0.0", ref y);
 			valGateLength = NewSlider("Gate Length", 0, 100, "0.0", ref y);

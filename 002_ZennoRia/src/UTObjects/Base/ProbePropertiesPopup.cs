@@ -88,6 +88,11 @@ namespace ZennoRia.UTObjects.Base
             set { _probe = value; }
         }
 
+        public override Size GetPopupSize(Popover Parent)
+        {
+            return Size;
+        }
+
         /// <summary>
         /// Fills the fields and the option checks from the probe.
         /// </summary>
