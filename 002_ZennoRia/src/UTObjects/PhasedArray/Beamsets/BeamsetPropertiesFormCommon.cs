@@ -228,6 +228,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
                 cmdCenterBeams.Checked = _beamset.ShowCenterBeams;
                 cmdShowFocusLines.Checked = _beamset.ShowFocusLines;
                 cmdShowWavelets.Checked = _beamset.ShowWavelets;
+                cmdShowAScan.Visible = sepAScan.Visible = _beamset is IAScanDataProvider;
                 cmdBeamModeShear.Checked = _beamset.VelocityMode == VelocityModes.Shear;
                 cmdBeamModeLong.Checked = _beamset.VelocityMode == VelocityModes.Longitudinal;
                 cmdBeamModeBoth.Checked = _beamset.VelocityMode == VelocityModes.Both;
