@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
 using SYTAREX.UI.Plastic.Gallery;
+using SYTAREX.UI.Services;
 using Drawing = System.Drawing;
 
 using ZennoRia;
@@ -18,29 +19,29 @@ namespace ZennoRia.UTObjects.Weld
             : base()
         {
             GalleryItem myItem;
-            myItem = AddItem("UF", "$1557 Upper Fill", "$1558 Upper Fill Description",
+            myItem = AddItem("UF", StaticLocalization.GetLocalizedString("$1557 Upper Fill"), StaticLocalization.GetLocalizedString("$1558 Upper Fill Description"),
                 Properties.Resources.WRupperfill, false, null);
             myItem.BackColor = WeldBevelRegionUpperFill.Color;
 
-            myItem = AddItem("F", "$1537 Fill", "$1538 Fill Description",
+            myItem = AddItem("F", StaticLocalization.GetLocalizedString("$1537 Fill"), StaticLocalization.GetLocalizedString("$1538 Fill Description"),
                 Properties.Resources.WRfill, true, null);
             myItem.BackColor = WeldBevelRegionFill.Color;
 
             // J- and V-type hot passes share one description and one colour. Only the key and the
             // image tell them apart.
-            myItem = AddItem("HPJ", "$1542 Hot Pass - J-Type", "$1559 Hot Pass Description",
+            myItem = AddItem("HPJ", StaticLocalization.GetLocalizedString("$1542 Hot Pass - J-Type"), StaticLocalization.GetLocalizedString("$1559 Hot Pass Description"),
                 Properties.Resources.WRhotpassj, true, null);
             myItem.BackColor = WeldBevelRegionHotPass.Color;
 
-            myItem = AddItem("HPV", "$1543 Hot Pass - V-Type", "$1559 Hot Pass Description",
+            myItem = AddItem("HPV", StaticLocalization.GetLocalizedString("$1543 Hot Pass - V-Type"), StaticLocalization.GetLocalizedString("$1559 Hot Pass Description"),
                 Properties.Resources.WRhotpassv, true, null);
             myItem.BackColor = WeldBevelRegionHotPass.Color;
 
-            myItem = AddItem("R", "$1554 Root", "$1560 Root Description",
+            myItem = AddItem("R", StaticLocalization.GetLocalizedString("$1554 Root"), StaticLocalization.GetLocalizedString("$1560 Root Description"),
                 Properties.Resources.WRroot, true, null);
             myItem.BackColor = WeldBevelRegionRoot.Color;
 
-            myItem = AddItem("RF", "$1556 Root Fill", "$1561 Root Fill Description",
+            myItem = AddItem("RF", StaticLocalization.GetLocalizedString("$1556 Root Fill"), StaticLocalization.GetLocalizedString("$1561 Root Fill Description"),
                 Properties.Resources.WRrootfill, true, null);
             myItem.BackColor = WeldBevelRegionRootFill.Color;
         }

@@ -56,6 +56,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 			// there.
 			StaticLocalization.LocalizeControls(this);
 			StaticLocalization.LocalizeComponents(components);
+			foreach (ToolStripItem item in contextMenu.Items) item.Text = StaticLocalization.GetLocalizedString(item.Text);
 		}
 		public PAProbe Probe
 		{
