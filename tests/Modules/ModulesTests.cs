@@ -89,6 +89,37 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void TheProbePanelsSoundFieldItemsSetUpAndRunTheVisualizations()
+		{
+			OnView(view =>
+			{
+				var ut = view.AddProbe(ProbeTypes.UT, false);
+				AddPAProbeWithLinearBeamset("PA-R36-55S");
+				Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				Controller.RequestRender();
+				Controller.MODULE_SoundField = true;
+				try
+				{
+					// The tool drop-down of each probe's panel, as the user opens it.
+					foreach (var panel in Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels"))
+					{
+						var menu = (ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+						string item = panel.Probe == ut ? "Pressure Map" : "Wave Animation";
+						menu.Items.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
+						var visualization = Field<ZennoRia.Modules.Visualizations.BeamPathVisualizationBase>(Controller._VisualizationManager, "_runningSender");
+						Assert.Equal(item.Replace(" ", ""), visualization.GetType().Name);
+						Assert.Equal(2, Field<System.Collections.IDictionary>(visualization, "SolidGeometries").Count);
+					}
+				}
+				finally
+				{
+					Controller._VisualizationManager.CancelCurrent();
+					Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick();
+				}
+			});
+		}
+
+		[Fact]
 		public void HighTempWedgeVelocitiesFollowThePieceTemperatureInTheCatalog()
 		{
 			OnView(view =>

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using ZennoRia.Modules.Visualizations;
 using ZennoRia.Properties;
 using ZennoRia.UTObjects.Base;
 using MiraRa;
@@ -14,6 +15,20 @@ namespace ZennoRia.UTObjects.Traditional
             InitializeComponent();
             this.Glyph = Resources.ProbeTypeUT;
             this.AddToolDropDownItem( new ToolStripMenuItem("A Scan", Resources.AScan, this.mnuShowAScanClicked) );
+            this.AddToolDropDownItem( new ToolStripMenuItem("Pressure Map", Resources.SoundFieldSettings, ( s, e ) => this.ShowSoundField( new PressureMap() )) );
+            this.AddToolDropDownItem( new ToolStripMenuItem("Wave Animation", Resources.SoundFieldSettings, ( s, e ) => this.ShowSoundField( new WaveAnimation() )) );
+        }
+
+        /// <summary>
+        /// The sound field of the probe's beam path, sized by the transducer. Nothing happens when
+        /// ModuleSoundFieldValid is false.
+        /// </summary>
+        private void ShowSoundField( BeamPathVisualizationBase Visualization )
+        {
+            if ( !Controller.ModuleSoundFieldValid() ) return;
+            UTProbe probe = (UTProbe)this.Probe;
+            Visualization.Setup( probe, probe.Transducer.Size, probe.CalculateBeam().GetBeamNodePathFromBeamset( probe.VelocityMode ) );
+            Visualization.RequestRender();
         }
 
         /// <summary>
