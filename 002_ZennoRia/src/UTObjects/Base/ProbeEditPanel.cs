@@ -5,6 +5,7 @@ using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Popups;
+using SYTAREX.UI.Services;
 using ZennoRia.Controls.DropDown.WedgeMode;
 using ZennoRia.Misc_Forms;
 using ZennoRia.PA;
@@ -82,6 +83,8 @@ namespace ZennoRia.UTObjects.Base
             optTOFDResolution = ProbeControls.NewOption(menuTools, "$1719 Show Spatial Resolution", false);
             optTOFDShowCrossover = ProbeControls.NewOption(menuTools, "$1720 Show Crossover Depth", false);
             optTOFDLocusCurve = ProbeControls.NewOption(menuTools, "$1721 Show Locus Curve", false);
+            foreach (ToolStripItem option in menuTools.Items)
+                option.Text = StaticLocalization.GetLocalizedString(option.Text);
             foreach (ToolStripItem option in menuTools.Items)
                 if (option is ToolStripMenuItem && ((ToolStripMenuItem)option).CheckOnClick)
                     ((ToolStripMenuItem)option).CheckedChanged += option_CheckedChanged;

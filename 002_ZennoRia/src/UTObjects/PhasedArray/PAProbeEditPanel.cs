@@ -34,19 +34,19 @@ namespace ZennoRia.UTObjects.PhasedArray
             StaticLocalization.LocalizeControls(this, this.toolTips);
             this.Glyph = Properties.Resources.ProbeTypePA;
             if (Controller.MODULE_HighTemp) this.AddToolDropDownItem(new ToolStripMenuItem("HighTemp", Properties.Resources.HighTemp, new EventHandler(this.mnuShowHighTemp)));
-            this.AddToolDropDownItem(new ToolStripMenuItem("Pressure Map", Properties.Resources.SoundFieldSettings, (s, e) => this.ShowSoundField(new PressureMap())));
-            this.AddToolDropDownItem(new ToolStripMenuItem("Wave Animation", Properties.Resources.SoundFieldSettings, (s, e) => this.ShowSoundField(new WaveAnimation())));
+            this.AddToolDropDownItem(new ToolStripMenuItem("Pressure Map", Properties.Resources.SoundFieldSettings, (s, e) => ShowSoundField(this.Probe, new PressureMap())));
+            this.AddToolDropDownItem(new ToolStripMenuItem("Wave Animation", Properties.Resources.SoundFieldSettings, (s, e) => ShowSoundField(this.Probe, new WaveAnimation())));
         }
 
         /// <summary>
         /// The sound field of the current beamset (the first shown on the drawing): each beam's
         /// path, sized by the aperture. Nothing happens when ModuleSoundFieldValid is false.
         /// </summary>
-        private void ShowSoundField(BeamPathVisualizationBase visualization)
+        internal static void ShowSoundField(PAProbe Probe, BeamPathVisualizationBase visualization)
         {
-            PABeamset beamset = this.Probe.Beamsets.FirstOrDefault(b => b.DisplayOnDrawing);
+            PABeamset beamset = Probe.Beamsets.FirstOrDefault(b => b.DisplayOnDrawing);
             if (!Controller.ModuleSoundFieldValid() || beamset == null) return;
-            visualization.Setup(this.Probe, beamset.UsedAperture, beamset.Beams.ToDictionary(b => b.LastRenderedBeamTree.GetBeamNodePathFromBeamset(beamset.VelocityMode), b => 0.0));
+            visualization.Setup(Probe, beamset.UsedAperture, beamset.Beams.ToDictionary(b => b.LastRenderedBeamTree.GetBeamNodePathFromBeamset(beamset.VelocityMode), b => 0.0));
             visualization.RequestRender();
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using ZennoRia.Modules.Visualizations;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.Base;
@@ -34,20 +33,8 @@ namespace ZennoRia.UTObjects.PhasedArray
             StaticLocalization.LocalizeControls(this, this.toolTips);
             this.Glyph = Properties.Resources.ProbeTypePA;
             if (Controller.MODULE_HighTemp) this.AddToolDropDownItem(new ToolStripMenuItem("HighTemp", Properties.Resources.HighTemp, new EventHandler(this.mnuShowHighTemp)));
-            this.AddToolDropDownItem(new ToolStripMenuItem("Pressure Map", Properties.Resources.SoundFieldSettings, (s, e) => this.ShowSoundField(new PressureMap())));
-            this.AddToolDropDownItem(new ToolStripMenuItem("Wave Animation", Properties.Resources.SoundFieldSettings, (s, e) => this.ShowSoundField(new WaveAnimation())));
-        }
-
-        /// <summary>
-        /// The sound field of the current beamset (the first shown on the drawing): each beam's
-        /// path, sized by the aperture. Nothing happens when ModuleSoundFieldValid is false.
-        /// </summary>
-        private void ShowSoundField(BeamPathVisualizationBase visualization)
-        {
-            PABeamset beamset = this.Probe.Beamsets.FirstOrDefault(b => b.DisplayOnDrawing);
-            if (!Controller.ModuleSoundFieldValid() || beamset == null) return;
-            visualization.Setup(this.Probe, beamset.UsedAperture, beamset.Beams.ToDictionary(b => b.LastRenderedBeamTree.GetBeamNodePathFromBeamset(beamset.VelocityMode), b => 0.0));
-            visualization.RequestRender();
+            this.AddToolDropDownItem(new ToolStripMenuItem("Pressure Map", Properties.Resources.SoundFieldSettings, (s, e) => PAProbeEditPanel.ShowSoundField(this.Probe, new PressureMap())));
+            this.AddToolDropDownItem(new ToolStripMenuItem("Wave Animation", Properties.Resources.SoundFieldSettings, (s, e) => PAProbeEditPanel.ShowSoundField(this.Probe, new WaveAnimation())));
         }
 
         private void mnuShowHighTemp(object Sender, EventArgs EventArgs)
