@@ -48,7 +48,7 @@ namespace ZennoRia
 			printDocument.DefaultPageSettings.Margins.Right = 25;
 			printDocument.OriginAtMargins = true;
 			// Mono's preview draws each page on an image of the paper as it stands (portrait), whatever Landscape says.
-			if (Type.GetType("Mono.Runtime") != null) printDocument.QueryPageSettings += (s, e) => { if (IsPreview && e.PageSettings.Landscape) { e.PageSettings.PaperSize = new PaperSize(e.PageSettings.PaperSize.PaperName, e.PageSettings.PaperSize.Height, e.PageSettings.PaperSize.Width); e.PageSettings.Landscape = false; } };
+			printDocument.QueryPageSettings += (s, e) => { if (IsPreview) MiraRa.Printing.PrintPreviewDialog.TurnLandscapePaper(e.PageSettings); };
 
 			StaticLocalization.LocalizeControls(this, tooltip);
 		}
@@ -259,8 +259,7 @@ namespace ZennoRia
 			if (pDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				Preview.Document.PrintController = new StandardPrintController(); // the preview leaves its own controller on the document
-				PageSettings ps = Preview.Document.DefaultPageSettings;
-				if (Type.GetType("Mono.Runtime") != null && ps.Landscape) { ps.PaperSize = new PaperSize(ps.PaperSize.PaperName, ps.PaperSize.Height, ps.PaperSize.Width); ps.Landscape = false; } // Mono lays the page out turned, and its print job turns it again
+				MiraRa.Printing.PrintPreviewDialog.TurnLandscapePaper(Preview.Document.DefaultPageSettings); // Mono lays the page out turned, and its print job turns it again
 				Preview.Document.Print();
 			}
 		}

@@ -55,7 +55,7 @@ namespace ZennoRia.CalBlock
 
             printDocument.OriginAtMargins = true;
             // Mono's preview draws each page on an image of the paper as it stands (portrait), whatever Landscape says.
-            if (Type.GetType("Mono.Runtime") != null) printDocument.QueryPageSettings += (s, a) => { if (printDocument.PrintController.IsPreview && a.PageSettings.Landscape) { a.PageSettings.PaperSize = new PaperSize(a.PageSettings.PaperSize.PaperName, a.PageSettings.PaperSize.Height, a.PageSettings.PaperSize.Width); a.PageSettings.Landscape = false; } };
+            printDocument.QueryPageSettings += (s, a) => { if (printDocument.PrintController.IsPreview) MiraRa.Printing.PrintPreviewDialog.TurnLandscapePaper(a.PageSettings); };
 
             try
             {

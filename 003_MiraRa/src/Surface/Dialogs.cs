@@ -140,8 +140,7 @@ namespace MiraRa.Printing
 			tools.Items.Add("Print", null, (s, e) =>
 			{
 				preview.Document.PrintController = new StandardPrintController();
-				PageSettings ps = preview.Document.DefaultPageSettings;
-				if (Type.GetType("Mono.Runtime") != null && ps.Landscape) { ps.PaperSize = new PaperSize(ps.PaperSize.PaperName, ps.PaperSize.Height, ps.PaperSize.Width); ps.Landscape = false; } // Mono lays the page out turned, and its print job turns it again
+				TurnLandscapePaper(preview.Document.DefaultPageSettings); // Mono lays the page out turned, and its print job turns it again
 				preview.Document.Print();
 			});
 			tools.Items.Add(new ToolStripSeparator());
@@ -152,6 +151,17 @@ namespace MiraRa.Printing
 			tools.Items.Add("Close", null, (s, e) => Close());
 			Controls.Add(preview);
 			Controls.Add(tools);
+		}
+
+		/// <summary>
+		/// Under Mono, stands a landscape page's paper turned, as portrait of the same shape: Mono's
+		/// preview draws a page on the paper as it stands, and its print job turns a landscape page again.
+		/// </summary>
+		public static void TurnLandscapePaper(PageSettings Settings)
+		{
+			if (Type.GetType("Mono.Runtime") == null || !Settings.Landscape) return;
+			Settings.PaperSize = new PaperSize(Settings.PaperSize.PaperName, Settings.PaperSize.Height, Settings.PaperSize.Width);
+			Settings.Landscape = false;
 		}
 
 		public PrintDocument Document
