@@ -405,7 +405,7 @@ namespace ZennoRia {
 
 
 		private void cmdSetScreenshotSize_Click(object sender, EventArgs e) {
-			this.Size = new Size(1110, 720);
+			FindForm().Size = new Size(1110, 720);
 		}
 
 		private void mnuTools_DropDownOpening(object sender, EventArgs e) {
@@ -453,11 +453,11 @@ namespace ZennoRia {
 		}
 
 		private void cmdAdminScreen1024x768_Click(object sender, EventArgs e) {
-			this.Size = new Size(1024, 768);
+			FindForm().Size = new Size(1024, 768);
 		}
 
 		private void cmdAdminScreen1280x1024_Click(object sender, EventArgs e) {
-			this.Size = new Size(1280, 1024);
+			FindForm().Size = new Size(1280, 1024);
 		}
 
 		private void cmdToolsDeleteDuplicateGeometries_Click(object sender, EventArgs e) {

@@ -184,6 +184,25 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void ReportPieceImageShowsThePiece()
+		{
+			OnView(view =>
+			{
+				File.Delete(Controller.TempPath() + "report.htm");
+				Field<ToolStripItem>(view, "mnuFileReport").PerformClick();
+				Application.OpenForms.OfType<ZennoRia.Modules.Reports.frmReport>().Single().Close();
+
+				// The Piece section's screen image: inside its frame, the drawn piece is not all white.
+				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				string piece = html.Substring(html.IndexOf("<h2>Piece</h2>"));
+				string src = System.Text.RegularExpressions.Regex.Match(piece, "class='noprint' src='([^']+)'").Groups[1].Value;
+				using (var image = new System.Drawing.Bitmap(src))
+					Assert.Contains(Enumerable.Range(0, image.Width * image.Height), i => i % image.Width > 2 && i % image.Width < image.Width - 3
+						&& i / image.Width > 2 && i / image.Width < image.Height - 3 && image.GetPixel(i % image.Width, i / image.Width).ToArgb() != System.Drawing.Color.White.ToArgb());
+			});
+		}
+
+		[Fact]
 		public void TDScanExportHoldsTheProbeAndBeamsetValues()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "modules_test.tdsx");

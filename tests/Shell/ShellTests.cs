@@ -234,6 +234,21 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void AdminScreenSizeResizesTheWindow()
+		{
+			OnUI(() =>
+			{
+				var size = _form.Size;
+				try
+				{
+					Field<ToolStripItem>(ProgramFixture.NewWorkspace(), "cmdAdminScreen1024x768").PerformClick();
+					Assert.Equal(new System.Drawing.Size(1024, 768), _form.Size);
+				}
+				finally { _form.Size = size; }
+			});
+		}
+
+		[Fact]
 		public void OptionUnitsChangeTheReadouts()
 		{
 			OnUI(() =>

@@ -266,6 +266,7 @@ namespace ZennoRia.Reporting
 					// SaveLayer is the surface's current layer. Each preview clears it, draws into
 					// it and zooms, and the export then captures what is on the surface.
 					SaveLayer.Clear();
+					Document.SubjectPiece.RenderSideViewSimple(SaveLayer);
 					renderPreview.ZoomFit(FitAlignment.AutoFit, 0, true, true);
 					ReplacePreviewTag(ref HTML, 400, 300, REGEX_PREVIEW);
 				}
