@@ -2654,6 +2654,8 @@ namespace ZennoRia
 
             var node = sytarexXML.FindNode(doc, "Piece");
 
+            // A piece file carries no schema version; it is written in the current one.
+            Controller.CurrentSchemaVersion = Controller.SchemaVersion;
             ParseXMLNode(node);
         }
 

@@ -81,6 +81,25 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void AnExportedPieceImportsAtItsOwnWidth()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "piecetest.xml");
+			OnUI(() =>
+			{
+				NewWorkspace();
+				// As at the program's start, before any workspace file is opened.
+				Controller.CurrentSchemaVersion = 0;
+				Document.SubjectPiece.Width = 300;
+				// The piece editor's Export and Import write and read the piece file so.
+				Document.SubjectPiece.XMLFileSave(file);
+				Document.SubjectPiece.Width = 100;
+				Document.SubjectPiece.XMLFileLoad(file);
+				Assert.Equal(300, Document.SubjectPiece.Width);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void ConvertingASimplePieceToCustomKeepsItsOutline()
 		{
 			OnUI(() =>
