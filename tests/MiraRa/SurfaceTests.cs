@@ -49,6 +49,18 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void AClickOnALineHitsIt()
+		{
+			var rs = new RenderSurface { Size = new Size(200, 100) };
+			var line = new esgLine(0, 0, 100, 100);
+			rs.CurrentLayer.Add(line);
+			rs.ZoomFit(FitAlignment.Center, 0, false, true);
+			PointF on = rs.TransWorldToView(new esgPoint(50, 50));
+			Assert.True(line.PointInInteractiveRegion(new esgPoint(on.X + 2, on.Y), rs));
+			Assert.False(line.PointInInteractiveRegion(new esgPoint(on.X + 20, on.Y), rs));
+		}
+
+		[Fact]
 		public void ZoomFitTakesInTheSystemLayer()
 		{
 			var rs = new RenderSurface { Size = new Size(200, 100) };

@@ -579,7 +579,9 @@ namespace MiraRa
         {
             CreateInteractiveRegion(Surface);
             if (AreaRegion == null) return false;
-            return AreaRegion.IsVisible((PointF)PointView);
+            // Where Widen is not implemented (libgdiplus), a line's path stays one pixel thin, so
+            // its outline is tested with the same pen.
+            return AreaRegion.IsVisible((PointF)PointView) || AreaPath.IsOutlineVisible((PointF)PointView, AreaPen);
         }
 
         // rectangle is in world coordinates.
