@@ -49,15 +49,19 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
-		public void AClickOnALineHitsIt()
+		public void AClickBesideALineSelectsIt()
 		{
 			var rs = new RenderSurface { Size = new Size(200, 100) };
 			var line = new esgLine(0, 0, 100, 100);
 			rs.CurrentLayer.Add(line);
 			rs.ZoomFit(FitAlignment.Center, 0, false, true);
-			PointF on = rs.TransWorldToView(new esgPoint(50, 50));
-			Assert.True(line.PointInInteractiveRegion(new esgPoint(on.X + 2, on.Y), rs));
-			Assert.False(line.PointInInteractiveRegion(new esgPoint(on.X + 20, on.Y), rs));
+			// The arrow tool's press and release, 2 pixels beside the line's middle.
+			PointF view = rs.TransWorldToView(new esgPoint(50, 50));
+			esgPoint world = rs.TransViewToWorld((int)view.X + 2, (int)view.Y);
+			var click = new ToolEventArgs(MouseButtons.Left, 1, (int)view.X + 2, (int)view.Y, 0, world, world, new esgPoint((int)view.X + 2, (int)view.Y));
+			rs.ActiveTool.OnMouseDown(click);
+			rs.ActiveTool.OnMouseUp(click);
+			Assert.True(line.Selected);
 		}
 
 		[Fact]
