@@ -217,5 +217,29 @@ namespace Tests.Beamsets
 				((System.Windows.Forms.Form)form).Dispose();
 			}
 		}
+
+		[Fact]
+		public void EachReferenceBeamsetFromTheAddGalleryTakesTheNextNumber()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.Beamsets.Add(new PABeamsetReference(Document.SubjectPiece, probe) { Label = "Reference Beamset 1" });
+				// One more Reference from the full bar's gallery, one from the side bar's, one from the compact bar's popup.
+				foreach (string bar in new[] { "cmdProbeBarStateFull", "cmdProbeBarStateSide", "cmdProbeBarStateCompact" })
+				{
+					ProgramFixture.Field<ToolStripItem>(view, bar).PerformClick();
+					object target = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").Single();
+					if (target is PAProbeReadoutPanel panel)
+					{
+						typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { System.EventArgs.Empty });
+						target = panel.Content;
+					}
+					target.GetType().GetMethod("OnBeamsetClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, "Reference" });
+				}
+				Assert.Equal(new[] { "Reference Beamset 1", "Reference Beamset 2", "Reference Beamset 3", "Reference Beamset 4" }, probe.Beamsets.Select(b => b.Label));
+			});
+		}
 }
 }

@@ -148,6 +148,7 @@ namespace ZennoRia.UTObjects.PhasedArray
                 else if (beamset is PABeamsetSectorial) PABeamsetSectorialNum++;
                 else if (beamset is PABeamsetSingle) PABeamsetSingleNum++;
                 else if (beamset is PABeamsetZonal) PABeamsetZonalNum++;
+                else if (beamset is PABeamsetReference) PABeamsetReferenceNum++;
                 else if (beamset is PABeamsetSpread) PABeamsetSpreadNum++;
                 else if (beamset is PABeamsetFMC) PABeamsetFMCNum++;
             } 

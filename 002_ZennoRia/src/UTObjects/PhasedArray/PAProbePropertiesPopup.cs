@@ -65,6 +65,7 @@ namespace ZennoRia.UTObjects.PhasedArray
 					else if (_beamset is PABeamsetSectorial) PABeamsetSectorialNum ++;
 					else if (_beamset is PABeamsetSingle) PABeamsetSingleNum ++;
 					else if (_beamset is PABeamsetZonal) PABeamsetZonalNum ++;
+					else if (_beamset is PABeamsetReference) PABeamsetReferenceNum ++;
 					else if (_beamset is PABeamsetSpread) PABeamsetSpreadNum ++;
 					else if (_beamset is PABeamsetFMC) PABeamsetFMCNum ++;
 				}
