@@ -101,6 +101,7 @@ namespace MiraRa
 			this.geometryProperties.TabStop = false;
 			this.geometryProperties.ToolbarVisible = false;
 			this.superTooltips.SetToolTipImage(this.geometryProperties, null);
+			this.geometryProperties.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.Inspector_PropertyValueChanged);
 			// 
 			// toolbar
 			// 

@@ -284,5 +284,39 @@ namespace Tests.Shell
 				}
 			});
 		}
+
+		[Fact]
+		public void AnEditInTheGeometryInspectorIsAChange()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var rs = view.CadSurface.RenderSurface;
+				var line = new esgLine(0, 0, 100, 50);
+				rs.Layers.CurrentLayer.Add(line);
+				rs.ZoomFit(FitAlignment.Center, 0, false, true);
+				rs.MenuCommands.Items["mnuCommandsGeometryInspector"].PerformClick();
+				try
+				{
+					// The arrow tool's click on the line shows it in the inspector.
+					var view50 = rs.TransWorldToView(new esgPoint(50, 25));
+					var click = new ToolEventArgs(MouseButtons.Left, 1, (int)view50.X, (int)view50.Y, 0, new esgPoint(50, 25), new esgPoint(50, 25), new esgPoint((int)view50.X, (int)view50.Y));
+					rs.ActiveTool.OnMouseDown(click);
+					rs.ActiveTool.OnMouseUp(click);
+					var grid = Field<PropertyGrid>(view.CadSurface, "geometryProperties");
+					Assert.Same(line, grid.SelectedObject);
+
+					// The grid's own entry takes the typed value, as its editor hands it on.
+					GridItem root = grid.SelectedGridItem;
+					while (root.Parent != null) root = root.Parent;
+					GridItem reflective = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == "Reflective");
+					reflective.GetType().GetMethod("SetValue", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(reflective, new object[] { true, null });
+					Assert.True(line.Reflective);
+					Assert.True(Document.Changed);
+					Assert.Equal("Geometry Reflective (True)", Controller.UndoManager.UndoCaption);
+				}
+				finally { rs.MenuCommands.Items["mnuCommandsGeometryInspector"].PerformClick(); }
+			});
+		}
 	}
 }
