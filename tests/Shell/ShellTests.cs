@@ -284,5 +284,60 @@ namespace Tests.Shell
 				}
 			});
 		}
+
+		[Fact]
+		public void WedgePickerListsTheWedgesOfTheTypedFilter()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var pa = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				string[] listed = null;
+				int ticks = 0;
+				// Types "HT" into the picker's Part No filter, then reads the tiles and closes the picker.
+				var user = new System.Windows.Forms.Timer { Interval = 100 };
+				user.Tick += (s, e) =>
+				{
+					foreach (var f in Application.OpenForms.OfType<frmVisualWedgePicker>().ToList())
+					{
+						if (ticks++ == 0)
+							f.filterBuilder.Controls.OfType<SYTAREX.UI.Graphite.FilterBuilderItem>().Single(i => i.FieldName == "PartNo").Controls.OfType<ComboBox>().Single().Text = "HT";
+						else if (ticks == 10)
+						{
+							listed = f.Controls.Find("flowList", true)[0].Controls.OfType<WedgePickerPreview>().Select(t => t.PartNo).ToArray();
+							f.Close();
+						}
+					}
+				};
+				user.Start();
+				try { frmVisualWedgePicker.ImportWedge(pa.Wedge, ""); }
+				finally { user.Dispose(); }
+
+				Assert.Equal(new[] { "PA-H38-55S-HT" }, listed);
+			});
+		}
+
+		[Fact]
+		public void AnUnsupportedBeamsetFilterIsReportedOnce()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				var single = new PABeamsetSingle(Document.SubjectPiece, probe) { FilterType = "Band Pass" };
+				var shown = new System.Collections.Generic.List<string>();
+				// Answers each message with OK.
+				var ok = new System.Windows.Forms.Timer { Interval = 100 };
+				ok.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { shown.Add(f.GetType().Name); f.DialogResult = DialogResult.OK; } };
+				ok.Start();
+				using (var options = new ZennoRia.Modules.FocalLaw.frmSaveFocalLaw())
+				{
+					options.LoadBeamset(single);
+					try { ZennoRia.Modules.FocalLaw.FocalLawHelper.MakeFocalLaws(single, options.MyOptions, LawFileVersion.V2, 20); }
+					finally { ok.Dispose(); }
+				}
+				Assert.Equal(new[] { "frmInvalidSettingsMessage" }, shown);
+			});
+		}
 	}
 }

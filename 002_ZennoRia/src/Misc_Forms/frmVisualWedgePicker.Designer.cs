@@ -41,6 +41,7 @@ namespace ZennoRia.Misc_Forms
             this.filterBuilder.Size = new System.Drawing.Size(678, 115);
             this.filterBuilder.TabIndex = 6;
             this.filterBuilder.XML = "<FilterBuilderCriteria />";
+            this.filterBuilder.Changed += new SimpleEventHandler(this.filterBuilder_Changed);
             this.filterBuilder.FilterHightChanged += new SimpleEventHandler(this.filterBuilder_FilterHightChanged);
             // 
             // cmdCancel

@@ -86,6 +86,7 @@ namespace ZennoRia.Misc_Forms
 
         void filterBuilder_Changed(object sender)
         {
+            LoadList();
         }
 
       

@@ -90,7 +90,6 @@ namespace ZennoRia.Modules.FocalLaw
             frmInvalidSettingsMessage f = new frmInvalidSettingsMessage();
             f.MainMessage = message;
             f.ShowDialog();
-            System.Windows.Forms.MessageBox.Show(message);
         }
 
 
