@@ -309,6 +309,10 @@ namespace MiraRa
 				loc.LoadLocale(Application.StartupPath + "\\ZenroTix.xmloc", sytarexRegistry.AppSetting.Load("Locale", "English"));
 				loc.LocalizeControls(this, toolTips);
 				loc.LocalizeComponents(components);
+				// Under Mono a ContextMenuStrip built with a container is not added to it, so the
+				// menus are localized one by one.
+				foreach (ContextMenuStrip menu in new ContextMenuStrip[] { menuCommands, menuGeometries, menuAlign, menuTransform, menuOrdering, menuMaterial, menuTextScale, menuInteractiveTools, menuDimension, menuSnapSettings })
+					loc.LocalizeControls(menu, toolTips);
 			}
 			catch (Exception) {
 			}

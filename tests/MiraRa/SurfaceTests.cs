@@ -65,6 +65,20 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void RightClickMenusShowTheirTexts()
+		{
+			// The drawing's texts ship beside the program; here the runner is the program.
+			string texts = Path.Combine(Path.GetDirectoryName(typeof(CADSurface).Assembly.Location), "ZenroTix.xmloc");
+			File.Copy(texts, Path.Combine(Application.StartupPath, "ZenroTix.xmloc"), true);
+			using (var cad = new CADSurface())
+			{
+				cad.CreateControl();
+				Assert.Equal("Zoom Fit", cad.RenderSurface.MenuCommands.Items["cmdZoomFit"].Text);
+				Assert.DoesNotContain(cad.RenderSurface.MenuGeometries.Items.Cast<ToolStripItem>(), item => item.Text.StartsWith("$"));
+			}
+		}
+
+		[Fact]
 		public void ZoomFitTakesInTheSystemLayer()
 		{
 			var rs = new RenderSurface { Size = new Size(200, 100) };
