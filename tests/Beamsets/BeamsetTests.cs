@@ -241,5 +241,27 @@ namespace Tests.Beamsets
 				Assert.Equal(new[] { "Reference Beamset 1", "Reference Beamset 2", "Reference Beamset 3", "Reference Beamset 4" }, probe.Beamsets.Select(b => b.Label));
 			});
 		}
+
+		[Fact]
+		public void TheReferenceFormsBeamExitToWeldDimensionIsKeptInTheWorkspace()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				var reference = new PABeamsetReference(Document.SubjectPiece, probe);
+				probe.Beamsets.Add(reference);
+				// The beam set's form, as a click on its row opens it; its Beam Exit to Weld button is pressed.
+				reference.ShowProperties(System.Drawing.Point.Empty);
+				var form = Application.OpenForms.OfType<frmBSReference>().First(f => f.Beamset == reference);
+				ProgramFixture.Field<ToolStripButton>(form, "cmdShowDimBeamExitWeld").PerformClick();
+				form.Close();
+				// Saved and opened again, as File > Save and File > Open (and Undo) take the workspace.
+				string workspace = Document.WorkspaceXML;
+				Document.Probes.Clear();
+				Document.WorkspaceXML = workspace;
+				Assert.True(((PAProbe)Document.Probes.Single()).Beamsets.OfType<PABeamsetReference>().Single().ShowBeamExitWeldDim);
+			});
+		}
 }
 }

@@ -617,6 +617,7 @@ namespace ZennoRia.PA
             node.AddAttribute("ShowSurfaceDistance", ShowSurfaceDistance);
             node.AddAttribute("ShowVPathDistance", ShowVPathDistance);
             node.AddAttribute("ShowBeamExitWedgeDim", ShowBeamExitWedgeDim);
+            node.AddAttribute("ShowBeamExitWeldDim", ShowBeamExitWeldDim);
             node.AddAttribute("ShowSnells", ShowSnells);
             node.AddAttribute("ShowTOF", ShowTOF);
             return node;
@@ -632,6 +633,7 @@ namespace ZennoRia.PA
             ShowSurfaceDistance = node.GetAttributeBool("ShowSurfaceDistance", false);
             ShowVPathDistance = node.GetAttributeBool("ShowVPathDistance", false);
             ShowBeamExitWedgeDim = node.GetAttributeBool("ShowBeamExitWedgeDim", false);
+            ShowBeamExitWeldDim = node.GetAttributeBool("ShowBeamExitWeldDim", false);
             ShowSnells = node.GetAttributeBool("ShowSnells", false);
             ShowTOF = node.GetAttributeBool("ShowTOF", false);
         }
