@@ -219,6 +219,17 @@ namespace Tests.Beamsets
 		}
 
 		[Fact]
+		public void TheBeamStyleMenuOfABeamsetFormShowsItsTexts()
+		{
+			PAProbe probe = NewProbe();
+			using (var form = (Form)new PABeamsetLinear(Document.SubjectPiece, probe).NewBeamsetPropertiesForm())
+			{
+				var menu = ProgramFixture.Field<ContextMenuStrip>(ProgramFixture.Field<BeamStyle>(form, "beamStyle"), "menuBeamStyle");
+				Assert.DoesNotContain(menu.Items.Cast<ToolStripItem>(), item => item.Text.StartsWith("$"));
+			}
+		}
+
+		[Fact]
 		public void EachReferenceBeamsetFromTheAddGalleryTakesTheNextNumber()
 		{
 			ProgramFixture.OnUI(() =>

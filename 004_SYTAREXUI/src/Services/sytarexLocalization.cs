@@ -279,6 +279,10 @@ namespace SYTAREX.UI.Services
 					if (theControl.Text.Length > 0)
 						theControl.Text = GetLocalizedString(theControl.Text);
 			}catch{}
+			// Under Mono a ContextMenuStrip built with a container is not added to it, so a
+			// control's own menu is localized with the control.
+			if (theControl.ContextMenuStrip != null)
+				LocalizeContextMenuStrip(theControl.ContextMenuStrip, ToolTipProvider);
 			System.Reflection.PropertyInfo prop;
 
 			if(ToolTipProvider is System.Windows.Forms.ToolTip)
