@@ -61,7 +61,7 @@ namespace ZennoRia
             xmlWeld.SetAttribute("BevelBottomLeftAngle", Document.SubjectPiece.LeftRootAngle.ToString());
 
             xmlWeld.SetAttribute("RootGapHeight", Document.SubjectPiece.WeldGeometry.RootGapHeight.ToString());
-            xmlWeld.SetAttribute("RootGapWidth", Document.SubjectPiece.WeldGeometry.RootGapHeight.ToString());
+            xmlWeld.SetAttribute("RootGapWidth", Document.SubjectPiece.WeldGeometry.RootGapWidth.ToString());
 
             RootElement.AppendChild(xmlWeld);
 

@@ -307,7 +307,7 @@ namespace ZennoRia
 		void OpenRecentFile(String FileName)
 		{
 			// Offers to save the current workspace before the recent file replaces it.
-			SaveChanges();
+			if (!SaveChanges()) return;
 			this.WorkspaceOpen(FileName);
 		}
 

@@ -234,6 +234,44 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void ARecentWorkspaceAnsweredCancelKeepsTheOpenOne()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-recent.ebwk");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				view.WorkspaceSave(file);
+				view.AddProbe(ProbeTypes.UT, false);
+
+				// Answers the save prompt with Cancel.
+				var cancel = new System.Windows.Forms.Timer { Interval = 100 };
+				cancel.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f.Modal && f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; };
+				cancel.Start();
+				try { Field<ToolStripMenuItem>(view, "cmdFilesRecentWorkspaces").DropDownItems[0].PerformClick(); }
+				finally { cancel.Dispose(); }
+
+				Assert.IsType<UTProbe>(Assert.Single(Document.Probes));
+				Assert.True(Document.Changed);
+			});
+		}
+
+		[Fact]
+		public void TDScanExportWritesTheRootGapWidth()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest.tdsx");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				// File > Export > TD-Scan Configuration, past its save dialog.
+				typeof(BeamToolView).GetMethod("TDScanExportConfiguration", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null).Invoke(view, new object[] { file });
+				var doc = new System.Xml.XmlDocument();
+				doc.Load(file);
+				var weld = (System.Xml.XmlElement)doc.SelectSingleNode("/TDScanExchange/Weld");
+				Assert.Equal(Document.SubjectPiece.WeldGeometry.RootGapWidth.ToString(), weld.GetAttribute("RootGapWidth"));
+			});
+		}
+
+		[Fact]
 		public void AdminScreenSizeResizesTheWindow()
 		{
 			OnUI(() =>
