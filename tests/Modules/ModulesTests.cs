@@ -225,6 +225,8 @@ namespace Tests.Modules
 				Assert.Equal("LW 60", xmlBeamset.GetAttribute("Name"));
 				Assert.Equal(beamset.ApertureElements.ToString(), xmlBeamset.GetAttribute("ApertureElements"));
 				Assert.Equal(beamset.RefractedAngle.ToString(), xmlBeamset.GetAttribute("RefractedAngle"));
+				var weld = (XmlElement)doc.SelectSingleNode("/TDScanExchange/Weld");
+				Assert.Equal(Document.SubjectPiece.WeldGeometry.RootGapWidth.ToString(), weld.GetAttribute("RootGapWidth"));
 			});
 		}
 	}

@@ -256,22 +256,6 @@ namespace Tests.Shell
 		}
 
 		[Fact]
-		public void TDScanExportWritesTheRootGapWidth()
-		{
-			string file = Path.Combine(Path.GetTempPath(), "shelltest.tdsx");
-			OnUI(() =>
-			{
-				var view = ProgramFixture.NewWorkspace();
-				// File > Export > TD-Scan Configuration, past its save dialog.
-				typeof(BeamToolView).GetMethod("TDScanExportConfiguration", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null).Invoke(view, new object[] { file });
-				var doc = new System.Xml.XmlDocument();
-				doc.Load(file);
-				var weld = (System.Xml.XmlElement)doc.SelectSingleNode("/TDScanExchange/Weld");
-				Assert.Equal(Document.SubjectPiece.WeldGeometry.RootGapWidth.ToString(), weld.GetAttribute("RootGapWidth"));
-			});
-		}
-
-		[Fact]
 		public void AdminScreenSizeResizesTheWindow()
 		{
 			OnUI(() =>
