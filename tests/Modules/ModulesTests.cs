@@ -229,5 +229,31 @@ namespace Tests.Modules
 				Assert.Equal(Document.SubjectPiece.WeldGeometry.RootGapWidth.ToString(), weld.GetAttribute("RootGapWidth"));
 			});
 		}
+
+		[Fact]
+		public void AScanEchoIsAsLongAsThePulseWidthTheWindowShowsForTheProbesFrequency()
+		{
+			OnView(view =>
+			{
+				// A 2.5 MHz probe on a straight delay wedge: the window opens with a 500 / 2.5 = 200 ns pulse.
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.Wedge.Angle = 0;
+				probe.VelocityMode = VelocityModes.Longitudinal;
+				probe.Transducer.Frequency = 2.5f;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+				float shown = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.FormAScan, "spinPulseWidth").Value;
+				float[] samples = chart.AScan.Samples;
+				Controller.FormAScan.Close();
+
+				// The back-wall echo spans the pulse width shown on the slider.
+				int first = Enumerable.Range(1, samples.Length - 1).First(i => samples[i] > 0 && samples[i - 1] == 0);
+				int last = Enumerable.Range(first, 400).Last(i => samples[i] > 0);
+				Assert.Equal(200, shown);
+				Assert.InRange(last - first + 1, shown - 5, shown);
+			});
+		}
 	}
 }

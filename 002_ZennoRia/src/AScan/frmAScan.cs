@@ -100,6 +100,7 @@ namespace ZennoRia.AScan
 			// _sourceFrequency, so the frequency is known here. For example, a frequency of 5
 			// gives 100, the designer default.
 			spinPulseWidth.Value = 500f / _sourceFrequency;
+			chart.PulseWidth = (int)spinPulseWidth.Value;
 		}
 
 		private void frmAScan_FormClosing(
