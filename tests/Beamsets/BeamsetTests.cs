@@ -274,5 +274,59 @@ namespace Tests.Beamsets
 				Assert.True(((PAProbe)Document.Probes.Single()).Beamsets.OfType<PABeamsetReference>().Single().ShowBeamExitWeldDim);
 			});
 		}
+
+		[Fact]
+		public void AZonalBeamAddedByHandFollowsTheProbeToTheOtherSide()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				Controller.MODULE_Zonal = true;
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.FrontPosition = -25;
+				var zonal = new PABeamsetZonal(Document.SubjectPiece, probe) { AutoSolve = false };
+				probe.Beamsets.Add(zonal);
+				zonal.Solve();
+				// The beam set's form, as a click on its row opens it; its Add Beam puts in a beam that has no zone yet.
+				zonal.ShowProperties(System.Drawing.Point.Empty);
+				var form = Application.OpenForms.OfType<frmBSZonal>().First(f => f.Beamset == zonal);
+				typeof(frmBSZonal).GetMethod("cmdAddBeam_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, System.EventArgs.Empty });
+				form.Close();
+				// The probe is moved across the weld and the side view is drawn again.
+				probe.FrontPosition = 25;
+				view.RenderSideView(view.CadSurface.RenderSurface);
+				Assert.Equal(WeldZone.ZoneSides.Right, zonal.Side);
+				Assert.Contains(zonal.Beams, b => b.ZoneName == "");
+			});
+		}
+
+		[Fact]
+		public void AZonePickedInTheZonalFormIsAimedAtFromTheProbesSide()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				Controller.MODULE_Zonal = true;
+				// A probe right of the weld, facing it.
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.FrontPosition = 25;
+				probe.Mirrored = true;
+				var zonal = new PABeamsetZonal(Document.SubjectPiece, probe) { AutoSolve = false };
+				probe.Beamsets.Add(zonal);
+				zonal.RenderToLayer(new esgLayer(""));
+				zonal.Solve();
+				// The first beam's zone is changed in the form's grid.
+				zonal.ShowProperties(System.Drawing.Point.Empty);
+				var form = Application.OpenForms.OfType<frmBSZonal>().First(f => f.Beamset == zonal);
+				var grid = ProgramFixture.Field<DataGridView>(form, "dgvBeams");
+				grid.ClearSelection();
+				grid.Rows[0].Selected = true;
+				grid.Rows[0].Cells[ProgramFixture.Field<DataGridViewColumn>(form, "clmZoneName").Index].Value = "F3";
+				form.Close();
+				WeldZone zone = Document.SubjectPiece.AdvancedWeldBevel.RightZones.Single(z => z.Name == "F3");
+				Assert.True(zone.Target.Equals(zonal.Beams[0].Target));
+				Assert.Equal(zone.Angle, zonal.Beams[0].TargetAngle, 6);
+			});
+		}
 }
 }

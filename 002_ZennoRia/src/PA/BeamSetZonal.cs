@@ -151,6 +151,8 @@ namespace ZennoRia.PA
 					// for Left it takes the zone's own target and angle; for Right it is mirrored.
 					// For example, target (5, 10) at 30 becomes (-5, 10) at -30.
 					WeldZone aZone = Document.SubjectPiece.AdvancedWeldBevel.GetZoneByName(b.ZoneName);
+					// A beam added by hand has no zone yet and keeps its aim.
+					if (aZone == null) continue;
 					if (aZone.Side == WeldZone.ZoneSides.Left && value == WeldZone.ZoneSides.Right)
 					{
 						removeBeams.Add(b);

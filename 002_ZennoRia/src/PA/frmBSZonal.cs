@@ -164,9 +164,10 @@ namespace ZennoRia.PA
 			if (column == clmZoneName)
 			{
 				string zoneName = _selectedBeam.ZoneName;
-				WeldZone zone = Document.SubjectPiece.AdvancedWeldBevel
-										.GetZoneByName(zoneName);
-				// Picking a zone copies its target, angle and side onto the beam.
+				esgAdvancedWeldBevel weld = Document.SubjectPiece.AdvancedWeldBevel;
+				WeldZone zone = (_beamset.Side == WeldZone.ZoneSides.Right ? weld.RightZones : weld.LeftZones)
+										.Find(z => z.Name == zoneName) ?? weld.GetZoneByName(zoneName);
+				// Picking a zone copies its target, angle and side, as seen from the beam set's side, onto the beam.
 				_selectedBeam.Target = zone.Target;
 				_selectedBeam.TargetAngle = zone.Angle;
 				_selectedBeam.TargetSide = zone.Side;
