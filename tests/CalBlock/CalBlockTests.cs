@@ -213,5 +213,29 @@ namespace Tests.CalBlock
 				Assert.All(block.ManualZoneTargets, t => Assert.True(t.Manual));
 			});
 		}
+
+		[Fact]
+		public void ABlockFileOpenedInManualModeHoldsEachTargetOnce()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "calblocktest-manual.ebcb");
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				((ToolStripItem)typeof(frmZonalCalBlockDesigner).GetField("cmdManual", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer)).PerformClick();
+				int count = Document.ZonalCalBlock.AllTargets.Count;
+				Document.ZonalCalBlock.XMLFileSave(file);
+
+				// Read back as the designer's Import reads the file it was given.
+				Document.ZonalCalBlock.XMLFileLoad(file);
+				designer.CopyModelToView();
+				designer.Generate(false);
+
+				Assert.Equal(count, Document.ZonalCalBlock.AllTargets.Count);
+			});
+			File.Delete(file);
+		}
 	}
 }

@@ -334,13 +334,13 @@ namespace ZennoRia.CalBlock {
                     foreach (XmlElement nodeAutoTarget in nodeAutoTargets) _manualZoneTargets.Add(ZoneTarget.XMLLoad(nodeAutoTarget));
                 }
 
+                // The auto list is replaced too, so a file loaded into a block that holds targets
+                // does not add its targets to them.
+                _autoZoneTargets = new List<ZoneTarget>();
                 var nodeAutoZoneTargets = nodeCalBlock.SelectSingleNode("AutoZoneTargets");
                 if (nodeAutoZoneTargets != null)
                 {
                     var nodeZoneTargets = nodeAutoZoneTargets.SelectNodes("ZoneTarget");
-                    // Unlike the manual list, _autoZoneTargets is not recreated here, so loading a
-                    // second file into the same instance appends to whatever auto targets are
-                    // already held.
                     foreach (XmlElement nodeZoneTarget in nodeZoneTargets) _autoZoneTargets.Add(ZoneTarget.XMLLoad(nodeZoneTarget));
                 }
             #endregion
