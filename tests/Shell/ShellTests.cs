@@ -395,5 +395,67 @@ namespace Tests.Shell
 				Assert.Equal(new[] { "frmInvalidSettingsMessage" }, shown);
 			});
 		}
+
+		[Fact]
+		public void InInchesTheIndicationAmplitudeStaysAPercent()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var options = Controller.Options;
+				try
+				{
+					options.UnitMM = false;
+					options.UnitInch = true;
+					options.DrawingUnits = ScaleUnits.Imperial;
+					Controller.BroadcastUpdateReadoutUnits();
+					Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+					Field<ToolStripItem>(Controller.DefectEditor, "cmdAdd").PerformClick();
+					var row = Field<DataGridView>(Controller.DefectEditor, "gridDefects").Rows[0];
+					// 50 % is shown as 50.00, while the 5 mm X2 is shown as 0.1969 in.
+					Assert.Equal("50.00", row.Cells[1].FormattedValue);
+					Assert.Equal("0.1969", row.Cells[3].FormattedValue);
+					Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+				}
+				finally
+				{
+					options.UnitMM = true;
+					options.UnitInch = false;
+					options.DrawingUnits = ScaleUnits.Metric;
+					Controller.BroadcastUpdateReadoutUnits();
+				}
+			});
+		}
+
+		[Fact]
+		public void InInchesTheProbePropertiesSayInches()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var options = Controller.Options;
+				try
+				{
+					options.UnitMM = false;
+					options.UnitInch = true;
+					options.DrawingUnits = ScaleUnits.Imperial;
+					Controller.BroadcastUpdateReadoutUnits();
+					var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+					probe.ShowProbeProperties(new System.Drawing.Point(0, 0));
+					var form = Application.OpenForms.OfType<PAProbePropertiesForm>().Single(f => f.Probe == probe);
+					var pitch = form.Controls.OfType<SYTAREX.UI.Graphite.SpinSlider>().Single(s => s.Name == "Element Pitch");
+					form.Hide();
+					Assert.Equal(probe.Transducer.ElementPitch / 25.4f, pitch.ScaleValue, 4);
+					Assert.Equal("IN", pitch.UnitLabel);
+				}
+				finally
+				{
+					options.UnitMM = true;
+					options.UnitInch = false;
+					options.DrawingUnits = ScaleUnits.Metric;
+					Controller.BroadcastUpdateReadoutUnits();
+				}
+			});
+		}
 	}
 }

@@ -109,7 +109,7 @@ namespace ZennoRia.Defects
 
             // add columns (columns cannot be added after rows already exist)
             AddColumn(new DefectColumn(DefectColumn.DefectColumnType.String, "Name", "ID", true));
-            AddColumn(new DefectColumn(DefectColumn.DefectColumnType.Double, "MaxAmplitude", "Amplitude", true));
+            AddColumn(new DefectColumn(DefectColumn.DefectColumnType.Double, "MaxAmplitude", "Amplitude", true) { UnitMode = SYTAREX.UI.UnitModes.Percent });
             if (Document.Defects != null && Document.Defects.Columns != null)
             {
                 foreach (var column in Document.Defects.Columns)

@@ -35,7 +35,6 @@ namespace ZennoRia.UTObjects.Base
             s.Size = new Size(Owner.Width - 6, 15);
             s.UnitMode = Units;
             s.UnitSystem = UnitsSystem.Metric;
-            s.UnitLabel = Units == UnitModes.Angle ? "°" : "mm";
             s.UnitWidth = 23;
             Tips.SetToolTip(s, Tip);
             Owner.Controls.Add(s);
