@@ -103,9 +103,9 @@ namespace MiraRa
 			reader.Close ();
 			#endregion
 			// A factor of 25.4 converts inches to millimetres, so 2 in becomes 50.8 mm, scaled
-			// about the group's centre.
+			// about the drawing's origin.
 			if (Form.Units.Text == "in")
-				DXFShape.Scale(DXFShape.Center,25.4,25.4);
+				DXFShape.Scale(new esgPoint(0,0),25.4,25.4);
 			ImportToLayer.Add(DXFShape);
 			return true;
 		}

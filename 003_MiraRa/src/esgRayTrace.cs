@@ -181,9 +181,7 @@ namespace MiraRa
             {
                 // get the speed of sound in the medium
                 float ReflectVelocity = currentGeometry.VelocityShear;
-                // The test is on Velocity, not VelocityShear. A geometry with no overall velocity
-                // uses the defaults even if a shear value is set.
-                if (currentGeometry.Velocity == 0)  // use defaults
+                if (currentGeometry.VelocityShear == 0)  // use defaults
                 {
                     ReflectVelocity = DefaultVelocityShear;
                 }
@@ -235,7 +233,7 @@ namespace MiraRa
             {
                 // get the speed of sound in the medium
                 float ReflectVelocity = currentGeometry.VelocityLong;
-                if (currentGeometry.Velocity == 0)  // use defaults
+                if (currentGeometry.VelocityLong == 0)  // use defaults
                 {
                     ReflectVelocity = DefaultVelocityLong;
                 }
@@ -305,13 +303,13 @@ namespace MiraRa
                     {
                         // get the speed of sound in the material
                         float RefractFrom = IntersectGeom.VelocityShear;
-                        if (IntersectGeom.Velocity == 0)  // use defaults
+                        if (IntersectGeom.VelocityShear == 0)  // use defaults
                         {
                             RefractFrom = DefaultVelocityShear;
                         }
 
                         float RefractTo = currentGeom.VelocityShear;
-                        if (currentGeom.Velocity == 0)  // use defaults
+                        if (currentGeom.VelocityShear == 0)  // use defaults
                         {
                             RefractTo = DefaultVelocityShear;
                         }
@@ -366,13 +364,13 @@ namespace MiraRa
                     {
                         // get the speed of sound in the material
                         float RefractFrom = IntersectGeom.VelocityLong;
-                        if (IntersectGeom.Velocity == 0)  // use defaults
+                        if (IntersectGeom.VelocityLong == 0)  // use defaults
                         {
                             RefractFrom = DefaultVelocityLong;
                         }
 
                         float RefractTo = currentGeom.VelocityLong;
-                        if (currentGeom.Velocity == 0)  // use defaults
+                        if (currentGeom.VelocityLong == 0)  // use defaults
                         {
                             RefractTo = DefaultVelocityLong;
                         }

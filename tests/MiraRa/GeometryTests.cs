@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Xml;
 using MiraRa;
 using MiraRa.Utilities;
@@ -141,6 +142,24 @@ namespace Tests.MiraRa
 			for (int x = -2; x <= 3; x++) points.Add(new PointD(x, 1 + 2 * x - 0.5 * x * x));
 			double[] c = LeastSquares.PolynomialFit(points, 2);
 			Near(1, c[0]); Near(2, c[1]); Near(-0.5, c[2]);
+		}
+
+		[Fact]
+		public void ADxfDrawnInInchesLandsWhereItIsDrawn()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GeometryTests.dxf");
+			System.IO.File.WriteAllText(file, "0\nSECTION\n2\nENTITIES\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n1\n21\n-2\n0\nENDSEC\n0\nEOF\n");
+			var layer = new esgLayer("");
+			// The import asks for the drawing units: the file is in inches.
+			var accept = new System.Windows.Forms.Timer { Interval = 200 };
+			accept.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<frmDXFImport>().ToList()) { f.Units.SelectedIndex = 1; f.DialogResult = System.Windows.Forms.DialogResult.OK; } };
+			accept.Start();
+			new DXF().ImportDXF(layer, file);
+			accept.Dispose();
+
+			esgLine line = layer.OfType<esgGroup>().Single().Graphics.OfType<esgLine>().Single();
+			Near(0, line.Start.X); Near(0, line.Start.Y);
+			Near(25.4, line.End.X); Near(-50.8, line.End.Y);
 		}
 	}
 }

@@ -243,5 +243,30 @@ namespace Tests.Probes
 				}
 			}
 		}
+
+		[Fact]
+		public void ABeamRefractsIntoDrawnGeometryByTheVelocitiesSetOnIt()
+		{
+			esgPolyline path = null;
+			ProgramFixture.OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Document.Probes.Clear();
+				var ut = (UTProbe)Document.AddProbe(ProbeTypes.UT);
+				ut.FrontPosition = -60;
+				// A piece polygon whose material has half the piece's velocities, as the material menu sets them.
+				var region = new esgPolygon(new esgPoint(-90, -5), new esgPoint(-10, -5), new esgPoint(-10, -15), new esgPoint(-90, -15), new esgPoint(-90, -5))
+					{ Reflective = true, Refractive = true, VelocityShear = Document.SubjectPiece.VelocityShear / 2, VelocityLong = Document.SubjectPiece.VelocityLong / 2 };
+				Document.SubjectPiece.SideViewGeometryLayers.CurrentLayer.Add(region);
+				view.RenderSideView(view.CadSurface.RenderSurface);
+				path = ut.CalculateBeam().GetShearBeamPath();
+				Document.SubjectPiece.SideViewGeometryLayers.CurrentLayer.Remove(region);
+			});
+			// Entering the region at y = -5, the beam bends toward the normal: sin(in) = 2 sin(out).
+			Func<esgLine, double> fromNormal = l => esgMath.Radians(Math.Abs(esgMath.Degrees(Math.Atan2(l.End.X - l.Start.X, l.Start.Y - l.End.Y))));
+			esgLine inPiece = path.Segment(1), inRegion = path.Segment(2);
+			Assert.Equal(-5, inRegion.Start.Y, 3);
+			Assert.Equal(Math.Sin(fromNormal(inPiece)) / 2, Math.Sin(fromNormal(inRegion)), 2);
+		}
 	}
 }
