@@ -209,9 +209,9 @@ namespace MiraRa
                             // NOTE: If during the ray trace we hit a surface that is designated as 'Reflective=false', we just dont bother
                             // ray tracing it any further.
                             WaveMode = SoundModes.Shear;
-                            // The child is traced using the incoming velocity. Its own Velocity,
+                            // The child is traced at the reflected wave's velocity. Its own Velocity,
                             // Length and mode are set after it returns.
-                            NewNode.ReflectShearNode = TraceRay(NewNode, rayAngle, depth + 1, geometryStack, firstSkipOverrideRefractionAngleShear, firstSkipOverrideRefractionAngleCompression, OriginVelocity, WaveMode, parallelAngleCompression, parallelAngleShear, null);
+                            NewNode.ReflectShearNode = TraceRay(NewNode, rayAngle, depth + 1, geometryStack, firstSkipOverrideRefractionAngleShear, firstSkipOverrideRefractionAngleCompression, ReflectVelocity, WaveMode, parallelAngleCompression, parallelAngleShear, null);
 
                             if (NewNode.ReflectShearNode != null)
                             {
@@ -260,7 +260,7 @@ namespace MiraRa
                             // NOTE: If during the ray trace we hit a surface that is designated as 'Reflective=false', we just dont bother
                             // ray tracing it any further.
                             WaveMode = SoundModes.Compression;
-                            NewNode.ReflectCompressNode = TraceRay(NewNode, rayAngle, depth + 1, geometryStack, firstSkipOverrideRefractionAngleShear, firstSkipOverrideRefractionAngleCompression, OriginVelocity, WaveMode, parallelAngleCompression, parallelAngleShear, null);
+                            NewNode.ReflectCompressNode = TraceRay(NewNode, rayAngle, depth + 1, geometryStack, firstSkipOverrideRefractionAngleShear, firstSkipOverrideRefractionAngleCompression, ReflectVelocity, WaveMode, parallelAngleCompression, parallelAngleShear, null);
 
                             if (NewNode.ReflectCompressNode != null)
                             {

@@ -268,5 +268,21 @@ namespace Tests.Probes
 			Assert.Equal(-5, inRegion.Start.Y, 3);
 			Assert.Equal(Math.Sin(fromNormal(inPiece)) / 2, Math.Sin(fromNormal(inRegion)), 2);
 		}
+
+		[Fact]
+		public void AModeConvertedBeamReflectsAtTheSpeedOfItsNewMode()
+		{
+			Document.Probes.Clear();
+			Document.SubjectPiece.UpdateReflectiveGeometries();
+			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
+			pa.FrontPosition = -60;
+			var single = new PABeamsetSingle(Document.SubjectPiece, pa) { RefractedAngle = 30, VelocityMode = VelocityModes.Shear_Converted, NumSkips = 3 };
+			single.RenderToLayer(new esgLayer(""));
+			// Shear down to the back wall, converted to longitudinal on the way up, back to shear on the way down.
+			BeamNode down = single.Beams[0].LastRenderedBeamTree.RootNode.RefractCompressNode.RefractShearNode;
+			BeamNode up = down.ReflectCompressNode, downAgain = up.ReflectShearNode;
+			Func<BeamNode, BeamNode, double> fromNormal = (a, b) => esgMath.Degrees(Math.Atan(Math.Abs((b.Point.X - a.Point.X) / (b.Point.Y - a.Point.Y))));
+			Assert.Equal(fromNormal(single.Beams[0].LastRenderedBeamTree.RootNode.RefractCompressNode, down), fromNormal(up, downAgain), 1);
+		}
 	}
 }
