@@ -181,9 +181,7 @@ namespace MiraRa
             {
                 // get the speed of sound in the medium
                 float ReflectVelocity = currentGeometry.VelocityShear;
-                // The test is on Velocity, not VelocityShear. A geometry with no overall velocity
-                // uses the defaults even if a shear value is set.
-                if (currentGeometry.Velocity == 0)  // use defaults
+                if (currentGeometry.VelocityShear == 0)  // use defaults
                 {
                     ReflectVelocity = DefaultVelocityShear;
                 }
@@ -211,9 +209,9 @@ namespace MiraRa
                             // NOTE: If during the ray trace we hit a surface that is designated as 'Reflective=false', we just dont bother
                             // ray tracing it any further.
                             WaveMode = SoundModes.Shear;
-                            // The child is traced using the incoming velocity. Its own Velocity,
+                            // The child is traced at the reflected wave's velocity. Its own Velocity,
                             // Length and mode are set after it returns.
-                            NewNode.ReflectShearNode = TraceRay(NewNode, rayAngle, depth + 1, geometryStack, firstSkipOverrideRefractionAngleShear, firstSkipOverrideRefractionAngleCompression, OriginVelocity, WaveMode, parallelAngleCompression, parallelAngleShear, null);
+                            NewNode.ReflectShearNode = TraceRay(NewNode, rayAngle, depth + 1, geometryStack, firstSkipOverrideRefractionAngleShear, firstSkipOverrideRefractionAngleCompression, ReflectVelocity, WaveMode, parallelAngleCompression, parallelAngleShear, null);
 
                             if (NewNode.ReflectShearNode != null)
                             {
@@ -235,7 +233,7 @@ namespace MiraRa
             {
                 // get the speed of sound in the medium
                 float ReflectVelocity = currentGeometry.VelocityLong;
-                if (currentGeometry.Velocity == 0)  // use defaults
+                if (currentGeometry.VelocityLong == 0)  // use defaults
                 {
                     ReflectVelocity = DefaultVelocityLong;
                 }
@@ -262,7 +260,7 @@ namespace MiraRa
                             // NOTE: If during the ray trace we hit a surface that is designated as 'Reflective=false', we just dont bother
                             // ray tracing it any further.
                             WaveMode = SoundModes.Compression;
-                            NewNode.ReflectCompressNode = TraceRay(NewNode, rayAngle, depth + 1, geometryStack, firstSkipOverrideRefractionAngleShear, firstSkipOverrideRefractionAngleCompression, OriginVelocity, WaveMode, parallelAngleCompression, parallelAngleShear, null);
+                            NewNode.ReflectCompressNode = TraceRay(NewNode, rayAngle, depth + 1, geometryStack, firstSkipOverrideRefractionAngleShear, firstSkipOverrideRefractionAngleCompression, ReflectVelocity, WaveMode, parallelAngleCompression, parallelAngleShear, null);
 
                             if (NewNode.ReflectCompressNode != null)
                             {
@@ -305,13 +303,13 @@ namespace MiraRa
                     {
                         // get the speed of sound in the material
                         float RefractFrom = IntersectGeom.VelocityShear;
-                        if (IntersectGeom.Velocity == 0)  // use defaults
+                        if (IntersectGeom.VelocityShear == 0)  // use defaults
                         {
                             RefractFrom = DefaultVelocityShear;
                         }
 
                         float RefractTo = currentGeom.VelocityShear;
-                        if (currentGeom.Velocity == 0)  // use defaults
+                        if (currentGeom.VelocityShear == 0)  // use defaults
                         {
                             RefractTo = DefaultVelocityShear;
                         }
@@ -366,13 +364,13 @@ namespace MiraRa
                     {
                         // get the speed of sound in the material
                         float RefractFrom = IntersectGeom.VelocityLong;
-                        if (IntersectGeom.Velocity == 0)  // use defaults
+                        if (IntersectGeom.VelocityLong == 0)  // use defaults
                         {
                             RefractFrom = DefaultVelocityLong;
                         }
 
                         float RefractTo = currentGeom.VelocityLong;
-                        if (currentGeom.Velocity == 0)  // use defaults
+                        if (currentGeom.VelocityLong == 0)  // use defaults
                         {
                             RefractTo = DefaultVelocityLong;
                         }
