@@ -440,11 +440,14 @@ namespace ZennoRia {
 					if (xprb != null) {
 						ProbeBase P = null;
 						var str = xprb.GetAttribute("Type");
-						if (str == "PA") P = AddProbe(ProbeTypes.PA, false);
-						else if (str == "TOFD") P = AddProbe(ProbeTypes.TOFD, false);
-						else if (str == "UT") P = AddProbe(ProbeTypes.UT, false);
-						if (P != null)
+						if (str == "PA") P = AddProbe(ProbeTypes.PA, true);
+						else if (str == "TOFD") P = AddProbe(ProbeTypes.TOFD, true);
+						else if (str == "UT") P = AddProbe(ProbeTypes.UT, true);
+						// The undo step is taken once the probe holds the imported settings.
+						if (P != null) {
 							P.ParseXMLNode(xprb);
+							UndoSnapshot("Import Probe Set");
+						}
 						BroadcastUpdateReadouts(P);
 						Render();
 					}

@@ -395,5 +395,42 @@ namespace Tests.Shell
 				Assert.Equal(new[] { "frmInvalidSettingsMessage" }, shown);
 			});
 		}
+
+		[Fact]
+		public void UndoAndRedoOfAProbeSetImportKeepTheImportedProbe()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-undo.btps");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var ut = view.AddProbe(ProbeTypes.UT, false);
+				ut.Name = "Imported";
+				var doc = new System.Xml.XmlDocument();
+				doc.AppendChild(ut.BuildXMLNode(doc));
+				doc.Save(file);
+				ProgramFixture.NewWorkspace();
+
+				// Types the file's name into the open dialog and clicks Open.
+				var open = new System.Windows.Forms.Timer { Interval = 100 };
+				open.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+					{
+						var controls = f.Controls.Cast<Control>().ToList();
+						controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+						controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+					}
+				};
+				open.Start();
+				try { Field<ToolStripItem>(view, "probeToolStripMenuItem").PerformClick(); }
+				finally { open.Dispose(); }
+				Assert.Equal("Imported", Assert.Single(Document.Probes).Name);
+
+				Field<ToolStripItem>(view, "mnuEditUndo").PerformClick();
+				Assert.Empty(Document.Probes);
+				Field<ToolStripItem>(view, "mnuEditRedo").PerformClick();
+				Assert.Equal("Imported", Assert.Single(Document.Probes).Name);
+			});
+		}
 	}
 }
