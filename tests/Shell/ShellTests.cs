@@ -397,7 +397,7 @@ namespace Tests.Shell
 		}
 
 		[Fact]
-		public void InInchesTheIndicationAmplitudeStaysAPercent()
+		public void InInchesTheIndicationAmplitudeStaysAPercentAndProbeFieldsSayInches()
 		{
 			OnUI(() =>
 			{
@@ -416,30 +416,7 @@ namespace Tests.Shell
 					Assert.Equal("50.00", row.Cells[1].FormattedValue);
 					Assert.Equal("0.1969", row.Cells[3].FormattedValue);
 					Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
-				}
-				finally
-				{
-					options.UnitMM = true;
-					options.UnitInch = false;
-					options.DrawingUnits = ScaleUnits.Metric;
-					Controller.BroadcastUpdateReadoutUnits();
-				}
-			});
-		}
 
-		[Fact]
-		public void InInchesTheProbePropertiesSayInches()
-		{
-			OnUI(() =>
-			{
-				var view = ProgramFixture.NewWorkspace();
-				var options = Controller.Options;
-				try
-				{
-					options.UnitMM = false;
-					options.UnitInch = true;
-					options.DrawingUnits = ScaleUnits.Imperial;
-					Controller.BroadcastUpdateReadoutUnits();
 					var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
 					probe.ShowProbeProperties(new System.Drawing.Point(0, 0));
 					var form = Application.OpenForms.OfType<PAProbePropertiesForm>().Single(f => f.Probe == probe);
