@@ -100,10 +100,7 @@ namespace ZennoRia
 				Printing.PrintPageOptions printDrawingOptions = _printPages[_currentPage];
 
 				e.Graphics.PageScale = 0.25f;
-				// libgdiplus ignores PageScale, and on the printer it draws text and images with a source
-				// rectangle in points whatever the page unit: there the page is drawn in points.
-				float monoScale = 0.25f;
-				if (Type.GetType("Mono.Runtime") != null && !IsPreview) { e.Graphics.PageUnit = GraphicsUnit.Point; monoScale = 0.25f * 0.72f; }
+				float monoScale = MiraRa.Printing.PrintPreviewDialog.MonoPageScale(e.Graphics, IsPreview, 0.25f);
 				_printArgs = e;
 				RectangleF pb = GetPrintableRectangle();
 				int width = (int)pb.Width * 4;

@@ -310,8 +310,9 @@ namespace MiraRa
 				loc.LocalizeControls(this, toolTips);
 				loc.LocalizeComponents(components);
 				// Under Mono a ContextMenuStrip built with a container is not added to it, so the
-				// menus are localized one by one.
-				foreach (ContextMenuStrip menu in new ContextMenuStrip[] { menuCommands, menuGeometries, menuAlign, menuTransform, menuOrdering, menuMaterial, menuTextScale, menuInteractiveTools, menuDimension, menuSnapSettings })
+				// menus are localized one by one; the align, transform, order and material menus
+				// come with the geometry menu's items that hold them.
+				foreach (ContextMenuStrip menu in new ContextMenuStrip[] { menuCommands, menuGeometries, menuTextScale, menuInteractiveTools, menuDimension, menuSnapSettings })
 					loc.LocalizeControls(menu, toolTips);
 			}
 			catch (Exception) {

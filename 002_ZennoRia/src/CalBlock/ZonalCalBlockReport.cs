@@ -111,10 +111,7 @@ namespace ZennoRia.CalBlock
             // Must be set before GetPrintableRectangle and IsPreview are used on this page.
             _document = (PrintDocument)sender;
             _printArgs = e;
-            // libgdiplus ignores PageScale, and on the printer it draws text and images with a source
-            // rectangle in points whatever the page unit: there the page is drawn in points.
-            float monoScale = 0.25f;
-            if (Type.GetType("Mono.Runtime") != null && !IsPreview) { e.Graphics.PageUnit = GraphicsUnit.Point; monoScale = 0.25f * 0.72f; }
+            float monoScale = MiraRa.Printing.PrintPreviewDialog.MonoPageScale(e.Graphics, IsPreview, 0.25f);
 
             // Besides returning the rectangle, this call translates e.Graphics; the ResetTransform
             // further down discards that translation.

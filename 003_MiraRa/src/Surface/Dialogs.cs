@@ -164,6 +164,18 @@ namespace MiraRa.Printing
 			Settings.Landscape = false;
 		}
 
+		/// <summary>
+		/// The scale that stands in for a page's PageScale under Mono, where libgdiplus ignores
+		/// PageScale. On the printer libgdiplus also draws text and images with a source rectangle in
+		/// points whatever the page unit, so there the page is drawn in points and the scale takes 0.72.
+		/// </summary>
+		public static float MonoPageScale(Graphics Graphics, bool Preview, float PageScale)
+		{
+			if (Type.GetType("Mono.Runtime") == null || Preview) return PageScale;
+			Graphics.PageUnit = GraphicsUnit.Point;
+			return PageScale * 0.72f;
+		}
+
 		public PrintDocument Document
 		{
 			get { return preview.Document; }

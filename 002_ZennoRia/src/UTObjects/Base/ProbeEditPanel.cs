@@ -83,8 +83,8 @@ namespace ZennoRia.UTObjects.Base
             optTOFDResolution = ProbeControls.NewOption(menuTools, "$1719 Show Spatial Resolution", false);
             optTOFDShowCrossover = ProbeControls.NewOption(menuTools, "$1720 Show Crossover Depth", false);
             optTOFDLocusCurve = ProbeControls.NewOption(menuTools, "$1721 Show Locus Curve", false);
-            foreach (ToolStripItem option in menuTools.Items)
-                option.Text = StaticLocalization.GetLocalizedString(option.Text);
+            // Under Mono a ContextMenuStrip built with a container is not added to it.
+            StaticLocalization.LocalizeControls(menuTools);
             foreach (ToolStripItem option in menuTools.Items)
                 if (option is ToolStripMenuItem && ((ToolStripMenuItem)option).CheckOnClick)
                     ((ToolStripMenuItem)option).CheckedChanged += option_CheckedChanged;

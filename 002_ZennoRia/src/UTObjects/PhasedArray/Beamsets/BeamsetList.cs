@@ -56,7 +56,8 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 			// there.
 			StaticLocalization.LocalizeControls(this);
 			StaticLocalization.LocalizeComponents(components);
-			foreach (ToolStripItem item in contextMenu.Items) item.Text = StaticLocalization.GetLocalizedString(item.Text);
+			// Under Mono a ContextMenuStrip built with a container is not added to it.
+			StaticLocalization.LocalizeControls(contextMenu);
 		}
 		public PAProbe Probe
 		{
