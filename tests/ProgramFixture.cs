@@ -52,6 +52,17 @@ namespace Tests
 			error?.Throw();
 		}
 
+		// Runs a on the UI thread while every modal form that opens is answered by answer, as the user
+		// would answer it.
+		public static void Answering(Action<Form> answer, Action a)
+		{
+			var timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) answer(f); };
+			timer.Start();
+			try { a(); }
+			finally { timer.Dispose(); }
+		}
+
 		// The test's own unlock, the way the view unlocks when a key is found, then File > New; the previous
 		// test's workspace is dropped unsaved, as the user would answer the prompt with No.
 		public static BeamToolView NewWorkspace()

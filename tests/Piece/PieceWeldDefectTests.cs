@@ -108,15 +108,8 @@ namespace Tests.Piece
 				esgRectangle plate = Document.SubjectPiece.BoundingRectangle();
 
 				// Answers the menu's warning with OK.
-				var okTimer = new Timer { Interval = 100 };
-				okTimer.Tick += (s, e) =>
-				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-						if (f.Modal && f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.OK;
-				};
-				okTimer.Start();
-				try { Field<ToolStripItem>(view, "cmdToolConvertSimplePieceToCustom").PerformClick(); }
-				finally { okTimer.Dispose(); }
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.OK; },
+					() => Field<ToolStripItem>(view, "cmdToolConvertSimplePieceToCustom").PerformClick());
 
 				Assert.Equal(PieceTypeEnum.Custom, Document.SubjectPiece.PieceMode);
 				var custom = new esgRectangle();

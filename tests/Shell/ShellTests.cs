@@ -81,11 +81,7 @@ namespace Tests.Shell
 				string saved = File.ReadAllText(file), caption = _form.Text;
 
 				// Answers the open's error message with OK.
-				var ok = new System.Windows.Forms.Timer { Interval = 100 };
-				ok.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f.Modal && f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.OK; };
-				ok.Start();
-				try { view.WorkspaceOpen(bad); }
-				finally { ok.Dispose(); }
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.OK; }, () => view.WorkspaceOpen(bad));
 
 				Assert.IsType<UTProbe>(Assert.Single(Document.Probes));
 				Assert.Equal(caption, _form.Text);
@@ -118,11 +114,8 @@ namespace Tests.Shell
 				view.ActivateDrawing(drawing);
 
 				// Ticks Show Grid in the properties dialog and presses OK.
-				var ok = new System.Windows.Forms.Timer { Interval = 100 };
-				ok.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<frmDrawingProperties>().ToList()) { ((CheckBox)f.Controls.Find("ShowGrid", true)[0]).Checked = true; f.DialogResult = DialogResult.OK; } };
-				ok.Start();
-				try { Field<ToolStripItem>(view, "mnuDrawingSetProperties").PerformClick(); }
-				finally { ok.Dispose(); }
+				ProgramFixture.Answering(f => { if (f is frmDrawingProperties) { ((CheckBox)f.Controls.Find("ShowGrid", true)[0]).Checked = true; f.DialogResult = DialogResult.OK; } },
+					() => Field<ToolStripItem>(view, "mnuDrawingSetProperties").PerformClick());
 
 				Assert.True(view.CadSurface.ShowGrid);
 				view.ActivateDrawing();
@@ -244,11 +237,8 @@ namespace Tests.Shell
 				view.AddProbe(ProbeTypes.UT, false);
 
 				// Answers the save prompt with Cancel.
-				var cancel = new System.Windows.Forms.Timer { Interval = 100 };
-				cancel.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f.Modal && f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; };
-				cancel.Start();
-				try { Field<ToolStripMenuItem>(view, "cmdFilesRecentWorkspaces").DropDownItems[0].PerformClick(); }
-				finally { cancel.Dispose(); }
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => Field<ToolStripMenuItem>(view, "cmdFilesRecentWorkspaces").DropDownItems[0].PerformClick());
 
 				Assert.IsType<UTProbe>(Assert.Single(Document.Probes));
 				Assert.True(Document.Changed);
@@ -382,15 +372,12 @@ namespace Tests.Shell
 				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
 				var single = new PABeamsetSingle(Document.SubjectPiece, probe) { FilterType = "Band Pass" };
 				var shown = new System.Collections.Generic.List<string>();
-				// Answers each message with OK.
-				var ok = new System.Windows.Forms.Timer { Interval = 100 };
-				ok.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { shown.Add(f.GetType().Name); f.DialogResult = DialogResult.OK; } };
-				ok.Start();
 				using (var options = new ZennoRia.Modules.FocalLaw.frmSaveFocalLaw())
 				{
 					options.LoadBeamset(single);
-					try { ZennoRia.Modules.FocalLaw.FocalLawHelper.MakeFocalLaws(single, options.MyOptions, LawFileVersion.V2, 20); }
-					finally { ok.Dispose(); }
+					// Answers each message with OK.
+					ProgramFixture.Answering(f => { shown.Add(f.GetType().Name); f.DialogResult = DialogResult.OK; },
+						() => ZennoRia.Modules.FocalLaw.FocalLawHelper.MakeFocalLaws(single, options.MyOptions, LawFileVersion.V2, 20));
 				}
 				Assert.Equal(new[] { "frmInvalidSettingsMessage" }, shown);
 			});
@@ -450,19 +437,12 @@ namespace Tests.Shell
 				ProgramFixture.NewWorkspace();
 
 				// Types the file's name into the open dialog and clicks Open.
-				var open = new System.Windows.Forms.Timer { Interval = 100 };
-				open.Tick += (s, e) =>
+				ProgramFixture.Answering(f =>
 				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-					{
-						var controls = f.Controls.Cast<Control>().ToList();
-						controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
-						controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-					}
-				};
-				open.Start();
-				try { Field<ToolStripItem>(view, "probeToolStripMenuItem").PerformClick(); }
-				finally { open.Dispose(); }
+					var controls = f.Controls.Cast<Control>().ToList();
+					controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+					controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+				}, () => Field<ToolStripItem>(view, "probeToolStripMenuItem").PerformClick());
 				Assert.Equal("Imported", Assert.Single(Document.Probes).Name);
 
 				Field<ToolStripItem>(view, "mnuEditUndo").PerformClick();
