@@ -260,41 +260,48 @@ namespace Tests.Shell
 			});
 		}
 
+		// Runs a with inches chosen in Options, as their OK applies them, and puts the units back after.
+		static void InInches(Action a)
+		{
+			var options = Controller.Options;
+			bool mm = options.UnitMM, inch = options.UnitInch;
+			ScaleUnits drawing = options.DrawingUnits;
+			try
+			{
+				options.UnitMM = false;
+				options.UnitInch = true;
+				options.DrawingUnits = ScaleUnits.Imperial;
+				Controller.BroadcastUpdateReadoutUnits();
+				a();
+			}
+			finally
+			{
+				options.UnitMM = mm;
+				options.UnitInch = inch;
+				options.DrawingUnits = drawing;
+				Controller.BroadcastUpdateReadoutUnits();
+			}
+		}
+
 		[Fact]
 		public void OptionUnitsChangeTheReadouts()
 		{
-			OnUI(() =>
+			OnUI(() => InInches(() =>
 			{
-				var options = Controller.Options;
-				bool mm = options.UnitMM, inch = options.UnitInch;
-				ScaleUnits drawing = options.DrawingUnits;
-				try
-				{
-					options.UnitMM = false;
-					options.UnitInch = true;
-					options.DrawingUnits = ScaleUnits.Imperial;
-					Controller.BroadcastUpdateReadoutUnits();
-					Assert.Equal("2.000\"", Common.FormatMeasurement(50.8));
-					Assert.Equal(UnitsScales.Inches, RenderSurface.LinearUnits);
-					Assert.Equal(UnitsSystem.Imperial, StaticLocalization.UnitSystem);
-					Assert.Equal(ScaleUnits.Imperial, Controller.View.CadSurface.ScaleMode);
+				Assert.Equal("2.000\"", Common.FormatMeasurement(50.8));
+				Assert.Equal(UnitsScales.Inches, RenderSurface.LinearUnits);
+				Assert.Equal(UnitsSystem.Imperial, StaticLocalization.UnitSystem);
+				Assert.Equal(ScaleUnits.Imperial, Controller.View.CadSurface.ScaleMode);
 
-					options.UnitMM = true;
-					options.UnitInch = false;
-					options.DrawingUnits = ScaleUnits.Metric;
-					Controller.BroadcastUpdateReadoutUnits();
-					Assert.Equal("50.80 mm", Common.FormatMeasurement(50.8));
-					Assert.Equal(UnitsScales.Millimetres, RenderSurface.LinearUnits);
-					Assert.Equal(ScaleUnits.Metric, Controller.View.CadSurface.ScaleMode);
-				}
-				finally
-				{
-					options.UnitMM = mm;
-					options.UnitInch = inch;
-					options.DrawingUnits = drawing;
-					Controller.BroadcastUpdateReadoutUnits();
-				}
-			});
+				var options = Controller.Options;
+				options.UnitMM = true;
+				options.UnitInch = false;
+				options.DrawingUnits = ScaleUnits.Metric;
+				Controller.BroadcastUpdateReadoutUnits();
+				Assert.Equal("50.80 mm", Common.FormatMeasurement(50.8));
+				Assert.Equal(UnitsScales.Millimetres, RenderSurface.LinearUnits);
+				Assert.Equal(ScaleUnits.Metric, Controller.View.CadSurface.ScaleMode);
+			}));
 		}
 
 		[Fact]
@@ -389,13 +396,8 @@ namespace Tests.Shell
 			OnUI(() =>
 			{
 				var view = ProgramFixture.NewWorkspace();
-				var options = Controller.Options;
-				try
+				InInches(() =>
 				{
-					options.UnitMM = false;
-					options.UnitInch = true;
-					options.DrawingUnits = ScaleUnits.Imperial;
-					Controller.BroadcastUpdateReadoutUnits();
 					Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
 					Field<ToolStripItem>(Controller.DefectEditor, "cmdAdd").PerformClick();
 					var row = Field<DataGridView>(Controller.DefectEditor, "gridDefects").Rows[0];
@@ -411,14 +413,7 @@ namespace Tests.Shell
 					form.Hide();
 					Assert.Equal(probe.Transducer.ElementPitch / 25.4f, pitch.ScaleValue, 4);
 					Assert.Equal("IN", pitch.UnitLabel);
-				}
-				finally
-				{
-					options.UnitMM = true;
-					options.UnitInch = false;
-					options.DrawingUnits = ScaleUnits.Metric;
-					Controller.BroadcastUpdateReadoutUnits();
-				}
+				});
 			});
 		}
 
