@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using SYTAREX.Services;
 using Xunit;
 using ZennoRia;
 
@@ -18,6 +20,19 @@ namespace Tests
 
 		public ProgramFixture()
 		{
+			// The program reads its data files beside its executable, under the runner the runner's own
+			// folder: put the shipped ones there, as the installer puts them beside the program.
+			string from = Path.GetDirectoryName(typeof(Controller).Assembly.Location);
+			foreach (string f in new[] { "Catalog.mdb", "HighTempData.mdb", "ZenroTix.xmloc" })
+				File.Copy(Path.Combine(from, f), Path.Combine(Application.StartupPath, f), true);
+			foreach (string d in new[] { "CalblockTemplates", "Report Templates" })
+			{
+				Directory.CreateDirectory(Path.Combine(Application.StartupPath, d));
+				foreach (string f in Directory.GetFiles(Path.Combine(from, d)))
+					File.Copy(f, Path.Combine(Application.StartupPath, d, Path.GetFileName(f)), true);
+			}
+			// No tips window waits at this start.
+			sytarexRegistry.AppSetting.SaveBool("ShowTipsOnStartup", false);
 			_thread = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
 			_thread.SetApartmentState(ApartmentState.STA);
 			_thread.IsBackground = true;

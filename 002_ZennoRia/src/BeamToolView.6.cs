@@ -803,7 +803,7 @@ namespace ZennoRia
 			Help.ShowHelp(this, theHelpProvider.HelpNamespace, "Release History.html");
 		}
 
-		private void cmdHelpApplicationTips_Click(object sender, EventArgs e)
+		internal void cmdHelpApplicationTips_Click(object sender, EventArgs e)
 		{
 			using (var frm = new frmUsageTips())
 			{

@@ -39,6 +39,9 @@ namespace ZennoRia
 				// The view's timer would first check the licence 20 s later.
 				Controller.View.DoVerifyLicense();
 				form.timerAutoUpdateCheck.Enabled = true;
+				// The tips come up as Help > Application Tips shows them, unless "Show tips on startup" was unticked.
+				if (sytarexRegistry.AppSetting.LoadBool("ShowTipsOnStartup", true))
+					Controller.View.cmdHelpApplicationTips_Click(sender, e);
 			};
 			Application.Run(form);
 		}

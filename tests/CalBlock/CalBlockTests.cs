@@ -19,16 +19,6 @@ namespace Tests.CalBlock
 		// The program, started from its own Main.
 		static Form App => ProgramFixture.Form;
 
-		// The program finds its block templates beside the running executable (under the runner, the
-		// runner's own folder): put the shipped ones there, as the installer does beside the program.
-		static CalBlockTests()
-		{
-			string from = Path.Combine(Path.GetDirectoryName(typeof(Controller).Assembly.Location), "CalblockTemplates");
-			Directory.CreateDirectory(Controller.CalblockTemplatesPath());
-			foreach (string f in Directory.GetFiles(from))
-				File.Copy(f, Controller.CalblockTemplatesPath() + Path.GetFileName(f), true);
-		}
-
 		// Runs on the program's UI thread; the zonal modules' flags are put back afterwards.
 		static void OnUI(Action a)
 		{

@@ -21,19 +21,6 @@ namespace Tests.Modules
 	[Collection("Program")]
 	public class ModulesTests
 	{
-		// The program finds its data files beside the running executable (under the runner, the
-		// runner's own folder): put the shipped ones there, as the installer does beside the program.
-		static ModulesTests()
-		{
-			string from = Path.GetDirectoryName(typeof(Controller).Assembly.Location);
-			string to = Path.GetDirectoryName(Common.HighTempCatalogFileSpec());
-			foreach (string f in new[] { "Catalog.mdb", "HighTempData.mdb" })
-				File.Copy(Path.Combine(from, f), Path.Combine(to, f), true);
-			Directory.CreateDirectory(Controller.ReportTemplatePath());
-			foreach (string f in Directory.GetFiles(Path.Combine(from, "Report Templates")))
-				File.Copy(f, Controller.ReportTemplatePath() + Path.GetFileName(f), true);
-		}
-
 		// The tests act on the program's main view, on its UI thread, in a new workspace after the test's own unlock.
 		static void OnView(Action<BeamToolView> a) => ProgramFixture.OnUI(() => a(ProgramFixture.NewWorkspace()));
 

@@ -40,12 +40,6 @@ namespace Tests.Probes
 			}
 		};
 
-		static void CopyCatalogBesideTheProgram()
-		{
-			// The program reads Catalog.mdb beside its executable; under the test runner that is the runner's folder.
-			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Document).Assembly.Location), "Catalog.mdb"), Common.CatalogFileSpec(), true);
-		}
-
 		static string[] ProbesXml()
 		{
 			var doc = new XmlDocument();
@@ -185,7 +179,6 @@ namespace Tests.Probes
 		[Fact]
 		public void WedgePickerListsTheCatalogAndLoadsThePickedWedge()
 		{
-			CopyCatalogBesideTheProgram();
 			string catalog = Common.CatalogFileSpec();
 			var expected = new DataSet();
 			expected.ReadXml(catalog, XmlReadMode.ReadSchema);
@@ -221,7 +214,6 @@ namespace Tests.Probes
 		[Fact]
 		public void EveryCatalogWedgeCarriesTheArrayAndGivesFocalLaws()
 		{
-			CopyCatalogBesideTheProgram();
 			Document.Probes.Clear();
 			var pa = (PAProbe)Document.AddProbe(ProbeTypes.PA);
 			foreach (DataRowView row in new DataView(Controller.GetCatalogTable("PAWedges"), "Angle > 0", "", DataViewRowState.CurrentRows))
