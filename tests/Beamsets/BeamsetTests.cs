@@ -328,5 +328,28 @@ namespace Tests.Beamsets
 				Assert.Equal(zone.Angle, zonal.Beams[0].TargetAngle, 6);
 			});
 		}
+
+		[Fact]
+		public void TheReferenceFormsElementPreviewMarksTheFiringElement()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				var reference = new PABeamsetReference(Document.SubjectPiece, probe) { StartElement = 10 };
+				probe.Beamsets.Add(reference);
+				// The beam set's form, as a click on its row opens it; its element preview is drawn.
+				reference.ShowProperties(System.Drawing.Point.Empty);
+				var form = Application.OpenForms.OfType<frmBSReference>().First(f => f.Beamset == reference);
+				var preview = ProgramFixture.Field<ZennoRia.Controls.ElementUsageRenderer>(form, "Preview");
+				using (var bmp = new System.Drawing.Bitmap(preview.Width, preview.Height))
+				{
+					preview.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height));
+					form.Close();
+					// The element that fires is marked, as the report's element image marks it.
+					Assert.Contains(Enumerable.Range(0, bmp.Width), x => Enumerable.Range(0, bmp.Height).Any(y => bmp.GetPixel(x, y).ToArgb() == System.Drawing.Color.Orange.ToArgb()));
+				}
+			});
+		}
 }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SYTAREX.UI.Graphite;
+using ZennoRia.Controls;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
 
 namespace ZennoRia.PA
@@ -43,6 +44,7 @@ namespace ZennoRia.PA
                 toolBar.Items.Insert(toolBar.Items.IndexOf(toolStripSeparator2), b);
             }
             cmdCenterBeams.Visible = false;
+            Preview.RenderMode = ElementUsageRenderer.ElementUsageRenderModes.Marker;
             Text = "Reference Beamset Configuration";
         }
 
@@ -106,6 +108,7 @@ namespace ZennoRia.PA
             if (_beamset == null) return;
             Preview.TxElements = _beamset.TxElementUsage;
             Preview.RxElements = _beamset.RxElementUsage;
+            Preview.MarkerElement = Reference.StartElement;
             try
             {
                 lblReadout.Text = string.Format("Surface {0}   V-Path {1}   {2} {3:0.0}°", Common.FormatMeasurement(Reference.SurfaceDistance),
