@@ -421,8 +421,8 @@ namespace UltravisionImport
 					material.Name = materialCheck.Name;
 					WeldSpecimenPieceTwo.Name = materialCheck.Name;
 					double.TryParse(GetWorkspaceValue("Piece.Velocity2"), out velocity);
-					// Piece.Velocity2 is scaled by 1000 and labelled as millimetres per second.
-					Velocity tempVelocity = Velocity.CreateFrom((velocity*1000),Velocity.MilliMeterPerSecond);
+					// Piece.Velocity2 is in millimetres per microsecond, so scaled by 1000 it is metres per second.
+					Velocity tempVelocity = Velocity.CreateFrom((velocity*1000),Velocity.MeterPerSecond);
 					material.SoundVelocityLongitudinal = tempVelocity;
 					WeldSpecimenPieceTwo.SoundVelocityLongitudinal = tempVelocity;
 					double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out velocityVW);
@@ -699,9 +699,9 @@ namespace UltravisionImport
 				materialCheck = materialManager.GetMaterial(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.MaterialName", _transmitProbeIndex)));
 				material.MaterialDensity = materialCheck.MaterialDensity;
 				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Velocity", _transmitProbeIndex)), out VsWedge);
-				// The wedge velocity is scaled by 1000 but labelled as metres per second, while
-				// the specimen velocities in SetSpecimen are labelled as millimetres per second.
-				// Both longitudinal and transversal are given the same value.
+				// The wedge velocity is scaled by 1000 to metres per second, as the specimen
+				// velocities in SetSpecimen are. Both longitudinal and transversal are given the
+				// same value.
 				material.SoundVelocityLongitudinal = Velocity.CreateFrom((VsWedge * 1000), Velocity.MeterPerSecond);
 				material.SoundVelocityTransversal = Velocity.CreateFrom((VsWedge * 1000), Velocity.MeterPerSecond);
 				/* Should wedge material be fluid or solid ? Fluid = zero angle, solid = angle */

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using Xunit;
 using Zetec.Core;
 using Zetec.Core.SpecimenManager;
@@ -62,6 +63,32 @@ namespace Tests.UltravisionImport
 			Assert.Equal(2 * 10 / 3.24e6, gate.Start.Value, 12);
 			Assert.Equal(2 * 5 / 3.24e6, ((UTGate)channels[1].Beams[0].Gates[0]).TimeGate.Start.Value, 12);
 			Assert.Equal(new[] { "FocalLawCalculatorUI.ComputeDelay", "FocalLawCalculatorUI.ComputeDelay", "FocalLawCalculatorUI.ShowBeamLayout" }, host.ActionManager.Done);
+		}
+
+		[Fact]
+		public void TheSpecimenTakesTheWorkspacesVelocitiesInMetresPerSecond()
+		{
+			Host host = new Host();
+			global::UltravisionImport.UltravisionImport plugin = new global::UltravisionImport.UltravisionImport();
+			plugin.Create(host.ComponentManager);
+			plugin.Load();
+			// The program writes the piece's longitudinal velocity, in mm/us, also as Velocity2.
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(Path.GetDirectoryName(typeof(UltravisionImportTests).Assembly.Location), "..", "UltravisionImport", "PAWeld.ebwk"));
+			((XmlElement)doc.SelectSingleNode("//Piece")).SetAttribute("Velocity2", "5.92");
+			string workspace = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ebwk");
+			doc.Save(workspace);
+			try
+			{
+				plugin.ReadWorkspace(workspace);
+				plugin.SetSpecimen();
+			}
+			finally { File.Delete(workspace); }
+
+			// 5.92 mm/us is 5920 m/s, as the wedge's 2.33 mm/us becomes 2330 m/s.
+			SpecimenShapePlateButtWeld weld = Assert.IsType<SpecimenShapePlateButtWeld>(host.Specimen.SpecimenShapeParameters);
+			Zetec.Core.Units.Velocity[] velocities = { weld.Plate1Material.SoundVelocityLongitudinal, weld.Plate1Material.SoundVelocityTransversal, weld.WeldMaterial.SoundVelocityTransversal };
+			Assert.Equal(new[] { "5920 m/s", "3240 m/s", "3240 m/s" }, Array.ConvertAll(velocities, v => Math.Round(v.Value, 6) + " " + v.Unit));
 		}
 	}
 }
