@@ -94,6 +94,31 @@ namespace Tests.UI
 			}
 		}
 
+		class ClickedInfoTip : InfoTip
+		{
+			public void Press() { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 8, 8, 0)); }
+		}
+
+		[Fact]
+		public void AnInfoTipShowsACountWithoutUnitsAsItIs()
+		{
+			using (Form form = new Form())
+			{
+				ClickedInfoTip tip = new ClickedInfoTip();
+				form.Controls.Add(tip);
+				form.Show();
+				// As a PA probe's panel fills it: its element count has no unit mode.
+				tip.PopupOpening += s => { s.Clear(); s.AddItem("Total Elements", 64f, UnitModes.None, StaticLocalization.UnitSystem); };
+				tip.Press();
+
+				const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				object list = typeof(InfoTip).GetField("_contentInfoTip", Private).GetValue(tip);
+				object item = ((System.Collections.IList)typeof(InfoTipList).GetField("items", Private).GetValue(list))[0];
+				((Popup)typeof(InfoTip).GetField("_popupInfoTip", Private).GetValue(tip)).Close();
+				Assert.Equal("64", item.GetType().GetProperty("ValueString").GetValue(item));
+			}
+		}
+
 		[Fact]
 		public void LocalizationReplacesCodedStrings()
 		{

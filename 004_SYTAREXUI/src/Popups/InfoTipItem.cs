@@ -22,7 +22,7 @@ namespace SYTAREX.UI.Popups
 
             private string _format;
             private string _strUnits;
-            private float _fltScaleFactor;
+            private float _fltScaleFactor = 1;
             private bool _isString = false;
 
             #endregion 
