@@ -361,11 +361,9 @@ namespace UltravisionImport
 							foreach (XmlAttribute attribute in beamset.Attributes)
 							{
 								_ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.Beamset.{1}.{2}", ProbeCount.ToString(), BeamsetCount, attribute.Name), attribute.Value);
-								// Unlike the bounds, a second beamset with a CatchProbeID adds the
-								// same key again, and Add then throws.
-								if (attribute.Name == "CatchProbeID" && attribute.Value.Length > 0) _ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.CatchProbeID", ProbeCount.ToString()), attribute.Value);
-								// Only the first non-empty, non-zero catch bound across a probe's
-								// beamsets is kept, which avoids duplicate-key errors.
+								// Only the first non-empty catch probe and non-zero catch bound across a
+								// probe's beamsets is kept, which avoids duplicate-key errors.
+								if (attribute.Name == "CatchProbeID" && attribute.Value.Length > 0 && _ZennoRiaWorkspaceParameters.ContainsKey(String.Format("Probe.{0}.CatchProbeID", ProbeCount.ToString())) == false) _ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.CatchProbeID", ProbeCount.ToString()), attribute.Value);
 								if (attribute.Name == "CatchElementStart" && attribute.Value.Length > 0 && attribute.Value != "0" && _ZennoRiaWorkspaceParameters.ContainsKey(String.Format("Probe.{0}.CatchElementStart", ProbeCount.ToString())) == false) _ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.CatchElementStart", ProbeCount.ToString()), attribute.Value);
 								if (attribute.Name == "CatchElementEnd" && attribute.Value.Length > 0 && attribute.Value != "0" && _ZennoRiaWorkspaceParameters.ContainsKey(String.Format("Probe.{0}.CatchElementEnd", ProbeCount.ToString())) == false) _ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.CatchElementEnd", ProbeCount.ToString()), attribute.Value);
 							}

@@ -90,5 +90,41 @@ namespace Tests.UltravisionImport
 			Zetec.Core.Units.Velocity[] velocities = { weld.Plate1Material.SoundVelocityLongitudinal, weld.Plate1Material.SoundVelocityTransversal, weld.WeldMaterial.SoundVelocityTransversal };
 			Assert.Equal(new[] { "5920 m/s", "3240 m/s", "3240 m/s" }, Array.ConvertAll(velocities, v => Math.Round(v.Value, 6) + " " + v.Unit));
 		}
+
+		[Fact]
+		public void APitchCatchProbeWithTwoCatchingBeamsetsIsImported()
+		{
+			Host host = new Host();
+			global::UltravisionImport.UltravisionImport plugin = new global::UltravisionImport.UltravisionImport();
+			plugin.Create(host.ComponentManager);
+			plugin.Load();
+			// Both scanning beamsets of the first probe catch on a second PA probe, as the program
+			// writes them when each shows its catch.
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(Path.GetDirectoryName(typeof(UltravisionImportTests).Assembly.Location), "..", "UltravisionImport", "PAWeld.ebwk"));
+			XmlElement probe = (XmlElement)doc.SelectSingleNode("//Probe");
+			XmlElement receiver = (XmlElement)probe.ParentNode.AppendChild(probe.CloneNode(true));
+			receiver.SetAttribute("ID", "P2");
+			foreach (XmlElement beamset in probe.SelectNodes("Beamset[@BeamsetType!='utBeamsetReference']"))
+			{
+				beamset.SetAttribute("CatchProbeID", "P2");
+				beamset.SetAttribute("CatchElementStart", "17");
+				beamset.SetAttribute("CatchElementEnd", "32");
+			}
+			string workspace = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ebwk");
+			doc.Save(workspace);
+			try
+			{
+				plugin.ReadWorkspace(workspace);
+				plugin.SetSpecimen();
+				plugin.SetProbes();
+				plugin.SetBeamsets();
+			}
+			finally { File.Delete(workspace); }
+
+			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
+			Assert.Equal(new[] { "PA1.L60 1", "PA1.S40-70 2" }, channels.ConvertAll(c => c.Name));
+			Assert.All(channels, c => Assert.True(host.FocalLawCalculator.Applications[c].ProbeUsage.PitchAndCatch));
+		}
 	}
 }
