@@ -869,9 +869,7 @@ namespace UltravisionImport
 					channelOptions.Hardware = _Hardware;
 
 					List<SoundWaveType> mode = new List<SoundWaveType>();
-					// The wave type always comes from beamset 1, whichever beamset is being
-					// configured.
-					if (GetWorkspaceValue(String.Format("Probe.{0}.Beamset.1.VelocityMode", _transmitProbeIndex)) == "1")
+					if (GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.VelocityMode", _transmitProbeIndex, i)) == "1")
 					{
 						mode.Add(SoundWaveType.Shear);
 					}
@@ -1261,7 +1259,7 @@ namespace UltravisionImport
 			//ZennoRia P/V Velocity
 			double TestVelocity;
 			// The gate time uses Piece.VelocityMode, but the wave type chosen in SetBeamsets uses
-			// Beamset.1.VelocityMode. The two flags are read from different keys.
+			// the beamset's own VelocityMode. The two flags are read from different keys.
 			if (GetWorkspaceValue("Piece.VelocityMode") == "1")
 			{
 				double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out TestVelocity);

@@ -126,5 +126,31 @@ namespace Tests.UltravisionImport
 			Assert.Equal(new[] { "PA1.L60 1", "PA1.S40-70 2" }, channels.ConvertAll(c => c.Name));
 			Assert.All(channels, c => Assert.True(host.FocalLawCalculator.Applications[c].ProbeUsage.PitchAndCatch));
 		}
+
+		[Fact]
+		public void EachChannelTakesTheWaveTypeOfItsOwnBeamset()
+		{
+			Host host = new Host();
+			global::UltravisionImport.UltravisionImport plugin = new global::UltravisionImport.UltravisionImport();
+			plugin.Create(host.ComponentManager);
+			plugin.Load();
+			// The sectorial beamset is set to longitudinal waves; the linear one stays shear.
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(Path.GetDirectoryName(typeof(UltravisionImportTests).Assembly.Location), "..", "UltravisionImport", "PAWeld.ebwk"));
+			((XmlElement)doc.SelectSingleNode("//Beamset[@BeamsetType='utBeamsetSectorial']")).SetAttribute("VelocityMode", "0");
+			string workspace = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ebwk");
+			doc.Save(workspace);
+			try
+			{
+				plugin.ReadWorkspace(workspace);
+				plugin.SetSpecimen();
+				plugin.SetProbes();
+				plugin.SetBeamsets();
+			}
+			finally { File.Delete(workspace); }
+
+			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
+			Assert.Equal(new[] { "Shear", "Longitudinal" }, channels.ConvertAll(c => Assert.Single(host.FocalLawCalculator.Applications[c].Specimen.TransmitterWaveType).ToString()));
+		}
 	}
 }
