@@ -361,11 +361,9 @@ namespace UltravisionImport
 							foreach (XmlAttribute attribute in beamset.Attributes)
 							{
 								_ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.Beamset.{1}.{2}", ProbeCount.ToString(), BeamsetCount, attribute.Name), attribute.Value);
-								// Unlike the bounds, a second beamset with a CatchProbeID adds the
-								// same key again, and Add then throws.
-								if (attribute.Name == "CatchProbeID" && attribute.Value.Length > 0) _ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.CatchProbeID", ProbeCount.ToString()), attribute.Value);
-								// Only the first non-empty, non-zero catch bound across a probe's
-								// beamsets is kept, which avoids duplicate-key errors.
+								// Only the first non-empty catch probe and non-zero catch bound across a
+								// probe's beamsets is kept, which avoids duplicate-key errors.
+								if (attribute.Name == "CatchProbeID" && attribute.Value.Length > 0 && _ZennoRiaWorkspaceParameters.ContainsKey(String.Format("Probe.{0}.CatchProbeID", ProbeCount.ToString())) == false) _ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.CatchProbeID", ProbeCount.ToString()), attribute.Value);
 								if (attribute.Name == "CatchElementStart" && attribute.Value.Length > 0 && attribute.Value != "0" && _ZennoRiaWorkspaceParameters.ContainsKey(String.Format("Probe.{0}.CatchElementStart", ProbeCount.ToString())) == false) _ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.CatchElementStart", ProbeCount.ToString()), attribute.Value);
 								if (attribute.Name == "CatchElementEnd" && attribute.Value.Length > 0 && attribute.Value != "0" && _ZennoRiaWorkspaceParameters.ContainsKey(String.Format("Probe.{0}.CatchElementEnd", ProbeCount.ToString())) == false) _ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.CatchElementEnd", ProbeCount.ToString()), attribute.Value);
 							}
@@ -421,8 +419,8 @@ namespace UltravisionImport
 					material.Name = materialCheck.Name;
 					WeldSpecimenPieceTwo.Name = materialCheck.Name;
 					double.TryParse(GetWorkspaceValue("Piece.Velocity2"), out velocity);
-					// Piece.Velocity2 is scaled by 1000 and labelled as millimetres per second.
-					Velocity tempVelocity = Velocity.CreateFrom((velocity*1000),Velocity.MilliMeterPerSecond);
+					// Piece.Velocity2 is in millimetres per microsecond, so scaled by 1000 it is metres per second.
+					Velocity tempVelocity = Velocity.CreateFrom((velocity*1000),Velocity.MeterPerSecond);
 					material.SoundVelocityLongitudinal = tempVelocity;
 					WeldSpecimenPieceTwo.SoundVelocityLongitudinal = tempVelocity;
 					double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out velocityVW);
@@ -699,9 +697,9 @@ namespace UltravisionImport
 				materialCheck = materialManager.GetMaterial(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.MaterialName", _transmitProbeIndex)));
 				material.MaterialDensity = materialCheck.MaterialDensity;
 				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Velocity", _transmitProbeIndex)), out VsWedge);
-				// The wedge velocity is scaled by 1000 but labelled as metres per second, while
-				// the specimen velocities in SetSpecimen are labelled as millimetres per second.
-				// Both longitudinal and transversal are given the same value.
+				// The wedge velocity is scaled by 1000 to metres per second, as the specimen
+				// velocities in SetSpecimen are. Both longitudinal and transversal are given the
+				// same value.
 				material.SoundVelocityLongitudinal = Velocity.CreateFrom((VsWedge * 1000), Velocity.MeterPerSecond);
 				material.SoundVelocityTransversal = Velocity.CreateFrom((VsWedge * 1000), Velocity.MeterPerSecond);
 				/* Should wedge material be fluid or solid ? Fluid = zero angle, solid = angle */
@@ -871,9 +869,7 @@ namespace UltravisionImport
 					channelOptions.Hardware = _Hardware;
 
 					List<SoundWaveType> mode = new List<SoundWaveType>();
-					// The wave type always comes from beamset 1, whichever beamset is being
-					// configured.
-					if (GetWorkspaceValue(String.Format("Probe.{0}.Beamset.1.VelocityMode", _transmitProbeIndex)) == "1")
+					if (GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.VelocityMode", _transmitProbeIndex, i)) == "1")
 					{
 						mode.Add(SoundWaveType.Shear);
 					}
@@ -1263,7 +1259,7 @@ namespace UltravisionImport
 			//ZennoRia P/V Velocity
 			double TestVelocity;
 			// The gate time uses Piece.VelocityMode, but the wave type chosen in SetBeamsets uses
-			// Beamset.1.VelocityMode. The two flags are read from different keys.
+			// the beamset's own VelocityMode. The two flags are read from different keys.
 			if (GetWorkspaceValue("Piece.VelocityMode") == "1")
 			{
 				double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out TestVelocity);
