@@ -130,6 +130,7 @@ namespace ZennoRia
             node.AddAttribute("Location", Location);
             node.AddAttribute("WeldID", WeldID);
             node.AddAttribute("SegmentID", SegmentID);
+            node.AddAttribute("BaseMaterialThickness", BaseMaterialThickness);
             // "WeldPrep" carries the WeldID value, not a separate field. Loading takes WeldID from
             // "WeldID" only.
             node.AddAttribute("WeldPrep", WeldID);
@@ -203,6 +204,7 @@ namespace ZennoRia
             Location = Node.GetAttribute("Location");
             WeldID = Node.GetAttribute("WeldID");
             SegmentID = Node.GetAttribute("SegmentID");
+            BaseMaterialThickness = Node.GetAttribute("BaseMaterialThickness");
 
             CalibrationBlockID = Node.GetAttribute("CalibrationBlockID");
             CalibrationMaterial = Node.GetAttribute("CalibrationMaterial");

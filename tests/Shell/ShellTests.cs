@@ -446,5 +446,24 @@ namespace Tests.Shell
 				Assert.Equal("Imported", Assert.Single(Document.Probes).Name);
 			});
 		}
+
+		[Fact]
+		public void TheDocumentInfosBaseMaterialThicknessIsKeptInTheWorkspace()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-info.ebwk");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				// Types the thickness into File > Document Info and presses OK.
+				ProgramFixture.Answering(f => { if (f is frmWorkspaceInfo) { f.Controls.Find("BaseMaterialThickness", true)[0].Text = "25 mm"; f.DialogResult = DialogResult.OK; } },
+					() => Field<ToolStripItem>(view, "cmdFileDocInfo").PerformClick());
+				view.WorkspaceSave(file);
+
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				view.WorkspaceOpen(file);
+				Assert.Equal("25 mm", Document.DrawingInfo.BaseMaterialThickness);
+			});
+			File.Delete(file);
+		}
 	}
 }
