@@ -475,7 +475,7 @@ namespace ZennoRia
 				Controller.ReflectiveGeometries = null;
 				Controller.View.RenderTopView(renderSurface, options.ShowProbes);
 				annotationLayer.MoveGeometries(renderSurface.Layers.SystemLayer);
-				geometryLayer.Append(piece.TopViewGeometryLayers);
+				annotationLayer.Append(piece.TopViewGeometryLayers);
 
 				if (options.ShowSideView)
 				{

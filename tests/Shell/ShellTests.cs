@@ -465,5 +465,28 @@ namespace Tests.Shell
 			});
 			File.Delete(file);
 		}
+
+		[Fact]
+		public void APrintedTopViewKeepsItsDrawnGeometryWithThePiece()
+		{
+			OnUI(() =>
+			{
+				ProgramFixture.NewWorkspace();
+				Document.SubjectPiece.TopViewGeometryLayers.CurrentLayer.AddLine(50, 0, 50, 100);
+				// The print page of the piece with both views, as File > Print lays it out; the form is not
+				// built, because its page settings need an installed printer.
+				var print = (PrintDrawings)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PrintDrawings));
+				var page = new ZennoRia.Printing.PrintPageOptions { ShowSideView = true, ShowTopView = true };
+				var surface = new RenderSurface();
+				typeof(PrintDrawings).GetMethod("RenderDrawing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(print, new object[] { surface, Document.SubjectPiece, page, null });
+
+				// The top view is moved up above the side view, the drawn line with the plate's outline.
+				var top = surface.Layers[0];
+				var plate = top.OfType<esgRectangle>().OrderBy(r => r.Left).First();
+				var printed = Assert.Single(top.OfType<esgLine>(), l => l.BoundingRectangle().Left == 50).BoundingRectangle();
+				Assert.Equal(plate.Bottom, printed.Bottom, 4);
+				Assert.Equal(plate.Top, printed.Top, 4);
+			});
+		}
 	}
 }
