@@ -65,6 +65,28 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void ADimensionSnapsToThePiecesCorners()
+		{
+			// The program draws the piece into the system layer.
+			var rs = new RenderSurface { Size = new Size(400, 200) };
+			rs.Layers.SystemLayer.Add(new esgLine(0, 0, 100, 0));
+			rs.ZoomFit(FitAlignment.Center, 0, false, true);
+			rs.SnapPoint = true;
+			rs.DrawDimLinear();
+			// The surface's own mouse handling: a move, press and release about 1 mm from each corner.
+			foreach (var near in new[] { new esgPoint(1, 1), new esgPoint(99, 1) })
+			{
+				PointF view = rs.TransWorldToView(near);
+				var e = new MouseEventArgs(MouseButtons.Left, 1, (int)view.X, (int)view.Y, 0);
+				foreach (string handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+					typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(rs, new object[] { e });
+			}
+			var dimension = Assert.Single(rs.CurrentLayer.OfType<esgDimension>());
+			Assert.Equal(new esgPoint(0, 0), dimension.Start);
+			Assert.Equal(new esgPoint(100, 0), dimension.End);
+		}
+
+		[Fact]
 		public void RightClickMenusShowTheirTexts()
 		{
 			// The drawing's texts ship beside the program; here the runner is the program.

@@ -136,7 +136,7 @@ namespace MiraRa
 			double bestDist = SnapTolerance;
 			if (_blnSnapPoint || _blnSnapMidPoint || _blnSnapNearest)
 			{
-				foreach (esgGraphic g in _Layers.Graphics)
+				foreach (esgGraphic g in _Layers.Snappable)
 				{
 					if ((g.Selected || g.InEdit) && !AllowSnapSelected) continue;
 					esgPoint p;
