@@ -326,8 +326,9 @@ namespace MiraRa
 		}
 
 		/// <summary>
-		/// Code 40 is the minor-to-major ratio, so it must follow code 11 (here taken as RadX). For
-		/// example, 0.5 with RadX 4 gives RadY 2. The loop ends at code 42, which must be present.
+		/// Codes 11 and 21 give the major axis end relative to the centre, along X or along Y, and
+		/// code 40 the minor-to-major ratio. For example, 11 = 4 and 0.5 give RadX 4 and RadY 2;
+		/// 21 = 4 and 0.5 give RadY 4 and RadX 2. The loop ends at code 42, which must be present.
 		/// </summary>
 		private void ImportEllipse(StreamReader reader,esgGroup Layer)
 		{
@@ -337,6 +338,7 @@ namespace MiraRa
 			float CenY=0;
 			float RadX=0;
 			float RadY=0;
+			float Ratio=1;
 
 			do
 			{
@@ -347,10 +349,16 @@ namespace MiraRa
 				if (LineCounter=="20")
 					CenY=float.Parse(LineValue);
 				if (LineCounter=="11")
-					RadX=float.Parse(LineValue);
+					RadX=Math.Abs(float.Parse(LineValue));
+				if (LineCounter=="21")
+					RadY=Math.Abs(float.Parse(LineValue));
 				if (LineCounter=="40")
-					RadY=float.Parse(LineValue) * RadX;
+					Ratio=float.Parse(LineValue);
 			}while(LineCounter!="42");
+			if (RadY > RadX)
+				RadX = Ratio * RadY;
+			else
+				RadY = Ratio * RadX;
 
 			// The bounds run from left-top to right-bottom, with Y growing upward.
 			esgEllipse dxfElp=new esgEllipse(CenX-RadX,CenY+RadY,CenX+RadX,CenY-RadY);

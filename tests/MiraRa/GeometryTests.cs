@@ -161,5 +161,27 @@ namespace Tests.MiraRa
 			Near(0, line.Start.X); Near(0, line.Start.Y);
 			Near(25.4, line.End.X); Near(-50.8, line.End.Y);
 		}
+
+		[Fact]
+		public void ATallEllipseExportedAsDxfImportsAsDrawn()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GeometryTests.ellipse.dxf");
+			var rs = new RenderSurface();
+			rs.Layers = new esgLayers(new esgLayer("Piece"));
+			rs.CurrentLayer.Add(new esgEllipse(0, 8, 4, 0));   // 4 wide, 8 high
+			rs.ExportDXF(file);
+
+			var layer = new esgLayer("");
+			var accept = new System.Windows.Forms.Timer { Interval = 200 };
+			accept.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<frmDXFImport>().ToList()) f.DialogResult = System.Windows.Forms.DialogResult.OK; };
+			accept.Start();
+			new DXF().ImportDXF(layer, file);
+			accept.Dispose();
+
+			esgEllipse ellipse = layer.OfType<esgGroup>().Single().Graphics.OfType<esgEllipse>().Single();
+			Near(4, ellipse.Width);
+			Near(8, ellipse.Height);
+			Near(2, ellipse.Center.X); Near(4, ellipse.Center.Y);
+		}
 	}
 }
