@@ -337,6 +337,8 @@ namespace MiraRa
         {
             foreach (esgGraphic graphic in this._Graphics)
                 graphic.FlipH(Center);
+
+            this.RefreshExtents();
         }
 
         /// <summary>
@@ -347,6 +349,8 @@ namespace MiraRa
         {
             foreach (esgGraphic graphic in this._Graphics)
                 graphic.FlipV(Center);
+
+            this.RefreshExtents();
         }
 
         /// <summary>

@@ -87,6 +87,25 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void AGroupFlippedWithTheSelectionKeepsItsBoxOnItsMembers()
+		{
+			using (var cad = new CADSurface())
+			{
+				// An imported DXF comes in as a group.
+				var group = new esgGroup(new esgGraphic[] { new esgLine(10, 0, 20, 0), new esgLine(10, 0, 10, 5) });
+				cad.RenderSurface.CurrentLayer.Add(group);
+				cad.RenderSurface.CurrentLayer.Add(new esgLine(-30, 0, -20, 5));
+				cad.RenderSurface.SelectAll();
+				// Right-click > Transform > Flip Horizontally flips the selection about its middle, x = -5.
+				var transform = (ToolStripMenuItem)cad.RenderSurface.MenuGeometries.Items["transformToolStripMenuItem"];
+				transform.DropDownItems["cmdGeometriesFlipHorizontally"].PerformClick();
+				Assert.Equal(-20, group.Graphics.OfType<esgLine>().First().Start.X, 6);
+				Assert.Equal(-30, group.Left, 6);
+				Assert.Equal(-20, group.Right, 6);
+			}
+		}
+
+		[Fact]
 		public void RightClickMenusShowTheirTexts()
 		{
 			// The drawing's texts ship beside the program; here the runner is the program.
