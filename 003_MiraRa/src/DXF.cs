@@ -242,8 +242,8 @@ namespace MiraRa
 
 		/// <summary>
 		/// Reads every vertex up to SEQEND. Codes 10/20 under the AcDb2dPolyline subclass marker
-		/// are skipped, so the polyline header's own point is not added. VertexCount stays 0, so
-		/// the shape is never closed here.
+		/// are skipped, so the polyline header's own point is not added; its flag 70 equal to 1
+		/// closes the shape.
 		/// </summary>
 		private void ImportVertexPolyline(StreamReader reader,esgGroup Layer)
 		{
@@ -272,6 +272,10 @@ namespace MiraRa
 				if (LineCounter == "0" && LineValue == "SEQEND")
 				{
 					blnEnd=true;
+				}
+				else if (!blnPoint && LineCounter == "70")
+				{
+					VertexCount = Convert.ToInt32(LineValue);
 				}
 				else if (blnPoint)
 				{

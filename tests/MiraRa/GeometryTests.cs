@@ -183,5 +183,24 @@ namespace Tests.MiraRa
 			Near(8, ellipse.Height);
 			Near(2, ellipse.Center.X); Near(4, ellipse.Center.Y);
 		}
+
+		[Fact]
+		public void AClosedDxfPolylineImportsClosed()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GeometryTests.polyline.dxf");
+			// A closed (flag 70 = 1) 2D POLYLINE of three vertices, as AutoCAD writes it.
+			string vertex = "0\nVERTEX\n100\nAcDbEntity\n8\n0\n100\nAcDbVertex\n100\nAcDb2dVertex\n10\n{0}\n20\n{1}\n30\n0\n70\n0\n";
+			System.IO.File.WriteAllText(file, "0\nSECTION\n2\nENTITIES\n0\nPOLYLINE\n100\nAcDbEntity\n8\n0\n100\nAcDb2dPolyline\n66\n1\n10\n0\n20\n0\n30\n0\n70\n1\n"
+				+ string.Format(vertex, 0, 0) + string.Format(vertex, 10, 0) + string.Format(vertex, 10, 5) + "0\nSEQEND\n8\n0\n0\nENDSEC\n0\nEOF\n");
+			var layer = new esgLayer("");
+			var accept = new System.Windows.Forms.Timer { Interval = 200 };
+			accept.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<frmDXFImport>().ToList()) f.DialogResult = System.Windows.Forms.DialogResult.OK; };
+			accept.Start();
+			new DXF().ImportDXF(layer, file);
+			accept.Dispose();
+
+			esgPolyline outline = layer.OfType<esgGroup>().Single().Graphics.OfType<esgPolyline>().Single();
+			Assert.Equal(new[] { new esgPoint(0, 0), new esgPoint(10, 0), new esgPoint(10, 5), new esgPoint(0, 0) }, outline.Points.ToArray());
+		}
 	}
 }
