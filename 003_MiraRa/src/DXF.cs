@@ -242,8 +242,8 @@ namespace MiraRa
 
 		/// <summary>
 		/// Reads every vertex up to SEQEND. Codes 10/20 under the AcDb2dPolyline subclass marker
-		/// are skipped, so the polyline header's own point is not added. VertexCount stays 0, so
-		/// the shape is never closed here.
+		/// are skipped, so the polyline header's own point is not added; its flag 70 equal to 1
+		/// closes the shape.
 		/// </summary>
 		private void ImportVertexPolyline(StreamReader reader,esgGroup Layer)
 		{
@@ -272,6 +272,10 @@ namespace MiraRa
 				if (LineCounter == "0" && LineValue == "SEQEND")
 				{
 					blnEnd=true;
+				}
+				else if (!blnPoint && LineCounter == "70")
+				{
+					VertexCount = Convert.ToInt32(LineValue);
 				}
 				else if (blnPoint)
 				{
@@ -326,8 +330,9 @@ namespace MiraRa
 		}
 
 		/// <summary>
-		/// Code 40 is the minor-to-major ratio, so it must follow code 11 (here taken as RadX). For
-		/// example, 0.5 with RadX 4 gives RadY 2. The loop ends at code 42, which must be present.
+		/// Codes 11 and 21 give the major axis end relative to the centre, along X or along Y, and
+		/// code 40 the minor-to-major ratio. For example, 11 = 4 and 0.5 give RadX 4 and RadY 2;
+		/// 21 = 4 and 0.5 give RadY 4 and RadX 2. The loop ends at code 42, which must be present.
 		/// </summary>
 		private void ImportEllipse(StreamReader reader,esgGroup Layer)
 		{
@@ -337,6 +342,7 @@ namespace MiraRa
 			float CenY=0;
 			float RadX=0;
 			float RadY=0;
+			float Ratio=1;
 
 			do
 			{
@@ -347,10 +353,16 @@ namespace MiraRa
 				if (LineCounter=="20")
 					CenY=float.Parse(LineValue);
 				if (LineCounter=="11")
-					RadX=float.Parse(LineValue);
+					RadX=Math.Abs(float.Parse(LineValue));
+				if (LineCounter=="21")
+					RadY=Math.Abs(float.Parse(LineValue));
 				if (LineCounter=="40")
-					RadY=float.Parse(LineValue) * RadX;
+					Ratio=float.Parse(LineValue);
 			}while(LineCounter!="42");
+			if (RadY > RadX)
+				RadX = Ratio * RadY;
+			else
+				RadY = Ratio * RadX;
 
 			// The bounds run from left-top to right-bottom, with Y growing upward.
 			esgEllipse dxfElp=new esgEllipse(CenX-RadX,CenY+RadY,CenX+RadX,CenY-RadY);
