@@ -218,6 +218,24 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void AnUnsupportedFilterOnAManyBeamBeamsetIsReportedOnceForTheWholeExport()
+		{
+			OnView(view =>
+			{
+				var beamset = AddPAProbeWithLinearBeamset("PA-R36-55S").Beamsets[0];
+				beamset.FilterType = "Band Pass";
+				var shown = new System.Collections.Generic.List<string>();
+				using (var options = new ZennoRia.Modules.FocalLaw.frmSaveFocalLaw())
+				{
+					options.LoadBeamset(beamset);
+					ProgramFixture.Answering(f => { shown.Add(f.GetType().Name); f.DialogResult = DialogResult.OK; },
+						() => Assert.True(ZennoRia.Modules.FocalLaw.FocalLawHelper.MakeFocalLaws(beamset, options.MyOptions, LawFileVersion.LX1000, 20).Count > 1));
+				}
+				Assert.Equal(new[] { "frmInvalidSettingsMessage" }, shown);
+			});
+		}
+
+		[Fact]
 		public void AScanEchoIsAsLongAsThePulseWidthTheWindowShowsForTheProbesFrequency()
 		{
 			OnView(view =>

@@ -169,6 +169,7 @@ namespace ZennoRia.Modules.FocalLaw
                 beams = (beamset as PABeamsetZonal).Beams.Select(bz => bz.Beams.First()).ToList();
 
             res = 0;
+            int filter = FocalLawHelper.GetFilterValue(beamset);
             LawFile v = new LawFile();
             v.Version = version;
 
@@ -259,7 +260,7 @@ namespace ZennoRia.Modules.FocalLaw
                 var p2 = path2.Last().Point.CloneAndTransform(matrix2);
                 law.ExitX = getMicroMeter(p2.X - beamset.Probe.Wedge.Length);
                 law.ExitY = getMicroMeter(p2.Y);
-                law.Filter = FocalLawHelper.GetFilterValue(beamset);
+                law.Filter = filter;
 
                 // Focal depth is in µm. HalfPath projects onto depth: 50 mm at 45° gives 35355.
                 // None writes a fixed 500000 (500 mm), and an unknown type throws.
