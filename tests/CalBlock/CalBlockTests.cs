@@ -227,5 +227,29 @@ namespace Tests.CalBlock
 			});
 			File.Delete(file);
 		}
+
+		[Fact]
+		public void InTheThreeDViewABlockPositionedFromItsDownstreamEdgeHoldsItsTargets()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				var dsEdge = (RadioButton)typeof(frmZonalCalBlockDesigner).GetField("rdoDSEdge", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				dsEdge.Checked = true;
+				Assert.Equal(PositionFrom.DS, block.PositionFrom);
+
+				// The designer's 3D button draws the block's sections and its targets into its surface.
+				((ToolStripItem)typeof(frmZonalCalBlockDesigner).GetField("cmd3D", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer)).PerformClick();
+				var surface = (RenderSurface)typeof(frmZonalCalBlockDesigner).GetField("surface", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				var targets = block.AllTargets.Select(t => t.SideTarget.Primative ?? t.SideTarget).ToList();
+				var sections = surface.Layers.SystemLayer.Cast<esgGraphic>().Where(g => g is esgPolygon && !targets.Contains(g) && g != Document.SubjectPiece.WeldGeometry).ToList();
+				double start = sections.Min(g => g.ExtrudeZ), end = sections.Max(g => g.ExtrudeZ + g.ExtrudeDepth);
+				Assert.All(targets, g => Assert.InRange(g.ExtrudeZ, start, end));
+			});
+		}
 	}
 }

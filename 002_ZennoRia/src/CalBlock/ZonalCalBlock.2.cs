@@ -25,14 +25,20 @@ namespace ZennoRia.CalBlock {
 				usbEnd=_usWingLength + _usCenterLength +_dsCenterLength + _dsWingLength;
 
 			// By default z runs from 0 at the upstream end. Center mode puts z = 0 at the
-			// upstream/downstream center joint. Example: wings 100 and centers 50 give usastart 0,
-			// usbhalfStart 100, usaEnd 200, usbEnd 300 by default, and -150, -50, 50, 150 in
-			// center mode.
+			// upstream/downstream center joint, and DS mode at the downstream end, as the targets
+			// are placed. Example: wings 100 and centers 50 give usastart 0, usbhalfStart 100,
+			// usaEnd 200, usbEnd 300 by default, -150, -50, 50, 150 in center mode and -300, -200,
+			// -100, 0 in DS mode.
 			if (_positionFrom==PositionFrom.Center) {
 				usastart = -(_usCenterLength + _usWingLength);
 				usaEnd = _dsCenterLength;
 				usbhalfStart = -_usCenterLength;
 				usbEnd = _dsWingLength + _dsCenterLength;
+			} else if (_positionFrom==PositionFrom.DS) {
+				usastart = -TotalLength;
+				usaEnd = -_dsWingLength;
+				usbhalfStart = usastart + _usWingLength;
+				usbEnd = 0;
 			}
 
 			double weldInsetLength = 0d;
