@@ -251,5 +251,34 @@ namespace Tests.CalBlock
 				Assert.All(targets, g => Assert.InRange(g.ExtrudeZ, start, end));
 			});
 		}
+
+		[Fact]
+		public void AManualTargetStaysInPlaceWhenThePositionsAreMeasuredFromAnotherEdge()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				block.AutoPositioning = false;
+				designer.CopyModelToView();
+				designer.Generate(true);
+				ZoneTarget sdh = ZoneTargetBuilder.BuildSDH(block, CalBlockSides.Upstream, "SDH 1", new esgPoint(-12, -5), 2, 30, 5);
+				sdh.Manual = true;
+				sdh.Position = 100;
+				block.ManualZoneTargets.Add(sdh);
+				designer.Generate(false);
+				double fromUpstreamEdge = sdh.PositionRelative;
+
+				// Each "Position from" choice in turn: the hole keeps its distance from the upstream edge.
+				foreach (string choice in new[] { "rdoCenter", "rdoDSEdge", "rdoUSEdge", "rdoDSEdge", "rdoCenter", "rdoUSEdge" })
+				{
+					((RadioButton)typeof(frmZonalCalBlockDesigner).GetField(choice, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer)).Checked = true;
+					Assert.Equal(fromUpstreamEdge, sdh.PositionRelative, 6);
+				}
+				Assert.Equal(100, sdh.Position, 6);
+			});
+		}
 	}
 }

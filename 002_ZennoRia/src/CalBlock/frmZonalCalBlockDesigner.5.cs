@@ -32,8 +32,7 @@ namespace ZennoRia.CalBlock
                 PositionFrom newVal = rdoCenter.Checked ? PositionFrom.Center :
                     (rdoUSEdge.Checked ? PositionFrom.US : PositionFrom.DS);
 
-                // Any pair not listed below, including an unchanged choice, leaves the delta at 0
-                // and positions unchanged.
+                // An unchanged choice leaves the delta at 0 and positions unchanged.
                 double deltaVal = 0;
                 if ((oldVal == PositionFrom.US) && (newVal == PositionFrom.Center))
                 {
@@ -46,11 +45,19 @@ namespace ZennoRia.CalBlock
                 }
                 else if ((oldVal == PositionFrom.Center) && (newVal == PositionFrom.DS))
                 {
-                    deltaVal = _calBlock.USWingLength + _calBlock.USCenterLength;
+                    deltaVal = -(_calBlock.DSWingLength + _calBlock.DSCenterLength);
                 }
                 else if ((oldVal == PositionFrom.DS) && (newVal == PositionFrom.Center))
                 {
-                    deltaVal = -(_calBlock.USWingLength + _calBlock.USCenterLength);
+                    deltaVal = _calBlock.DSWingLength + _calBlock.DSCenterLength;
+                }
+                else if ((oldVal == PositionFrom.US) && (newVal == PositionFrom.DS))
+                {
+                    deltaVal = -(_calBlock.USWingLength + _calBlock.USCenterLength + _calBlock.DSCenterLength + _calBlock.DSWingLength);
+                }
+                else if ((oldVal == PositionFrom.DS) && (newVal == PositionFrom.US))
+                {
+                    deltaVal = _calBlock.USWingLength + _calBlock.USCenterLength + _calBlock.DSCenterLength + _calBlock.DSWingLength;
                 }
 
                 foreach (ZoneTarget zoneTarget in _calBlock.AllTargets)
