@@ -227,5 +227,58 @@ namespace Tests.CalBlock
 			});
 			File.Delete(file);
 		}
+
+		[Fact]
+		public void InTheThreeDViewABlockPositionedFromItsDownstreamEdgeHoldsItsTargets()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				var dsEdge = (RadioButton)typeof(frmZonalCalBlockDesigner).GetField("rdoDSEdge", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				dsEdge.Checked = true;
+				Assert.Equal(PositionFrom.DS, block.PositionFrom);
+
+				// The designer's 3D button draws the block's sections and its targets into its surface.
+				((ToolStripItem)typeof(frmZonalCalBlockDesigner).GetField("cmd3D", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer)).PerformClick();
+				var surface = (RenderSurface)typeof(frmZonalCalBlockDesigner).GetField("surface", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				var targets = block.AllTargets.Select(t => t.SideTarget.Primative ?? t.SideTarget).ToList();
+				var sections = surface.Layers.SystemLayer.Cast<esgGraphic>().Where(g => g is esgPolygon && !targets.Contains(g) && g != Document.SubjectPiece.WeldGeometry).ToList();
+				double start = sections.Min(g => g.ExtrudeZ), end = sections.Max(g => g.ExtrudeZ + g.ExtrudeDepth);
+				Assert.All(targets, g => Assert.InRange(g.ExtrudeZ, start, end));
+			});
+		}
+
+		[Fact]
+		public void AManualTargetStaysInPlaceWhenThePositionsAreMeasuredFromAnotherEdge()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				block.AutoPositioning = false;
+				designer.CopyModelToView();
+				designer.Generate(true);
+				ZoneTarget sdh = ZoneTargetBuilder.BuildSDH(block, CalBlockSides.Upstream, "SDH 1", new esgPoint(-12, -5), 2, 30, 5);
+				sdh.Manual = true;
+				sdh.Position = 100;
+				block.ManualZoneTargets.Add(sdh);
+				designer.Generate(false);
+				double fromUpstreamEdge = sdh.PositionRelative;
+
+				// Each "Position from" choice in turn: the hole keeps its distance from the upstream edge.
+				foreach (string choice in new[] { "rdoCenter", "rdoDSEdge", "rdoUSEdge", "rdoDSEdge", "rdoCenter", "rdoUSEdge" })
+				{
+					((RadioButton)typeof(frmZonalCalBlockDesigner).GetField(choice, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer)).Checked = true;
+					Assert.Equal(fromUpstreamEdge, sdh.PositionRelative, 6);
+				}
+				Assert.Equal(100, sdh.Position, 6);
+			});
+		}
 	}
 }
