@@ -262,6 +262,30 @@ namespace Tests.Probes
 		}
 
 		[Fact]
+		public void TheCompactProbeBarsOptionsMenuShowsItsTexts()
+		{
+			var texts = new System.Collections.Generic.List<string>();
+			ProgramFixture.OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick();
+				try
+				{
+					view.AddProbe(ProbeTypes.UT, false);
+					// A click on the probe's readout opens its popover.
+					var panel = Field<ProbeList>(view, "probeList").Controls.OfType<ProbeReadoutPanel>().Single();
+					Click(panel);
+					var menu = (ContextMenuStrip)typeof(ProbePropertiesPopup).GetField("menuOptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel.Content);
+					texts.AddRange(menu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+					panel.ClosePopover();
+				}
+				finally { Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick(); }
+			});
+			Assert.Contains("Mirror Probe", texts);
+			Assert.DoesNotContain(texts, t => t.StartsWith("$"));
+		}
+
+		[Fact]
 		public void AModeConvertedBeamReflectsAtTheSpeedOfItsNewMode()
 		{
 			Document.Probes.Clear();

@@ -5,6 +5,7 @@ using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Popups;
+using SYTAREX.UI.Services;
 using ZennoRia.Properties;
 using ZennoRia.TOFD;
 
@@ -66,6 +67,8 @@ namespace ZennoRia.UTObjects.Base
             optTOFDResolution = ProbeControls.NewOption(menuOptions, "$1719 Show Spatial Resolution", false);
             optTOFDShowCrossover = ProbeControls.NewOption(menuOptions, "$1720 Show Crossover Depth", false);
             optTOFDLocusCurve = ProbeControls.NewOption(menuOptions, "$1721 Show Locus Curve", false);
+            // Under Mono a ContextMenuStrip built with a container is not added to it.
+            StaticLocalization.LocalizeControls(menuOptions);
             foreach (ToolStripItem option in menuOptions.Items)
                 if (option is ToolStripMenuItem) ((ToolStripMenuItem)option).CheckedChanged += option_CheckedChanged;
             // The menu stays open over the popover, so bounds checks wait until it closes.
