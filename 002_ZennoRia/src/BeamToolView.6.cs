@@ -413,6 +413,9 @@ namespace ZennoRia
 					// The surface shows the drawing's own layers, so shapes added while it is
 					// active belong to that drawing.
 					CadSurface.Layers = drawing.Layers;
+					// A drawing is 2D: the surface comes in front of the 3D view, with its zoom tools.
+					CadSurface.BringToFront();
+					Update2DToolButtons(true);
 					ProbeList.Visible = false;
 					mnuDrawingSetProperties.Enabled = true;
 					mnuDrawingSetRemove.Enabled = true;

@@ -124,6 +124,25 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void ADrawingAddedIn3DViewShowsOnTheDrawingSurface()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Field<ToolStripItem>(view, "cmdView3D").PerformClick();
+
+				// Drawings > Add Drawing..., named and answered with OK.
+				ProgramFixture.Answering(f => { if (f is frmDrawingProperties) { f.Controls.Find("Name", true)[0].Text = "Sketch"; f.DialogResult = DialogResult.OK; } },
+					() => Field<ToolStripItem>(view, "mnuDrawingSetAdd").PerformClick());
+
+				Assert.Equal("Sketch", Document.DrawingSet.CurrentDrawing.Name);
+				var middle = new System.Drawing.Point(view.CadSurface.Left + view.CadSurface.Width / 2, view.CadSurface.Top + view.CadSurface.Height / 2);
+				Assert.Same(view.CadSurface, view.GetChildAtPoint(middle));
+				Assert.True(Field<ToolStripItem>(view, "cmdToolZoomIn").Enabled);
+			});
+		}
+
+		[Fact]
 		public void NewFromADrawingKeepsTheWorkspaceRulers()
 		{
 			OnUI(() =>
