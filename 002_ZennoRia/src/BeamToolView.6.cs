@@ -513,9 +513,10 @@ namespace ZennoRia
 			{
 				case WM_MOUSEWHEEL:
 				case WM_MOUSEHWHEEL:
-					// The wheel message's LParam packs the screen cursor position as x in the low
-					// word and y in the high word.
-					Point pt = new Point((int)m.LParam);
+					// On Windows the wheel message's LParam packs the screen cursor position as x in
+					// the low word and y in the high word; Mono packs the position within the window
+					// under the pointer, so there the cursor's screen position is taken.
+					Point pt = OnWindows ? new Point((int)m.LParam) : Cursor.Position;
 					// Mono has no user32: there the control under the pointer is found among the
 					// open forms, and the message is handed to its WndProc as SendMessage would.
 					Control target = OnWindows ? null : ControlAtPoint(pt);

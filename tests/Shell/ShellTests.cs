@@ -143,6 +143,24 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void TheWheelOverTheTopOfTheDrawingZoomsIt()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var rs = view.CadSurface.RenderSurface;
+				double scale = rs.ScaleFactor;
+				// The pointer 30 px below the drawing's top edge, the keyboard focus in the probe bar: Mono
+				// hands the wheel to the focused control, with the position within the window under the pointer.
+				var inside = new System.Drawing.Point(rs.Width / 2, 30);
+				Cursor.Position = rs.PointToScreen(inside);
+				var wheel = Message.Create(view.ProbeList.Handle, 0x020A, (IntPtr)(120 << 16), (IntPtr)(inside.Y << 16 | inside.X));
+				Assert.True(view.PreFilterMessage(ref wheel));
+				Assert.True(rs.ScaleFactor > scale);
+			});
+		}
+
+		[Fact]
 		public void NewFromADrawingKeepsTheWorkspaceRulers()
 		{
 			OnUI(() =>
