@@ -124,6 +124,43 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void ADrawingAddedIn3DViewShowsOnTheDrawingSurface()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Field<ToolStripItem>(view, "cmdView3D").PerformClick();
+
+				// Drawings > Add Drawing..., named and answered with OK.
+				ProgramFixture.Answering(f => { if (f is frmDrawingProperties) { f.Controls.Find("Name", true)[0].Text = "Sketch"; f.DialogResult = DialogResult.OK; } },
+					() => Field<ToolStripItem>(view, "mnuDrawingSetAdd").PerformClick());
+
+				Assert.Equal("Sketch", Document.DrawingSet.CurrentDrawing.Name);
+				var middle = new System.Drawing.Point(view.CadSurface.Left + view.CadSurface.Width / 2, view.CadSurface.Top + view.CadSurface.Height / 2);
+				Assert.Same(view.CadSurface, view.GetChildAtPoint(middle));
+				Assert.True(Field<ToolStripItem>(view, "cmdToolZoomIn").Enabled);
+			});
+		}
+
+		[Fact]
+		public void TheWheelOverTheTopOfTheDrawingZoomsIt()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var rs = view.CadSurface.RenderSurface;
+				double scale = rs.ScaleFactor;
+				// The pointer 30 px below the drawing's top edge, the keyboard focus in the probe bar: Mono
+				// hands the wheel to the focused control, with the position within the window under the pointer.
+				var inside = new System.Drawing.Point(rs.Width / 2, 30);
+				Cursor.Position = rs.PointToScreen(inside);
+				var wheel = Message.Create(view.ProbeList.Handle, 0x020A, (IntPtr)(120 << 16), (IntPtr)(inside.Y << 16 | inside.X));
+				Assert.True(view.PreFilterMessage(ref wheel));
+				Assert.True(rs.ScaleFactor > scale);
+			});
+		}
+
+		[Fact]
 		public void NewFromADrawingKeepsTheWorkspaceRulers()
 		{
 			OnUI(() =>
