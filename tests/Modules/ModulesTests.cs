@@ -260,5 +260,33 @@ namespace Tests.Modules
 				Assert.InRange(last - first + 1, shown - 5, shown);
 			});
 		}
+
+		[Fact]
+		public void AScanCombinedOnTheDistanceAxisIsReadAtTheVelocityOfTheCheckedButton()
+		{
+			OnView(view =>
+			{
+				// A compression probe; the window shows Combined, then the Distance axis.
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.VelocityMode = VelocityModes.Longitudinal;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var form = Controller.FormAScan;
+				var shear = Field<SYTAREX.UI.Plastic.ToolButton>(form, "cmdShearVelocity");
+				double velocity;
+				try
+				{
+					Field<ToolStripMenuItem>(form, "mnuDisplayModeCombined").PerformClick();
+					Field<ToolStripMenuItem>(form, "mnuTimeAxisDistance").PerformClick();
+					velocity = Field<ZennoRia.AScan.AScanChart>(form, "chart").Velocity;
+				}
+				finally { form.Close(); }
+
+				// The Shear button, pressed from the start, can be used and sets the axis velocity.
+				Assert.True(shear.Checked && shear.Enabled);
+				Assert.Equal(Document.SubjectPiece.VelocityShear, velocity, 3);
+			});
+		}
 	}
 }

@@ -121,7 +121,7 @@ namespace ZennoRia.AScan
 			if (!(Sender is IAScanDataProvider)) return;
 
 			IAScanDataProvider src = (IAScanDataProvider)Sender;
-			// Unknown provider types fall back to Shear. SetAScanSource falls back to CombinedCSR
+			// Unknown provider types fall back to Shear. SetAScanSource falls back to Combined
 			// instead.
 			VelocityModes vm = VelocityModes.Shear;
 
@@ -149,7 +149,7 @@ namespace ZennoRia.AScan
 						cmdDisplayMode.Image = (Bitmap)mnuDisplayModeCompession.Image;
 						break;
 					}
-				case VelocityModes.CombinedCSR:
+				case VelocityModes.Combined:
 					{
 						chart.AScanDisplayMode = AScanDisplayModes.Sum;
 						cmdDisplayMode.Text = "Combined";
@@ -471,7 +471,7 @@ namespace ZennoRia.AScan
 						chart.Velocity = Document.SubjectPiece.VelocityLong;
 						break;
 					}
-				case VelocityModes.CombinedCSR:
+				case VelocityModes.Combined:
 					{
 						// Combined mode has no single velocity, so the sticky shear button decides
 						// which one the axis uses. The designer starts it checked.
@@ -502,7 +502,7 @@ namespace ZennoRia.AScan
 			_sourceFrequency = source.GetTransducer().Frequency;
 
 			// Initial synch with source velocity mode
-			VelocityModes vm = VelocityModes.CombinedCSR;
+			VelocityModes vm = VelocityModes.Combined;
 
 			if (source.GetType().Name == "PABeamsetSingle")
 				vm = ((PA.PABeamset)source).VelocityMode;
@@ -525,7 +525,7 @@ namespace ZennoRia.AScan
 						cmdDisplayMode.Image = (Bitmap)mnuDisplayModeCompession.Image;
 						break;
 					}
-				case VelocityModes.CombinedCSR:
+				case VelocityModes.Combined:
 					{
 						chart.AScanDisplayMode = AScanDisplayModes.Sum;
 						cmdDisplayMode.Text = "Combined";
