@@ -288,5 +288,38 @@ namespace Tests.Modules
 				Assert.Equal(Document.SubjectPiece.VelocityShear, velocity, 3);
 			});
 		}
+
+		[Fact]
+		public void AReportTopViewportLeavesOutTheLayersItHides()
+		{
+			OnView(view =>
+			{
+				// A green box on its own top-view layer, which a printed top viewport hides.
+				var marks = new esgLayer("Marks");
+				marks.Add(new esgRectangle(-40, 10, 40, 60) { FillStyle = new System.Drawing.SolidBrush(System.Drawing.Color.Lime), LineColor = System.Drawing.Color.Lime });
+				Document.SubjectPiece.TopViewGeometryLayers.Add(marks);
+				var viewport = new esgViewPort(-100, -20, 100, 120);
+				viewport.LayerStates.SetLayerVisible(marks.ID, false);
+				Document.SubjectPiece.TopViewGeometryLayers.ViewportLayer.Add(viewport);
+
+				// The report window's preview, with a template that prints the top viewports.
+				var template = new XmlDocument();
+				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingViewsTop]] ]]></Footer></ReportTemplate>");
+				using (var form = new Form())
+				{
+					var preview = new ReportPreview { Dock = DockStyle.Fill };
+					form.Controls.Add(preview);
+					form.Show();
+					preview.BuildReport(template);
+				}
+
+				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				string src = System.Text.RegularExpressions.Regex.Match(html, "class='noprint' src='([^']+)'").Groups[1].Value;
+				using (var image = new System.Drawing.Bitmap(src))
+					Assert.DoesNotContain(Enumerable.Range(0, image.Width * image.Height), i => image.GetPixel(i % image.Width, i / image.Width).ToArgb() == System.Drawing.Color.Lime.ToArgb());
+				// The main top view still shows the layer.
+				Assert.True(marks.Visible);
+			});
+		}
 	}
 }

@@ -696,8 +696,10 @@ namespace ZennoRia.Reporting
 
             Document.SubjectPiece.SideViewGeometryLayers.LayerStates.DebugStates();            
             // Viewport rendering above loads per-viewport layer states. This puts the stored
-            // side-view states back on the document's layers before the main view is redrawn.
+            // side- and top-view states back on the document's layers before the main view is
+            // redrawn.
             Document.SubjectPiece.SideViewGeometryLayers.LayerStates.LoadLayerStates(Document.SubjectPiece.SideViewGeometryLayers);
+            Document.SubjectPiece.TopViewGeometryLayers.LayerStates.LoadLayerStates(Document.SubjectPiece.TopViewGeometryLayers);
             Controller.RequestRender();
 		}
 
@@ -1072,10 +1074,9 @@ namespace ZennoRia.Reporting
            {
                 if (vp.PrintView)
                 {
-                    vp.LoadLayerStates(renderPreview.Layers);
-
                     Controller.ReflectiveGeometries = null;
                     Controller.RenderTopView(renderPreview);
+                    vp.LoadLayerStates(renderPreview.Layers);
 
                     // Sets the surface width to the viewport's aspect ratio at the current height.
                     // A viewport twice as wide as tall turns a 231 pixel high surface into 462
