@@ -321,5 +321,34 @@ namespace Tests.Modules
 				Assert.True(marks.Visible);
 			});
 		}
+
+		[Fact]
+		public void AReportPrintsTheViewportsLeftForPrintingWithoutItsTags()
+		{
+			OnView(view =>
+			{
+				// Two side and two top viewports; the last of each is not for printing.
+				foreach (var layers in new[] { Document.SubjectPiece.SideViewGeometryLayers, Document.SubjectPiece.TopViewGeometryLayers })
+				{
+					layers.ViewportLayer.Add(new esgViewPort(-100, -20, 100, 20));
+					layers.ViewportLayer.Add(new esgViewPort(-50, -20, 50, 20) { PrintView = false });
+				}
+
+				var template = new XmlDocument();
+				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingViewsSide]] [[DrawingViewsTop]] ]]></Footer></ReportTemplate>");
+				using (var form = new Form())
+				{
+					var preview = new ReportPreview { Dock = DockStyle.Fill };
+					form.Controls.Add(preview);
+					form.Show();
+					preview.BuildReport(template);
+				}
+
+				// One image for each printed viewport, and no tag text left over.
+				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(html, "class='noprint'").Count);
+				Assert.DoesNotContain("[[", html);
+			});
+		}
 	}
 }

@@ -1098,6 +1098,8 @@ namespace ZennoRia.Reporting
                         ReplaceDrawingTag(REGEX_TOPVIEWS, ref HTML, 800, PREVIEW_WIDTH, sHTML + TAG_VIEWTOP, false);                        
                 }
             }
+            // Removes the tag put back when the last viewport is not printed.
+            RemoveDrawingTag(REGEX_TOPVIEWS, ref HTML);
 
             renderPreview.Layers = new esgLayers();
         }
@@ -1136,6 +1138,7 @@ namespace ZennoRia.Reporting
                         ReplaceDrawingTag(REGEX_SIDEVIEWS, ref HTML, 800, PREVIEW_WIDTH, sHTML + TAG_VIEWSSIDE, false);
                 }
             }
+            RemoveDrawingTag(REGEX_SIDEVIEWS, ref HTML);
             
             renderPreview.Layers = new esgLayers();
         }
