@@ -350,5 +350,24 @@ namespace Tests.Modules
 				Assert.DoesNotContain("[[", html);
 			});
 		}
+
+		[Fact]
+		public void TheIndicationTablesDrawingLeavesTheLinesDrawnOnTheTopViewWhereTheyAre()
+		{
+			OnView(view =>
+			{
+				// A line drawn on the top view, then the indication table's Add Drawing button.
+				var layer = new esgLayer("Layer 1");
+				var line = new esgLine(0, 10, 30, 10);
+				layer.Add(line);
+				Document.SubjectPiece.TopViewGeometryLayers.Add(layer);
+				Field<ToolStripButton>(Controller.DefectEditor, "cmdAddDrawingset").PerformClick();
+
+				// The drawing holds the line above the side view; the top view keeps it at y = 10.
+				var drawing = Document.DrawingSet.CurrentDrawing;
+				Assert.Contains(drawing.Layers.SelectMany(l => l).OfType<esgLine>(), l => l.Start.X == 0 && l.End.X == 30 && l.Start.Y > 10);
+				Assert.Equal(10, line.Start.Y);
+			});
+		}
 	}
 }

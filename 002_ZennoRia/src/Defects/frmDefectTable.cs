@@ -509,7 +509,7 @@ namespace ZennoRia.Defects
             sideViewLayer.Append(Piece.SideViewGeometryLayers);
             Controller.View.RenderTopView(renderSurface, false);
             topViewLayer.MoveGeometries(renderSurface.Layers.SystemLayer);
-            topViewLayer.Append(Piece.TopViewGeometryLayers);
+            topViewLayer.Append(Piece.TopViewGeometryLayers.Clone());
             // Extents are refreshed before the side view's height is read, which sets how far the
             // top view is shifted.
             sideViewLayer.RefreshExtents();
