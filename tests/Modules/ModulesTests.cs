@@ -369,5 +369,27 @@ namespace Tests.Modules
 				Assert.Equal(10, line.Start.Y);
 			});
 		}
+
+		[Fact]
+		public void AReportsFullDrawingLeavesTheLinesDrawnOnTheTopViewWhereTheyAre()
+		{
+			OnView(view =>
+			{
+				// A line drawn on the top view's layer, then a report with the full drawing.
+				var line = new esgLine(0, 10, 30, 10);
+				Document.SubjectPiece.TopViewGeometryLayers.CurrentLayer.Add(line);
+				var template = new XmlDocument();
+				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingFull]] ]]></Footer></ReportTemplate>");
+				using (var form = new Form())
+				{
+					var preview = new ReportPreview { Dock = DockStyle.Fill };
+					form.Controls.Add(preview);
+					form.Show();
+					preview.BuildReport(template);
+				}
+
+				Assert.Equal(10, line.Start.Y);
+			});
+		}
 	}
 }

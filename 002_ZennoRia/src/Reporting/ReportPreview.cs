@@ -1009,7 +1009,7 @@ namespace ZennoRia.Reporting
             Controller.RenderTopView(renderPreview);
             renderPreview.Layers.Visible = true;
 
-            drawingLayer.Append(renderPreview.Layers.CurrentLayer);
+            drawingLayer.Append(new esgLayers(renderPreview.Layers.CurrentLayer).Clone());
             drawingLayer.Append(renderPreview.Layers.SystemLayer);
             drawingLayer.Visible = true;
 
