@@ -391,5 +391,37 @@ namespace Tests.Modules
 				Assert.Equal(10, line.Start.Y);
 			});
 		}
+
+		[Fact]
+		public void AScanEchoesAreDampedByTheAttenuationTheWindowShows()
+		{
+			OnView(view =>
+			{
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.Wedge.Angle = 0;
+				probe.VelocityMode = VelocityModes.Longitudinal;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+				var attenuation = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.FormAScan, "spinMaterialAttenuationPercent");
+				float shown = attenuation.Value;
+				float[] opened, after;
+				try
+				{
+					opened = chart.AScan.Samples;
+					// The attenuation slider one notch up and back down with the mouse wheel.
+					var wheel = typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic);
+					wheel.Invoke(attenuation, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120) });
+					wheel.Invoke(attenuation, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });
+					after = chart.AScan.Samples;
+				}
+				finally { Controller.FormAScan.Close(); }
+
+				// Back at the value it opened with, the slider gives the echoes the window opened with.
+				Assert.Equal(shown, attenuation.Value);
+				Assert.Equal(after.Max(), opened.Max(), 4);
+			});
+		}
 	}
 }

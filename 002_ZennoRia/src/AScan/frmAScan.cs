@@ -101,6 +101,7 @@ namespace ZennoRia.AScan
 			// gives 100, the designer default.
 			spinPulseWidth.Value = 500f / _sourceFrequency;
 			chart.PulseWidth = (int)spinPulseWidth.Value;
+			chart.MaterialAttenuationPercent = spinMaterialAttenuationPercent.ValueInt;
 		}
 
 		private void frmAScan_FormClosing(
