@@ -260,5 +260,168 @@ namespace Tests.Modules
 				Assert.InRange(last - first + 1, shown - 5, shown);
 			});
 		}
+
+		[Fact]
+		public void AScanCombinedOnTheDistanceAxisIsReadAtTheVelocityOfTheCheckedButton()
+		{
+			OnView(view =>
+			{
+				// A compression probe; the window shows Combined, then the Distance axis.
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.VelocityMode = VelocityModes.Longitudinal;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var form = Controller.FormAScan;
+				var shear = Field<SYTAREX.UI.Plastic.ToolButton>(form, "cmdShearVelocity");
+				double velocity;
+				try
+				{
+					Field<ToolStripMenuItem>(form, "mnuDisplayModeCombined").PerformClick();
+					Field<ToolStripMenuItem>(form, "mnuTimeAxisDistance").PerformClick();
+					velocity = Field<ZennoRia.AScan.AScanChart>(form, "chart").Velocity;
+				}
+				finally { form.Close(); }
+
+				// The Shear button, pressed from the start, can be used and sets the axis velocity.
+				Assert.True(shear.Checked && shear.Enabled);
+				Assert.Equal(Document.SubjectPiece.VelocityShear, velocity, 3);
+			});
+		}
+
+		[Fact]
+		public void AReportTopViewportLeavesOutTheLayersItHides()
+		{
+			OnView(view =>
+			{
+				// A green box on its own top-view layer, which a printed top viewport hides.
+				var marks = new esgLayer("Marks");
+				marks.Add(new esgRectangle(-40, 10, 40, 60) { FillStyle = new System.Drawing.SolidBrush(System.Drawing.Color.Lime), LineColor = System.Drawing.Color.Lime });
+				Document.SubjectPiece.TopViewGeometryLayers.Add(marks);
+				var viewport = new esgViewPort(-100, -20, 100, 120);
+				viewport.LayerStates.SetLayerVisible(marks.ID, false);
+				Document.SubjectPiece.TopViewGeometryLayers.ViewportLayer.Add(viewport);
+
+				// The report window's preview, with a template that prints the top viewports.
+				var template = new XmlDocument();
+				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingViewsTop]] ]]></Footer></ReportTemplate>");
+				using (var form = new Form())
+				{
+					var preview = new ReportPreview { Dock = DockStyle.Fill };
+					form.Controls.Add(preview);
+					form.Show();
+					preview.BuildReport(template);
+				}
+
+				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				string src = System.Text.RegularExpressions.Regex.Match(html, "class='noprint' src='([^']+)'").Groups[1].Value;
+				using (var image = new System.Drawing.Bitmap(src))
+					Assert.DoesNotContain(Enumerable.Range(0, image.Width * image.Height), i => image.GetPixel(i % image.Width, i / image.Width).ToArgb() == System.Drawing.Color.Lime.ToArgb());
+				// The main top view still shows the layer.
+				Assert.True(marks.Visible);
+			});
+		}
+
+		[Fact]
+		public void AReportPrintsTheViewportsLeftForPrintingWithoutItsTags()
+		{
+			OnView(view =>
+			{
+				// Two side and two top viewports; the last of each is not for printing.
+				foreach (var layers in new[] { Document.SubjectPiece.SideViewGeometryLayers, Document.SubjectPiece.TopViewGeometryLayers })
+				{
+					layers.ViewportLayer.Add(new esgViewPort(-100, -20, 100, 20));
+					layers.ViewportLayer.Add(new esgViewPort(-50, -20, 50, 20) { PrintView = false });
+				}
+
+				var template = new XmlDocument();
+				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingViewsSide]] [[DrawingViewsTop]] ]]></Footer></ReportTemplate>");
+				using (var form = new Form())
+				{
+					var preview = new ReportPreview { Dock = DockStyle.Fill };
+					form.Controls.Add(preview);
+					form.Show();
+					preview.BuildReport(template);
+				}
+
+				// One image for each printed viewport, and no tag text left over.
+				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(html, "class='noprint'").Count);
+				Assert.DoesNotContain("[[", html);
+			});
+		}
+
+		[Fact]
+		public void TheIndicationTablesDrawingLeavesTheLinesDrawnOnTheTopViewWhereTheyAre()
+		{
+			OnView(view =>
+			{
+				// A line drawn on the top view, then the indication table's Add Drawing button.
+				var layer = new esgLayer("Layer 1");
+				var line = new esgLine(0, 10, 30, 10);
+				layer.Add(line);
+				Document.SubjectPiece.TopViewGeometryLayers.Add(layer);
+				Field<ToolStripButton>(Controller.DefectEditor, "cmdAddDrawingset").PerformClick();
+
+				// The drawing holds the line above the side view; the top view keeps it at y = 10.
+				var drawing = Document.DrawingSet.CurrentDrawing;
+				Assert.Contains(drawing.Layers.SelectMany(l => l).OfType<esgLine>(), l => l.Start.X == 0 && l.End.X == 30 && l.Start.Y > 10);
+				Assert.Equal(10, line.Start.Y);
+			});
+		}
+
+		[Fact]
+		public void AReportsFullDrawingLeavesTheLinesDrawnOnTheTopViewWhereTheyAre()
+		{
+			OnView(view =>
+			{
+				// A line drawn on the top view's layer, then a report with the full drawing.
+				var line = new esgLine(0, 10, 30, 10);
+				Document.SubjectPiece.TopViewGeometryLayers.CurrentLayer.Add(line);
+				var template = new XmlDocument();
+				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingFull]] ]]></Footer></ReportTemplate>");
+				using (var form = new Form())
+				{
+					var preview = new ReportPreview { Dock = DockStyle.Fill };
+					form.Controls.Add(preview);
+					form.Show();
+					preview.BuildReport(template);
+				}
+
+				Assert.Equal(10, line.Start.Y);
+			});
+		}
+
+		[Fact]
+		public void AScanEchoesAreDampedByTheAttenuationTheWindowShows()
+		{
+			OnView(view =>
+			{
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.Wedge.Angle = 0;
+				probe.VelocityMode = VelocityModes.Longitudinal;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+				var attenuation = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.FormAScan, "spinMaterialAttenuationPercent");
+				float shown = attenuation.Value;
+				float[] opened, after;
+				try
+				{
+					opened = chart.AScan.Samples;
+					// The attenuation slider one notch up and back down with the mouse wheel.
+					var wheel = typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic);
+					wheel.Invoke(attenuation, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120) });
+					wheel.Invoke(attenuation, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });
+					after = chart.AScan.Samples;
+				}
+				finally { Controller.FormAScan.Close(); }
+
+				// Back at the value it opened with, the slider gives the echoes the window opened with.
+				Assert.Equal(shown, attenuation.Value);
+				Assert.Equal(after.Max(), opened.Max(), 4);
+			});
+		}
 	}
 }

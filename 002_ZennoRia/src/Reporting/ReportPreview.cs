@@ -696,8 +696,10 @@ namespace ZennoRia.Reporting
 
             Document.SubjectPiece.SideViewGeometryLayers.LayerStates.DebugStates();            
             // Viewport rendering above loads per-viewport layer states. This puts the stored
-            // side-view states back on the document's layers before the main view is redrawn.
+            // side- and top-view states back on the document's layers before the main view is
+            // redrawn.
             Document.SubjectPiece.SideViewGeometryLayers.LayerStates.LoadLayerStates(Document.SubjectPiece.SideViewGeometryLayers);
+            Document.SubjectPiece.TopViewGeometryLayers.LayerStates.LoadLayerStates(Document.SubjectPiece.TopViewGeometryLayers);
             Controller.RequestRender();
 		}
 
@@ -1007,7 +1009,7 @@ namespace ZennoRia.Reporting
             Controller.RenderTopView(renderPreview);
             renderPreview.Layers.Visible = true;
 
-            drawingLayer.Append(renderPreview.Layers.CurrentLayer);
+            drawingLayer.Append(new esgLayers(renderPreview.Layers.CurrentLayer).Clone());
             drawingLayer.Append(renderPreview.Layers.SystemLayer);
             drawingLayer.Visible = true;
 
@@ -1072,10 +1074,9 @@ namespace ZennoRia.Reporting
            {
                 if (vp.PrintView)
                 {
-                    vp.LoadLayerStates(renderPreview.Layers);
-
                     Controller.ReflectiveGeometries = null;
                     Controller.RenderTopView(renderPreview);
+                    vp.LoadLayerStates(renderPreview.Layers);
 
                     // Sets the surface width to the viewport's aspect ratio at the current height.
                     // A viewport twice as wide as tall turns a 231 pixel high surface into 462
@@ -1097,6 +1098,8 @@ namespace ZennoRia.Reporting
                         ReplaceDrawingTag(REGEX_TOPVIEWS, ref HTML, 800, PREVIEW_WIDTH, sHTML + TAG_VIEWTOP, false);                        
                 }
             }
+            // Removes the tag put back when the last viewport is not printed.
+            RemoveDrawingTag(REGEX_TOPVIEWS, ref HTML);
 
             renderPreview.Layers = new esgLayers();
         }
@@ -1135,6 +1138,7 @@ namespace ZennoRia.Reporting
                         ReplaceDrawingTag(REGEX_SIDEVIEWS, ref HTML, 800, PREVIEW_WIDTH, sHTML + TAG_VIEWSSIDE, false);
                 }
             }
+            RemoveDrawingTag(REGEX_SIDEVIEWS, ref HTML);
             
             renderPreview.Layers = new esgLayers();
         }
