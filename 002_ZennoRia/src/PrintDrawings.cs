@@ -475,7 +475,7 @@ namespace ZennoRia
 				Controller.ReflectiveGeometries = null;
 				Controller.View.RenderTopView(renderSurface, options.ShowProbes);
 				annotationLayer.MoveGeometries(renderSurface.Layers.SystemLayer);
-				annotationLayer.Append(piece.TopViewGeometryLayers);
+				annotationLayer.Append(piece.TopViewGeometryLayers.Clone());
 
 				if (options.ShowSideView)
 				{

@@ -509,7 +509,7 @@ namespace Tests.Shell
 			OnUI(() =>
 			{
 				ProgramFixture.NewWorkspace();
-				Document.SubjectPiece.TopViewGeometryLayers.CurrentLayer.AddLine(50, 0, 50, 100);
+				esgLine drawn = Document.SubjectPiece.TopViewGeometryLayers.CurrentLayer.AddLine(50, 0, 50, 100);
 				// The print page of the piece with both views, as File > Print lays it out; the form is not
 				// built, because its page settings need an installed printer.
 				var print = (PrintDrawings)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PrintDrawings));
@@ -523,6 +523,8 @@ namespace Tests.Shell
 				var printed = Assert.Single(top.OfType<esgLine>(), l => l.BoundingRectangle().Left == 50).BoundingRectangle();
 				Assert.Equal(plate.Bottom, printed.Bottom, 4);
 				Assert.Equal(plate.Top, printed.Top, 4);
+				// The line drawn on the top view stays where it was drawn.
+				Assert.Equal(0, drawn.BoundingRectangle().Bottom, 4);
 			});
 		}
 	}
