@@ -198,9 +198,8 @@ namespace MiraRa
 
 		private void cmdGeometriesUnGroup_Click(System.Object sender, System.EventArgs e)
 		{
-			// Members go back into whichever layer holds the group. The group itself is removed
-			// from the current layer, so the two must be the same layer for the group to
-			// disappear.
+			// Members go back into whichever layer holds the group, and the group is removed from
+			// that layer.
 			if (surface.Layers.FirstSelected is esgGroup) {
 				esgGroup grpSelected = (esgGroup)surface.Layers.FirstSelected;
 				esgLayer layParent = null;
@@ -221,7 +220,7 @@ namespace MiraRa
 					layParent.Add(g);
 				}
 				grpSelected._Graphics.Clear();
-				surface.Layers.CurrentLayer.Remove(grpSelected);
+				layParent.Remove(grpSelected);
 				RaiseGeometriesChanged("Un-Group");
 			}
 		}

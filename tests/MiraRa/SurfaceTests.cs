@@ -106,6 +106,23 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void UnGroupInALayerThatIsNotCurrentLeavesNoGroupBehind()
+		{
+			using (var cad = new CADSurface())
+			{
+				var piece = cad.RenderSurface.CurrentLayer;
+				var group = new esgGroup(new esgGraphic[] { new esgLine(10, 0, 20, 0), new esgLine(10, 0, 10, 5) });
+				piece.Add(group);
+				cad.RenderSurface.Layers.Add(new esgLayer("Layer 2"));
+				cad.RenderSurface.Layers.CurrentLayer = cad.RenderSurface.Layers[1];
+				group.Selected = true;   // a click selects in any visible layer
+				cad.RenderSurface.MenuGeometries.Items["cmdGeometriesUnGroup"].PerformClick();
+				Assert.Equal(2, piece.Count);
+				Assert.All(piece, g => Assert.IsType<esgLine>(g));
+			}
+		}
+
+		[Fact]
 		public void RightClickMenusShowTheirTexts()
 		{
 			// The drawing's texts ship beside the program; here the runner is the program.
