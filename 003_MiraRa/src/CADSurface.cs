@@ -57,9 +57,10 @@ namespace MiraRa
 				esgLine[] glLines = gOld.Lines();
 				if (glLines == null)
 					return;
-				// The index is held as a long and cast back to int for Insert. Any value below
-				// zero becomes 0, so the lines go to the front of the layer.
-				long intIndex = surface.Layers.CurrentLayer.IndexOf(gOld);
+				// The lines go into the layer that holds the original. The index is held as a long
+				// and cast back to int for Insert.
+				esgLayer layer = surface.Layers.GetGeometryLayer(gOld) ?? surface.Layers.CurrentLayer;
+				long intIndex = layer.IndexOf(gOld);
 
 				if (intIndex < 0)
 					intIndex = 0;
@@ -67,12 +68,12 @@ namespace MiraRa
 				foreach (esgLine l in glLines) {
 					l.LineStyle = gOld.LineStyle;
 					l.Reflective = gOld.Reflective;
-					surface.Layers.CurrentLayer.Insert((int)intIndex, l);
+					layer.Insert((int)intIndex, l);
 				}
 
 				// The original is removed only after all its lines are inserted before it, so each
 				// line keeps the original's place in the draw order.
-				surface.Layers.CurrentLayer.Remove(gOld);
+				layer.Remove(gOld);
 			}
 
 			RaiseGeometriesChanged("Convert to Lines", false);

@@ -123,6 +123,24 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void ConvertToLinesInALayerThatIsNotCurrentReplacesTheShape()
+		{
+			using (var cad = new CADSurface())
+			{
+				var piece = cad.RenderSurface.CurrentLayer;
+				var rectangle = new esgRectangle(new esgPoint(0, 0), new esgPoint(10, 5));
+				piece.Add(rectangle);
+				cad.RenderSurface.Layers.Add(new esgLayer("Layer 2"));
+				cad.RenderSurface.Layers.CurrentLayer = cad.RenderSurface.Layers[1];
+				rectangle.Selected = true;
+				cad.RenderSurface.MenuGeometries.Items["cmdGeometriesToLines"].PerformClick();
+				Assert.Equal(4, piece.Count);
+				Assert.All(piece, g => Assert.IsType<esgLine>(g));
+				Assert.Empty(cad.RenderSurface.Layers[1]);
+			}
+		}
+
+		[Fact]
 		public void RightClickMenusShowTheirTexts()
 		{
 			// The drawing's texts ship beside the program; here the runner is the program.
