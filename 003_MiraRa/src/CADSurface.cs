@@ -57,9 +57,10 @@ namespace MiraRa
 				esgLine[] glLines = gOld.Lines();
 				if (glLines == null)
 					return;
-				// The index is held as a long and cast back to int for Insert. Any value below
-				// zero becomes 0, so the lines go to the front of the layer.
-				long intIndex = surface.Layers.CurrentLayer.IndexOf(gOld);
+				// The lines go into the layer that holds the original. The index is held as a long
+				// and cast back to int for Insert.
+				esgLayer layer = surface.Layers.GetGeometryLayer(gOld) ?? surface.Layers.CurrentLayer;
+				long intIndex = layer.IndexOf(gOld);
 
 				if (intIndex < 0)
 					intIndex = 0;
@@ -67,12 +68,12 @@ namespace MiraRa
 				foreach (esgLine l in glLines) {
 					l.LineStyle = gOld.LineStyle;
 					l.Reflective = gOld.Reflective;
-					surface.Layers.CurrentLayer.Insert((int)intIndex, l);
+					layer.Insert((int)intIndex, l);
 				}
 
 				// The original is removed only after all its lines are inserted before it, so each
 				// line keeps the original's place in the draw order.
-				surface.Layers.CurrentLayer.Remove(gOld);
+				layer.Remove(gOld);
 			}
 
 			RaiseGeometriesChanged("Convert to Lines", false);
@@ -198,9 +199,8 @@ namespace MiraRa
 
 		private void cmdGeometriesUnGroup_Click(System.Object sender, System.EventArgs e)
 		{
-			// Members go back into whichever layer holds the group. The group itself is removed
-			// from the current layer, so the two must be the same layer for the group to
-			// disappear.
+			// Members go back into whichever layer holds the group, and the group is removed from
+			// that layer.
 			if (surface.Layers.FirstSelected is esgGroup) {
 				esgGroup grpSelected = (esgGroup)surface.Layers.FirstSelected;
 				esgLayer layParent = null;
@@ -221,7 +221,7 @@ namespace MiraRa
 					layParent.Add(g);
 				}
 				grpSelected._Graphics.Clear();
-				surface.Layers.CurrentLayer.Remove(grpSelected);
+				layParent.Remove(grpSelected);
 				RaiseGeometriesChanged("Un-Group");
 			}
 		}
