@@ -14,6 +14,18 @@ namespace Tests.MiraRa
 	{
 		static void Near(double expected, double actual) { Assert.Equal(expected, actual, 6); }
 
+		// Imports file through MiraRa's DXF reader, answering its units dialog with the given units entry.
+		static esgLayer ImportDxf(string file, int units)
+		{
+			var layer = new esgLayer("");
+			var accept = new System.Windows.Forms.Timer { Interval = 200 };
+			accept.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<frmDXFImport>().ToList()) { f.Units.SelectedIndex = units; f.DialogResult = System.Windows.Forms.DialogResult.OK; } };
+			accept.Start();
+			new DXF().ImportDXF(layer, file);
+			accept.Dispose();
+			return layer;
+		}
+
 		// An L shape: the square notch at the top right is outside.
 		static esgPolygon LShape()
 		{
@@ -149,13 +161,8 @@ namespace Tests.MiraRa
 		{
 			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GeometryTests.dxf");
 			System.IO.File.WriteAllText(file, "0\nSECTION\n2\nENTITIES\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n1\n21\n-2\n0\nENDSEC\n0\nEOF\n");
-			var layer = new esgLayer("");
 			// The import asks for the drawing units: the file is in inches.
-			var accept = new System.Windows.Forms.Timer { Interval = 200 };
-			accept.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<frmDXFImport>().ToList()) { f.Units.SelectedIndex = 1; f.DialogResult = System.Windows.Forms.DialogResult.OK; } };
-			accept.Start();
-			new DXF().ImportDXF(layer, file);
-			accept.Dispose();
+			esgLayer layer = ImportDxf(file, 1);
 
 			esgLine line = layer.OfType<esgGroup>().Single().Graphics.OfType<esgLine>().Single();
 			Near(0, line.Start.X); Near(0, line.Start.Y);
@@ -171,12 +178,7 @@ namespace Tests.MiraRa
 			rs.CurrentLayer.Add(new esgEllipse(0, 8, 4, 0));   // 4 wide, 8 high
 			rs.ExportDXF(file);
 
-			var layer = new esgLayer("");
-			var accept = new System.Windows.Forms.Timer { Interval = 200 };
-			accept.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<frmDXFImport>().ToList()) f.DialogResult = System.Windows.Forms.DialogResult.OK; };
-			accept.Start();
-			new DXF().ImportDXF(layer, file);
-			accept.Dispose();
+			esgLayer layer = ImportDxf(file, 0);
 
 			esgEllipse ellipse = layer.OfType<esgGroup>().Single().Graphics.OfType<esgEllipse>().Single();
 			Near(4, ellipse.Width);
@@ -192,12 +194,7 @@ namespace Tests.MiraRa
 			string vertex = "0\nVERTEX\n100\nAcDbEntity\n8\n0\n100\nAcDbVertex\n100\nAcDb2dVertex\n10\n{0}\n20\n{1}\n30\n0\n70\n0\n";
 			System.IO.File.WriteAllText(file, "0\nSECTION\n2\nENTITIES\n0\nPOLYLINE\n100\nAcDbEntity\n8\n0\n100\nAcDb2dPolyline\n66\n1\n10\n0\n20\n0\n30\n0\n70\n1\n"
 				+ string.Format(vertex, 0, 0) + string.Format(vertex, 10, 0) + string.Format(vertex, 10, 5) + "0\nSEQEND\n8\n0\n0\nENDSEC\n0\nEOF\n");
-			var layer = new esgLayer("");
-			var accept = new System.Windows.Forms.Timer { Interval = 200 };
-			accept.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<frmDXFImport>().ToList()) f.DialogResult = System.Windows.Forms.DialogResult.OK; };
-			accept.Start();
-			new DXF().ImportDXF(layer, file);
-			accept.Dispose();
+			esgLayer layer = ImportDxf(file, 0);
 
 			esgPolyline outline = layer.OfType<esgGroup>().Single().Graphics.OfType<esgPolyline>().Single();
 			Assert.Equal(new[] { new esgPoint(0, 0), new esgPoint(10, 0), new esgPoint(10, 5), new esgPoint(0, 0) }, outline.Points.ToArray());

@@ -24,6 +24,22 @@ namespace Tests.Modules
 		// The tests act on the program's main view, on its UI thread, in a new workspace after the test's own unlock.
 		static void OnView(Action<BeamToolView> a) => ProgramFixture.OnUI(() => a(ProgramFixture.NewWorkspace()));
 
+		// Builds the report of a template whose footer holds tags in the report window's preview, as the
+		// report window does, and returns the report's HTML.
+		static string BuildReport(string tags)
+		{
+			var template = new XmlDocument();
+			template.LoadXml("<ReportTemplate><Footer><![CDATA[" + tags + " ]]></Footer></ReportTemplate>");
+			using (var form = new Form())
+			{
+				var preview = new ReportPreview { Dock = DockStyle.Fill };
+				form.Controls.Add(preview);
+				form.Show();
+				preview.BuildReport(template);
+			}
+			return File.ReadAllText(Controller.TempPath() + "report.htm");
+		}
+
 		static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
 
 		private static PAProbe AddPAProbeWithLinearBeamset(string wedgePartNo)
@@ -303,17 +319,7 @@ namespace Tests.Modules
 				Document.SubjectPiece.TopViewGeometryLayers.ViewportLayer.Add(viewport);
 
 				// The report window's preview, with a template that prints the top viewports.
-				var template = new XmlDocument();
-				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingViewsTop]] ]]></Footer></ReportTemplate>");
-				using (var form = new Form())
-				{
-					var preview = new ReportPreview { Dock = DockStyle.Fill };
-					form.Controls.Add(preview);
-					form.Show();
-					preview.BuildReport(template);
-				}
-
-				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				string html = BuildReport("[[DrawingViewsTop]]");
 				string src = System.Text.RegularExpressions.Regex.Match(html, "class='noprint' src='([^']+)'").Groups[1].Value;
 				using (var image = new System.Drawing.Bitmap(src))
 					Assert.DoesNotContain(Enumerable.Range(0, image.Width * image.Height), i => image.GetPixel(i % image.Width, i / image.Width).ToArgb() == System.Drawing.Color.Lime.ToArgb());
@@ -334,18 +340,8 @@ namespace Tests.Modules
 					layers.ViewportLayer.Add(new esgViewPort(-50, -20, 50, 20) { PrintView = false });
 				}
 
-				var template = new XmlDocument();
-				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingViewsSide]] [[DrawingViewsTop]] ]]></Footer></ReportTemplate>");
-				using (var form = new Form())
-				{
-					var preview = new ReportPreview { Dock = DockStyle.Fill };
-					form.Controls.Add(preview);
-					form.Show();
-					preview.BuildReport(template);
-				}
-
+				string html = BuildReport("[[DrawingViewsSide]] [[DrawingViewsTop]]");
 				// One image for each printed viewport, and no tag text left over.
-				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
 				Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(html, "class='noprint'").Count);
 				Assert.DoesNotContain("[[", html);
 			});
@@ -378,15 +374,7 @@ namespace Tests.Modules
 				// A line drawn on the top view's layer, then a report with the full drawing.
 				var line = new esgLine(0, 10, 30, 10);
 				Document.SubjectPiece.TopViewGeometryLayers.CurrentLayer.Add(line);
-				var template = new XmlDocument();
-				template.LoadXml("<ReportTemplate><Footer><![CDATA[[[DrawingFull]] ]]></Footer></ReportTemplate>");
-				using (var form = new Form())
-				{
-					var preview = new ReportPreview { Dock = DockStyle.Fill };
-					form.Controls.Add(preview);
-					form.Show();
-					preview.BuildReport(template);
-				}
+				BuildReport("[[DrawingFull]]");
 
 				Assert.Equal(10, line.Start.Y);
 			});

@@ -65,25 +65,34 @@ namespace Tests.UltravisionImport
 			Assert.Equal(new[] { "FocalLawCalculatorUI.ComputeDelay", "FocalLawCalculatorUI.ComputeDelay", "FocalLawCalculatorUI.ShowBeamLayout" }, host.ActionManager.Done);
 		}
 
-		[Fact]
-		public void TheSpecimenTakesTheWorkspacesVelocitiesInMetresPerSecond()
+		// Imports PAWeld.ebwk, edited by edit, through the plug-in's own steps, and returns the host it set up.
+		static Host ImportEdited(Action<XmlDocument> edit)
 		{
 			Host host = new Host();
 			global::UltravisionImport.UltravisionImport plugin = new global::UltravisionImport.UltravisionImport();
 			plugin.Create(host.ComponentManager);
 			plugin.Load();
-			// The program writes the piece's longitudinal velocity, in mm/us, also as Velocity2.
 			XmlDocument doc = new XmlDocument();
 			doc.Load(Path.Combine(Path.GetDirectoryName(typeof(UltravisionImportTests).Assembly.Location), "..", "UltravisionImport", "PAWeld.ebwk"));
-			((XmlElement)doc.SelectSingleNode("//Piece")).SetAttribute("Velocity2", "5.92");
+			edit(doc);
 			string workspace = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ebwk");
 			doc.Save(workspace);
 			try
 			{
 				plugin.ReadWorkspace(workspace);
 				plugin.SetSpecimen();
+				plugin.SetProbes();
+				plugin.SetBeamsets();
 			}
 			finally { File.Delete(workspace); }
+			return host;
+		}
+
+		[Fact]
+		public void TheSpecimenTakesTheWorkspacesVelocitiesInMetresPerSecond()
+		{
+			// The program writes the piece's longitudinal velocity, in mm/us, also as Velocity2.
+			Host host = ImportEdited(doc => ((XmlElement)doc.SelectSingleNode("//Piece")).SetAttribute("Velocity2", "5.92"));
 
 			// 5.92 mm/us is 5920 m/s, as the wedge's 2.33 mm/us becomes 2330 m/s.
 			SpecimenShapePlateButtWeld weld = Assert.IsType<SpecimenShapePlateButtWeld>(host.Specimen.SpecimenShapeParameters);
@@ -94,33 +103,20 @@ namespace Tests.UltravisionImport
 		[Fact]
 		public void APitchCatchProbeWithTwoCatchingBeamsetsIsImported()
 		{
-			Host host = new Host();
-			global::UltravisionImport.UltravisionImport plugin = new global::UltravisionImport.UltravisionImport();
-			plugin.Create(host.ComponentManager);
-			plugin.Load();
 			// Both scanning beamsets of the first probe catch on a second PA probe, as the program
 			// writes them when each shows its catch.
-			XmlDocument doc = new XmlDocument();
-			doc.Load(Path.Combine(Path.GetDirectoryName(typeof(UltravisionImportTests).Assembly.Location), "..", "UltravisionImport", "PAWeld.ebwk"));
-			XmlElement probe = (XmlElement)doc.SelectSingleNode("//Probe");
-			XmlElement receiver = (XmlElement)probe.ParentNode.AppendChild(probe.CloneNode(true));
-			receiver.SetAttribute("ID", "P2");
-			foreach (XmlElement beamset in probe.SelectNodes("Beamset[@BeamsetType!='utBeamsetReference']"))
+			Host host = ImportEdited(doc =>
 			{
-				beamset.SetAttribute("CatchProbeID", "P2");
-				beamset.SetAttribute("CatchElementStart", "17");
-				beamset.SetAttribute("CatchElementEnd", "32");
-			}
-			string workspace = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ebwk");
-			doc.Save(workspace);
-			try
-			{
-				plugin.ReadWorkspace(workspace);
-				plugin.SetSpecimen();
-				plugin.SetProbes();
-				plugin.SetBeamsets();
-			}
-			finally { File.Delete(workspace); }
+				XmlElement probe = (XmlElement)doc.SelectSingleNode("//Probe");
+				XmlElement receiver = (XmlElement)probe.ParentNode.AppendChild(probe.CloneNode(true));
+				receiver.SetAttribute("ID", "P2");
+				foreach (XmlElement beamset in probe.SelectNodes("Beamset[@BeamsetType!='utBeamsetReference']"))
+				{
+					beamset.SetAttribute("CatchProbeID", "P2");
+					beamset.SetAttribute("CatchElementStart", "17");
+					beamset.SetAttribute("CatchElementEnd", "32");
+				}
+			});
 
 			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
 			Assert.Equal(new[] { "PA1.L60 1", "PA1.S40-70 2" }, channels.ConvertAll(c => c.Name));
@@ -130,24 +126,8 @@ namespace Tests.UltravisionImport
 		[Fact]
 		public void EachChannelTakesTheWaveTypeOfItsOwnBeamset()
 		{
-			Host host = new Host();
-			global::UltravisionImport.UltravisionImport plugin = new global::UltravisionImport.UltravisionImport();
-			plugin.Create(host.ComponentManager);
-			plugin.Load();
 			// The sectorial beamset is set to longitudinal waves; the linear one stays shear.
-			XmlDocument doc = new XmlDocument();
-			doc.Load(Path.Combine(Path.GetDirectoryName(typeof(UltravisionImportTests).Assembly.Location), "..", "UltravisionImport", "PAWeld.ebwk"));
-			((XmlElement)doc.SelectSingleNode("//Beamset[@BeamsetType='utBeamsetSectorial']")).SetAttribute("VelocityMode", "0");
-			string workspace = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ebwk");
-			doc.Save(workspace);
-			try
-			{
-				plugin.ReadWorkspace(workspace);
-				plugin.SetSpecimen();
-				plugin.SetProbes();
-				plugin.SetBeamsets();
-			}
-			finally { File.Delete(workspace); }
+			Host host = ImportEdited(doc => ((XmlElement)doc.SelectSingleNode("//Beamset[@BeamsetType='utBeamsetSectorial']")).SetAttribute("VelocityMode", "0"));
 
 			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
 			Assert.Equal(new[] { "Shear", "Longitudinal" }, channels.ConvertAll(c => Assert.Single(host.FocalLawCalculator.Applications[c].Specimen.TransmitterWaveType).ToString()));
