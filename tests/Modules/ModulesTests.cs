@@ -252,6 +252,33 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void PieceVelocitiesSetInTheFocalLawOptionsOutlastTheNextUndoStep()
+		{
+			OnView(view =>
+			{
+				var probe = AddPAProbeWithLinearBeamset("PA-H38-55S-HT");
+				probe.RenderHighTemp = true;
+				// The options dialog of Export Focal Laws: high temperature, with new piece velocities.
+				using (var options = new ZennoRia.Modules.FocalLaw.frmSaveFocalLaw())
+				{
+					options.LoadBeamset(probe.Beamsets[0]);
+					ProgramFixture.Answering(f =>
+					{
+						Field<SYTAREX.UI.Graphite.SpinSlider>(f, "valVelocityLong").Value = 5.5f;
+						Field<SYTAREX.UI.Graphite.SpinSlider>(f, "valVelocityShear").Value = 3.1f;
+						Field<RadioButton>(f, "rdoHighTemp").Checked = true;
+						Field<Button>(f, "btnSave").PerformClick();
+					}, () => Assert.Equal(DialogResult.OK, options.ShowDialog()));
+				}
+
+				// The next edit's undo step keeps them in the piece.
+				Controller.UndoSnapshot("Move Probe");
+				Assert.Equal(5.5, Document.SubjectPiece.VelocityLong, 3);
+				Assert.Equal(3.1, Document.SubjectPiece.VelocityShear, 3);
+			});
+		}
+
+		[Fact]
 		public void AScanEchoIsAsLongAsThePulseWidthTheWindowShowsForTheProbesFrequency()
 		{
 			OnView(view =>

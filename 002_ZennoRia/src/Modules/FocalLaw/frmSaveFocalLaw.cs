@@ -122,8 +122,7 @@ namespace ZennoRia.Modules.FocalLaw
 
                 Document.SubjectPiece.VelocityLong = valVelocityLong.Value;
                 Document.SubjectPiece.VelocityShear = valVelocityShear.Value;
-
-                
+                Controller.PieceEditor.UpdateView();
             }
 
             // Setting DialogResult closes the modal dialog.
