@@ -279,6 +279,29 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void TheFocalLawOptionsShowThePieceVelocitiesAsVelocities()
+		{
+			OnView(view =>
+			{
+				var probe = AddPAProbeWithLinearBeamset("PA-H38-55S-HT");
+				probe.RenderHighTemp = true;
+				using (var options = new ZennoRia.Modules.FocalLaw.frmSaveFocalLaw())
+				{
+					options.LoadBeamset(probe.Beamsets[0]);
+					options.Show();
+					// Each velocity slider of the high-temperature panel says mm/µs and steps by 0.1, as the piece editor's do.
+					foreach (string name in new[] { "valVelocityLong", "valVelocityShear" })
+					{
+						var slider = Field<SYTAREX.UI.Graphite.SpinSlider>(options, name);
+						Assert.Equal("mm/µs", slider.UnitLabel);
+						Assert.Equal(0.1f, slider.Increment);
+					}
+					options.Close();
+				}
+			});
+		}
+
+		[Fact]
 		public void AScanEchoIsAsLongAsThePulseWidthTheWindowShowsForTheProbesFrequency()
 		{
 			OnView(view =>

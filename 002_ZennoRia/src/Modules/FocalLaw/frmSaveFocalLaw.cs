@@ -243,7 +243,7 @@ namespace ZennoRia.Modules.FocalLaw
             this.valVelocityLong.TicSpace = 0F;
             this.superTooltip1.SetToolTipImage(this.valVelocityLong, null);
             this.valVelocityLong.UnitLabel = "mm/µs";
-            this.valVelocityLong.UnitMode = UnitModes.Length;
+            this.valVelocityLong.UnitMode = UnitModes.Velocity;
             this.valVelocityLong.UnitSystem = UnitsSystem.Metric;
             this.valVelocityLong.UnitWidth = 40;
             this.valVelocityLong.Value = 3.2F;
@@ -285,7 +285,7 @@ namespace ZennoRia.Modules.FocalLaw
             this.valVelocityShear.TicSpace = 0F;
             this.superTooltip1.SetToolTipImage(this.valVelocityShear, null);
             this.valVelocityShear.UnitLabel = "mm/µs";
-            this.valVelocityShear.UnitMode = UnitModes.Length;
+            this.valVelocityShear.UnitMode = UnitModes.Velocity;
             this.valVelocityShear.UnitSystem = UnitsSystem.Metric;
             this.valVelocityShear.UnitWidth = 40;
             this.valVelocityShear.Value = 3.2F;
