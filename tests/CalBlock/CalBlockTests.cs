@@ -280,5 +280,24 @@ namespace Tests.CalBlock
 				Assert.Equal(100, sdh.Position, 6);
 			});
 		}
+
+		[Fact]
+		public void OverlappedNotchesShareAPlaceOnlyOnePerSurface()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+
+				// With Overlap Notches on, a cap notch and a root notch may sit at one place along the block, but two root notches may not.
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				Assert.True(block.OverlapNotches);
+				var notches = block.AllTargets.Where(t => ZoneTargetBuilder.IsTargetNotch(t.Type)).ToList();
+				Assert.Contains(notches, t => t.Name == "RT 1.0");
+				Assert.All(notches.GroupBy(t => new { t.Stream, t.Position }), g => Assert.Equal(g.Count(), g.Select(t => ZoneTargetBuilder.IsTargetID(t.Type, t.Angle)).Distinct().Count()));
+			});
+		}
 	}
 }

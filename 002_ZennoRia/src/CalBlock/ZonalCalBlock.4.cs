@@ -480,6 +480,7 @@ namespace ZennoRia.CalBlock
 			if (last != null && CanShare(last, t))
 			{
 				t.Position = last.Position;
+				last = t;
 				return z;
 			}
 			z += _positionOffsets[prev][kind];
