@@ -299,5 +299,31 @@ namespace Tests.CalBlock
 				Assert.All(notches.GroupBy(t => new { t.Stream, t.Position }), g => Assert.Equal(g.Count(), g.Select(t => ZoneTargetBuilder.IsTargetID(t.Type, t.Angle)).Distinct().Count()));
 			});
 		}
+
+		[Fact]
+		public void MiscDimsOffLeavesTheSideDrilledHoleUndimensioned()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				block.DisableAllBuilders();
+				block.CenterNotchBuilder.Enabled = false;
+				block.SDHODBuilder.Enabled = true;
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				var surface = (RenderSurface)typeof(frmZonalCalBlockDesigner).GetField("surface", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				Assert.NotEmpty(surface.CurrentLayer.OfType<esgDimension>());
+
+				// The Misc group's dimensions button, as the Notches and Fills groups' buttons do, hides the group's dimensions in the side view.
+				var dims = (ToolStripButton)typeof(frmZonalCalBlockDesigner).GetField("cmdMiscDimsVisible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				Assert.True(dims.Checked);
+				dims.PerformClick();
+				Assert.False(block.MiscDimsVisible);
+				Assert.Contains(surface.CurrentLayer.OfType<esgGraphic>(), g => g is esgTargetSideHole);
+				Assert.Empty(surface.CurrentLayer.OfType<esgDimension>());
+			});
+		}
 	}
 }

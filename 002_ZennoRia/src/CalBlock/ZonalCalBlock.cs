@@ -98,6 +98,7 @@ namespace ZennoRia.CalBlock
                             continue;
                         }
                     }
+                    else continue;
                 }
                 if (ZoneTargetBuilder.IsTargetSlot(def.Type))
                 {
