@@ -325,5 +325,27 @@ namespace Tests.CalBlock
 				Assert.Empty(surface.CurrentLayer.OfType<esgDimension>());
 			});
 		}
+
+		[Fact]
+		public void AnSpsSheetOpenedInTheZonalDesignerHoldsOnlyItsOwnTargets()
+		{
+			string sheet = Path.Combine(Path.GetDirectoryName(typeof(CalBlockTests).Assembly.Location), "..", "CalBlock", "SPSTestPiece.xls");
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+
+				// As the designer's Open does with a sheet: import, show, generate.
+				Assert.True((bool)Call(designer, "ImportSPSTestPieceParameters", sheet));
+				designer.CopyModelToView();
+				designer.Generate(false);
+
+				// The sheet's rows and its wall-thickness strip; no centre notch that the sheet does not list.
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				Assert.Equal(4, block.ManualZoneTargets.Count);
+				Assert.Equal(CalBlockTargetTypes.WTStrip, Assert.Single(block.AutoZoneTargets).Type);
+			});
+		}
 	}
 }

@@ -225,6 +225,7 @@ namespace ZennoRia.CalBlock {
 		/// Only switches the builders off. Targets already built stay in their lists.
 		/// </summary>
 		public void DisableAllBuilders() {
+			_centerNotchBuilder.Enabled=false;
 			_capNotch05Builder.Enabled=false;
 			_capNotch10Builder.Enabled=false;
 			_capNotchHAZBuilder.Enabled=false;
