@@ -280,5 +280,72 @@ namespace Tests.CalBlock
 				Assert.Equal(100, sdh.Position, 6);
 			});
 		}
+
+		[Fact]
+		public void OverlappedNotchesShareAPlaceOnlyOnePerSurface()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+
+				// With Overlap Notches on, a cap notch and a root notch may sit at one place along the block, but two root notches may not.
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				Assert.True(block.OverlapNotches);
+				var notches = block.AllTargets.Where(t => ZoneTargetBuilder.IsTargetNotch(t.Type)).ToList();
+				Assert.Contains(notches, t => t.Name == "RT 1.0");
+				Assert.All(notches.GroupBy(t => new { t.Stream, t.Position }), g => Assert.Equal(g.Count(), g.Select(t => ZoneTargetBuilder.IsTargetID(t.Type, t.Angle)).Distinct().Count()));
+			});
+		}
+
+		[Fact]
+		public void MiscDimsOffLeavesTheSideDrilledHoleUndimensioned()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				block.DisableAllBuilders();
+				block.CenterNotchBuilder.Enabled = false;
+				block.SDHODBuilder.Enabled = true;
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				var surface = (RenderSurface)typeof(frmZonalCalBlockDesigner).GetField("surface", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				Assert.NotEmpty(surface.CurrentLayer.OfType<esgDimension>());
+
+				// The Misc group's dimensions button, as the Notches and Fills groups' buttons do, hides the group's dimensions in the side view.
+				var dims = (ToolStripButton)typeof(frmZonalCalBlockDesigner).GetField("cmdMiscDimsVisible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				Assert.True(dims.Checked);
+				dims.PerformClick();
+				Assert.False(block.MiscDimsVisible);
+				Assert.Contains(surface.CurrentLayer.OfType<esgGraphic>(), g => g is esgTargetSideHole);
+				Assert.Empty(surface.CurrentLayer.OfType<esgDimension>());
+			});
+		}
+
+		[Fact]
+		public void AnSpsSheetOpenedInTheZonalDesignerHoldsOnlyItsOwnTargets()
+		{
+			string sheet = Path.Combine(Path.GetDirectoryName(typeof(CalBlockTests).Assembly.Location), "..", "CalBlock", "SPSTestPiece.xls");
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+
+				// As the designer's Open does with a sheet: import, show, generate.
+				Assert.True((bool)Call(designer, "ImportSPSTestPieceParameters", sheet));
+				designer.CopyModelToView();
+				designer.Generate(false);
+
+				// The sheet's rows and its wall-thickness strip; no centre notch that the sheet does not list.
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				Assert.Equal(4, block.ManualZoneTargets.Count);
+				Assert.Equal(CalBlockTargetTypes.WTStrip, Assert.Single(block.AutoZoneTargets).Type);
+			});
+		}
 	}
 }
