@@ -351,5 +351,30 @@ namespace Tests.Beamsets
 				}
 			});
 		}
+		[Fact]
+		public void TheCompactProbePopupClosesAsTheMouseLeavesAfterTheAddBeamsetGalleryIsDismissed()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				view.AddProbe(ProbeTypes.PA, false);
+				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick();
+				// A click on the probe's box opens its popup; its Add Beamset opens the gallery, which is dismissed unused.
+				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeReadoutPanel>().Single();
+				typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { System.EventArgs.Empty });
+				var popup = (PAProbePropertiesPopup)panel.Content;
+				popup.ShowAddBeamset();
+				ProgramFixture.Field<ToolStripDropDown>(popup, "_popupAddBeamset").Close();
+				// The mouse moves away from the popup, and the popup's watch timer ticks.
+				ToolStripDropDown drop = ProgramFixture.Field<ToolStripDropDown>(panel, "_dropDown");
+				Cursor.Position = new System.Drawing.Point(drop.Right + 40, drop.Bottom + 40);
+				try
+				{
+					typeof(SYTAREX.UI.Popups.Popover).GetMethod("TimerTick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, System.EventArgs.Empty });
+					Assert.Null(ProgramFixture.Field<ToolStripDropDown>(panel, "_dropDown"));
+				}
+				finally { panel.ClosePopover(); }
+			});
+		}
 }
 }

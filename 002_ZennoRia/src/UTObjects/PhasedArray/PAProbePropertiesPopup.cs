@@ -142,6 +142,7 @@ namespace ZennoRia.UTObjects.PhasedArray
             if (_popupAddBeamset == null)
             {
                 _popupAddBeamset = GalleryConstructor.BeamsetGallery(OnBeamsetClicked);
+                _popupAddBeamset.Closed += AddBeamsetDropDownClosed;
             }
 
             // Bounds checking stays suspended while the gallery is open. AddBeamsetDropDownClosed
