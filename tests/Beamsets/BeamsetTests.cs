@@ -376,5 +376,22 @@ namespace Tests.Beamsets
 				finally { panel.ClosePopover(); }
 			});
 		}
+		[Fact]
+		public void TheShowBeamsButtonOfTheLinearFormTakesTheBeamsOffTheDrawing()
+		{
+			PAProbe probe = NewProbe();
+			var linear = new PABeamsetLinear(Document.SubjectPiece, probe);
+			using (var form = (frmBSLinear)linear.NewBeamsetPropertiesForm())
+			{
+				form.Beamset = linear;
+				form.LoadBeamsetProperties();
+				// The Show Beams button is pressed off, as it is on the sectorial beam set's form.
+				ProgramFixture.Field<ToolStripButton>(form, "cmdCenterBeams").PerformClick();
+			}
+			var layer = new esgLayer("");
+			linear.RenderToLayer(layer);
+			Assert.Equal(4, linear.Beams.Count);
+			Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
+		}
 }
 }

@@ -260,7 +260,7 @@ namespace ZennoRia.PA
                     {
                         // Only the alpha changes; the spectrum color is kept.
                         cp[i].LineStyle.Color = System.Drawing.Color.FromArgb(Alpha, cp[i].LineStyle.Color);
-                        _tempLayer.Add(cp[i]);
+                        if (ShowCenterBeams) _tempLayer.Add(cp[i]);
 
                         PABeam teraBeam = new PABeam();
                         teraBeam.StartElement = (int)(StartElement + i * ElementStep);
