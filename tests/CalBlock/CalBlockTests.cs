@@ -201,6 +201,13 @@ namespace Tests.CalBlock
 				Assert.Equal(17, block.WTStripBuilder.Depth, 6);
 				Assert.Equal(25, block.WTStripBuilder.Length, 6);
 				Assert.All(block.ManualZoneTargets, t => Assert.True(t.Manual));
+
+				// As the designer's Open goes on: show, generate. The sheet's rows and its wall-thickness
+				// strip; no centre notch that the sheet does not list.
+				designer.CopyModelToView();
+				designer.Generate(false);
+				Assert.Equal(4, block.ManualZoneTargets.Count);
+				Assert.Equal(CalBlockTargetTypes.WTStrip, Assert.Single(block.AutoZoneTargets).Type);
 			});
 		}
 
@@ -323,28 +330,6 @@ namespace Tests.CalBlock
 				Assert.False(block.MiscDimsVisible);
 				Assert.Contains(surface.CurrentLayer.OfType<esgGraphic>(), g => g is esgTargetSideHole);
 				Assert.Empty(surface.CurrentLayer.OfType<esgDimension>());
-			});
-		}
-
-		[Fact]
-		public void AnSpsSheetOpenedInTheZonalDesignerHoldsOnlyItsOwnTargets()
-		{
-			string sheet = Path.Combine(Path.GetDirectoryName(typeof(CalBlockTests).Assembly.Location), "..", "CalBlock", "SPSTestPiece.xls");
-			OnUI(() =>
-			{
-				NewUnlockedWorkspace();
-				Controller.ShowZonalCalBlockDesigner();
-				var designer = Controller.ZonalCalBlockEditor;
-
-				// As the designer's Open does with a sheet: import, show, generate.
-				Assert.True((bool)Call(designer, "ImportSPSTestPieceParameters", sheet));
-				designer.CopyModelToView();
-				designer.Generate(false);
-
-				// The sheet's rows and its wall-thickness strip; no centre notch that the sheet does not list.
-				ZonalCalBlock block = Document.ZonalCalBlock;
-				Assert.Equal(4, block.ManualZoneTargets.Count);
-				Assert.Equal(CalBlockTargetTypes.WTStrip, Assert.Single(block.AutoZoneTargets).Type);
 			});
 		}
 	}
