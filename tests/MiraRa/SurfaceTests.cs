@@ -262,4 +262,35 @@ namespace Tests.MiraRa
 			Assert.Equal("", File.ReadAllText(path));
 		}
 	}
+
+	// The A-scan chart as the program's A-scan window holds it.
+	[Collection("Program")]
+	public class AScanWindowTests
+	{
+		[Fact]
+		public void TheAScanWindowsGainSliderRedrawsTheTrace()
+		{
+			int redraws = 0, asked = 0;
+			float gain = 0;
+			ProgramFixture.OnUI(() =>
+			{
+				var probe = (ZennoRia.UTObjects.Traditional.UTProbe)ProgramFixture.NewWorkspace().AddProbe(ZennoRia.ProbeTypes.UT, false);
+				ZennoRia.Controller.RequestRender();
+				ZennoRia.Controller.MODULE_AScan = true;
+				ZennoRia.Controller.AttachAScan(probe);
+				var form = ZennoRia.Controller.FormAScan;
+				var chart = ProgramFixture.Field<ZennoRia.AScan.AScanChart>(form, "chart");
+				var spin = ProgramFixture.Field<SYTAREX.UI.Graphite.SpinSlider>(form, "spinGain");
+				chart.Invalidated += delegate { redraws++; };
+				// The slider moved from 20 to 30 dB, raising Changed as a drag does.
+				spin.Value = 30;
+				typeof(SYTAREX.UI.Graphite.SpinSlider).GetMethod("RaiseChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(spin, null);
+				gain = chart.Gain;
+				asked = redraws;
+				form.Close();
+			});
+			Assert.Equal(30, gain);
+			Assert.True(asked > 0);
+		}
+	}
 }

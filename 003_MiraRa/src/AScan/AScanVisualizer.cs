@@ -60,6 +60,7 @@ namespace MiraRa
 		private readonly Timer _timer = new Timer();
 		private readonly Random _noise = new Random(1);
 		private float _Grass;
+		private float _Gain = 20;
 
 		public AScanVisualizer()
 		{
@@ -88,7 +89,7 @@ namespace MiraRa
 		}
 
 		public Padding ChartMargin { get; set; } = new Padding(40, 20, 15, 40);
-		public float Gain { get; set; } = 20;
+		public float Gain { get { return _Gain; } set { _Gain = value; Invalidate(); } }
 		public float Grass { get { return _Grass; } set { _Grass = value; Invalidate(); } }
 		public bool Rectified { get; set; }
 		public float ScaleX { get; set; } = 1;
