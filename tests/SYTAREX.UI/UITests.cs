@@ -122,7 +122,12 @@ namespace Tests.UI
 		[Fact]
 		public void LocalizationReplacesCodedStrings()
 		{
-			StaticLocalization.LoadLocaleXML(LocaleXML, "de");
+			// Read from its file, which is not held open after: the file can be written again.
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xmloc");
+			System.IO.File.WriteAllText(file, LocaleXML);
+			StaticLocalization.LoadLocale(file, "de");
+			System.IO.File.WriteAllText(file, LocaleXML);
+			System.IO.File.Delete(file);
 			Assert.Equal("Speichern", StaticLocalization.GetLocalizedString("$12 Save file"));
 			// Strings missing from the locale come from the default locale.
 			Assert.Equal("Open", StaticLocalization.GetLocalizedString("$13"));

@@ -21,8 +21,8 @@ namespace SYTAREX.UI.Services
 		}
 		public void LoadLocale(string LocaleFile, string LocaleID)
 		{
-			var sr = System.IO.File.OpenText(LocaleFile);
-			var txtXML = sr.ReadToEnd();
+			// Read whole and closed, so the file is not held open (under Mono that blocks writing it).
+			var txtXML = System.IO.File.ReadAllText(LocaleFile);
 			LoadLocaleXML(txtXML, LocaleID);
 		}
 		public void LoadLocaleXML(string LocaleXML, string LocaleID)
