@@ -221,7 +221,7 @@ namespace Tests.CalBlock
 				Controller.ShowZonalCalBlockDesigner();
 				var designer = Controller.ZonalCalBlockEditor;
 				designer.Generate(true);
-				((ToolStripItem)typeof(frmZonalCalBlockDesigner).GetField("cmdManual", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer)).PerformClick();
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdManual").PerformClick();
 				int count = Document.ZonalCalBlock.AllTargets.Count;
 				Document.ZonalCalBlock.XMLFileSave(file);
 
@@ -245,13 +245,13 @@ namespace Tests.CalBlock
 				var designer = Controller.ZonalCalBlockEditor;
 				designer.Generate(true);
 				ZonalCalBlock block = Document.ZonalCalBlock;
-				var dsEdge = (RadioButton)typeof(frmZonalCalBlockDesigner).GetField("rdoDSEdge", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				var dsEdge = ProgramFixture.Field<RadioButton>(designer, "rdoDSEdge");
 				dsEdge.Checked = true;
 				Assert.Equal(PositionFrom.DS, block.PositionFrom);
 
 				// The designer's 3D button draws the block's sections and its targets into its surface.
-				((ToolStripItem)typeof(frmZonalCalBlockDesigner).GetField("cmd3D", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer)).PerformClick();
-				var surface = (RenderSurface)typeof(frmZonalCalBlockDesigner).GetField("surface", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmd3D").PerformClick();
+				var surface = ProgramFixture.Field<RenderSurface>(designer, "surface");
 				var targets = block.AllTargets.Select(t => t.SideTarget.Primative ?? t.SideTarget).ToList();
 				var sections = surface.Layers.SystemLayer.Cast<esgGraphic>().Where(g => g is esgPolygon && !targets.Contains(g) && g != Document.SubjectPiece.WeldGeometry).ToList();
 				double start = sections.Min(g => g.ExtrudeZ), end = sections.Max(g => g.ExtrudeZ + g.ExtrudeDepth);
@@ -281,7 +281,7 @@ namespace Tests.CalBlock
 				// Each "Position from" choice in turn: the hole keeps its distance from the upstream edge.
 				foreach (string choice in new[] { "rdoCenter", "rdoDSEdge", "rdoUSEdge", "rdoDSEdge", "rdoCenter", "rdoUSEdge" })
 				{
-					((RadioButton)typeof(frmZonalCalBlockDesigner).GetField(choice, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer)).Checked = true;
+					ProgramFixture.Field<RadioButton>(designer, choice).Checked = true;
 					Assert.Equal(fromUpstreamEdge, sdh.PositionRelative, 6);
 				}
 				Assert.Equal(100, sdh.Position, 6);
@@ -320,11 +320,11 @@ namespace Tests.CalBlock
 				Controller.ShowZonalCalBlockDesigner();
 				var designer = Controller.ZonalCalBlockEditor;
 				designer.Generate(true);
-				var surface = (RenderSurface)typeof(frmZonalCalBlockDesigner).GetField("surface", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				var surface = ProgramFixture.Field<RenderSurface>(designer, "surface");
 				Assert.NotEmpty(surface.CurrentLayer.OfType<esgDimension>());
 
 				// The Misc group's dimensions button, as the Notches and Fills groups' buttons do, hides the group's dimensions in the side view.
-				var dims = (ToolStripButton)typeof(frmZonalCalBlockDesigner).GetField("cmdMiscDimsVisible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer);
+				var dims = ProgramFixture.Field<ToolStripButton>(designer, "cmdMiscDimsVisible");
 				Assert.True(dims.Checked);
 				dims.PerformClick();
 				Assert.False(block.MiscDimsVisible);
