@@ -206,6 +206,22 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void TheReportOfAnAxialPieceHoldsItsPieceSectionWithItsOD()
+		{
+			OnView(view =>
+			{
+				// The piece-type gallery's Axial, then the Report button.
+				view.SetPieceMode(PieceTypeEnum.Axial);
+				Document.SubjectPiece.OD = 273.1f;
+				Field<ToolStripItem>(view, "mnuFileReport").PerformClick();
+				Application.OpenForms.OfType<ZennoRia.Modules.Reports.frmReport>().Single().Close();
+
+				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				Assert.Contains("<td>273.1</td>", html.Substring(html.IndexOf("<h2>Piece</h2>")));
+			});
+		}
+
+		[Fact]
 		public void TDScanExportHoldsTheProbeAndBeamsetValues()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "modules_test.tdsx");
