@@ -20,14 +20,16 @@ namespace MiraRa
 			if (surface.Layers.FirstSelected is esgGroup) {
 				esgGroup grpSelected = (esgGroup)surface.Layers.FirstSelected;
 				esgGroup grpNewSelection = new esgGroup();
+				// The lines go into the layer that holds the group.
+				esgLayer layer = surface.Layers.GetGeometryLayer(grpSelected) ?? surface.Layers.CurrentLayer;
 				int intIndex = 0;
 				foreach (esgGraphic g in grpSelected._Graphics) {
 					esgLine[] lines = g.Lines();
 					if (lines != null) {
-						// IndexOf is checked on the current layer. A group member is not normally
+						// IndexOf is checked on the group's layer. A group member is not normally
 						// in that layer, so the index is usually -1 and falls back to 0, which
 						// puts the new lines at the front of the draw order.
-						intIndex = surface.Layers.CurrentLayer.IndexOf(g);
+						intIndex = layer.IndexOf(g);
 						if (intIndex < 0)
 							intIndex = 0;
 						foreach (esgLine l in lines) {
@@ -36,16 +38,16 @@ namespace MiraRa
 							// Each Insert at the same index pushes the lines already inserted one
 							// place back, so the segments end up in the layer in reverse order of
 							// Lines().
-							surface.Layers.CurrentLayer.Insert(intIndex, l);
+							layer.Insert(intIndex, l);
 							grpNewSelection.AddRange(surface.Layers.Selection);
 						}
-						surface.Layers.CurrentLayer.Remove(g);
+						layer.Remove(g);
 					}
 				}
 				// The member list is emptied before the group is removed from the layer, so the
 				// converted members do not survive inside the removed group.
 				grpSelected._Graphics.Clear();
-				surface.Layers.CurrentLayer.Remove(grpSelected);
+				layer.Remove(grpSelected);
 				// An empty collection here only makes the handler return early without raising
 				// GeometriesChanged. The layer has already been changed at this point.
 				if (grpNewSelection.Graphics.Count == 0)

@@ -128,13 +128,17 @@ namespace Tests.MiraRa
 			using (var cad = new CADSurface())
 			{
 				var piece = cad.RenderSurface.CurrentLayer;
-				var rectangle = new esgRectangle(new esgPoint(0, 0), new esgPoint(10, 5));
-				piece.Add(rectangle);
 				cad.RenderSurface.Layers.Add(new esgLayer("Layer 2"));
 				cad.RenderSurface.Layers.CurrentLayer = cad.RenderSurface.Layers[1];
-				rectangle.Selected = true;
-				cad.RenderSurface.MenuGeometries.Items["cmdGeometriesToLines"].PerformClick();
-				Assert.Equal(4, piece.Count);
+				// A shape, then a group, as an imported DXF comes in.
+				foreach (var shape in new esgGraphic[] { new esgRectangle(new esgPoint(0, 0), new esgPoint(10, 5)),
+					new esgGroup(new esgGraphic[] { new esgRectangle(new esgPoint(20, 0), new esgPoint(30, 5)) }) })
+				{
+					piece.Add(shape);
+					shape.Selected = true;
+					cad.RenderSurface.MenuGeometries.Items["cmdGeometriesToLines"].PerformClick();
+				}
+				Assert.Equal(8, piece.Count);
 				Assert.All(piece, g => Assert.IsType<esgLine>(g));
 				Assert.Empty(cad.RenderSurface.Layers[1]);
 			}
