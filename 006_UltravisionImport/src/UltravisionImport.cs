@@ -1126,8 +1126,9 @@ namespace UltravisionImport
 						double GateWidth;
 						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.GateStart",_transmitProbeIndex,i)), out GateStart);
 						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.GateLength", _transmitProbeIndex, i)), out GateWidth);
-						AcousticTime acousticStart = CalculateGateTime(GateStart);
-						AcousticTime acousticWidth = CalculateGateTime(GateWidth);
+						string velocityMode = GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.VelocityMode", _transmitProbeIndex, i));
+						AcousticTime acousticStart = CalculateGateTime(GateStart, velocityMode);
+						AcousticTime acousticWidth = CalculateGateTime(GateWidth, velocityMode);
 						gate.TimeGate.Start = acousticStart;
 						gate.TimeGate.Width = acousticWidth;
 					}
@@ -1252,15 +1253,15 @@ namespace UltravisionImport
 		/// Converts a one-way distance along the sound path, in millimetres, into a round-trip
 		/// acoustic time for a gate.
 		/// </summary>
-		private AcousticTime CalculateGateTime(double Distance)
+		private AcousticTime CalculateGateTime(double Distance, string velocityMode)
 		{
 			AcousticTime result;
 
 			//ZennoRia P/V Velocity
 			double TestVelocity;
-			// The gate time uses Piece.VelocityMode, but the wave type chosen in SetBeamsets uses
-			// the beamset's own VelocityMode. The two flags are read from different keys.
-			if (GetWorkspaceValue("Piece.VelocityMode") == "1")
+			// The gate time uses the beamset's own VelocityMode, as the wave type chosen in
+			// SetBeamsets does.
+			if (velocityMode == "1")
 			{
 				double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out TestVelocity);
 			}

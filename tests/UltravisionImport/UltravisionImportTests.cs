@@ -101,6 +101,23 @@ namespace Tests.UltravisionImport
 		}
 
 		[Fact]
+		public void EachGateIsTimedAtTheVelocityOfItsBeamsetsWaveType()
+		{
+			// The program writes the piece's VelocityMode as 0, as nothing in it sets another; the
+			// linear beamset stays shear and the sectorial one is set to longitudinal waves.
+			Host host = ImportEdited(doc =>
+			{
+				((XmlElement)doc.SelectSingleNode("//Piece")).SetAttribute("VelocityMode", "0");
+				((XmlElement)doc.SelectSingleNode("//Beamset[@BeamsetType='utBeamsetSectorial']")).SetAttribute("VelocityMode", "0");
+			});
+
+			// 10 mm at the shear 3.24 mm/us, 5 mm at the longitudinal 5.92 mm/us, both round trips.
+			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
+			Assert.Equal(2 * 10 / 3.24e6, ((UTGate)channels[0].Beams[0].Gates[0]).TimeGate.Start.Value, 12);
+			Assert.Equal(2 * 5 / 5.92e6, ((UTGate)channels[1].Beams[0].Gates[0]).TimeGate.Start.Value, 12);
+		}
+
+		[Fact]
 		public void APitchCatchProbeWithTwoCatchingBeamsetsIsImported()
 		{
 			// Both scanning beamsets of the first probe catch on a second PA probe, as the program
