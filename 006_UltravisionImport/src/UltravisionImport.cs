@@ -1022,11 +1022,17 @@ namespace UltravisionImport
 
 						uint startE1;
 						uint ApertureElements1;
-						// The receiver start element and aperture come from the receive probe's
-						// beamset with the same number. Without pitch-catch this is the transmit
-						// probe again.
+						// Without pitch-catch the receiver start element and aperture are the
+						// transmit probe's own; with it, the beamset's catch elements on the
+						// receive probe.
 						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _receiveProbeIndex, i)), out startE1);
 						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _receiveProbeIndex, i)), out ApertureElements1);
+						if (_pitchCatch == true)
+						{
+							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementStart", _transmitProbeIndex, i)), out startE1);
+							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementEnd", _transmitProbeIndex, i)), out ApertureElements1);
+							ApertureElements1 = ApertureElements1 - startE1 + 1;
+						}
 
 						generator.ReceiverElementConnection.Connection = 1;
 						generator.ReceiverElementConnection.PrimaryAxisStartIndex = startE1;

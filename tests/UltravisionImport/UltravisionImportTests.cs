@@ -141,6 +141,28 @@ namespace Tests.UltravisionImport
 		}
 
 		[Fact]
+		public void APitchCatchSectorialReceivesOnItsCatchElements()
+		{
+			// The sectorial beamset catches on elements 17 to 32 of a second PA probe that has no
+			// beamsets of its own.
+			Host host = ImportEdited(doc =>
+			{
+				XmlElement probe = (XmlElement)doc.SelectSingleNode("//Probe");
+				XmlElement receiver = (XmlElement)probe.ParentNode.AppendChild(probe.CloneNode(true));
+				receiver.SetAttribute("ID", "P2");
+				foreach (XmlElement b in receiver.SelectNodes("Beamset")) receiver.RemoveChild(b);
+				XmlElement beamset = (XmlElement)probe.SelectSingleNode("Beamset[@BeamsetType='utBeamsetSectorial']");
+				beamset.SetAttribute("CatchProbeID", "P2");
+				beamset.SetAttribute("CatchElementStart", "17");
+				beamset.SetAttribute("CatchElementEnd", "32");
+			});
+
+			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
+			ElementConnection rx = host.FocalLawCalculator.Applications[channels[1]].LawGenerator.ReceiverElementConnection;
+			Assert.Equal(new uint[] { 17, 16 }, new[] { rx.PrimaryAxisStartIndex, rx.PrimaryAxisAperture });
+		}
+
+		[Fact]
 		public void EachChannelTakesTheWaveTypeOfItsOwnBeamset()
 		{
 			// The sectorial beamset is set to longitudinal waves; the linear one stays shear.
