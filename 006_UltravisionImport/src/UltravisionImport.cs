@@ -992,6 +992,12 @@ namespace UltravisionImport
 						double stopRefAngle;
 						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.AngleMin", _transmitProbeIndex, i)), out startRefAngle);
 						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.AngleMax", _transmitProbeIndex, i)), out stopRefAngle);
+						// A spread beamset writes its angles as AngleStart and AngleEnd.
+						if (BeamsetType == "utBeamsetSpread")
+						{
+							double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.AngleStart", _transmitProbeIndex, i)), out startRefAngle);
+							double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.AngleEnd", _transmitProbeIndex, i)), out stopRefAngle);
+						}
 
 						uint numBeams;
 						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), out numBeams);

@@ -163,6 +163,27 @@ namespace Tests.UltravisionImport
 		}
 
 		[Fact]
+		public void ASpreadBeamsetSweepsItsOwnAngles()
+		{
+			// The sectorial beamset becomes a spread from 45 to 70 degrees in 26 beams, with the
+			// attributes the program writes for a spread.
+			Host host = ImportEdited(doc =>
+			{
+				XmlElement beamset = (XmlElement)doc.SelectSingleNode("//Beamset[@BeamsetType='utBeamsetSectorial']");
+				beamset.SetAttribute("BeamsetType", "utBeamsetSpread");
+				beamset.RemoveAttribute("AngleMin");
+				beamset.RemoveAttribute("AngleMax");
+				beamset.SetAttribute("AngleStart", "45");
+				beamset.SetAttribute("AngleEnd", "70");
+				beamset.SetAttribute("NumBeams", "26");
+			});
+
+			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
+			BeamAngleSelection angles = Assert.IsType<FocalLawGeneratorAzimuthal>(host.FocalLawCalculator.Applications[channels[1]].LawGenerator).BeamAngleSelection;
+			Assert.Equal(new[] { 45.0, 70, 1 }, new[] { angles.RefractedAngleStart.Value, angles.RefractedAngleStop.Value, Math.Round(angles.RefractedAngleResolution.Value, 6) });
+		}
+
+		[Fact]
 		public void EachChannelTakesTheWaveTypeOfItsOwnBeamset()
 		{
 			// The sectorial beamset is set to longitudinal waves; the linear one stays shear.
