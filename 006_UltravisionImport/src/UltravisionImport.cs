@@ -765,6 +765,7 @@ namespace UltravisionImport
 					_receiveWedgeMatrixParameters.FirstElementSecondaryAxisOffset = Distance.CreateFrom((wedgeWidth / 2), Distance.Millimeter);
 					materialCheck = new Zetec.MaterialManager.Material();
 					materialCheck = materialManager.GetMaterial(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.MaterialName", _receiveProbeIndex)));
+					material = new Zetec.Core.SpecimenManager.Material();
 					material.MaterialDensity = materialCheck.MaterialDensity;
 					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Velocity", _receiveProbeIndex)), out VsWedge);
 					material.SoundVelocityLongitudinal = Velocity.CreateFrom((VsWedge * 1000), Velocity.MeterPerSecond);
