@@ -295,6 +295,7 @@ namespace ZennoRia {
 
 			Document.SubjectPiece.PieceMode = PieceTypeEnum.Custom;
 			UpdatePieceMode();
+			Document.Changed = true;
 
 			Render();
 			BroadcastUpdateCalculatedProperties(null);

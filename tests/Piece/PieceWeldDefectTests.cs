@@ -123,6 +123,22 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void NewAfterConvertingASimplePieceAsksToSaveIt()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				// Answers the menu's warning with OK and the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = f.Text == "Save Workspace" ? DialogResult.Cancel : DialogResult.OK; }, () =>
+				{
+					Field<ToolStripItem>(view, "cmdToolConvertSimplePieceToCustom").PerformClick();
+					Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				});
+				Assert.Equal(PieceTypeEnum.Custom, Document.SubjectPiece.PieceMode);
+			});
+		}
+
+		[Fact]
 		public void DefectsRoundTripThroughAnEbiFileAndRenderAtTheirCoordinates()
 		{
 			var defects = new DefectCollection();
