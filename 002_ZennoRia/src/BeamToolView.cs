@@ -201,6 +201,7 @@ namespace ZennoRia
 			if (Enum.TryParse<PieceTypeEnum>(key, out pieceType))
 			{
 				this.SetPieceMode(pieceType);
+				Document.Changed = true;
 				Controller.UndoSnapshot("Change Piece Type");
 			}
 		}

@@ -139,6 +139,22 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void NewAfterPickingAPieceTypeAsksToSaveIt()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				// Picks Axial in the piece-type gallery, as its list hands on the click.
+				var gallery = Field<ToolStripSplitButton>(view, "cmdPieceType").DropDown;
+				gallery.GetType().GetMethod("ListItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(gallery, new object[] { null, "Axial" });
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(PieceTypeEnum.Axial, Document.SubjectPiece.PieceMode);
+			});
+		}
+
+		[Fact]
 		public void DefectsRoundTripThroughAnEbiFileAndRenderAtTheirCoordinates()
 		{
 			var defects = new DefectCollection();
