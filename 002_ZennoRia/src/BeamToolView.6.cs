@@ -363,6 +363,7 @@ namespace ZennoRia
 			if (frmDrawingProperties.EditDrawingProperties(d) == DialogResult.OK)
 			{
 				Document.DrawingSet.Add(d);
+				Document.Changed = true;
 				ActivateDrawing(d._ID);
 			}
 		}
@@ -432,6 +433,7 @@ namespace ZennoRia
 			{
 				cmdDrawingCurrent.Text = Document.DrawingSet.CurrentDrawing.Name;
 				Document.DrawingSet.CurrentDrawing.LoadDisplaySettings(CadSurface);
+				Document.Changed = true;
 			}
 		}
 
@@ -443,6 +445,7 @@ namespace ZennoRia
 				// then saves to null CurrentDrawing, i.e. the workspace fields.
 				Document.DrawingSet.CurrentDrawing.ClearDrawing();
 				Document.DrawingSet.Remove(Document.DrawingSet.CurrentDrawing);
+				Document.Changed = true;
 				ActivateDrawing();
 			}
 		}

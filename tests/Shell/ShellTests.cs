@@ -124,6 +124,26 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void AddingEditingOrRemovingADrawingIsAChange()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				// Answers the drawing's properties and the delete question with OK.
+				ProgramFixture.Answering(f => f.DialogResult = DialogResult.OK, () =>
+				{
+					foreach (string command in new[] { "mnuDrawingSetAdd", "mnuDrawingSetProperties", "mnuDrawingSetRemove" })
+					{
+						Document.Changed = false;
+						Field<ToolStripItem>(view, command).PerformClick();
+						Assert.True(Document.Changed, command);
+					}
+				});
+				Assert.Empty(Document.DrawingSet);
+			});
+		}
+
+		[Fact]
 		public void ADrawingAddedIn3DViewShowsOnTheDrawingSurface()
 		{
 			OnUI(() =>
