@@ -158,6 +158,14 @@ namespace ZennoRia
             node.AddAttribute("SoftwareVersion", SoftwareVersion);
             node.AddAttribute("InstrumentPAChannels", InstrumentPAChannels);
             node.AddAttribute("InstrumentLawChannels", InstrumentLawChannels);
+            node.AddAttribute("TransmitReceiveMode", TransmitReceiveMode);
+            node.AddAttribute("Voltage", Voltage);
+            node.AddAttribute("PulseWidth", PulseWidth);
+            node.AddAttribute("PulseRepetition", PulseRepetition);
+            node.AddAttribute("Filter", Filter);
+            node.AddAttribute("Rectified", Rectified);
+            node.AddAttribute("VideoFilter", VideoFilter);
+            node.AddAttribute("Averaging", Averaging);
 
             node.AddAttribute("RevNotes", RevNotes);
             // "Other" repeats RevNotes. Only "RevNotes" is read on load.
@@ -232,6 +240,14 @@ namespace ZennoRia
             InstrumentLawChannels = Node.GetAttributeInt("InstrumentLawChannels", 32);
             InstrumentUTChannels = Node.GetAttributeInt("InstrumentUTChannels", 2);
             SoftwareVersion = Node.GetAttribute("SoftwareVersion");
+            TransmitReceiveMode = Node.GetAttributeString("TransmitReceiveMode", TransmitReceiveMode);
+            Voltage = Node.GetAttributeString("Voltage", Voltage);
+            PulseWidth = Node.GetAttributeString("PulseWidth", PulseWidth);
+            PulseRepetition = Node.GetAttributeString("PulseRepetition", PulseRepetition);
+            Filter = Node.GetAttributeString("Filter", Filter);
+            Rectified = Node.GetAttributeString("Rectified", Rectified);
+            VideoFilter = Node.GetAttributeBool("VideoFilter", VideoFilter);
+            Averaging = Node.GetAttributeInt("Averaging", Averaging);
 
 
             CompanyLogo.Base64 = Node.GetAttribute("CompanyLogo");

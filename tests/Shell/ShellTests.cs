@@ -524,6 +524,31 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void TheInstrumentsPulserSettingsAreKeptInTheWorkspace()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-instrument.ebwk");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				// Types the voltage and the averaging into the Instrument dialog and presses OK.
+				ProgramFixture.Answering(f =>
+				{
+					if (!(f is frmInstrumentInfo)) return;
+					f.Controls.Find("Voltage", true)[0].Text = "200";
+					f.Controls.Find("Averaging", true)[0].Text = "4";
+					f.DialogResult = DialogResult.OK;
+				}, () => ((ToolStripSplitButton)Field<ToolStripItem>(view, "cmdInstrument")).PerformButtonClick());
+				view.WorkspaceSave(file);
+
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				view.WorkspaceOpen(file);
+				Assert.Equal("200", Document.DrawingInfo.Voltage);
+				Assert.Equal(4, Document.DrawingInfo.Averaging);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void APrintedTopViewKeepsItsDrawnGeometryWithThePiece()
 		{
 			OnUI(() =>
