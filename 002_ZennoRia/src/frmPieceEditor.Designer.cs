@@ -274,6 +274,7 @@ namespace ZennoRia
             slider.UnitWidth = 45;
             slider.Height = 19;
             if (changed != null) slider.Changed += changed;
+            slider.Changed += (s, e) => Document.Changed = true;
         }
 
         private void ModeButton(DescriptionButton button, string caption, Bitmap image, int index, EventHandler click)

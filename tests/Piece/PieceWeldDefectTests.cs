@@ -81,6 +81,24 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void NewAfterAnEditInThePieceEditorAsksToSaveIt()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Field<ToolStripSplitButton>(view, "cmdPieceType").PerformButtonClick();
+				// Types 25 into the editor's Thickness, which the slider hands on as its change.
+				var thickness = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.PieceEditor, "valPlateThickness");
+				thickness.Value = 25;
+				thickness.GetType().GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(thickness, null);
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(25, Document.SubjectPiece.Thickness);
+			});
+		}
+
+		[Fact]
 		public void AnExportedPieceImportsAtItsOwnWidth()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "piecetest.xml");
