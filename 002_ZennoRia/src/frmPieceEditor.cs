@@ -420,6 +420,7 @@ namespace ZennoRia
                 // Broadcast rather than TriggerUpdate here. TriggerUpdate would copy the old
                 // control values back over the piece that was just loaded.
                 Document.SubjectPiece.XMLFileLoad(dlgFileImport.FileName);
+                Document.Changed = true;
                 Controller.BroadcastUpdateAllViews();
             }
         }

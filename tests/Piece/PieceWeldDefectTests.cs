@@ -118,6 +118,36 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void NewAfterImportingAPieceFileAsksToSaveIt()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "piecetest-import.xml");
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Document.SubjectPiece.Thickness = 33;
+				Document.SubjectPiece.XMLFileSave(file);
+				NewWorkspace();
+				Field<ToolStripSplitButton>(view, "cmdPieceType").PerformButtonClick();
+
+				// Types the file's name into the editor's Import dialog and clicks Open, then answers
+				// the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f =>
+				{
+					if (f.GetType().Name.Contains("MessageBox")) { f.DialogResult = DialogResult.Cancel; return; }
+					var controls = f.Controls.Cast<Control>().ToList();
+					controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+					controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+				}, () =>
+				{
+					Field<ToolStripItem>(Controller.PieceEditor, "cmdImportPiece").PerformClick();
+					Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				});
+				Assert.Equal(33, Document.SubjectPiece.Thickness);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void ConvertingASimplePieceToCustomKeepsItsOutline()
 		{
 			OnUI(() =>
