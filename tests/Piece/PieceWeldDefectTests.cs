@@ -81,6 +81,24 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void NewAfterAnEditInThePieceEditorAsksToSaveIt()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Field<ToolStripSplitButton>(view, "cmdPieceType").PerformButtonClick();
+				// Types 25 into the editor's Thickness, which the slider hands on as its change.
+				var thickness = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.PieceEditor, "valPlateThickness");
+				thickness.Value = 25;
+				thickness.GetType().GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(thickness, null);
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(25, Document.SubjectPiece.Thickness);
+			});
+		}
+
+		[Fact]
 		public void AnExportedPieceImportsAtItsOwnWidth()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "piecetest.xml");
@@ -95,6 +113,36 @@ namespace Tests.Piece
 				Document.SubjectPiece.Width = 100;
 				Document.SubjectPiece.XMLFileLoad(file);
 				Assert.Equal(300, Document.SubjectPiece.Width);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void NewAfterImportingAPieceFileAsksToSaveIt()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "piecetest-import.xml");
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Document.SubjectPiece.Thickness = 33;
+				Document.SubjectPiece.XMLFileSave(file);
+				NewWorkspace();
+				Field<ToolStripSplitButton>(view, "cmdPieceType").PerformButtonClick();
+
+				// Types the file's name into the editor's Import dialog and clicks Open, then answers
+				// the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f =>
+				{
+					if (f.GetType().Name.Contains("MessageBox")) { f.DialogResult = DialogResult.Cancel; return; }
+					var controls = f.Controls.Cast<Control>().ToList();
+					controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+					controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+				}, () =>
+				{
+					Field<ToolStripItem>(Controller.PieceEditor, "cmdImportPiece").PerformClick();
+					Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				});
+				Assert.Equal(33, Document.SubjectPiece.Thickness);
 			});
 			File.Delete(file);
 		}
@@ -119,6 +167,38 @@ namespace Tests.Piece
 				Assert.Equal(plate.Right, custom.Right, 4);
 				Assert.Equal(plate.Top, custom.Top, 4);
 				Assert.Equal(plate.Bottom, custom.Bottom, 4);
+			});
+		}
+
+		[Fact]
+		public void NewAfterConvertingASimplePieceAsksToSaveIt()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				// Answers the menu's warning with OK and the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = f.Text == "Save Workspace" ? DialogResult.Cancel : DialogResult.OK; }, () =>
+				{
+					Field<ToolStripItem>(view, "cmdToolConvertSimplePieceToCustom").PerformClick();
+					Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				});
+				Assert.Equal(PieceTypeEnum.Custom, Document.SubjectPiece.PieceMode);
+			});
+		}
+
+		[Fact]
+		public void NewAfterPickingAPieceTypeAsksToSaveIt()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				// Picks Axial in the piece-type gallery, as its list hands on the click.
+				var gallery = Field<ToolStripSplitButton>(view, "cmdPieceType").DropDown;
+				gallery.GetType().GetMethod("ListItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(gallery, new object[] { null, "Axial" });
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(PieceTypeEnum.Axial, Document.SubjectPiece.PieceMode);
 			});
 		}
 

@@ -124,6 +124,26 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void AddingEditingOrRemovingADrawingIsAChange()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				// Answers the drawing's properties and the delete question with OK.
+				ProgramFixture.Answering(f => f.DialogResult = DialogResult.OK, () =>
+				{
+					foreach (string command in new[] { "mnuDrawingSetAdd", "mnuDrawingSetProperties", "mnuDrawingSetRemove" })
+					{
+						Document.Changed = false;
+						Field<ToolStripItem>(view, command).PerformClick();
+						Assert.True(Document.Changed, command);
+					}
+				});
+				Assert.Empty(Document.DrawingSet);
+			});
+		}
+
+		[Fact]
 		public void ADrawingAddedIn3DViewShowsOnTheDrawingSurface()
 		{
 			OnUI(() =>
@@ -499,6 +519,31 @@ namespace Tests.Shell
 				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
 				view.WorkspaceOpen(file);
 				Assert.Equal("25 mm", Document.DrawingInfo.BaseMaterialThickness);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void TheInstrumentsPulserSettingsAreKeptInTheWorkspace()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-instrument.ebwk");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				// Types the voltage and the averaging into the Instrument dialog and presses OK.
+				ProgramFixture.Answering(f =>
+				{
+					if (!(f is frmInstrumentInfo)) return;
+					f.Controls.Find("Voltage", true)[0].Text = "200";
+					f.Controls.Find("Averaging", true)[0].Text = "4";
+					f.DialogResult = DialogResult.OK;
+				}, () => ((ToolStripSplitButton)Field<ToolStripItem>(view, "cmdInstrument")).PerformButtonClick());
+				view.WorkspaceSave(file);
+
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				view.WorkspaceOpen(file);
+				Assert.Equal("200", Document.DrawingInfo.Voltage);
+				Assert.Equal(4, Document.DrawingInfo.Averaging);
 			});
 			File.Delete(file);
 		}
