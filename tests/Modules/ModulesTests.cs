@@ -477,5 +477,21 @@ namespace Tests.Modules
 				Assert.Equal(after.Max(), opened.Max(), 4);
 			});
 		}
+
+		[Fact]
+		public void AScanNoiseIsDrawnAtTheLevelTheNoiseSliderShows()
+		{
+			OnView(view =>
+			{
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan((UTProbe)view.AddProbe(ProbeTypes.UT, false));
+				float shown = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.FormAScan, "valGrass").Value;
+				float drawn = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart").Grass;
+				Controller.FormAScan.Close();
+
+				// The chart's noise is the percentage the Noise slider shows when the window opens.
+				Assert.Equal(shown, drawn);
+			});
+		}
 	}
 }

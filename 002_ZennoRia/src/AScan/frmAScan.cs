@@ -102,6 +102,7 @@ namespace ZennoRia.AScan
 			spinPulseWidth.Value = 500f / _sourceFrequency;
 			chart.PulseWidth = (int)spinPulseWidth.Value;
 			chart.MaterialAttenuationPercent = spinMaterialAttenuationPercent.ValueInt;
+			chart.Grass = valGrass.Value;
 		}
 
 		private void frmAScan_FormClosing(
