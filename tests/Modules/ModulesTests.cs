@@ -525,5 +525,26 @@ namespace Tests.Modules
 				Assert.Equal(plain * Math.Pow(0.01, 0.9), shaped, 4);
 			});
 		}
+
+		[Fact]
+		public void AScanOfASecondProbeOpenedInTheWindowTakesThatProbesPulseWidth()
+		{
+			OnView(view =>
+			{
+				// The window open on a 5 MHz probe, then the A Scan of a 2.5 MHz probe.
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan((UTProbe)view.AddProbe(ProbeTypes.UT, false));
+				var second = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				second.Transducer.Frequency = 2.5f;
+				Controller.AttachAScan(second);
+				float shown = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.FormAScan, "spinPulseWidth").Value;
+				int used = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart").PulseWidth;
+				Controller.FormAScan.Close();
+
+				// 500 / 2.5 = 200 ns, on the slider and in the chart.
+				Assert.Equal(200, shown);
+				Assert.Equal(200, used);
+			});
+		}
 	}
 }

@@ -500,7 +500,7 @@ namespace ZennoRia.AScan
 			source.VelocityModeChanged += source_VelocityModeChanged;
 
 			// Cached for frmAScan_Load, which sets the pulse width from it when the form is first
-			// shown.
+			// shown; a form already shown sets it at the end of this method.
 			_sourceFrequency = source.GetTransducer().Frequency;
 
 			// Initial synch with source velocity mode
@@ -553,6 +553,11 @@ namespace ZennoRia.AScan
 
 			// Show comes last so that Load sees the frequency and the display mode set above.
 			if (!Visible) Show(Controller.View);
+			else
+			{
+				spinPulseWidth.Value = 500f / _sourceFrequency;
+				chart.PulseWidth = (int)spinPulseWidth.Value;
+			}
 		}
 	}
 }
