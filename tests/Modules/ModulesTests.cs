@@ -546,5 +546,36 @@ namespace Tests.Modules
 				Assert.Equal(200, used);
 			});
 		}
+
+		[Fact]
+		public void AScanDistanceAxisIsReadAtTheVelocityOfTheWaveModeChosenInTheWindow()
+		{
+			OnView(view =>
+			{
+				// A shear probe on the Distance axis, then the window's Compression display mode.
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.VelocityMode = VelocityModes.Shear;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var form = Controller.FormAScan;
+				var chart = Field<ZennoRia.AScan.AScanChart>(form, "chart");
+				double velocity, axisEnd;
+				float range;
+				try
+				{
+					Field<ToolStripMenuItem>(form, "mnuTimeAxisDistance").PerformClick();
+					Field<ToolStripMenuItem>(form, "mnuDisplayModeCompession").PerformClick();
+					velocity = chart.Velocity;
+					axisEnd = chart.TimebaseMax / 1000.0 * chart.Velocity;
+					range = Field<SYTAREX.UI.Graphite.SpinSlider>(form, "spinRange").Value;
+				}
+				finally { form.Close(); }
+
+				// The axis converts at the compression velocity and ends at the range the Range slider shows.
+				Assert.Equal(Document.SubjectPiece.VelocityLong, velocity, 3);
+				Assert.Equal(range, axisEnd, 0);
+			});
+		}
 	}
 }

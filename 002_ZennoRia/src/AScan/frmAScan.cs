@@ -189,6 +189,8 @@ namespace ZennoRia.AScan
 			chart.Grass = valGrass.Value;
 			chart.AScanDisplayMode = AScanDisplayModes.Shear;
 			SetDisplayMode(sender, e);
+			// On the distance axis the range is read again at the new wave mode's velocity.
+			if (spinRange.Visible) mnuTimeAxisDistance_Click(mnuTimeAxisDistance, e);
 			chart.Source.UpdateForm();
 			UpdateToolState();
 		}
@@ -203,6 +205,7 @@ namespace ZennoRia.AScan
 			chart.Grass = valGrass.Value;
 			chart.AScanDisplayMode = AScanDisplayModes.Compression;
 			SetDisplayMode(sender, e);
+			if (spinRange.Visible) mnuTimeAxisDistance_Click(mnuTimeAxisDistance, e);
 			chart.Source.UpdateForm();
 			UpdateToolState();
 		}
@@ -219,6 +222,7 @@ namespace ZennoRia.AScan
 			chart.Grass = valGrass.Value;
 			chart.AScanDisplayMode = AScanDisplayModes.Sum;
 			SetDisplayMode(sender, e);
+			if (spinRange.Visible) mnuTimeAxisDistance_Click(mnuTimeAxisDistance, e);
 			chart.Source.UpdateForm();
 			UpdateToolState();
 		}
