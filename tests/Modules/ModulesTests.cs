@@ -577,5 +577,25 @@ namespace Tests.Modules
 				Assert.Equal(range, axisEnd, 0);
 			});
 		}
+
+		[Fact]
+		public void AScanOfASecondProbeKeepsItsWaveModeWhenTheFirstProbeChangesItsOwn()
+		{
+			OnView(view =>
+			{
+				// The window opened on a shear probe, then on a second shear probe; then the first is made compression.
+				var first = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				var second = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				first.VelocityMode = VelocityModes.Shear;
+				second.VelocityMode = VelocityModes.Shear;
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(first);
+				Controller.AttachAScan(second);
+				try { first.VelocityMode = VelocityModes.Longitudinal; }
+				finally { Controller.FormAScan.Close(); }
+
+				Assert.Equal(VelocityModes.Shear, second.VelocityMode);
+			});
+		}
 	}
 }

@@ -497,10 +497,10 @@ namespace ZennoRia.AScan
 
 		public void SetAScanSource(IAScanDataProvider source)
 		{
+			// The source shown before no longer steers the window.
+			if (chart.Source != null) chart.Source.VelocityModeChanged -= source_VelocityModeChanged;
 			chart.SetAScanSource(source);
 			chart.PulsePolarityPositive = true;
-			// Each call adds another handler, so passing the same source twice subscribes it
-			// twice.
 			source.VelocityModeChanged += source_VelocityModeChanged;
 
 			// Cached for frmAScan_Load, which sets the pulse width from it when the form is first
