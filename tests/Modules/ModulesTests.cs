@@ -477,5 +477,125 @@ namespace Tests.Modules
 				Assert.Equal(after.Max(), opened.Max(), 4);
 			});
 		}
+
+		[Fact]
+		public void AScanNoiseIsDrawnAtTheLevelTheNoiseSliderShows()
+		{
+			OnView(view =>
+			{
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan((UTProbe)view.AddProbe(ProbeTypes.UT, false));
+				float shown = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.FormAScan, "valGrass").Value;
+				float drawn = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart").Grass;
+				Controller.FormAScan.Close();
+
+				// The chart's noise is the percentage the Noise slider shows when the window opens.
+				Assert.Equal(shown, drawn);
+			});
+		}
+
+		[Fact]
+		public void AScanShapeSpreadWeighsTheEchoesOfTheBeam()
+		{
+			OnView(view =>
+			{
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.Wedge.Angle = 0;
+				probe.VelocityMode = VelocityModes.Longitudinal;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+				var box = Field<SYTAREX.UI.Graphite.SpinCheckbox>(Controller.FormAScan, "chkShapeReflections");
+				float plain, shaped;
+				try
+				{
+					plain = chart.AScan.Samples.Skip(chart.PulseWidth).Max();
+					// A click in the Shape Spread box.
+					var r = (System.Drawing.Rectangle)box.GetType().GetMethod("RectCheckBox", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, null);
+					var click = new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0) };
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, click);
+					typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, click);
+					shaped = chart.AScan.Samples.Skip(chart.PulseWidth).Max();
+				}
+				finally { Controller.FormAScan.Close(); }
+
+				// The beam is the first of a spread of 20 (the Spread Density slider), weighed 0.01 ^ 0.9.
+				Assert.True(box.Checked);
+				Assert.Equal(plain * Math.Pow(0.01, 0.9), shaped, 4);
+			});
+		}
+
+		[Fact]
+		public void AScanOfASecondProbeOpenedInTheWindowTakesThatProbesPulseWidth()
+		{
+			OnView(view =>
+			{
+				// The window open on a 5 MHz probe, then the A Scan of a 2.5 MHz probe.
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan((UTProbe)view.AddProbe(ProbeTypes.UT, false));
+				var second = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				second.Transducer.Frequency = 2.5f;
+				Controller.AttachAScan(second);
+				float shown = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.FormAScan, "spinPulseWidth").Value;
+				int used = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart").PulseWidth;
+				Controller.FormAScan.Close();
+
+				// 500 / 2.5 = 200 ns, on the slider and in the chart.
+				Assert.Equal(200, shown);
+				Assert.Equal(200, used);
+			});
+		}
+
+		[Fact]
+		public void AScanDistanceAxisIsReadAtTheVelocityOfTheWaveModeChosenInTheWindow()
+		{
+			OnView(view =>
+			{
+				// A shear probe on the Distance axis, then the window's Compression display mode.
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.VelocityMode = VelocityModes.Shear;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var form = Controller.FormAScan;
+				var chart = Field<ZennoRia.AScan.AScanChart>(form, "chart");
+				double velocity, axisEnd;
+				float range;
+				try
+				{
+					Field<ToolStripMenuItem>(form, "mnuTimeAxisDistance").PerformClick();
+					Field<ToolStripMenuItem>(form, "mnuDisplayModeCompession").PerformClick();
+					velocity = chart.Velocity;
+					axisEnd = chart.TimebaseMax / 1000.0 * chart.Velocity;
+					range = Field<SYTAREX.UI.Graphite.SpinSlider>(form, "spinRange").Value;
+				}
+				finally { form.Close(); }
+
+				// The axis converts at the compression velocity and ends at the range the Range slider shows.
+				Assert.Equal(Document.SubjectPiece.VelocityLong, velocity, 3);
+				Assert.Equal(range, axisEnd, 0);
+			});
+		}
+
+		[Fact]
+		public void AScanOfASecondProbeKeepsItsWaveModeWhenTheFirstProbeChangesItsOwn()
+		{
+			OnView(view =>
+			{
+				// The window opened on a shear probe, then on a second shear probe; then the first is made compression.
+				var first = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				var second = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				first.VelocityMode = VelocityModes.Shear;
+				second.VelocityMode = VelocityModes.Shear;
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(first);
+				Controller.AttachAScan(second);
+				try { first.VelocityMode = VelocityModes.Longitudinal; }
+				finally { Controller.FormAScan.Close(); }
+
+				Assert.Equal(VelocityModes.Shear, second.VelocityMode);
+			});
+		}
 	}
 }

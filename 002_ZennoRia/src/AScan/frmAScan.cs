@@ -102,6 +102,7 @@ namespace ZennoRia.AScan
 			spinPulseWidth.Value = 500f / _sourceFrequency;
 			chart.PulseWidth = (int)spinPulseWidth.Value;
 			chart.MaterialAttenuationPercent = spinMaterialAttenuationPercent.ValueInt;
+			chart.Grass = valGrass.Value;
 		}
 
 		private void frmAScan_FormClosing(
@@ -188,6 +189,8 @@ namespace ZennoRia.AScan
 			chart.Grass = valGrass.Value;
 			chart.AScanDisplayMode = AScanDisplayModes.Shear;
 			SetDisplayMode(sender, e);
+			// On the distance axis the range is read again at the new wave mode's velocity.
+			if (spinRange.Visible) mnuTimeAxisDistance_Click(mnuTimeAxisDistance, e);
 			chart.Source.UpdateForm();
 			UpdateToolState();
 		}
@@ -202,6 +205,7 @@ namespace ZennoRia.AScan
 			chart.Grass = valGrass.Value;
 			chart.AScanDisplayMode = AScanDisplayModes.Compression;
 			SetDisplayMode(sender, e);
+			if (spinRange.Visible) mnuTimeAxisDistance_Click(mnuTimeAxisDistance, e);
 			chart.Source.UpdateForm();
 			UpdateToolState();
 		}
@@ -218,6 +222,7 @@ namespace ZennoRia.AScan
 			chart.Grass = valGrass.Value;
 			chart.AScanDisplayMode = AScanDisplayModes.Sum;
 			SetDisplayMode(sender, e);
+			if (spinRange.Visible) mnuTimeAxisDistance_Click(mnuTimeAxisDistance, e);
 			chart.Source.UpdateForm();
 			UpdateToolState();
 		}
@@ -492,14 +497,14 @@ namespace ZennoRia.AScan
 
 		public void SetAScanSource(IAScanDataProvider source)
 		{
+			// The source shown before no longer steers the window.
+			if (chart.Source != null) chart.Source.VelocityModeChanged -= source_VelocityModeChanged;
 			chart.SetAScanSource(source);
 			chart.PulsePolarityPositive = true;
-			// Each call adds another handler, so passing the same source twice subscribes it
-			// twice.
 			source.VelocityModeChanged += source_VelocityModeChanged;
 
 			// Cached for frmAScan_Load, which sets the pulse width from it when the form is first
-			// shown.
+			// shown; a form already shown sets it at the end of this method.
 			_sourceFrequency = source.GetTransducer().Frequency;
 
 			// Initial synch with source velocity mode
@@ -552,6 +557,11 @@ namespace ZennoRia.AScan
 
 			// Show comes last so that Load sees the frequency and the display mode set above.
 			if (!Visible) Show(Controller.View);
+			else
+			{
+				spinPulseWidth.Value = 500f / _sourceFrequency;
+				chart.PulseWidth = (int)spinPulseWidth.Value;
+			}
 		}
 	}
 }
