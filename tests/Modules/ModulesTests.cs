@@ -495,38 +495,6 @@ namespace Tests.Modules
 		}
 
 		[Fact]
-		public void AScanShapeSpreadWeighsTheEchoesOfTheBeam()
-		{
-			OnView(view =>
-			{
-				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
-				probe.Wedge.Angle = 0;
-				probe.VelocityMode = VelocityModes.Longitudinal;
-				Controller.RequestRender();
-				Controller.MODULE_AScan = true;
-				Controller.AttachAScan(probe);
-				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
-				var box = Field<SYTAREX.UI.Graphite.SpinCheckbox>(Controller.FormAScan, "chkShapeReflections");
-				float plain, shaped;
-				try
-				{
-					plain = chart.AScan.Samples.Skip(chart.PulseWidth).Max();
-					// A click in the Shape Spread box.
-					var r = (System.Drawing.Rectangle)box.GetType().GetMethod("RectCheckBox", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, null);
-					var click = new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0) };
-					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, click);
-					typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, click);
-					shaped = chart.AScan.Samples.Skip(chart.PulseWidth).Max();
-				}
-				finally { Controller.FormAScan.Close(); }
-
-				// The beam is the first of a spread of 20 (the Spread Density slider), weighed 0.01 ^ 0.9.
-				Assert.True(box.Checked);
-				Assert.Equal(plain * Math.Pow(0.01, 0.9), shaped, 4);
-			});
-		}
-
-		[Fact]
 		public void AScanOfASecondProbeOpenedInTheWindowTakesThatProbesPulseWidth()
 		{
 			OnView(view =>

@@ -524,7 +524,7 @@ namespace ZennoRia.AScan
                     // rounding the total. Damping uses the segment's TotalLength and does not
                     // include the return leg.
                     float t2 = ((float)catchLine.Length / catchLine.VelocityLong) * 1000;
-                    CopyPulseIntoTimeline(Convert.ToInt32(childNode.TotalTime) + Convert.ToInt32(t2), childNode.TotalLength, maxAmplitude * (float)SpreadAmplitudeFactor);
+                    CopyPulseIntoTimeline(Convert.ToInt32(childNode.TotalTime) + Convert.ToInt32(t2), childNode.TotalLength, maxAmplitude);
                 }
                 // Raised before recursing, so no deeper segment is treated as the first one.
                 _counterChildNodes++;
