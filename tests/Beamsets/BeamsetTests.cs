@@ -393,5 +393,24 @@ namespace Tests.Beamsets
 			Assert.Equal(4, linear.Beams.Count);
 			Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
 		}
+
+		[Fact]
+		public void AClonedProbesFMCBeamsetKeepsItsSpreadFactor()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.Beamsets.Add(new PABeamsetFMC(Document.SubjectPiece, probe) { SpreadFactor = 0.5f });
+				// Clone Probe from the probe's tools menu in the full probe bar.
+				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().Single();
+				try { ((ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Items.Cast<ToolStripItem>().Single(i => i.Text.EndsWith("Clone Probe")).PerformClick(); }
+				finally { ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
+				var copy = (PAProbe)Document.Probes.Last();
+				Assert.NotSame(probe, copy);
+				Assert.Equal(0.5f, ((PABeamsetFMC)copy.Beamsets.Single()).SpreadFactor);
+			});
+		}
 }
 }
