@@ -412,5 +412,21 @@ namespace Tests.Beamsets
 				Assert.Equal(0.5f, ((PABeamsetFMC)copy.Beamsets.Single()).SpreadFactor);
 			});
 		}
+
+		[Fact]
+		public void TheFocusLinesButtonOfTheSingleFormDrawsTheElementPaths()
+		{
+			PAProbe probe = NewProbe();
+			var single = new PABeamsetSingle(Document.SubjectPiece, probe) { FocusType = FocusTypes.HalfPath, FocusLength = 20 };
+			using (var form = (frmBSLinear)single.NewBeamsetPropertiesForm())
+			{
+				form.Beamset = single;
+				form.LoadBeamsetProperties();
+				ProgramFixture.Field<ToolStripButton>(form, "cmdShowFocusLines").PerformClick();
+			}
+			var layer = new esgLayer("");
+			single.RenderToLayer(layer);
+			Assert.Contains(layer.Cast<esgGraphic>(), g => g is esgPolyline);
+		}
 }
 }

@@ -219,6 +219,7 @@ namespace ZennoRia.PA
             RenderNearField(tree);
             RenderGate(Layer, tree, _beamPath);
             RenderFocus(tree, _beamPath, catchTransducerPoint, catchWedgePoint);
+            RenderFocusCalculations(Layer, correction, finder, 50, true, true);
             RenderDimensions(Layer, _beamPath);
             RenderElements(Layer);
             RenderAScanChart(Layer, tree);
