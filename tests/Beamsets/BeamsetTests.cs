@@ -428,5 +428,22 @@ namespace Tests.Beamsets
 			single.RenderToLayer(layer);
 			Assert.Contains(layer.Cast<esgGraphic>(), g => g is esgPolyline);
 		}
+
+		[Fact]
+		public void TheShowBeamsButtonOfTheSingleFormTakesTheBeamOffTheDrawing()
+		{
+			PAProbe probe = NewProbe();
+			var single = new PABeamsetSingle(Document.SubjectPiece, probe);
+			using (var form = (frmBSLinear)single.NewBeamsetPropertiesForm())
+			{
+				form.Beamset = single;
+				form.LoadBeamsetProperties();
+				ProgramFixture.Field<ToolStripButton>(form, "cmdCenterBeams").PerformClick();
+			}
+			var layer = new esgLayer("");
+			single.RenderToLayer(layer);
+			Assert.NotNull(single.Beams.Single().LastRenderedBeamTree);
+			Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
+		}
 }
 }

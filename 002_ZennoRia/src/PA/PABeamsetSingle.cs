@@ -235,7 +235,7 @@ namespace ZennoRia.PA
             tree.IgnoreFirstBeam = true;
             CropBeam(tree);
             tree.ExtrudeZ = Probe.SidePosition;
-            Layer.Add(tree);
+            if (ShowCenterBeams) Layer.Add(tree);
         }
 
         internal void RenderNearField(BeamTree tree)
