@@ -393,5 +393,57 @@ namespace Tests.Beamsets
 			Assert.Equal(4, linear.Beams.Count);
 			Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
 		}
+
+		[Fact]
+		public void AClonedProbesFMCBeamsetKeepsItsSpreadFactor()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.Beamsets.Add(new PABeamsetFMC(Document.SubjectPiece, probe) { SpreadFactor = 0.5f });
+				// Clone Probe from the probe's tools menu in the full probe bar.
+				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().Single();
+				try { ((ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Items.Cast<ToolStripItem>().Single(i => i.Text.EndsWith("Clone Probe")).PerformClick(); }
+				finally { ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
+				var copy = (PAProbe)Document.Probes.Last();
+				Assert.NotSame(probe, copy);
+				Assert.Equal(0.5f, ((PABeamsetFMC)copy.Beamsets.Single()).SpreadFactor);
+			});
+		}
+
+		[Fact]
+		public void TheFocusLinesButtonOfTheSingleFormDrawsTheElementPaths()
+		{
+			PAProbe probe = NewProbe();
+			var single = new PABeamsetSingle(Document.SubjectPiece, probe) { FocusType = FocusTypes.HalfPath, FocusLength = 20 };
+			using (var form = (frmBSLinear)single.NewBeamsetPropertiesForm())
+			{
+				form.Beamset = single;
+				form.LoadBeamsetProperties();
+				ProgramFixture.Field<ToolStripButton>(form, "cmdShowFocusLines").PerformClick();
+			}
+			var layer = new esgLayer("");
+			single.RenderToLayer(layer);
+			Assert.Contains(layer.Cast<esgGraphic>(), g => g is esgPolyline);
+		}
+
+		[Fact]
+		public void TheShowBeamsButtonOfTheSingleFormTakesTheBeamOffTheDrawing()
+		{
+			PAProbe probe = NewProbe();
+			var single = new PABeamsetSingle(Document.SubjectPiece, probe);
+			using (var form = (frmBSLinear)single.NewBeamsetPropertiesForm())
+			{
+				form.Beamset = single;
+				form.LoadBeamsetProperties();
+				ProgramFixture.Field<ToolStripButton>(form, "cmdCenterBeams").PerformClick();
+			}
+			var layer = new esgLayer("");
+			single.RenderToLayer(layer);
+			Assert.NotNull(single.Beams.Single().LastRenderedBeamTree);
+			Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
+		}
 }
 }
