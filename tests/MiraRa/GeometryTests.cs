@@ -109,6 +109,25 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void ArcsAndArcDimensionsAreKeptInACopiedDrawing()
+		{
+			// The program's drawings take their layers as a copy, which goes through the layers' XML.
+			var layers = new esgLayers(new esgLayer("Piece"));
+			layers[0].Add(new esgArcCenter(new esgPoint(5, 0), 10, 0, 90, ArcDirections.CounterClockwise));
+			layers[0].Add(new esgArcDimension(new esgPoint(0, 0), 20, 30, 60, ArcDirections.CounterClockwise) { Text = "R20" });
+
+			esgLayer copy = layers.Clone()[0];
+
+			Assert.Equal(2, copy.Count);
+			esgArcCenter arc = Assert.IsType<esgArcCenter>(copy[0]);
+			Assert.Equal(new esgPoint(5, 0), arc.Center);
+			Near(90, arc.AngleEnd);
+			esgArcDimension dimension = Assert.IsType<esgArcDimension>(copy[1]);
+			Near(20, dimension.Radius);
+			Assert.Equal("R20", dimension.Text);
+		}
+
+		[Fact]
 		public void TransformsOnAGroupMoveItsMembersAndItsBox()
 		{
 			esgLine a = new esgLine(0, 0, 2, 0), b = new esgLine(0, 0, 0, 1);

@@ -34,6 +34,8 @@ namespace MiraRa
             { "Arrow", () => new esgArrow() }, { "Legend", () => new esgLegend() }, { "RulerLine", () => new esgRulerLine() },
             { "FieldBox", () => new esgFieldBox() }, { "Viewport", () => new esgViewPort() }, { "Zone", () => new esgZone() },
             { "TargetNotch", () => new esgTargetNotch() }, { "TargetFlatHole", () => new esgTargetFlatHole() }, { "TargetSideHole", () => new esgTargetSideHole() },
+            { "ArcCenter", () => new esgArcCenter(new esgPoint(), 0, 0, 0, ArcDirections.Clockwise) },
+            { "Arc Dimension", () => new esgArcDimension(new esgPoint(), 0, 0, 0, ArcDirections.Clockwise) },
             { "Group", () => new esgGroup("") },
         };
 
