@@ -297,4 +297,31 @@ namespace Tests.MiraRa
 			Assert.True(asked > 0);
 		}
 	}
+
+	// The drawing's layers as the program's main view holds them.
+	[Collection("Program")]
+	public class DrawingLayerTests
+	{
+		[Fact]
+		public void UndoAfterRenamingALayerBringsBackItsName()
+		{
+			string before = null, after = null;
+			ProgramFixture.OnUI(() =>
+			{
+				var cad = ProgramFixture.NewWorkspace().CadSurface;
+				ProgramFixture.Field<SYTAREX.UI.Plastic.ToolButton>(cad, "cmdLayersPopup").PerformClick();
+				var list = ProgramFixture.Field<global::MiraRa.Controls.LayerList>(cad, "_popupLayersControl");
+				before = cad.Layers.CurrentLayer.Name;
+				// The Rename button, a new name typed into its box and Enter.
+				ProgramFixture.Field<ToolStripButton>(list, "cmdRename").PerformClick();
+				var box = ProgramFixture.Field<TextBox>(list, "txtRename");
+				box.Text = before + " renamed";
+				typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+				ProgramFixture.Field<ToolStripDropDown>(cad, "_popupLayerSettings").Close();
+				ZennoRia.Controller.View.PerformUndo(1);
+				after = cad.Layers.CurrentLayer.Name;
+			});
+			Assert.Equal(before, after);
+		}
+	}
 }

@@ -441,6 +441,7 @@ namespace MiraRa.Controls
             {
                 _layerRename.Name = txtRename.Text;
                 _layerRename = null;
+                if (LayerEdited != null) LayerEdited(this, null);
             }
             txtRename.Visible = false;
             Invalidate();
