@@ -64,6 +64,12 @@ namespace MiraRa
             get { return _LegendLayers; }
             set { _LegendLayers = value; }
         }
+        public override esgGraphic Clone()
+        {
+            esgLegend clone = new esgLegend { _Text = _Text, _TextScale = _TextScale, _TextColor = _TextColor, _LegendLayers = _LegendLayers };
+            clone.Copy(this);
+            return clone;
+        }
 
         public override int HandleCount
         {

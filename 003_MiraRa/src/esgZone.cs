@@ -81,6 +81,13 @@ namespace MiraRa
         public double FaceLength { get { return _faceLength; } set { _faceLength = value; } }
         public HorizontalAlign FaceAlign { get { return _faceAlign; } set { _faceAlign = value; } }
 
+        public override esgGraphic Clone()
+        {
+            esgZone clone = new esgZone { _faceLength = _faceLength, _label = _label, Scale = Scale, _faceAlign = _faceAlign };
+            clone.Copy(this);
+            return clone;
+        }
+
         public override void Draw(RenderSurface Surface, Graphics dc)
         {
             //CHECK ZERO LENGTH LINE 

@@ -145,6 +145,25 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void CloneSelectedCopiesALegendAndAZoneAsThemselves()
+		{
+			using (var cad = new CADSurface())
+			{
+				var rs = cad.RenderSurface;
+				// Dimensions > Legend, then a click where the legend goes.
+				ProgramFixture.Field<ToolStripMenuItem>(cad, "cmdDrawLegend").PerformClick();
+				var click = new ToolEventArgs(MouseButtons.Left, 1, 0, 0, 0, new esgPoint(5, 5), new esgPoint(5, 5), new esgPoint(0, 0));
+				rs.ActiveTool.OnMouseDown(click);
+				rs.ActiveTool.OnMouseUp(click);
+				rs.CurrentLayer.Add(new esgZone { Start = new esgPoint(0, 0), End = new esgPoint(10, 0), Label = "Z1" });
+				rs.SelectAll();
+				rs.MenuGeometries.Items["cloneSelectedToolStripMenuItem"].PerformClick();
+				Assert.Equal(new[] { "Legend", "Zone", "Legend", "Zone" }, rs.CurrentLayer.Select(g => g.GeometryTypeName));
+				Assert.Equal("Z1", ((esgZone)rs.CurrentLayer[3]).Label);
+			}
+		}
+
+		[Fact]
 		public void RightClickMenusShowTheirTexts()
 		{
 			// The drawing's texts ship beside the program; here the runner is the program.
