@@ -178,6 +178,22 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void AddGeometryTooltipsNameTheirOwnTools()
+		{
+			using (var cad = new CADSurface())
+			{
+				// The popup of the Add Geometry button, loaded as it is when first shown.
+				var popup = ProgramFixture.Field<SYTAREX.UI.Popups.Popup>(cad, "_popupAddGeometry").Content;
+				popup.CreateControl();
+				var tips = ProgramFixture.Field<SYTAREX.UI.Popups.SuperTooltip>(popup, "superTooltips");
+				string Tip(string button) => tips.GetToolTip(ProgramFixture.Field<Control>(popup, button));
+				Assert.EndsWith("Draw Viewport", Tip("cmdDrawViewPort"));
+				Assert.DoesNotContain("Viewport", Tip("cmdDrawImage"));
+				Assert.DoesNotContain("Dimension", Tip("drawVNotch"));
+			}
+		}
+
+		[Fact]
 		public void ZoomFitTakesInTheSystemLayer()
 		{
 			var rs = new RenderSurface { Size = new Size(200, 100) };

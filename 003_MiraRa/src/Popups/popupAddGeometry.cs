@@ -1244,7 +1244,7 @@ namespace MiraRa.Popups
             this.cmdDrawImage.TabIndex = 60;
             this.cmdDrawImage.Text = "$1459 Image";
             this.cmdDrawImage.TextAlignment = SYTAREX.UI.Plastic.ToolButton.TextAlignments.Left;
-            this.superTooltips.SetToolTip(this.cmdDrawImage, "$1505 Draw Viewport");
+            this.superTooltips.SetToolTip(this.cmdDrawViewPort, "$1505 Draw Viewport");
             this.superTooltips.SetToolTipImage(this.cmdDrawImage, null);
             this.cmdDrawImage.Click += new System.EventHandler(this.cmdDrawImage_Click);
             // 
@@ -1383,7 +1383,6 @@ namespace MiraRa.Popups
             this.drawVNotch.TabIndex = 56;
             this.drawVNotch.Text = "Notch";
             this.drawVNotch.TextAlignment = SYTAREX.UI.Plastic.ToolButton.TextAlignments.Left;
-            this.superTooltips.SetToolTip(this.drawVNotch, "$1313 Draw Linear Dimension");
             this.superTooltips.SetToolTipImage(this.drawVNotch, null);
             this.drawVNotch.Click += new System.EventHandler(this.drawVNotch_Click);
             // 
