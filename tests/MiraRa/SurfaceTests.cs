@@ -145,6 +145,25 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void CloneSelectedCopiesALegendAndAZoneAsThemselves()
+		{
+			using (var cad = new CADSurface())
+			{
+				var rs = cad.RenderSurface;
+				// Dimensions > Legend, then a click where the legend goes.
+				ProgramFixture.Field<ToolStripMenuItem>(cad, "cmdDrawLegend").PerformClick();
+				var click = new ToolEventArgs(MouseButtons.Left, 1, 0, 0, 0, new esgPoint(5, 5), new esgPoint(5, 5), new esgPoint(0, 0));
+				rs.ActiveTool.OnMouseDown(click);
+				rs.ActiveTool.OnMouseUp(click);
+				rs.CurrentLayer.Add(new esgZone { Start = new esgPoint(0, 0), End = new esgPoint(10, 0), Label = "Z1" });
+				rs.SelectAll();
+				rs.MenuGeometries.Items["cloneSelectedToolStripMenuItem"].PerformClick();
+				Assert.Equal(new[] { "Legend", "Zone", "Legend", "Zone" }, rs.CurrentLayer.Select(g => g.GeometryTypeName));
+				Assert.Equal("Z1", ((esgZone)rs.CurrentLayer[3]).Label);
+			}
+		}
+
+		[Fact]
 		public void RightClickMenusShowTheirTexts()
 		{
 			// The drawing's texts ship beside the program; here the runner is the program.
@@ -155,6 +174,22 @@ namespace Tests.MiraRa
 				cad.CreateControl();
 				Assert.Equal("Zoom Fit", cad.RenderSurface.MenuCommands.Items["cmdZoomFit"].Text);
 				Assert.DoesNotContain(cad.RenderSurface.MenuGeometries.Items.Cast<ToolStripItem>(), item => item.Text.StartsWith("$"));
+			}
+		}
+
+		[Fact]
+		public void AddGeometryTooltipsNameTheirOwnTools()
+		{
+			using (var cad = new CADSurface())
+			{
+				// The popup of the Add Geometry button, loaded as it is when first shown.
+				var popup = ProgramFixture.Field<SYTAREX.UI.Popups.Popup>(cad, "_popupAddGeometry").Content;
+				popup.CreateControl();
+				var tips = ProgramFixture.Field<SYTAREX.UI.Popups.SuperTooltip>(popup, "superTooltips");
+				string Tip(string button) => tips.GetToolTip(ProgramFixture.Field<Control>(popup, button));
+				Assert.EndsWith("Draw Viewport", Tip("cmdDrawViewPort"));
+				Assert.DoesNotContain("Viewport", Tip("cmdDrawImage"));
+				Assert.DoesNotContain("Dimension", Tip("drawVNotch"));
 			}
 		}
 
@@ -295,6 +330,33 @@ namespace Tests.MiraRa
 			});
 			Assert.Equal(30, gain);
 			Assert.True(asked > 0);
+		}
+	}
+
+	// The drawing's layers as the program's main view holds them.
+	[Collection("Program")]
+	public class DrawingLayerTests
+	{
+		[Fact]
+		public void UndoAfterRenamingALayerBringsBackItsName()
+		{
+			string before = null, after = null;
+			ProgramFixture.OnUI(() =>
+			{
+				var cad = ProgramFixture.NewWorkspace().CadSurface;
+				ProgramFixture.Field<SYTAREX.UI.Plastic.ToolButton>(cad, "cmdLayersPopup").PerformClick();
+				var list = ProgramFixture.Field<global::MiraRa.Controls.LayerList>(cad, "_popupLayersControl");
+				before = cad.Layers.CurrentLayer.Name;
+				// The Rename button, a new name typed into its box and Enter.
+				ProgramFixture.Field<ToolStripButton>(list, "cmdRename").PerformClick();
+				var box = ProgramFixture.Field<TextBox>(list, "txtRename");
+				box.Text = before + " renamed";
+				typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+				ProgramFixture.Field<ToolStripDropDown>(cad, "_popupLayerSettings").Close();
+				ZennoRia.Controller.View.PerformUndo(1);
+				after = cad.Layers.CurrentLayer.Name;
+			});
+			Assert.Equal(before, after);
 		}
 	}
 }
