@@ -142,15 +142,16 @@ namespace Tests.UltravisionImport
 		}
 
 		[Fact]
-		public void APitchCatchSectorialReceivesOnItsCatchElements()
+		public void APitchCatchSectorialReceivesOnItsCatchElementsThroughItsOwnWedge()
 		{
 			// The sectorial beamset catches on elements 17 to 32 of a second PA probe that has no
-			// beamsets of its own.
+			// beamsets of its own and whose wedge runs at 2.4 mm/us.
 			Host host = ImportEdited(doc =>
 			{
 				XmlElement probe = (XmlElement)doc.SelectSingleNode("//Probe");
 				XmlElement receiver = (XmlElement)probe.ParentNode.AppendChild(probe.CloneNode(true));
 				receiver.SetAttribute("ID", "P2");
+				((XmlElement)receiver.SelectSingleNode("Wedge")).SetAttribute("Velocity", "2.4");
 				foreach (XmlElement b in receiver.SelectNodes("Beamset")) receiver.RemoveChild(b);
 				XmlElement beamset = (XmlElement)probe.SelectSingleNode("Beamset[@BeamsetType='utBeamsetSectorial']");
 				beamset.SetAttribute("CatchProbeID", "P2");
@@ -159,8 +160,10 @@ namespace Tests.UltravisionImport
 			});
 
 			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
-			ElementConnection rx = host.FocalLawCalculator.Applications[channels[1]].LawGenerator.ReceiverElementConnection;
+			UTApplication application = host.FocalLawCalculator.Applications[channels[1]];
+			ElementConnection rx = application.LawGenerator.ReceiverElementConnection;
 			Assert.Equal(new uint[] { 17, 16 }, new[] { rx.PrimaryAxisStartIndex, rx.PrimaryAxisAperture });
+			Assert.Equal(new[] { 2330.0, 2400 }, new[] { application.TransmitterWedge, application.ReceiverWedge }.Select(w => Math.Round(w.Material.SoundVelocityLongitudinal.Value, 6)));
 		}
 
 		[Fact]
@@ -182,26 +185,6 @@ namespace Tests.UltravisionImport
 			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
 			BeamAngleSelection angles = Assert.IsType<FocalLawGeneratorAzimuthal>(host.FocalLawCalculator.Applications[channels[1]].LawGenerator).BeamAngleSelection;
 			Assert.Equal(new[] { 45.0, 70, 1 }, new[] { angles.RefractedAngleStart.Value, angles.RefractedAngleStop.Value, Math.Round(angles.RefractedAngleResolution.Value, 6) });
-		}
-
-		[Fact]
-		public void APitchCatchTransmitterKeepsItsOwnWedgeVelocity()
-		{
-			// The sectorial beamset catches on a second PA probe whose wedge runs at 2.4 mm/us.
-			Host host = ImportEdited(doc =>
-			{
-				XmlElement probe = (XmlElement)doc.SelectSingleNode("//Probe");
-				XmlElement receiver = (XmlElement)probe.ParentNode.AppendChild(probe.CloneNode(true));
-				receiver.SetAttribute("ID", "P2");
-				((XmlElement)receiver.SelectSingleNode("Wedge")).SetAttribute("Velocity", "2.4");
-				XmlElement beamset = (XmlElement)probe.SelectSingleNode("Beamset[@BeamsetType='utBeamsetSectorial']");
-				beamset.SetAttribute("CatchProbeID", "P2");
-				beamset.SetAttribute("CatchElementStart", "17");
-			});
-
-			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
-			UTApplication application = host.FocalLawCalculator.Applications[channels[1]];
-			Assert.Equal(new[] { 2330.0, 2400 }, new[] { application.TransmitterWedge, application.ReceiverWedge }.Select(w => Math.Round(w.Material.SoundVelocityLongitudinal.Value, 6)));
 		}
 
 		[Fact]
