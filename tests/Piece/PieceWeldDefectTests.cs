@@ -266,5 +266,24 @@ namespace Tests.Piece
 				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
 			});
 		}
+
+		[Fact]
+		public void NewAfterAnEditInTheWeldEditorAsksToSaveIt()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Field<ToolStripItem>(view, "cmdWeldProperties").PerformClick();
+				// Types 3 into the root panel's Gap Width, which the slider hands on as its change.
+				var root = Field<Control>(Controller.WeldEditor, "regionList").Controls.Cast<Control>().Single(c => c.GetType().Name == "WeldBevelRegionParamsRoot");
+				var gap = Field<SYTAREX.UI.Graphite.SpinSlider>(root, "valGap");
+				gap.Value = 3;
+				gap.GetType().GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(gap, null);
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(3, Document.SubjectPiece.AdvancedWeldBevel.Root.GapWidth);
+			});
+		}
 	}
 }

@@ -173,6 +173,7 @@ namespace ZennoRia
 
         private void WeldChanged()
         {
+            Document.Changed = true;
             Controller.ReflectiveGeometries = null;
             Controller.BroadcastPieceParameterChanged();
             Controller.BroadcastWeldParameterChanged();
@@ -221,6 +222,7 @@ namespace ZennoRia
                 if (frm.ShowDialog(this) != DialogResult.OK) return;
                 _weld.Zones.Add(frm.NewZone);
             }
+            Document.Changed = true;
             UpdateZones();
             Controller.RequestRender();
             if (ZonesChanged != null) ZonesChanged(this, EventArgs.Empty);
