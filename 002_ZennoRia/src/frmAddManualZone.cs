@@ -54,9 +54,9 @@ namespace ZennoRia
 		    valSide.AddMenuItem("Right", WeldZone.ZoneSides.Right);
 		    valSide.AddMenuItem("Symmetric", WeldZone.ZoneSides.Symmetric);
 
-		    // Y may range from minus the calibration block thickness up to the designer's HardMax
-		    // of 0. For a thickness of 25 that is -25 to 0.
-		    valY.HardMin = -(float)Document.ZonalCalBlock.Thickness;
+		    // Y may range from minus the piece thickness up to the designer's HardMax of 0. For a
+		    // thickness of 25 that is -25 to 0.
+		    valY.HardMin = -(float)Document.SubjectPiece.Thickness;
 		}
 
 	    /// <summary>

@@ -285,5 +285,37 @@ namespace Tests.Piece
 				Assert.Equal(3, Document.SubjectPiece.AdvancedWeldBevel.Root.GapWidth);
 			});
 		}
+
+		[Fact]
+		public void AManualZoneInAThickenedPieceKeepsItsDepth()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Controller.MODULE_Zonal = true;
+				try
+				{
+					// The plate is made 30 thick in the piece editor, then a zone is added 25 deep in the weld editor.
+					Field<ToolStripSplitButton>(view, "cmdPieceType").PerformButtonClick();
+					var thickness = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.PieceEditor, "valPlateThickness");
+					thickness.Value = 30;
+					thickness.GetType().GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(thickness, null);
+					Field<ToolStripItem>(view, "cmdWeldProperties").PerformClick();
+					ProgramFixture.Answering(f =>
+					{
+						if (!(f is frmAddManualZone dialog)) return;
+						Field<SYTAREX.UI.Graphite.SpinCombo>(dialog, "valType").ValueTag = WeldZone.ZoneTypes.Fill;
+						Field<SYTAREX.UI.Graphite.SpinCombo>(dialog, "valType").Value = "Fill";
+						Field<SYTAREX.UI.Graphite.SpinCombo>(dialog, "valSide").ValueTag = WeldZone.ZoneSides.Left;
+						Field<SYTAREX.UI.Graphite.SpinCombo>(dialog, "valSide").Value = "Left";
+						Field<SYTAREX.UI.Graphite.SpinSlider>(dialog, "valY").Value = -25;
+						Field<SYTAREX.UI.Graphite.SpinSlider>(dialog, "valLength").Value = 3;
+						Field<SYTAREX.UI.Plastic.ToolButton>(dialog, "cmdOK").PerformClick();
+					}, () => Field<ToolStripItem>(Controller.WeldEditor, "cmdAddZone").PerformClick());
+					Assert.Equal(-25, Document.SubjectPiece.AdvancedWeldBevel.GetZoneByName("New Manual Zone").TargetY, 4);
+				}
+				finally { Controller.MODULE_Zonal = false; }
+			});
+		}
 	}
 }
