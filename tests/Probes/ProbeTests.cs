@@ -300,5 +300,42 @@ namespace Tests.Probes
 			Func<BeamNode, BeamNode, double> fromNormal = (a, b) => esgMath.Degrees(Math.Atan(Math.Abs((b.Point.X - a.Point.X) / (b.Point.Y - a.Point.Y))));
 			Assert.Equal(fromNormal(single.Beams[0].LastRenderedBeamTree.RootNode.RefractCompressNode, down), fromNormal(up, downAgain), 1);
 		}
+
+		[Fact]
+		public void TheCompactTOFDPopoverShowsItsDepthsInInches()
+		{
+			var shown = new System.Collections.Generic.List<string>();
+			ProgramFixture.OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var options = Controller.Options;
+				Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick();
+				try
+				{
+					options.UnitMM = false;
+					options.UnitInch = true;
+					Controller.BroadcastUpdateReadoutUnits();
+					var tofd = (TOFDProbe)view.AddProbe(ProbeTypes.TOFD, false);
+					tofd.CrossoverDepth = 12.7f;
+					var panel = Field<ProbeList>(view, "probeList").Controls.OfType<ProbeReadoutPanel>().Single();
+					Click(panel);
+					foreach (string name in new[] { "valCrossoverDepth", "valWedgeElevation", "valBackwallDepth" })
+					{
+						var spin = Field<SYTAREX.UI.Graphite.SpinSlider>(panel.Content, name);
+						shown.Add(spin.ScaleValue.ToString("0.00") + " " + spin.UnitLabel);
+					}
+					panel.ClosePopover();
+				}
+				finally
+				{
+					options.UnitMM = true;
+					options.UnitInch = false;
+					Controller.BroadcastUpdateReadoutUnits();
+					Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				}
+			});
+			// 12.7 mm is half an inch; the elevation is 0 and the back wall 20 mm.
+			Assert.Equal(new[] { "0.50 IN", "0.00 IN", "0.79 IN" }, shown);
+		}
 	}
 }

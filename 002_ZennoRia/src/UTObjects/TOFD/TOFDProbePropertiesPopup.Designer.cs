@@ -211,7 +211,7 @@ namespace ZennoRia.UTObjects.TOFD
             this.toolTips.SetToolTip(this.valBackwallDepth, "$1564 Backwall Depth");
             this.toolTips.SetToolTipImage(this.valBackwallDepth, null);
             this.valBackwallDepth.UnitLabel = "mm";
-            this.valBackwallDepth.UnitMode = SYTAREX.UI.UnitModes.Default;
+            this.valBackwallDepth.UnitMode = SYTAREX.UI.UnitModes.Length;
             this.valBackwallDepth.UnitSystem = SYTAREX.UI.UnitsSystem.Default;
             this.valBackwallDepth.UnitWidth = 27;
             this.valBackwallDepth.Value = 23F;
@@ -328,7 +328,7 @@ namespace ZennoRia.UTObjects.TOFD
             this.toolTips.SetToolTip(this.valWedgeElevation, "$1562 Elevation Offset");
             this.toolTips.SetToolTipImage(this.valWedgeElevation, null);
             this.valWedgeElevation.UnitLabel = "mm";
-            this.valWedgeElevation.UnitMode = SYTAREX.UI.UnitModes.Default;
+            this.valWedgeElevation.UnitMode = SYTAREX.UI.UnitModes.Length;
             this.valWedgeElevation.UnitSystem = SYTAREX.UI.UnitsSystem.Default;
             this.valWedgeElevation.UnitWidth = 27;
             this.valWedgeElevation.Value = 0F;
@@ -371,7 +371,7 @@ namespace ZennoRia.UTObjects.TOFD
             this.toolTips.SetToolTip(this.valCrossoverDepth, "$1449 Crossover Depth");
             this.toolTips.SetToolTipImage(this.valCrossoverDepth, null);
             this.valCrossoverDepth.UnitLabel = "mm";
-            this.valCrossoverDepth.UnitMode = SYTAREX.UI.UnitModes.Default;
+            this.valCrossoverDepth.UnitMode = SYTAREX.UI.UnitModes.Length;
             this.valCrossoverDepth.UnitSystem = SYTAREX.UI.UnitsSystem.Default;
             this.valCrossoverDepth.UnitWidth = 27;
             this.valCrossoverDepth.Value = 10F;
