@@ -337,5 +337,24 @@ namespace Tests.Probes
 			// 12.7 mm is half an inch; the elevation is 0 and the back wall 20 mm.
 			Assert.Equal(new[] { "0.50 IN", "0.00 IN", "0.79 IN" }, shown);
 		}
+
+		[Fact]
+		public void AProbeMovedInTheProbeBarIsSavedBeforeNew()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				view.AddProbe(ProbeTypes.UT, false);
+				Document.Changed = false;
+				var position = Field<SYTAREX.UI.Graphite.SpinSlider>(Field<ProbeList>(view, "probeList").Controls.OfType<ProbePanel>().Single(), "valFrontPosition");
+				position.Value = 30;
+				typeof(SYTAREX.UI.Graphite.SpinSlider).GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(position, null);
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(30f, Assert.Single(Document.Probes).FrontPosition);
+			});
+		}
 	}
 }

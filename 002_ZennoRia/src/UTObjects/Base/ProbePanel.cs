@@ -83,6 +83,7 @@ namespace ZennoRia.UTObjects.Base
 
         public void RequestRender()
         {
+            Document.Changed = true;
             Controller.RequestRender();
             _probe.UpdateCalculatedBeams();
             _probe.UpdateCalculatedProperties();

@@ -140,6 +140,7 @@ namespace ZennoRia.UTObjects.Base
 
         public void RequestRender()
         {
+            Document.Changed = true;
             Controller.RequestRender();
             Probe.UpdateCalculatedBeams();
             Probe.UpdateCalculatedProperties();
