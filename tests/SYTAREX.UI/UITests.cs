@@ -205,4 +205,20 @@ namespace Tests.UI
 			return node;
 		}
 	}
+
+	[Collection("Program")]
+	public class UIProgramTests
+	{
+		[Fact]
+		public void AToolbarButtonsTooltipShowsItsTextWithoutItsCode()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				ProgramFixture.Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+				try { Assert.Equal("Import...", ProgramFixture.Field<ToolStripButton>(ZennoRia.Controller.DefectEditor, "cmdOpenPiece").ToolTipText); }
+				finally { ProgramFixture.Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick(); }
+			});
+		}
+	}
 }

@@ -211,6 +211,7 @@ namespace SYTAREX.UI.Services
 			foreach (ToolStripItem subMenu in strip.Items)
 			{
 				subMenu.Text = GetLocalizedString(subMenu.Text);
+				subMenu.ToolTipText = GetLocalizedString(subMenu.ToolTipText);
 				if (subMenu is ToolStripDropDownButton)
 					LocalizeToolStripDropDownButton(subMenu as ToolStripDropDownButton, ToolTipProvider);
 				// A ToolStripDropDownButton is also a ToolStripDropDownItem, so its items are
