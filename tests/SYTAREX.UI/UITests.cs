@@ -69,6 +69,33 @@ namespace Tests.UI
 			Assert.Equal(slider.Min, slider.Value);
 		}
 
+		class TypedSpinSlider : SpinSlider
+		{
+			public void ReleaseOnSpinner() { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, Width - UnitWidth - 32, 7, 0)); }
+		}
+
+		[Fact]
+		public void AValueTypedIntoASpinSliderUnderADecimalCommaCultureIsTakenAsTyped()
+		{
+			System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;
+			try
+			{
+				System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				using (Form form = new Form())
+				{
+					TypedSpinSlider slider = new TypedSpinSlider { Width = 300, UnitMode = UnitModes.Distance, Value = 12.5f };
+					form.Controls.Add(slider);
+					form.Show();
+					slider.ReleaseOnSpinner();
+					TextBox box = Assert.IsType<TextBox>(Assert.Single(slider.Controls));
+					box.Text = "2.5";
+					typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+					Assert.Equal(2.5f, slider.Value);
+				}
+			}
+			finally { System.Globalization.CultureInfo.CurrentCulture = before; }
+		}
+
 		[Fact]
 		public void PopupShowsItsContentAndClosesFromIt()
 		{

@@ -902,7 +902,7 @@ namespace SYTAREX.UI.Graphite
 
 			_txtEditBox.Location = rctTarget.Location;
 			_txtEditBox.Size = rctTarget.Size;
-			_txtEditBox.Text = ScaleValue.ToString(Format);
+			_txtEditBox.Text = ScaleValue.ToString(Format, System.Globalization.CultureInfo.InvariantCulture);
 			_txtEditBox.Visible = true;
 			_txtEditBox.SelectAll();
 			_txtEditBox.Focus();
@@ -973,11 +973,11 @@ namespace SYTAREX.UI.Graphite
 
             try
             {
-                if (!float.TryParse(strValue, out fltValue))
+                if (!float.TryParse(strValue, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fltValue))
                     return;
                 // Round-trips through Format so the stored value matches the precision shown. With
                 // Format "0.00", 1.23456 becomes 1.23.
-                if (!float.TryParse(fltValue.ToString(Format), out fltColVal))
+                if (!float.TryParse(fltValue.ToString(Format, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fltColVal))
                     return;
             }
             catch(Exception)
