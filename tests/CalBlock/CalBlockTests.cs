@@ -332,5 +332,27 @@ namespace Tests.CalBlock
 				Assert.Empty(surface.CurrentLayer.OfType<esgDimension>());
 			});
 		}
+
+		[Fact]
+		public void AnUpstreamSideDrilledHoleHasItsCentrelineDimensionAboveTheBlock()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				block.DisableAllBuilders();
+				block.SDHODBuilder.Enabled = true;
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+
+				// The side view dimensions the hole from the weld centreline with a bar above the outside surface, as for every other target.
+				var surface = ProgramFixture.Field<RenderSurface>(designer, "surface");
+				esgTargetSideHole hole = surface.CurrentLayer.OfType<esgTargetSideHole>().Single();
+				Assert.True(hole.Center.X < 0);
+				esgDimension dim = surface.CurrentLayer.OfType<esgDimension>().Single(d => d.Start.Y == d.End.Y);
+				Assert.True(new esgLine(dim.Start, dim.End).ParallelLine(-dim.BarHeight).Start.Y > 0);
+			});
+		}
 	}
 }

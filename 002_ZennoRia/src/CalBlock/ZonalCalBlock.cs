@@ -428,8 +428,8 @@ namespace ZennoRia.CalBlock
                         if (clToStartDims)
                         {
                             esgDimension dim = new esgDimension();
-                            dim.Start = new esgPoint(0, ly);
-                            dim.End = new esgPoint(hp, ly);
+                            dim.Start = new esgPoint(hp, ly);
+                            dim.End = new esgPoint(0, ly);
                             sDims[hp] = dim;
                         }
                         if (surfaceToStartDims)
