@@ -354,5 +354,30 @@ namespace Tests.CalBlock
 				Assert.True(new esgLine(dim.Start, dim.End).ParallelLine(-dim.BarHeight).Start.Y > 0);
 			});
 		}
+
+		[Fact]
+		public void WithManualPositioningAPositionTypedInTheTableForAnAutoTargetIsKept()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdManual").PerformClick();
+				ProgramFixture.Answering(f => f.DialogResult = DialogResult.Yes, () => ProgramFixture.Field<CheckBox>(designer, "chkAutoPositioning").Checked = false);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdTable").PerformClick();
+
+				// The Position cell of the upstream CN 1.0 notch is open to edit without auto positioning; the value typed stays.
+				var table = ProgramFixture.Field<DataGridView>(designer, "dgvTargets");
+				DataGridViewRow row = table.Rows.Cast<DataGridViewRow>().First(r => ((ZoneTarget)r.DataBoundItem).Name == "CN 1.0" && ((ZoneTarget)r.DataBoundItem).Stream == CalBlockSides.Upstream);
+				Assert.False(row.Cells["clmPosition"].ReadOnly);
+				table.ClearSelection();
+				row.Selected = true;
+				table.CurrentCell = row.Cells["clmPosition"];
+				row.Cells["clmPosition"].Value = 77.0;
+				Assert.Equal(77, Document.ZonalCalBlock.AllTargets.Single(t => t.Name == "CN 1.0" && t.Stream == CalBlockSides.Upstream).PositionRelative, 6);
+			});
+		}
 	}
 }

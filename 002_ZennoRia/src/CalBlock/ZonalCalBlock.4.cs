@@ -253,6 +253,10 @@ namespace ZennoRia.CalBlock
 		/// </summary>
 		public void BuildTargets(bool forceGenerate)
 		{
+			// Positions given since the last layout (typed in the table, or moved by a Position
+			// From change) are the ones the rebuilt auto targets take back.
+			foreach (ZoneTarget t in _autoZoneTargets)
+				(t.Stream == CalBlockSides.Downstream ? _dsTargetPositions : _usTargetPositions)[t.Name] = t.Position;
 			if (_autoGenerate || forceGenerate)
 				BuildAutoTargets();
 
