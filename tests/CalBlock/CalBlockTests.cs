@@ -379,5 +379,26 @@ namespace Tests.CalBlock
 				Assert.Equal(77, Document.ZonalCalBlock.AllTargets.Single(t => t.Name == "CN 1.0" && t.Stream == CalBlockSides.Upstream).PositionRelative, 6);
 			});
 		}
+
+		[Fact]
+		public void InTheTopViewThePositionDimensionsOfBothStreamsStandOutsideTheBlock()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdTop").PerformClick();
+
+				// Each target's position is dimensioned from its stream's end with the bar beside the block's outer edge, upstream on the left, downstream on the right.
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				var surface = ProgramFixture.Field<RenderSurface>(designer, "surface");
+				var dims = surface.CurrentLayer.OfType<esgDimension>().Where(d => Math.Abs(Math.Abs(d.Start.X) - block.Width / 2) < 1e-6).ToList();
+				Assert.Contains(dims, d => d.Start.X < 0);
+				Assert.Contains(dims, d => d.Start.X > 0);
+				Assert.All(dims, d => Assert.True(Math.Abs(new esgLine(d.Start, d.End).ParallelLine(-d.BarHeight).Start.X) > block.Width / 2));
+			});
+		}
 	}
 }

@@ -585,7 +585,7 @@ namespace ZennoRia.CalBlock
 				double edge = us ? z0 : z1;
 				double x = us ? -_width / 2 : _width / 2;
 				esgDimension dim = new esgDimension(new esgPoint(x, edge), new esgPoint(x, t.Position), 0, 0.8F, "");
-				dim.BarHeight = us ? -(++usBar * 3) : ++dsBar * 3;
+				dim.BarHeight = us ? ++usBar * 3 : ++dsBar * 3;
 				dim.TextScale = 0.25F;
 				dim.LineScale = 0.25F;
 				layer.Add(dim);
