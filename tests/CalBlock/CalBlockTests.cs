@@ -400,5 +400,32 @@ namespace Tests.CalBlock
 				Assert.All(dims, d => Assert.True(Math.Abs(new esgLine(d.Start, d.End).ParallelLine(-d.BarHeight).Start.X) > block.Width / 2));
 			});
 		}
+
+		[Fact]
+		public void ATofdTipMovedInTheTableShowsItsNewDepth()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Document.ZonalCalBlock.TOFDODBuilder.Enabled = true;
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdManual").PerformClick();
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdTable").PerformClick();
+
+				// The TOFD notch's tip is moved from 2 mm to 6 mm under the outside surface; its Depth follows.
+				var table = ProgramFixture.Field<DataGridView>(designer, "dgvTargets");
+				DataGridViewRow row = table.Rows.Cast<DataGridViewRow>().First(r => ((ZoneTarget)r.DataBoundItem).Name == "TOFD OD");
+				Assert.Equal(2, ((ZoneTarget)row.DataBoundItem).Depth, 6);
+				table.ClearSelection();
+				row.Selected = true;
+				table.CurrentCell = row.Cells["clmY"];
+				row.Cells["clmY"].Value = -6.0;
+				ZoneTarget tofd = Document.ZonalCalBlock.AllTargets.Single(t => t.Name == "TOFD OD");
+				Assert.Equal(-6, tofd.Y, 6);
+				Assert.Equal(6, tofd.Depth, 6);
+			});
+		}
 	}
 }

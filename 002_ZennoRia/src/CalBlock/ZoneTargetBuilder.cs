@@ -203,6 +203,10 @@ namespace ZennoRia.CalBlock
 			t.Manual = source.Manual;
 			t.SymmetricCopy = source.SymmetricCopy;
 			t.Position = source.Position;
+			// A TOFD or transverse notch is anchored at its tip, so its depth follows from it, as
+			// in BuildTarget.
+			if (IsTargetTOFD(t.Type) || IsTargetTransverse(t.Type))
+				t.Depth = IsTargetID(t.Type, t.Angle) ? block.Thickness + t.Y : -t.Y;
 			return t;
 		}
 
