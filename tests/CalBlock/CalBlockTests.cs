@@ -332,5 +332,100 @@ namespace Tests.CalBlock
 				Assert.Empty(surface.CurrentLayer.OfType<esgDimension>());
 			});
 		}
+
+		[Fact]
+		public void AnUpstreamSideDrilledHoleHasItsCentrelineDimensionAboveTheBlock()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				block.DisableAllBuilders();
+				block.SDHODBuilder.Enabled = true;
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+
+				// The side view dimensions the hole from the weld centreline with a bar above the outside surface, as for every other target.
+				var surface = ProgramFixture.Field<RenderSurface>(designer, "surface");
+				esgTargetSideHole hole = surface.CurrentLayer.OfType<esgTargetSideHole>().Single();
+				Assert.True(hole.Center.X < 0);
+				esgDimension dim = surface.CurrentLayer.OfType<esgDimension>().Single(d => d.Start.Y == d.End.Y);
+				Assert.True(new esgLine(dim.Start, dim.End).ParallelLine(-dim.BarHeight).Start.Y > 0);
+			});
+		}
+
+		[Fact]
+		public void WithManualPositioningAPositionTypedInTheTableForAnAutoTargetIsKept()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdManual").PerformClick();
+				ProgramFixture.Answering(f => f.DialogResult = DialogResult.Yes, () => ProgramFixture.Field<CheckBox>(designer, "chkAutoPositioning").Checked = false);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdTable").PerformClick();
+
+				// The Position cell of the upstream CN 1.0 notch is open to edit without auto positioning; the value typed stays.
+				var table = ProgramFixture.Field<DataGridView>(designer, "dgvTargets");
+				DataGridViewRow row = table.Rows.Cast<DataGridViewRow>().First(r => ((ZoneTarget)r.DataBoundItem).Name == "CN 1.0" && ((ZoneTarget)r.DataBoundItem).Stream == CalBlockSides.Upstream);
+				Assert.False(row.Cells["clmPosition"].ReadOnly);
+				table.ClearSelection();
+				row.Selected = true;
+				table.CurrentCell = row.Cells["clmPosition"];
+				row.Cells["clmPosition"].Value = 77.0;
+				Assert.Equal(77, Document.ZonalCalBlock.AllTargets.Single(t => t.Name == "CN 1.0" && t.Stream == CalBlockSides.Upstream).PositionRelative, 6);
+			});
+		}
+
+		[Fact]
+		public void InTheTopViewThePositionDimensionsOfBothStreamsStandOutsideTheBlock()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdTop").PerformClick();
+
+				// Each target's position is dimensioned from its stream's end with the bar beside the block's outer edge, upstream on the left, downstream on the right.
+				ZonalCalBlock block = Document.ZonalCalBlock;
+				var surface = ProgramFixture.Field<RenderSurface>(designer, "surface");
+				var dims = surface.CurrentLayer.OfType<esgDimension>().Where(d => Math.Abs(Math.Abs(d.Start.X) - block.Width / 2) < 1e-6).ToList();
+				Assert.Contains(dims, d => d.Start.X < 0);
+				Assert.Contains(dims, d => d.Start.X > 0);
+				Assert.All(dims, d => Assert.True(Math.Abs(new esgLine(d.Start, d.End).ParallelLine(-d.BarHeight).Start.X) > block.Width / 2));
+			});
+		}
+
+		[Fact]
+		public void ATofdTipMovedInTheTableShowsItsNewDepth()
+		{
+			OnUI(() =>
+			{
+				NewUnlockedWorkspace();
+				Document.ZonalCalBlock.TOFDODBuilder.Enabled = true;
+				Controller.ShowZonalCalBlockDesigner();
+				var designer = Controller.ZonalCalBlockEditor;
+				designer.Generate(true);
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdManual").PerformClick();
+				ProgramFixture.Field<ToolStripItem>(designer, "cmdTable").PerformClick();
+
+				// The TOFD notch's tip is moved from 2 mm to 6 mm under the outside surface; its Depth follows.
+				var table = ProgramFixture.Field<DataGridView>(designer, "dgvTargets");
+				DataGridViewRow row = table.Rows.Cast<DataGridViewRow>().First(r => ((ZoneTarget)r.DataBoundItem).Name == "TOFD OD");
+				Assert.Equal(2, ((ZoneTarget)row.DataBoundItem).Depth, 6);
+				table.ClearSelection();
+				row.Selected = true;
+				table.CurrentCell = row.Cells["clmY"];
+				row.Cells["clmY"].Value = -6.0;
+				ZoneTarget tofd = Document.ZonalCalBlock.AllTargets.Single(t => t.Name == "TOFD OD");
+				Assert.Equal(-6, tofd.Y, 6);
+				Assert.Equal(6, tofd.Depth, 6);
+			});
+		}
 	}
 }
