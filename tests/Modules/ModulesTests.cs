@@ -565,5 +565,31 @@ namespace Tests.Modules
 				Assert.Equal(VelocityModes.Shear, second.VelocityMode);
 			});
 		}
+
+		[Fact]
+		public void FocalLawsOfAZonalBeamsetCarryTheWaveModeAndFocusOfEachZoneBeam()
+		{
+			OnView(view =>
+			{
+				// A zonal beam set solved on the V weld: its zone beams are compression beams, focused at half path.
+				Controller.MODULE_Zonal = true;
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.FrontPosition = -25;
+				var zonal = new PABeamsetZonal(Document.SubjectPiece, probe) { AutoSolve = false };
+				probe.Beamsets.Add(zonal);
+				zonal.Solve();
+				LawFile laws;
+				using (var options = new ZennoRia.Modules.FocalLaw.frmSaveFocalLaw())
+				{
+					options.LoadBeamset(zonal);
+					laws = ZennoRia.Modules.FocalLaw.FocalLawHelper.MakeFocalLaws(zonal, options.MyOptions, LawFileVersion.LX1000, 20);
+				}
+
+				// The first zone beam's law: the compression velocity, and its half path projected onto depth, in µm.
+				var beam = zonal.Beams[0];
+				Assert.Equal((int)(Document.SubjectPiece.VelocityLong * 1000), laws[0].PieceVelocity);
+				Assert.Equal((int)(beam.FocusLength * Math.Cos(esgMath.Radians(beam.Beams[0].RefractedAngle)) * 1000), laws[0].FocalDepth);
+			});
+		}
 	}
 }

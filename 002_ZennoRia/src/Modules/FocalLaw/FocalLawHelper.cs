@@ -176,6 +176,8 @@ namespace ZennoRia.Modules.FocalLaw
             foreach (PABeam beam in beams)
             {
                 MiraRa.FocalLaw law = new MiraRa.FocalLaw();
+                // A zonal beamset's law takes the wave mode, focus and catch of its own zone beam.
+                PABeamset set = beamset is PABeamsetZonal zonal ? zonal.Beams[beams.IndexOf(beam)] : beamset;
 
                 v.Add(law);
 
@@ -265,16 +267,16 @@ namespace ZennoRia.Modules.FocalLaw
                 // Focal depth is in µm. HalfPath projects onto depth: 50 mm at 45° gives 35355.
                 // None writes a fixed 500000 (500 mm), and an unknown type throws.
                 var ra = MiraRa.esgMath.Radians( beam.RefractedAngle);
-                if (beamset.FocusType == FocusTypes.HalfPath)
-                    law.FocalDepth = getMicroMeter(beamset.FocusLength * Math.Cos(ra));
-                else if (beamset.FocusType == FocusTypes.Depth)
-                    law.FocalDepth = getMicroMeter(beamset.FocusLength);
-                else if (beamset.FocusType == FocusTypes.Projection)
-                    law.FocalDepth = getMicroMeter((beamset.FocusLength + Math.Abs(p2.X-beamset.Probe.Wedge.Length))/ Math.Tan(ra));
-                else if (beamset.FocusType == FocusTypes.None)
+                if (set.FocusType == FocusTypes.HalfPath)
+                    law.FocalDepth = getMicroMeter(set.FocusLength * Math.Cos(ra));
+                else if (set.FocusType == FocusTypes.Depth)
+                    law.FocalDepth = getMicroMeter(set.FocusLength);
+                else if (set.FocusType == FocusTypes.Projection)
+                    law.FocalDepth = getMicroMeter((set.FocusLength + Math.Abs(p2.X-beamset.Probe.Wedge.Length))/ Math.Tan(ra));
+                else if (set.FocusType == FocusTypes.None)
                     law.FocalDepth = 500000;
                 else
-                    throw new System.ArgumentException("beamset.FocusType", beamset.FocusType.ToString());
+                    throw new System.ArgumentException("beamset.FocusType", set.FocusType.ToString());
                 law.Frequency = (int)(p.Transducer.Frequency * 1000 / 5);
                 int daqStart = 107;
                 int gateStart = 0;
@@ -283,10 +285,10 @@ namespace ZennoRia.Modules.FocalLaw
                 // All three terms are in ns.
                 law.GlobalDelay = daqStart + res + gateStart;
                 // 0 when the catch beam is shown, 1 otherwise.
-                law.Mode = beamset.ShowCatch ? 0 : 1;
+                law.Mode = set.ShowCatch ? 0 : 1;
                 law.NumElements = beam.ApertureElements;
                 // Scaled by 1000 and truncated, so 3.2 becomes 3200.
-                if(beamset.VelocityMode == VelocityModes.TransverseOnly)
+                if(set.VelocityMode == VelocityModes.TransverseOnly)
                     law.PieceVelocity = (int)(Document.CurrentPiece.VelocityShear * 1000);
                 else
                     law.PieceVelocity = (int)(Document.CurrentPiece.VelocityLong * 1000);
