@@ -591,5 +591,34 @@ namespace Tests.Modules
 				Assert.Equal((int)(beam.FocusLength * Math.Cos(esgMath.Radians(beam.Beams[0].RefractedAngle)) * 1000), laws[0].FocalDepth);
 			});
 		}
+
+		[Fact]
+		public void APitchCatchFocalLawWaitsLongestOnTheCatchElementsTheBeamReachesFirst()
+		{
+			OnView(view =>
+			{
+				// A linear beam set whose beam, after its skip, is caught by a mirrored probe across the weld.
+				var send = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				var receive = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				send.FrontPosition = -10;
+				receive.Mirrored = true;
+				receive.FrontPosition = 10;
+				var beamset = new PABeamsetLinear(Document.SubjectPiece, send) { RefractedAngle = 45, NumBeams = 1, StartElement = 10, NumSkips = 2, IgnoreWeld = true, ShowCatch = true };
+				send.Beamsets.Add(beamset);
+				Controller.RequestRender();
+				LawFile laws;
+				using (var options = new ZennoRia.Modules.FocalLaw.frmSaveFocalLaw())
+				{
+					options.LoadBeamset(beamset);
+					laws = ZennoRia.Modules.FocalLaw.FocalLawHelper.MakeFocalLaws(beamset, options.MyOptions, LawFileVersion.LX1000, 20);
+				}
+
+				// The receive delays focus on the point where the beam leaves the piece, as a transmit law's do:
+				// the catch elements at the aperture's ends, reached last, wait least.
+				var rx = laws[0].Where(d => d.RxDelay != 65535).Select(d => d.RxDelay).ToList();
+				Assert.Equal(16, rx.Count);
+				Assert.True(rx.First() < rx.Max() && rx.Last() < rx.Max(), string.Join(" ", rx));
+			});
+		}
 	}
 }

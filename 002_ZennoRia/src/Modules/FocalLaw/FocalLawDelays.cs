@@ -37,11 +37,12 @@ namespace ZennoRia.Modules.FocalLaw
                 // inset buffer bottom point.
                 transducerOffsetDistance = esgMath.Distance(transducerTop, tbline.StartPoint);
 
-                // Times are rebased so the earliest is 0. Zip pairs elements and times by position
-                // and drops any surplus from the longer sequence.
+                // Times are flipped against the latest, so the element reached first waits
+                // longest, as in CalcFocalLaws. Zip pairs elements and times by position and
+                // drops any surplus from the longer sequence.
                 var xCoords = elements.Select(x => GetDelayOffset(beamset.Probe.Transducer, x));
-                var minDelay = times.Min();
-                var yCoords = times.Select(x => x - minDelay);
+                var maxTime = times.Max();
+                var yCoords = times.Select(x => maxTime - x);
                 var pointsEnumerable = xCoords.Zip(yCoords, (x, y) => new PointD(x, y));
                 _fitter = new PolynomialFitter(pointsEnumerable.ToList(), Degree);
             }
