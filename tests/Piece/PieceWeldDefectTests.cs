@@ -236,6 +236,31 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void AnIndicationMadeFromGeometryCarriesItsOutlineWhenMoved()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+				var table = Controller.DefectEditor;
+				// A box 2..6 across and 4..9 deep is selected in the side view and made an indication.
+				var box = new esgRectangle(2, -4, 6, -9);
+				view.CadSurface.Layers.CurrentLayer.Add(box);
+				box.Selected = true;
+				Field<ToolStripItem>(table, "cmdMakeFromGeometry").PerformClick();
+				// Types 14 into the width slider's Center, which the slider hands on as its change.
+				var center = Field<SYTAREX.UI.Graphite.SpinSlider>(Field<DefectDimension>(table, "defectWidth"), "valCenter");
+				center.Value = 14;
+				center.GetType().GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(center, null);
+				Assert.Equal(12, Assert.Single(Document.Defects).X1);
+				view.RenderSideView(view.CadSurface.RenderSurface);
+				var outline = view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgRectangle>().Single();
+				Assert.Equal(new[] { 12.0, 16, -4, -9 }, new[] { outline.Left, outline.Right, outline.Top, outline.Bottom });
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+			});
+		}
+
+		[Fact]
 		public void ColumnsDialogClosesAndItsChangesShowInTheTable()
 		{
 			OnUI(() =>

@@ -43,12 +43,17 @@ namespace ZennoRia.Defects
         public esgGraphic DefectGeometry { get; set; }
 
         /// <summary>
-        /// The side-view graphic: DefectGeometry when there is one and showGeometry is set,
-        /// else the X/Y box. The surface is y = 0, so depth Y is drawn at -Y.
+        /// The side-view graphic: DefectGeometry, moved so its corner is at X1/Y1, when there is
+        /// one and showGeometry is set, else the X/Y box. The surface is y = 0, so depth Y is drawn at -Y.
         /// </summary>
         public esgGraphic SideViewGraphic(bool showGeometry = true)
         {
-            if (showGeometry && DefectGeometry != null) return DefectGeometry;
+            if (showGeometry && DefectGeometry != null)
+            {
+                var bounds = DefectGeometry.BoundingRectangle();
+                DefectGeometry.Move(X1 - bounds.Left, -Y1 - bounds.Top);
+                return DefectGeometry;
+            }
 
             var box = new esgRectangle(X1, -Y1, X2, -Y2);
             box.FillStyle = new SolidBrush(Color.FromArgb(120, DefectColor));
