@@ -261,6 +261,28 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void NewAfterAnEditInTheIndicationTableAsksToSaveIt()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				Document.Defects.Add(new Defect("I1", -5, 5, 2, 6, 10, 30, 72.5, "Crack"));
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+				// Types -8 into the indication's X1 cell.
+				var grid = Field<DataGridView>(Controller.DefectEditor, "gridDefects");
+				grid.CurrentCell = grid.Rows[0].Cells[2];
+				grid.BeginEdit(true);
+				grid.EditingControl.Text = "-8";
+				grid.EndEdit();
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(-8, Assert.Single(Document.Defects).X1);
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+			});
+		}
+
+		[Fact]
 		public void ColumnsDialogClosesAndItsChangesShowInTheTable()
 		{
 			OnUI(() =>

@@ -279,6 +279,7 @@ namespace ZennoRia.Defects
             if (_deletingDefect)
                 return;
 
+            Document.Changed = true;
             UpdateSliders();
             gridDefects.ResetBindings();
             Controller.RequestRender();
@@ -303,6 +304,7 @@ namespace ZennoRia.Defects
                 {
                     _deletingDefect = false;
                 }
+                Document.Changed = true;
                 gridDefects.ResetBindings();
                 Controller.RequestRender();
                 UpdateToolbarState();
@@ -318,6 +320,7 @@ namespace ZennoRia.Defects
             // Add a new row
             Document.Defects.Add(new Defect(
                 "", -5.0, 5.0, 0.0, 5.0, 0.0, 5.0, 50.0, ""));
+            Document.Changed = true;
 
             Controller.RequestRender();
             UpdateToolbarState();
@@ -624,6 +627,7 @@ namespace ZennoRia.Defects
         /// </summary>
         private void DefectChanged()
         {
+            Document.Changed = true;
             UpdateSliders();
             UpdateDataGrid();
             Controller.RequestRender();
@@ -631,6 +635,7 @@ namespace ZennoRia.Defects
 
         private void SlidersChanged()
         {
+            Document.Changed = true;
             UpdateDefect();
             UpdateDataGrid();
             Controller.RequestRender();
