@@ -283,6 +283,28 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void EachIndicationSliderShowsTheValueOfTheColumnItIsNamedFor()
+		{
+			OnUI(() =>
+			{
+				var view = NewWorkspace();
+				var defect = new Defect("I1", -5, 5, 2, 6, 10, 30, 72.5, "Crack");
+				Document.Defects.Add(defect);
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+				// Selects the indication's row.
+				var grid = Field<DataGridView>(Controller.DefectEditor, "gridDefects");
+				grid.ClearSelection();
+				grid.Rows[0].Selected = true;
+				// The start and end fields of the X, Y and Z sliders, each captioned with its column's name.
+				var ends = Field<Panel>(Controller.DefectEditor, "pnlSliders").Controls.OfType<DefectDimension>()
+					.SelectMany(d => d.Controls.OfType<SYTAREX.UI.Graphite.SpinSlider>()).Where(s => s.Name == "valStart" || s.Name == "valEnd").ToList();
+				Assert.Equal(new[] { "X1", "X2", "Y1", "Y2", "Z1", "Z2" }, ends.Select(s => s.Text).OrderBy(t => t));
+				Assert.All(ends, s => Assert.Equal((double)typeof(Defect).GetProperty(s.Text).GetValue(defect), s.Value));
+				Field<ToolStripButton>(view, "cmdShowDefectTable").PerformClick();
+			});
+		}
+
+		[Fact]
 		public void ColumnsDialogClosesAndItsChangesShowInTheTable()
 		{
 			OnUI(() =>

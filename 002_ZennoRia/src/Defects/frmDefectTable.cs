@@ -1179,7 +1179,7 @@ namespace ZennoRia.Defects
             this.defectWidth.Center = 35F;
             this.defectWidth.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.defectWidth.End = 60F;
-            this.defectWidth.EndText = "X1";
+            this.defectWidth.EndText = "X2";
             this.defectWidth.Glyph = global::ZennoRia.Properties.Resources.DefectAxisX;
             this.defectWidth.Location = new System.Drawing.Point(0, 22);
             this.defectWidth.MaxValue = 100F;
@@ -1200,7 +1200,7 @@ namespace ZennoRia.Defects
             this.defectHeight.Center = 35F;
             this.defectHeight.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.defectHeight.End = 60F;
-            this.defectHeight.EndText = "Z2";
+            this.defectHeight.EndText = "Y2";
             this.defectHeight.Glyph = global::ZennoRia.Properties.Resources.DefectAxisY;
             this.defectHeight.Location = new System.Drawing.Point(0, 61);
             this.defectHeight.MaxValue = 100F;
@@ -1209,7 +1209,7 @@ namespace ZennoRia.Defects
             this.defectHeight.Size = new System.Drawing.Size(694, 39);
             this.defectHeight.SizeText = "$1187 Height";
             this.defectHeight.Start = 10F;
-            this.defectHeight.StartText = "Z1";
+            this.defectHeight.StartText = "Y1";
             this.defectHeight.TabIndex = 6;
             this.toolTipProvider.SetToolTipImage(this.defectHeight, null);
             this.defectHeight.TopBorderColor = System.Drawing.Color.Silver;
@@ -1221,7 +1221,7 @@ namespace ZennoRia.Defects
             this.defectDepth.Center = 35F;
             this.defectDepth.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.defectDepth.End = 60F;
-            this.defectDepth.EndText = "Y2";
+            this.defectDepth.EndText = "Z2";
             this.defectDepth.Glyph = global::ZennoRia.Properties.Resources.DefectAxisZ;
             this.defectDepth.Location = new System.Drawing.Point(0, 100);
             this.defectDepth.MaxValue = 100F;
@@ -1230,7 +1230,7 @@ namespace ZennoRia.Defects
             this.defectDepth.Size = new System.Drawing.Size(694, 39);
             this.defectDepth.SizeText = "$1184 Length";
             this.defectDepth.Start = 10F;
-            this.defectDepth.StartText = "Y1";
+            this.defectDepth.StartText = "Z1";
             this.defectDepth.TabIndex = 7;
             this.toolTipProvider.SetToolTipImage(this.defectDepth, null);
             this.defectDepth.TopBorderColor = System.Drawing.Color.Silver;
