@@ -445,5 +445,29 @@ namespace Tests.Beamsets
 			Assert.NotNull(single.Beams.Single().LastRenderedBeamTree);
 			Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
 		}
+
+		[Fact]
+		public void AWedgeVelocityTypedInThePAProbePropertiesIsSavedBeforeNew()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				Document.Changed = false;
+				// Probe Properties from the probe's tools menu in the full probe bar; the wedge velocity is set to 2000.
+				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().Single();
+				try { ((ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Items.Cast<ToolStripItem>().Single(i => i.Text.EndsWith("Probe Properties")).PerformClick(); }
+				finally { ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
+				var form = Application.OpenForms.OfType<PAProbePropertiesForm>().Single(f => f.Probe == probe);
+				var velocity = form.Controls.OfType<SpinSlider>().Single(s => s.Name == "Wedge Velocity");
+				velocity.Value = 2000;
+				typeof(SpinSlider).GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(velocity, null);
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => ProgramFixture.Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(2000f, ((PAProbe)Assert.Single(Document.Probes)).Wedge.Velocity);
+			});
+		}
 }
 }

@@ -90,6 +90,7 @@ namespace ZennoRia.PA
         {
             if (_loading || Probe == null) return;
             Apply();
+            Document.Changed = true;
             if (ProbeValueChanged != null) ProbeValueChanged();
             Controller.RequestRender();
         }
