@@ -469,5 +469,29 @@ namespace Tests.Beamsets
 				Assert.Equal(2000f, ((PAProbe)Assert.Single(Document.Probes)).Wedge.Velocity);
 			});
 		}
+
+		[Fact]
+		public void AnAngleTypedInTheLinearFormIsSavedBeforeNew()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { RefractedAngle = 60 };
+				probe.Beamsets.Add(linear);
+				Document.Changed = false;
+				// The beam set's form, as a click on its row opens it; 50 is slid into its Refracted Angle.
+				linear.ShowProperties(System.Drawing.Point.Empty);
+				var form = Application.OpenForms.OfType<frmBSLinear>().First(f => f.Beamset == linear);
+				var angle = ProgramFixture.Field<SpinSlider>(form, "valAngle");
+				angle.Value = 50;
+				typeof(SpinSlider).GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(angle, null);
+				form.Close();
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => ProgramFixture.Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(50, ((PABeamsetLinear)((PAProbe)Assert.Single(Document.Probes)).Beamsets.Single()).RefractedAngle);
+			});
+		}
 }
 }

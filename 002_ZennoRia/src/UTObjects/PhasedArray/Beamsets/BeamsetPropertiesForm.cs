@@ -39,6 +39,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
    
     public void RequestRender()
     {
+      Document.Changed = true;
       Controller.RequestRender();
       // Recalculation follows the render request, so calculated readouts reflect the values just
       // sent for drawing.
