@@ -493,5 +493,37 @@ namespace Tests.Beamsets
 				Assert.Equal(50, ((PABeamsetLinear)((PAProbe)Assert.Single(Document.Probes)).Beamsets.Single()).RefractedAngle);
 			});
 		}
+
+		[Fact]
+		public void AClonedProbesZonalBeamsAreSolvedAgainWhenTheCopysWedgeIsEdited()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				Controller.MODULE_Zonal = true;
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.FrontPosition = -25;
+				var original = new PABeamsetZonal(Document.SubjectPiece, probe);
+				probe.Beamsets.Add(original);
+				original.Solve();
+				// Clone Probe from the probe's tools menu in the full probe bar.
+				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().First();
+				try { ((ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Items.Cast<ToolStripItem>().Single(i => i.Text.EndsWith("Clone Probe")).PerformClick(); }
+				finally { ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
+				var copy = (PAProbe)Document.Probes.Last();
+				var zonal = (PABeamsetZonal)copy.Beamsets.Single();
+				var before = zonal.Beams.ToList();
+				// The copy's wedge angle is set to 30 in its PA probe properties.
+				copy.ShowProbeProperties(System.Drawing.Point.Empty);
+				var form = Application.OpenForms.OfType<PAProbePropertiesForm>().Single(f => f.Probe == copy);
+				var angle = form.Controls.OfType<SpinSlider>().Single(s => s.Name == "Wedge Angle");
+				angle.Value = 30;
+				typeof(SpinSlider).GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(angle, null);
+				form.Hide();
+				Assert.NotEmpty(zonal.Beams);
+				Assert.DoesNotContain(zonal.Beams, before.Contains);
+			});
+		}
 }
 }

@@ -105,6 +105,7 @@ namespace ZennoRia.PA
 			}
 			set
 			{
+				if (base.Probe != null) { base.Probe.ValueChanged -= this.theProbe_ValueChanged; value.ValueChanged += this.theProbe_ValueChanged; }
 				base.Probe = value;
 				foreach (PABeamZonal b in _beams)
 					b.Probe = value;
@@ -296,7 +297,8 @@ namespace ZennoRia.PA
 		public override PABeamset Clone()
 		{
 			PABeamsetZonal newObj;
-			// The constructor subscribes the copy to zone and probe changes of its own.
+			// The constructor subscribes the copy to zone and probe changes of its own; setting its
+			// Probe later moves the probe subscription to the new probe.
 			newObj = new PABeamsetZonal(this.SubjectPiece, Probe);
 			newObj.Copy(this);
 			return newObj;
