@@ -525,5 +525,28 @@ namespace Tests.Beamsets
 				Assert.DoesNotContain(zonal.Beams, before.Contains);
 			});
 		}
+
+		[Fact]
+		public void ABeamsetDeletedFromTheListIsSavedBeforeNew()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				probe.Beamsets.Add(new PABeamsetLinear(Document.SubjectPiece, probe));
+				Document.Changed = false;
+				// The beam set is deleted from the full probe bar's list, no prompt asked.
+				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().Single();
+				bool prompt = Controller.Options.PromptDeleteProbe;
+				Controller.Options.PromptDeleteProbe = false;
+				try { ProgramFixture.Field<BeamsetList>(panel, "lstBeamsets").DeleteBeamset(probe.Beamsets.Single()); }
+				finally { Controller.Options.PromptDeleteProbe = prompt; ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => ProgramFixture.Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Empty(((PAProbe)Assert.Single(Document.Probes)).Beamsets);
+			});
+		}
 }
 }

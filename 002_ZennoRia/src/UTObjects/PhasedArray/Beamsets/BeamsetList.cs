@@ -375,7 +375,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 					selectedBeamset.DisplayOnDrawing = !selectedBeamset.DisplayOnDrawing;
 					selectedBeamset.UpdateProperties();
 					Invalidate();
-					Controller.RequestRender();
+					RequestRender();
 					return;
 				}
 				else if (IsVertical)
@@ -426,6 +426,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 		}
 		private void RequestRender()
 		{
+			Document.Changed = true;
 			Controller.RequestRender();
 		}
 		private void LayoutProbeBoxes()
@@ -718,7 +719,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 				_probe.Beamsets.Insert(index-1, beamset);
 				DoLayout();
 				Invalidate();
-				Controller.RequestRender();
+				RequestRender();
 			}
 		}
 		public void MoveBeamsetDown(PABeamset beamset)
@@ -731,7 +732,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 				_probe.Beamsets.Insert(index+1, beamset);
 				DoLayout();
 				Invalidate();
-				Controller.RequestRender();
+				RequestRender();
 			}
 		}
 
@@ -743,7 +744,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 		{
 			beamset.Label = beamset.AutoLabel();
 			this.Invalidate();
-			Controller.RequestRender();
+			RequestRender();
 		}
 		#endregion
 
