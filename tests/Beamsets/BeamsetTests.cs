@@ -548,5 +548,33 @@ namespace Tests.Beamsets
 				Assert.Empty(((PAProbe)Assert.Single(Document.Probes)).Beamsets);
 			});
 		}
+
+		[Fact]
+		public void BeamsetsAddedFromTheAddGalleriesAreSavedBeforeNew()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				BeamToolView view = ProgramFixture.NewWorkspace();
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				// A Linear from the full bar's gallery, one from the side bar's, one from the compact bar's popup.
+				foreach (string bar in new[] { "cmdProbeBarStateFull", "cmdProbeBarStateSide", "cmdProbeBarStateCompact" })
+				{
+					ProgramFixture.Field<ToolStripItem>(view, bar).PerformClick();
+					object target = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").Single();
+					if (target is PAProbeReadoutPanel panel)
+					{
+						typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { System.EventArgs.Empty });
+						target = panel.Content;
+					}
+					Document.Changed = false;
+					target.GetType().GetMethod("OnBeamsetClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, "Linear" });
+					Assert.True(Document.Changed, bar);
+				}
+				// Answers the save prompt of File > New with Cancel.
+				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
+					() => ProgramFixture.Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
+				Assert.Equal(3, ((PAProbe)Assert.Single(Document.Probes)).Beamsets.Count);
+			});
+		}
 }
 }

@@ -210,6 +210,7 @@ namespace ZennoRia.UTObjects.PhasedArray
                 beamsetToAdd.ShowProperties(this.PointToScreen(new Point(0, base.Height)));
             this.LayoutProbeBoxes();
             base.ClosePopover();
+            Document.Changed = true;
             Controller.RequestRender();
             Probe.UpdateCalculatedProperties();
             // A snapshot is recorded here only when the parameter form is not opened

@@ -194,6 +194,7 @@ namespace ZennoRia.UTObjects.PhasedArray
                 beamsetToAdd.ShowProperties(this.PointToScreen(new Point(0, base.Height)));
             this.LayoutProbeBoxes();
             base.ClosePopover();
+            Document.Changed = true;
             Controller.RequestRender();
             Probe.UpdateCalculatedProperties();
             // The undo snapshot is taken here only when the parameter form is not opened

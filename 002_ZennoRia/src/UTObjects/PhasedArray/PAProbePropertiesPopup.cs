@@ -130,6 +130,7 @@ namespace ZennoRia.UTObjects.PhasedArray
                 _beamset.ShowProperties(_Parent.PointToScreen(new Point(0, _Parent.Height)));
 
             ClosePopover();
+            Document.Changed = true;
             Controller.RequestRender();
 
             if (!Controller.Options.AutoOpenNewBeamsetParameterForms)
