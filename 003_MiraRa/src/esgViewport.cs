@@ -75,12 +75,13 @@ namespace MiraRa
 
 
         /// <summary>
-        /// The copy is built as a plain esgRectangle, so Text, PrintView, Show and LayerStates are
-        /// not carried over.
+        /// The copy is a viewport with this one's Text, PrintView, Show and layer states, kept in its
+        /// own LayerStates.
         /// </summary>
         public override esgGraphic Clone()
         {
-            var o = new esgRectangle();
+            var o = new esgViewPort { _Text = _Text, PrintView = PrintView, Show = Show };
+            foreach (LayerState s in LayerStates.Values) o.LayerStates.SetLayerVisible(s.LayerID, s.Visible);
             o.Copy(this);
             return o;
         }

@@ -164,6 +164,20 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void CloneSelectedCopiesAViewportAsAViewport()
+		{
+			using (var cad = new CADSurface())
+			{
+				var rs = cad.RenderSurface;
+				rs.CurrentLayer.Add(new esgViewPort(0, 0, 10, 5) { Text = "Top", PrintView = false, Selected = true });
+				rs.MenuGeometries.Items["cloneSelectedToolStripMenuItem"].PerformClick();
+				var clone = Assert.IsType<esgViewPort>(rs.CurrentLayer[1]);
+				Assert.Equal("Top", clone.Text);
+				Assert.False(clone.PrintView);
+			}
+		}
+
+		[Fact]
 		public void RightClickMenusShowTheirTexts()
 		{
 			// The drawing's texts ship beside the program; here the runner is the program.
