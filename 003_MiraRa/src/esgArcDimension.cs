@@ -190,6 +190,8 @@ namespace MiraRa
 			Node.AddAttribute("Scale", this.TextScale);
 			Node.AddAttribute("TextColor", this.TextColor);
 			Node.AddAttribute("Text", this.Text);
+			Node.AddAttribute("HandleHeight", this.HandleHeight);
+			Node.AddAttribute("NegativeValue", this.NegativeValue);
 		}
 		public override void XMLNodeLoad(XmlElement Node)
 		{
@@ -198,6 +200,8 @@ namespace MiraRa
 			this.TextScale = Node.GetAttributeFloat("Scale", 0);
 			this.TextColor = Node.GetAttributeColor("TextColor");
 			this.Text = Node.GetAttribute("Text");
+			this.HandleHeight = Node.GetAttributeDouble("HandleHeight", 10);
+			this.NegativeValue = Node.GetAttributeBool("NegativeValue");
 		}
 		#endregion
 		

@@ -114,7 +114,7 @@ namespace Tests.MiraRa
 			// The program's drawings take their layers as a copy, which goes through the layers' XML.
 			var layers = new esgLayers(new esgLayer("Piece"));
 			layers[0].Add(new esgArcCenter(new esgPoint(5, 0), 10, 0, 90, ArcDirections.CounterClockwise));
-			layers[0].Add(new esgArcDimension(new esgPoint(0, 0), 20, 30, 60, ArcDirections.CounterClockwise) { Text = "R20" });
+			layers[0].Add(new esgArcDimension(new esgPoint(0, 0), 20, 30, 60, ArcDirections.CounterClockwise) { Text = "R20", HandleHeight = -13, NegativeValue = true });
 
 			esgLayer copy = layers.Clone()[0];
 
@@ -125,6 +125,8 @@ namespace Tests.MiraRa
 			esgArcDimension dimension = Assert.IsType<esgArcDimension>(copy[1]);
 			Near(20, dimension.Radius);
 			Assert.Equal("R20", dimension.Text);
+			Near(-13, dimension.HandleHeight);
+			Assert.True(dimension.NegativeValue);
 		}
 
 		[Fact]
