@@ -372,5 +372,29 @@ namespace Tests.MiraRa
 			});
 			Assert.Equal(before, after);
 		}
+
+		[Fact]
+		public void UndoAfterMovingGeometriesToAnotherLayerPutsThemBack()
+		{
+			int[] counts = null;
+			ProgramFixture.OnUI(() =>
+			{
+				var cad = ProgramFixture.NewWorkspace().CadSurface;
+				var line = new esgLine(0, 0, 10, 0);
+				cad.Layers.CurrentLayer.Add(line);
+				cad.Layers.Add(new esgLayer("Layer 2"));
+				ZennoRia.Controller.UndoSnapshot("Line drawn");
+				// The line selected, the second layer made current, then the Move Geometries button.
+				line.Selected = true;
+				cad.Layers.CurrentLayer = cad.Layers[1];
+				ProgramFixture.Field<SYTAREX.UI.Plastic.ToolButton>(cad, "cmdLayersPopup").PerformClick();
+				var list = ProgramFixture.Field<global::MiraRa.Controls.LayerList>(cad, "_popupLayersControl");
+				ProgramFixture.Field<ToolStripButton>(list, "cmdMoveGeometries").PerformClick();
+				ProgramFixture.Field<ToolStripDropDown>(cad, "_popupLayerSettings").Close();
+				ZennoRia.Controller.View.PerformUndo(1);
+				counts = cad.Layers.Select(l => l.Count).ToArray();
+			});
+			Assert.Equal(new[] { 1, 0 }, counts);   // the line back in the first layer, the second still there
+		}
 	}
 }

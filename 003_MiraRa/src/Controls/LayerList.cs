@@ -550,6 +550,7 @@ namespace MiraRa.Controls
             }
 
             RefreshDrawing();
+            if (LayerEdited != null) LayerEdited(this, null);
             
         }
 
