@@ -396,5 +396,31 @@ namespace Tests.MiraRa
 			});
 			Assert.Equal(new[] { 1, 0 }, counts);   // the line back in the first layer, the second still there
 		}
+
+		[Fact]
+		public void UndoAfterLockingALayerKeepsTheEditBeforeIt()
+		{
+			int count = 0;
+			bool locked = true;
+			ProgramFixture.OnUI(() =>
+			{
+				var cad = ProgramFixture.NewWorkspace().CadSurface;
+				var layer = cad.Layers.CurrentLayer;
+				layer.Add(new esgLine(0, 0, 10, 0));
+				ZennoRia.Controller.UndoSnapshot("Line drawn");
+				ProgramFixture.Field<SYTAREX.UI.Plastic.ToolButton>(cad, "cmdLayersPopup").PerformClick();
+				var list = ProgramFixture.Field<global::MiraRa.Controls.LayerList>(cad, "_popupLayersControl");
+				// A click on the lock icon of the first row, below the list's toolbar.
+				int y = ProgramFixture.Field<ToolStrip>(list, "toolbar").Height + 5;
+				typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 30, y, 0) });
+				ProgramFixture.Field<ToolStripDropDown>(cad, "_popupLayerSettings").Close();
+				Assert.True(layer.Locked);
+				ZennoRia.Controller.View.PerformUndo(1);
+				count = cad.Layers.CurrentLayer.Count;
+				locked = cad.Layers.CurrentLayer.Locked;
+			});
+			Assert.Equal(1, count);
+			Assert.False(locked);
+		}
 	}
 }

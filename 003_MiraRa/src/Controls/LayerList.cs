@@ -318,6 +318,7 @@ namespace MiraRa.Controls
                         _CADSurface.LayerLocked = _mouseLayer.Locked;
                         _CADSurface.UpdateToolbarState(false);
                     }
+                    if (LayerEdited != null) LayerEdited(this, null);
                 }
                 else if (_blnShowLockState)
                 {
