@@ -475,8 +475,8 @@ namespace MiraRa
         public override void XMLNodeSave(XmlElement Node)
         {
             base.XMLNodeSave(Node);
-            // NegativeValue, DimensionFormat and the override length are not written, so they do
-            // not survive a save and load.
+            // DimensionFormat and the override length are not written, so they do not survive a
+            // save and load.
             Node.AddAttribute("Height", _BarHeight);
             Node.AddAttribute("Scale", _TextScale);
             Node.AddAttribute("TextColor", _TextColor);
@@ -486,6 +486,7 @@ namespace MiraRa
             Node.AddAttribute("LegendID", LegendID);
             Node.AddAttribute("HideEndHandle", _HideEndHandle);
             Node.AddAttribute("HideStartHandle", _HideStartHandle);
+            Node.AddAttribute("NegativeValue", NegativeValue);
         }
         #endregion
 
@@ -505,6 +506,7 @@ namespace MiraRa
             LegendID = Node.GetAttribute("LegendID");
             _HideEndHandle = Node.GetAttributeBool("HideEndHandle", false);
             _HideStartHandle = Node.GetAttributeBool("HideStartHandle", false);
+            NegativeValue = Node.GetAttributeBool("NegativeValue", false);
         }
         #endregion
         #endregion

@@ -82,6 +82,7 @@ namespace Tests.MiraRa
 			ellipse.ExtrudeDepth = 3;
 			layer.Add(poly);
 			layer.Add(ellipse);
+			layer.Add(new esgDimension(0, 0, 10, 0) { NegativeValue = true });   // as the program puts on a plate's negative index
 
 			XmlDocument doc = new XmlDocument();
 			XmlElement node = layer.XMLLayerElement(doc);
@@ -93,7 +94,7 @@ namespace Tests.MiraRa
 
 			Assert.Equal(layer.ID, copy.ID);
 			Assert.Equal("Piece", copy.Name);
-			Assert.Equal(2, copy.Count);
+			Assert.Equal(3, copy.Count);
 			esgPolygon p = Assert.IsType<esgPolygon>(copy[0]);
 			Assert.Equal("Block", p.Name);
 			Assert.Equal(poly.Points.Count, p.Points.Count);
@@ -106,6 +107,7 @@ namespace Tests.MiraRa
 			Near(3, e.ExtrudeDepth);
 			Assert.True(double.IsNaN(e.ExtrudeZ));
 			Near(4, e.Width);
+			Assert.True(Assert.IsType<esgDimension>(copy[2]).NegativeValue);
 		}
 
 		[Fact]
