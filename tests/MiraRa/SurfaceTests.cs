@@ -164,6 +164,20 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void CloneSelectedCopiesAViewportAsAViewport()
+		{
+			using (var cad = new CADSurface())
+			{
+				var rs = cad.RenderSurface;
+				rs.CurrentLayer.Add(new esgViewPort(0, 0, 10, 5) { Text = "Top", PrintView = false, Selected = true });
+				rs.MenuGeometries.Items["cloneSelectedToolStripMenuItem"].PerformClick();
+				var clone = Assert.IsType<esgViewPort>(rs.CurrentLayer[1]);
+				Assert.Equal("Top", clone.Text);
+				Assert.False(clone.PrintView);
+			}
+		}
+
+		[Fact]
 		public void RightClickMenusShowTheirTexts()
 		{
 			// The drawing's texts ship beside the program; here the runner is the program.
@@ -357,6 +371,56 @@ namespace Tests.MiraRa
 				after = cad.Layers.CurrentLayer.Name;
 			});
 			Assert.Equal(before, after);
+		}
+
+		[Fact]
+		public void UndoAfterMovingGeometriesToAnotherLayerPutsThemBack()
+		{
+			int[] counts = null;
+			ProgramFixture.OnUI(() =>
+			{
+				var cad = ProgramFixture.NewWorkspace().CadSurface;
+				var line = new esgLine(0, 0, 10, 0);
+				cad.Layers.CurrentLayer.Add(line);
+				cad.Layers.Add(new esgLayer("Layer 2"));
+				ZennoRia.Controller.UndoSnapshot("Line drawn");
+				// The line selected, the second layer made current, then the Move Geometries button.
+				line.Selected = true;
+				cad.Layers.CurrentLayer = cad.Layers[1];
+				ProgramFixture.Field<SYTAREX.UI.Plastic.ToolButton>(cad, "cmdLayersPopup").PerformClick();
+				var list = ProgramFixture.Field<global::MiraRa.Controls.LayerList>(cad, "_popupLayersControl");
+				ProgramFixture.Field<ToolStripButton>(list, "cmdMoveGeometries").PerformClick();
+				ProgramFixture.Field<ToolStripDropDown>(cad, "_popupLayerSettings").Close();
+				ZennoRia.Controller.View.PerformUndo(1);
+				counts = cad.Layers.Select(l => l.Count).ToArray();
+			});
+			Assert.Equal(new[] { 1, 0 }, counts);   // the line back in the first layer, the second still there
+		}
+
+		[Fact]
+		public void UndoAfterLockingALayerKeepsTheEditBeforeIt()
+		{
+			int count = 0;
+			bool locked = true;
+			ProgramFixture.OnUI(() =>
+			{
+				var cad = ProgramFixture.NewWorkspace().CadSurface;
+				var layer = cad.Layers.CurrentLayer;
+				layer.Add(new esgLine(0, 0, 10, 0));
+				ZennoRia.Controller.UndoSnapshot("Line drawn");
+				ProgramFixture.Field<SYTAREX.UI.Plastic.ToolButton>(cad, "cmdLayersPopup").PerformClick();
+				var list = ProgramFixture.Field<global::MiraRa.Controls.LayerList>(cad, "_popupLayersControl");
+				// A click on the lock icon of the first row, below the list's toolbar.
+				int y = ProgramFixture.Field<ToolStrip>(list, "toolbar").Height + 5;
+				typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 30, y, 0) });
+				ProgramFixture.Field<ToolStripDropDown>(cad, "_popupLayerSettings").Close();
+				Assert.True(layer.Locked);
+				ZennoRia.Controller.View.PerformUndo(1);
+				count = cad.Layers.CurrentLayer.Count;
+				locked = cad.Layers.CurrentLayer.Locked;
+			});
+			Assert.Equal(1, count);
+			Assert.False(locked);
 		}
 	}
 }
