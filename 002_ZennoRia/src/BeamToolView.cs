@@ -400,9 +400,10 @@ namespace ZennoRia
 			else { this.lblUnit.Image = Properties.Resources.unit_in; }
 			Controller.PieceEditor.UpdateReadoutUnits();
 			Controller.WeldEditor.UpdateReadoutUnits();
-			// Only the zonal editor may be null here. The piece and weld editors are used without
+			// Only the cal block editors may be null here. The piece and weld editors are used without
 			// a check.
 			if (Controller.ZonalCalBlockEditor != null) Controller.ZonalCalBlockEditor.UpdateReadoutUnits();
+			if (Controller.StandardCalBlockEditor != null) Controller.StandardCalBlockEditor.UpdateReadoutUnits();
 		}
 
 		/// <summary>

@@ -362,6 +362,21 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void TheStandardCalBlockDesignersOpenTargetFollowsTheUnits()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Field<ToolStripItem>(view, "cmdCalBlockProperties").PerformClick();
+				var designer = Controller.StandardCalBlockEditor;
+				// Add Target > Notch, then inches chosen in Options.
+				typeof(ZennoRia.CalBlock.frmStandardCalBlockDesigner).GetMethod("TargetItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(designer, new object[] { null, "Notch" });
+				var notch = designer.Controls.Find("panel", true)[0].Controls[0];
+				InInches(() => Assert.Equal("IN", Field<SYTAREX.UI.Graphite.SpinSlider>(notch, "valDepth").UnitLabel));
+			});
+		}
+
+		[Fact]
 		public void AnEditInTheGeometryInspectorIsAChange()
 		{
 			OnUI(() =>
