@@ -73,6 +73,8 @@ namespace ZennoRia
 
 		public void WorkspaceSave(string FileName)
 		{
+			// A drawing on show keeps the grid, ruler and axis flags it shows.
+			SaveDisplaySettings();
 			File.WriteAllText(FileName, Document.WorkspaceXML);
 			mstrFileName = FileName;
 			Document.Changed = false;

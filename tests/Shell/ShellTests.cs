@@ -197,6 +197,27 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void TheGridTurnedOnInADrawingIsKeptInTheWorkspace()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-drawing.ebwk");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var drawing = new ZennoRia.Drawing("d", "", false, false, false);
+				Document.DrawingSet.Add(drawing);
+				view.ActivateDrawing(drawing);
+				// The grid turned on in the drawing surface's display settings, then saved.
+				view.CadSurface.ShowGrid = true;
+				view.WorkspaceSave(file);
+
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				view.WorkspaceOpen(file);
+				Assert.True(Assert.Single(Document.DrawingSet).ShowGrid);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void InstrumentDialogRefusesABadVoltageAndListsTheModel()
 		{
 			OnUI(() =>
