@@ -572,7 +572,7 @@ namespace ZennoRia
                     Controller.ReflectiveGeometries = Document.CurrentPiece.ReflectiveGeometry();
                 }
                 
-                esgLayer layerProbe = new esgLayer("");
+                layerProbe = new esgLayer("");
                 TheCadSurface.Layers.OverlayLayer.Clear();
 
                 if (ShowProbes)
@@ -592,7 +592,7 @@ namespace ZennoRia
                     }
                 }
 
-                esgLayer layerPiece = new esgLayer("");
+                layerPiece = new esgLayer("");
                 layerPiece.Name = "Piece";
 
                 if (Document.CurrentPiece is SubjectPiece)
@@ -622,10 +622,11 @@ namespace ZennoRia
                     Document.CurrentPiece.RenderTopView(layerPiece);
                 }
 
-                // Piece, probes and defects are moved into the system layer in that order. Targets
-                // go to the overlay layer.
-                TheCadSurface.Layers.SystemLayer.MoveGeometries(layerPiece);
-                TheCadSurface.Layers.SystemLayer.MoveGeometries(layerProbe);
+                // Piece, probes and defects go into the system layer in that order; the piece and
+                // probes are also kept for the DXF export, as the side view keeps them. Targets go
+                // to the overlay layer.
+                TheCadSurface.Layers.SystemLayer.AddRange(layerPiece);
+                TheCadSurface.Layers.SystemLayer.AddRange(layerProbe);
                 TheCadSurface.Layers.SystemLayer.MoveGeometries(layerDefects);
                 TheCadSurface.Layers.OverlayLayer.MoveGeometries(layerTargets);
 

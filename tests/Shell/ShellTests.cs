@@ -218,6 +218,33 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void TheTopViewExportsItsOwnPieceToDxf()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-top.dxf");
+			File.Delete(file);
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Field<ToolStripItem>(view, "cmdViewTop").PerformClick();
+				// File > Export > DXF: the file's name typed into the save dialog, the export's options answered with OK.
+				ProgramFixture.Answering(f =>
+				{
+					if (f is frmExportDXF) { f.DialogResult = DialogResult.OK; return; }
+					var controls = f.Controls.Cast<Control>().ToList();
+					controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+					controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+				}, () => Field<ToolStripItem>(view, "cmdFileExportDXF").PerformClick());
+			});
+			// The plate's top view runs along its 100 mm length (Y 0 to 100), its side view 20 mm down.
+			string[] dxf = File.ReadAllLines(file);
+			var ys = Enumerable.Range(0, dxf.Length - 1).Where(i => dxf[i].Trim() == "20" || dxf[i].Trim() == "21")
+				.Select(i => double.Parse(dxf[i + 1], System.Globalization.CultureInfo.InvariantCulture)).ToList();
+			Assert.Equal(100, ys.Max(), 3);
+			Assert.Equal(0, ys.Min(), 3);
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void InstrumentDialogRefusesABadVoltageAndListsTheModel()
 		{
 			OnUI(() =>
