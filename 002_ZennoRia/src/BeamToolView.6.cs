@@ -431,6 +431,8 @@ namespace ZennoRia
 
 		private void mnuDrawingSetProperties_Click(object sender, EventArgs e)
 		{
+			// The dialog opens on the flags the drawing shows.
+			SaveDisplaySettings();
 			if (frmDrawingProperties.EditDrawingProperties(Document.DrawingSet.CurrentDrawing) == DialogResult.OK)
 			{
 				cmdDrawingCurrent.Text = Document.DrawingSet.CurrentDrawing.Name;

@@ -124,6 +124,24 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void RenamingADrawingKeepsTheGridItShows()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var drawing = new ZennoRia.Drawing("d", "", false, false, false);
+				Document.DrawingSet.Add(drawing);
+				view.ActivateDrawing(drawing);
+				// The grid turned on in the drawing surface's display settings, then the drawing renamed in its properties.
+				view.CadSurface.ShowGrid = true;
+				ProgramFixture.Answering(f => { if (f is frmDrawingProperties) { f.Controls.Find("Name", true)[0].Text = "Plan"; f.DialogResult = DialogResult.OK; } },
+					() => Field<ToolStripItem>(view, "mnuDrawingSetProperties").PerformClick());
+
+				Assert.True(view.CadSurface.ShowGrid);
+			});
+		}
+
+		[Fact]
 		public void AddingEditingOrRemovingADrawingIsAChange()
 		{
 			OnUI(() =>
