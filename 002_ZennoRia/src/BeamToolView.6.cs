@@ -743,6 +743,7 @@ namespace ZennoRia
 				// active.
 				CadSurface.Layers.CurrentLayer.Add(p);
 				CadSurface.RefreshDrawing();
+				Document.Changed = true;
 			}
 		}
 

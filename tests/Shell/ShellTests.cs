@@ -263,6 +263,28 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void AnImportedCreaformProfileIsAChange()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-profile.csv");
+			File.WriteAllLines(file, new[] { "Profile,", "0,0", "10,0", "10,-5", "0,-5" });
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				// Types the file's name into the open dialog and clicks Open.
+				ProgramFixture.Answering(f =>
+				{
+					var controls = f.Controls.Cast<Control>().ToList();
+					controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+					controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+				}, () => Field<ToolStripItem>(view, "mnuFileImportCreaform").PerformClick());
+
+				Assert.Equal("Profile", view.CadSurface.Layers.CurrentLayer.OfType<esgPolyline>().Single().Name);
+				Assert.True(Document.Changed);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void InstrumentDialogRefusesABadVoltageAndListsTheModel()
 		{
 			OnUI(() =>
