@@ -73,6 +73,8 @@ namespace ZennoRia
 
 		public void WorkspaceSave(string FileName)
 		{
+			// A drawing on show keeps the grid, ruler and axis flags it shows.
+			SaveDisplaySettings();
 			File.WriteAllText(FileName, Document.WorkspaceXML);
 			mstrFileName = FileName;
 			Document.Changed = false;
@@ -429,6 +431,8 @@ namespace ZennoRia
 
 		private void mnuDrawingSetProperties_Click(object sender, EventArgs e)
 		{
+			// The dialog opens on the flags the drawing shows.
+			SaveDisplaySettings();
 			if (frmDrawingProperties.EditDrawingProperties(Document.DrawingSet.CurrentDrawing) == DialogResult.OK)
 			{
 				cmdDrawingCurrent.Text = Document.DrawingSet.CurrentDrawing.Name;
@@ -739,6 +743,7 @@ namespace ZennoRia
 				// active.
 				CadSurface.Layers.CurrentLayer.Add(p);
 				CadSurface.RefreshDrawing();
+				Document.Changed = true;
 			}
 		}
 

@@ -124,6 +124,24 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void RenamingADrawingKeepsTheGridItShows()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var drawing = new ZennoRia.Drawing("d", "", false, false, false);
+				Document.DrawingSet.Add(drawing);
+				view.ActivateDrawing(drawing);
+				// The grid turned on in the drawing surface's display settings, then the drawing renamed in its properties.
+				view.CadSurface.ShowGrid = true;
+				ProgramFixture.Answering(f => { if (f is frmDrawingProperties) { f.Controls.Find("Name", true)[0].Text = "Plan"; f.DialogResult = DialogResult.OK; } },
+					() => Field<ToolStripItem>(view, "mnuDrawingSetProperties").PerformClick());
+
+				Assert.True(view.CadSurface.ShowGrid);
+			});
+		}
+
+		[Fact]
 		public void AddingEditingOrRemovingADrawingIsAChange()
 		{
 			OnUI(() =>
@@ -194,6 +212,76 @@ namespace Tests.Shell
 				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
 				Assert.True(view.CadSurface.ShowRulers);
 			});
+		}
+
+		[Fact]
+		public void TheGridTurnedOnInADrawingIsKeptInTheWorkspace()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-drawing.ebwk");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var drawing = new ZennoRia.Drawing("d", "", false, false, false);
+				Document.DrawingSet.Add(drawing);
+				view.ActivateDrawing(drawing);
+				// The grid turned on in the drawing surface's display settings, then saved.
+				view.CadSurface.ShowGrid = true;
+				view.WorkspaceSave(file);
+
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				view.WorkspaceOpen(file);
+				Assert.True(Assert.Single(Document.DrawingSet).ShowGrid);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void TheTopViewExportsItsOwnPieceToDxf()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-top.dxf");
+			File.Delete(file);
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Field<ToolStripItem>(view, "cmdViewTop").PerformClick();
+				// File > Export > DXF: the file's name typed into the save dialog, the export's options answered with OK.
+				ProgramFixture.Answering(f =>
+				{
+					if (f is frmExportDXF) { f.DialogResult = DialogResult.OK; return; }
+					var controls = f.Controls.Cast<Control>().ToList();
+					controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+					controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+				}, () => Field<ToolStripItem>(view, "cmdFileExportDXF").PerformClick());
+			});
+			// The plate's top view runs along its 100 mm length (Y 0 to 100), its side view 20 mm down.
+			string[] dxf = File.ReadAllLines(file);
+			var ys = Enumerable.Range(0, dxf.Length - 1).Where(i => dxf[i].Trim() == "20" || dxf[i].Trim() == "21")
+				.Select(i => double.Parse(dxf[i + 1], System.Globalization.CultureInfo.InvariantCulture)).ToList();
+			Assert.Equal(100, ys.Max(), 3);
+			Assert.Equal(0, ys.Min(), 3);
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void AnImportedCreaformProfileIsAChange()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-profile.csv");
+			File.WriteAllLines(file, new[] { "Profile,", "0,0", "10,0", "10,-5", "0,-5" });
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				// Types the file's name into the open dialog and clicks Open.
+				ProgramFixture.Answering(f =>
+				{
+					var controls = f.Controls.Cast<Control>().ToList();
+					controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+					controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+				}, () => Field<ToolStripItem>(view, "mnuFileImportCreaform").PerformClick());
+
+				Assert.Equal("Profile", view.CadSurface.Layers.CurrentLayer.OfType<esgPolyline>().Single().Name);
+				Assert.True(Document.Changed);
+			});
+			File.Delete(file);
 		}
 
 		[Fact]
@@ -359,6 +447,21 @@ namespace Tests.Shell
 				Assert.Equal(UnitsScales.Millimetres, RenderSurface.LinearUnits);
 				Assert.Equal(ScaleUnits.Metric, Controller.View.CadSurface.ScaleMode);
 			}));
+		}
+
+		[Fact]
+		public void TheStandardCalBlockDesignersOpenTargetFollowsTheUnits()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				Field<ToolStripItem>(view, "cmdCalBlockProperties").PerformClick();
+				var designer = Controller.StandardCalBlockEditor;
+				// Add Target > Notch, then inches chosen in Options.
+				typeof(ZennoRia.CalBlock.frmStandardCalBlockDesigner).GetMethod("TargetItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(designer, new object[] { null, "Notch" });
+				var notch = designer.Controls.Find("panel", true)[0].Controls[0];
+				InInches(() => Assert.Equal("IN", Field<SYTAREX.UI.Graphite.SpinSlider>(notch, "valDepth").UnitLabel));
+			});
 		}
 
 		[Fact]
