@@ -620,5 +620,48 @@ namespace Tests.Modules
 				Assert.True(rx.First() < rx.Max() && rx.Last() < rx.Max(), string.Join(" ", rx));
 			});
 		}
+
+		[Fact]
+		public void AWaveAnimationsFrontReachesAPointOfTheWedgeAtItsTimeOfFlight()
+		{
+			ProbeBase probe = null;
+			ZennoRia.Modules.Visualizations.WaveAnimation animation = null;
+			OnView(view =>
+			{
+				// The UT probe panel's Wave Animation item, as the user clicks it.
+				probe = view.AddProbe(ProbeTypes.UT, false);
+				Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				Controller.RequestRender();
+				Controller.MODULE_SoundField = true;
+				var panel = Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").Single(p => p.Probe == probe);
+				var menu = (ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+				menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Wave Animation").PerformClick();
+				animation = Field<ZennoRia.Modules.Visualizations.WaveAnimation>(Controller._VisualizationManager, "_runningSender");
+			});
+			// The calculation runs in its background worker.
+			for (int i = 0; i < 600 && !Field<bool>(animation, "_complete"); i++) Thread.Sleep(100);
+			ProgramFixture.OnUI(() =>
+			{
+				try
+				{
+					// Each wedge point 4 to 9 mm from the element is loudest at its time of flight (2.4 mm/µs), the
+					// pulse's own 0.1 to 0.2 µs later, on the window's µs scale.
+					var wedge = (ZennoRia.Modules.Visualizations.BeamPathVisualizationBase.ImgBackGround)Field<System.Collections.IDictionary>(animation, "SolidGeometries")[probe.Wedge];
+					foreach (var index in wedge.grid0.AllGridIndices.Where(i => wedge.grid0.ValueKnownAtIndex(i)))
+					{
+						double distance = wedge.grid0._gridValues[index.X, index.Y];
+						if (distance < 4 || distance > 9) continue;
+						int frame = Enumerable.Range(0, animation.NumFrames).OrderBy(f => -Math.Abs(wedge.grids[f].GetValueByIndex(index.X, index.Y))).First();
+						double time = frame * animation.EndPosition / (animation.NumFrames - 1);
+						Assert.InRange(time, distance / probe.Wedge.Velocity, distance / probe.Wedge.Velocity + 0.4);
+					}
+				}
+				finally
+				{
+					Controller._VisualizationManager.CancelCurrent();
+					Field<ToolStripItem>(Controller.View, "cmdProbeBarStateCompact").PerformClick();
+				}
+			});
+		}
 	}
 }

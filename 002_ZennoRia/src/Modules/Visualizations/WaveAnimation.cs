@@ -216,9 +216,9 @@ namespace ZennoRia.Modules.Visualizations
             for (int ff = 0; ff < _frames / 2; ff++)
             {
                 f_window[ff] = timeDomainContent[ff];
-                // Uses the sample count from before the halving at the end. For example, 375
-                // samples with dt = 1/75 give a step of 37.5/374, about 0.1.
-                freqs[ff] = (double)ff / (_frames - 1) * 1 / (2 * dt);
+                // The kept bins span 0 to the Nyquist frequency. For example, 187 bins with
+                // dt = 1/75 give a step of 37.5/186, about 0.2.
+                freqs[ff] = (double)ff / (f_window.Length - 1) * 1 / (2 * dt);
             }
 
             // Tapers the lowest and highest 12.5% of the kept bins so the spectrum falls to zero
