@@ -272,9 +272,10 @@ namespace ES3DViewport
             double dwSweep = GetSweepValue(grf);
             if (_doRevolve)
             {
-                // In revolve mode a Translate shape is still swept straight, then the whole mesh
-                // is turned around the revolve axis by the angle that matches its ExtrudeZ.
-                if (grf.ExtrudeTransformMode == ExtrudeTransformMode.Translate)
+                // In revolve mode a shape with a transform mode of its own (a probe's wedge,
+                // transducer or element markers) is still swept straight, then the whole mesh is
+                // turned around the revolve axis by the angle that matches its ExtrudeZ.
+                if (grf.ExtrudeTransformMode != ExtrudeTransformMode.ExtrudeAroundLine)
                 {
                     Line rail = new Line(referencePoint.X, start, referencePoint.Y, referencePoint.X, GetExtrudeEnd(grf), referencePoint.Y);
                     mesh = Mesh.Sweep(rail, curve, dwSweep, closed, Mesh.natureType.PlainWithSharpEdges);
@@ -296,9 +297,9 @@ namespace ES3DViewport
                 }
                 else
                 {
-                    // Any other transform mode revolves the profile itself through a fixed 120
-                    // degree arc centred on zero, that is from -60 to +60 degrees, with 100
-                    // slices.
+                    // The piece's own shapes (the default mode) revolve the profile itself through
+                    // a fixed 120 degree arc centred on zero, that is from -60 to +60 degrees, with
+                    // 100 slices.
                     int iStart = 0;
                     int iSweep = 120;
                     mesh = Mesh.Revolve(curve, dwSweep, esgMath.Radians(iStart - (iSweep/2)), esgMath.Radians(iSweep), _reloveVector, _reloveOrigin, 100, false, Mesh.natureType.PlainWithSharpEdges);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
@@ -10,6 +11,7 @@ using devDept.Geometry;
 using ES3DViewport;
 using MiraRa;
 using Xunit;
+using ZennoRia;
 
 namespace Tests.ES3DViewport
 {
@@ -160,6 +162,37 @@ namespace Tests.ES3DViewport
 				Application.Idle -= answer;
 				File.Delete(file);
 			}
+		}
+	}
+
+	[Collection("Program")]
+	public class ESViewportProgramTests
+	{
+		[Fact]
+		public void AProbeOnACircumferentialPieceSitsAtItsSidePositionIn3D()
+		{
+			ProgramFixture.OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var gallery = ProgramFixture.Field<ToolStripSplitButton>(view, "cmdPieceType").DropDown;
+				gallery.GetType().GetMethod("ListItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(gallery, new object[] { null, "Circumferential" });
+				var probe = Document.AddProbe(ProbeTypes.UT);
+				probe.SidePosition = 20;
+				try
+				{
+					ProgramFixture.Field<ToolStripItem>(view, "cmdView3D").PerformClick();
+
+					// The 20 wide wedge, 20 along the OD of 250, lies between 10 and 30 along the
+					// circumference about the pipe axis 125 below the surface, not over 120 degrees of it.
+					Mesh wedge = ProgramFixture.Field<ESViewport>(view, "viewport3D").Controls.OfType<ViewportLayout>().Single().Entities.OfType<Mesh>().First();
+					Assert.All(wedge.Vertices, p => Assert.InRange(Math.Abs(Math.Atan2(p.Y, p.Z + 125)) * 125, 9.99, 30.01));
+				}
+				finally
+				{
+					ProgramFixture.Field<ToolStripItem>(view, "cmdViewSide").PerformClick();
+					Document.Probes.Clear();
+				}
+			});
 		}
 	}
 }
