@@ -1363,6 +1363,7 @@ namespace MiraRa
                         esgLayer layer = new esgLayer("");
                         layer.XMLLoad(child);
                         this.Add(layer);
+                        _LockImages = layer.LockImages;
                         break;
                     // Loose graphic elements outside any Layer go into FirstLayer, which creates
                     // "Layer 1" if the collection is empty. Unknown element names are ignored.

@@ -652,6 +652,29 @@ namespace Tests.Shell
 		}
 
 		[Fact]
+		public void LockImagesIsKeptInTheWorkspace()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shelltest-lockimages.ebwk");
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				view.CadSurface.Layers.CurrentLayer.Add(new esgLine(0, 0, 100, 50));
+				// Lock Images ticked in the drawing surface's display settings, then saved.
+				using (var settings = new global::MiraRa.Popups.popupDisplaySettings(view.CadSurface.RenderSurface))
+				{
+					Field<SYTAREX.UI.Plastic.ToolButton>(settings, "cmdLockImages").Checked = true;
+					settings.GetType().GetMethod("cmdLockImages_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(settings, new object[] { null, EventArgs.Empty });
+				}
+				view.WorkspaceSave(file);
+
+				Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick();
+				view.WorkspaceOpen(file);
+				Assert.True(view.CadSurface.RenderSurface.Layers.LockImages);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void APrintedTopViewKeepsItsDrawnGeometryWithThePiece()
 		{
 			OnUI(() =>
