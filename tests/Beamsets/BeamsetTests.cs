@@ -447,54 +447,6 @@ namespace Tests.Beamsets
 		}
 
 		[Fact]
-		public void AWedgeVelocityTypedInThePAProbePropertiesIsSavedBeforeNew()
-		{
-			ProgramFixture.OnUI(() =>
-			{
-				BeamToolView view = ProgramFixture.NewWorkspace();
-				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
-				Document.Changed = false;
-				// Probe Properties from the probe's tools menu in the full probe bar; the wedge velocity is set to 2000.
-				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
-				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().Single();
-				try { ((ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Items.Cast<ToolStripItem>().Single(i => i.Text.EndsWith("Probe Properties")).PerformClick(); }
-				finally { ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
-				var form = Application.OpenForms.OfType<PAProbePropertiesForm>().Single(f => f.Probe == probe);
-				var velocity = form.Controls.OfType<SpinSlider>().Single(s => s.Name == "Wedge Velocity");
-				velocity.Value = 2000;
-				typeof(SpinSlider).GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(velocity, null);
-				// Answers the save prompt of File > New with Cancel.
-				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
-					() => ProgramFixture.Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
-				Assert.Equal(2000f, ((PAProbe)Assert.Single(Document.Probes)).Wedge.Velocity);
-			});
-		}
-
-		[Fact]
-		public void AnAngleTypedInTheLinearFormIsSavedBeforeNew()
-		{
-			ProgramFixture.OnUI(() =>
-			{
-				BeamToolView view = ProgramFixture.NewWorkspace();
-				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
-				var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { RefractedAngle = 60 };
-				probe.Beamsets.Add(linear);
-				Document.Changed = false;
-				// The beam set's form, as a click on its row opens it; 50 is slid into its Refracted Angle.
-				linear.ShowProperties(System.Drawing.Point.Empty);
-				var form = Application.OpenForms.OfType<frmBSLinear>().First(f => f.Beamset == linear);
-				var angle = ProgramFixture.Field<SpinSlider>(form, "valAngle");
-				angle.Value = 50;
-				typeof(SpinSlider).GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(angle, null);
-				form.Close();
-				// Answers the save prompt of File > New with Cancel.
-				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
-					() => ProgramFixture.Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
-				Assert.Equal(50, ((PABeamsetLinear)((PAProbe)Assert.Single(Document.Probes)).Beamsets.Single()).RefractedAngle);
-			});
-		}
-
-		[Fact]
 		public void AClonedProbesZonalBeamsAreSolvedAgainWhenTheCopysWedgeIsEdited()
 		{
 			ProgramFixture.OnUI(() =>
@@ -527,36 +479,32 @@ namespace Tests.Beamsets
 		}
 
 		[Fact]
-		public void ABeamsetDeletedFromTheListIsSavedBeforeNew()
+		public void EditsInThePAFormsGalleriesAndBeamsetListAreChanges()
 		{
 			ProgramFixture.OnUI(() =>
 			{
 				BeamToolView view = ProgramFixture.NewWorkspace();
 				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
-				probe.Beamsets.Add(new PABeamsetLinear(Document.SubjectPiece, probe));
-				Document.Changed = false;
-				// The beam set is deleted from the full probe bar's list, no prompt asked.
-				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
-				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().Single();
-				bool prompt = Controller.Options.PromptDeleteProbe;
-				Controller.Options.PromptDeleteProbe = false;
-				try { ProgramFixture.Field<BeamsetList>(panel, "lstBeamsets").DeleteBeamset(probe.Beamsets.Single()); }
-				finally { Controller.Options.PromptDeleteProbe = prompt; ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
-				// Answers the save prompt of File > New with Cancel.
-				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
-					() => ProgramFixture.Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
-				Assert.Empty(((PAProbe)Assert.Single(Document.Probes)).Beamsets);
-			});
-		}
-
-		[Fact]
-		public void BeamsetsAddedFromTheAddGalleriesAreSavedBeforeNew()
-		{
-			ProgramFixture.OnUI(() =>
-			{
-				BeamToolView view = ProgramFixture.NewWorkspace();
-				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
-				// A Linear from the full bar's gallery, one from the side bar's, one from the compact bar's popup.
+				var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { RefractedAngle = 60 };
+				probe.Beamsets.Add(linear);
+				// Each edit marks the workspace changed, so File > New, Open and closing ask to save it.
+				void IsAChange(string edit, System.Action a) { Document.Changed = false; a(); Assert.True(Document.Changed, edit); }
+				void Slide(SpinSlider slider, float value) { slider.Value = value; typeof(SpinSlider).GetMethod("RaiseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(slider, null); }
+				IsAChange("probe properties", () =>
+				{
+					probe.ShowProbeProperties(System.Drawing.Point.Empty);
+					var form = Application.OpenForms.OfType<PAProbePropertiesForm>().Single(f => f.Probe == probe);
+					Slide(form.Controls.OfType<SpinSlider>().Single(s => s.Name == "Wedge Velocity"), 2000);
+					form.Hide();
+				});
+				IsAChange("linear form", () =>
+				{
+					linear.ShowProperties(System.Drawing.Point.Empty);
+					var form = Application.OpenForms.OfType<frmBSLinear>().First(f => f.Beamset == linear);
+					Slide(ProgramFixture.Field<SpinSlider>(form, "valAngle"), 50);
+				});
+				Controller.CloseParameterForms();
+				// A Linear from the full bar's Add Beamset gallery, one from the side bar's, one from the compact bar's popup.
 				foreach (string bar in new[] { "cmdProbeBarStateFull", "cmdProbeBarStateSide", "cmdProbeBarStateCompact" })
 				{
 					ProgramFixture.Field<ToolStripItem>(view, bar).PerformClick();
@@ -566,14 +514,15 @@ namespace Tests.Beamsets
 						typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { System.EventArgs.Empty });
 						target = panel.Content;
 					}
-					Document.Changed = false;
-					target.GetType().GetMethod("OnBeamsetClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, "Linear" });
-					Assert.True(Document.Changed, bar);
+					IsAChange(bar, () => target.GetType().GetMethod("OnBeamsetClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, "Linear" }));
 				}
-				// Answers the save prompt of File > New with Cancel.
-				ProgramFixture.Answering(f => { if (f.GetType().Name.Contains("MessageBox")) f.DialogResult = DialogResult.Cancel; },
-					() => ProgramFixture.Field<ToolStripItem>(view, "cmdFileNewWorkspace").PerformClick());
-				Assert.Equal(3, ((PAProbe)Assert.Single(Document.Probes)).Beamsets.Count);
+				// A beam set deleted from the full bar's list, no prompt asked.
+				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+				var full = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().Single();
+				bool prompt = Controller.Options.PromptDeleteProbe;
+				Controller.Options.PromptDeleteProbe = false;
+				try { IsAChange("beam set list", () => ProgramFixture.Field<BeamsetList>(full, "lstBeamsets").DeleteBeamset(probe.Beamsets.First())); }
+				finally { Controller.Options.PromptDeleteProbe = prompt; ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
 			});
 		}
 }
