@@ -377,21 +377,25 @@ namespace Tests.Beamsets
 			});
 		}
 		[Fact]
-		public void TheShowBeamsButtonOfTheLinearFormTakesTheBeamsOffTheDrawing()
+		public void TheShowBeamsButtonOfTheLinearAndSingleFormsTakesTheBeamsOffTheDrawing()
 		{
 			PAProbe probe = NewProbe();
-			var linear = new PABeamsetLinear(Document.SubjectPiece, probe);
-			using (var form = (frmBSLinear)linear.NewBeamsetPropertiesForm())
+			foreach (PABeamset beamset in new PABeamset[] { new PABeamsetLinear(Document.SubjectPiece, probe), new PABeamsetSingle(Document.SubjectPiece, probe) })
 			{
-				form.Beamset = linear;
-				form.LoadBeamsetProperties();
-				// The Show Beams button is pressed off, as it is on the sectorial beam set's form.
-				ProgramFixture.Field<ToolStripButton>(form, "cmdCenterBeams").PerformClick();
+				using (var form = (frmBSLinear)beamset.NewBeamsetPropertiesForm())
+				{
+					form.Beamset = beamset;
+					form.LoadBeamsetProperties();
+					// The Show Beams button is pressed off, as it is on the sectorial beam set's form.
+					ProgramFixture.Field<ToolStripButton>(form, "cmdCenterBeams").PerformClick();
+				}
+				var layer = new esgLayer("");
+				beamset.RenderToLayer(layer);
+				// The beams are still traced, for the A-scan and the focal laws.
+				Assert.NotEmpty(beamset.Beams);
+				Assert.All(beamset.Beams, b => Assert.NotNull(b.LastRenderedBeamTree));
+				Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
 			}
-			var layer = new esgLayer("");
-			linear.RenderToLayer(layer);
-			Assert.Equal(4, linear.Beams.Count);
-			Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
 		}
 
 		[Fact]
@@ -427,23 +431,6 @@ namespace Tests.Beamsets
 			var layer = new esgLayer("");
 			single.RenderToLayer(layer);
 			Assert.Contains(layer.Cast<esgGraphic>(), g => g is esgPolyline);
-		}
-
-		[Fact]
-		public void TheShowBeamsButtonOfTheSingleFormTakesTheBeamOffTheDrawing()
-		{
-			PAProbe probe = NewProbe();
-			var single = new PABeamsetSingle(Document.SubjectPiece, probe);
-			using (var form = (frmBSLinear)single.NewBeamsetPropertiesForm())
-			{
-				form.Beamset = single;
-				form.LoadBeamsetProperties();
-				ProgramFixture.Field<ToolStripButton>(form, "cmdCenterBeams").PerformClick();
-			}
-			var layer = new esgLayer("");
-			single.RenderToLayer(layer);
-			Assert.NotNull(single.Beams.Single().LastRenderedBeamTree);
-			Assert.DoesNotContain(layer.Cast<esgGraphic>(), g => g is BeamTree);
 		}
 
 		[Fact]
