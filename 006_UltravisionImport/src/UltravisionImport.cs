@@ -991,14 +991,10 @@ namespace UltravisionImport
 						//Angulation
 						double startRefAngle;
 						double stopRefAngle;
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.AngleMin", _transmitProbeIndex, i)), out startRefAngle);
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.AngleMax", _transmitProbeIndex, i)), out stopRefAngle);
 						// A spread beamset writes its angles as AngleStart and AngleEnd.
-						if (BeamsetType == "utBeamsetSpread")
-						{
-							double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.AngleStart", _transmitProbeIndex, i)), out startRefAngle);
-							double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.AngleEnd", _transmitProbeIndex, i)), out stopRefAngle);
-						}
+						bool spread = BeamsetType == "utBeamsetSpread";
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.{2}", _transmitProbeIndex, i, spread ? "AngleStart" : "AngleMin")), out startRefAngle);
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.{2}", _transmitProbeIndex, i, spread ? "AngleEnd" : "AngleMax")), out stopRefAngle);
 
 						uint numBeams;
 						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), out numBeams);
