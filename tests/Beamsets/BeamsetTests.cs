@@ -20,6 +20,30 @@ namespace Tests.Beamsets
 	public class BeamsetTests
 	{
 		// A PA probe on a new 20 mm plate, left of its V weld.
+		// Presses a button of the beam set's form, as the user does, then renders the beam set into a new layer.
+		static esgLayer RenderAfterPressing(PABeamset beamset, string button)
+		{
+			using (var form = (frmBSLinear)beamset.NewBeamsetPropertiesForm())
+			{
+				form.Beamset = beamset;
+				form.LoadBeamsetProperties();
+				ProgramFixture.Field<ToolStripButton>(form, button).PerformClick();
+			}
+			var layer = new esgLayer("");
+			beamset.RenderToLayer(layer);
+			return layer;
+		}
+
+		// Clone Probe from the probe's tools menu in the full probe bar; returns the copy.
+		static PAProbe CloneFromToolsMenu(BeamToolView view)
+		{
+			ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
+			var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().First();
+			try { ((ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Items.Cast<ToolStripItem>().Single(i => i.Text.EndsWith("Clone Probe")).PerformClick(); }
+			finally { ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
+			return (PAProbe)Document.Probes.Last();
+		}
+
 		static PAProbe NewProbe()
 		{
 			if (Controller.srvRayTrace == null)
@@ -382,15 +406,8 @@ namespace Tests.Beamsets
 			PAProbe probe = NewProbe();
 			foreach (PABeamset beamset in new PABeamset[] { new PABeamsetLinear(Document.SubjectPiece, probe), new PABeamsetSingle(Document.SubjectPiece, probe) })
 			{
-				using (var form = (frmBSLinear)beamset.NewBeamsetPropertiesForm())
-				{
-					form.Beamset = beamset;
-					form.LoadBeamsetProperties();
-					// The Show Beams button is pressed off, as it is on the sectorial beam set's form.
-					ProgramFixture.Field<ToolStripButton>(form, "cmdCenterBeams").PerformClick();
-				}
-				var layer = new esgLayer("");
-				beamset.RenderToLayer(layer);
+				// The Show Beams button is pressed off, as it is on the sectorial beam set's form.
+				esgLayer layer = RenderAfterPressing(beamset, "cmdCenterBeams");
 				// The beams are still traced, for the A-scan and the focal laws.
 				Assert.NotEmpty(beamset.Beams);
 				Assert.All(beamset.Beams, b => Assert.NotNull(b.LastRenderedBeamTree));
@@ -406,12 +423,7 @@ namespace Tests.Beamsets
 				BeamToolView view = ProgramFixture.NewWorkspace();
 				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
 				probe.Beamsets.Add(new PABeamsetFMC(Document.SubjectPiece, probe) { SpreadFactor = 0.5f });
-				// Clone Probe from the probe's tools menu in the full probe bar.
-				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
-				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().Single();
-				try { ((ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Items.Cast<ToolStripItem>().Single(i => i.Text.EndsWith("Clone Probe")).PerformClick(); }
-				finally { ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
-				var copy = (PAProbe)Document.Probes.Last();
+				var copy = CloneFromToolsMenu(view);
 				Assert.NotSame(probe, copy);
 				Assert.Equal(0.5f, ((PABeamsetFMC)copy.Beamsets.Single()).SpreadFactor);
 			});
@@ -422,14 +434,7 @@ namespace Tests.Beamsets
 		{
 			PAProbe probe = NewProbe();
 			var single = new PABeamsetSingle(Document.SubjectPiece, probe) { FocusType = FocusTypes.HalfPath, FocusLength = 20 };
-			using (var form = (frmBSLinear)single.NewBeamsetPropertiesForm())
-			{
-				form.Beamset = single;
-				form.LoadBeamsetProperties();
-				ProgramFixture.Field<ToolStripButton>(form, "cmdShowFocusLines").PerformClick();
-			}
-			var layer = new esgLayer("");
-			single.RenderToLayer(layer);
+			esgLayer layer = RenderAfterPressing(single, "cmdShowFocusLines");
 			Assert.Contains(layer.Cast<esgGraphic>(), g => g is esgPolyline);
 		}
 
@@ -445,12 +450,7 @@ namespace Tests.Beamsets
 				var original = new PABeamsetZonal(Document.SubjectPiece, probe);
 				probe.Beamsets.Add(original);
 				original.Solve();
-				// Clone Probe from the probe's tools menu in the full probe bar.
-				ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateFull").PerformClick();
-				var panel = ProgramFixture.Field<System.Collections.Generic.List<ProbePanel>>(view.ProbeList, "_panels").OfType<PAProbeEditPanel>().First();
-				try { ((ContextMenuStrip)typeof(ProbeEditPanel).GetField("menuTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Items.Cast<ToolStripItem>().Single(i => i.Text.EndsWith("Clone Probe")).PerformClick(); }
-				finally { ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
-				var copy = (PAProbe)Document.Probes.Last();
+				var copy = CloneFromToolsMenu(view);
 				var zonal = (PABeamsetZonal)copy.Beamsets.Single();
 				var before = zonal.Beams.ToList();
 				// The copy's wedge angle is set to 30 in its PA probe properties.
