@@ -479,6 +479,40 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void AScanEchoOfASingleProbeKeepsItsHeightWhenShapeSpreadIsTicked()
+		{
+			OnView(view =>
+			{
+				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+				probe.Wedge.Angle = 0;
+				probe.VelocityMode = VelocityModes.Longitudinal;
+				Controller.RequestRender();
+				Controller.MODULE_AScan = true;
+				Controller.AttachAScan(probe);
+				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+				var shape = Field<SYTAREX.UI.Graphite.SpinCheckbox>(Controller.FormAScan, "chkShapeReflections");
+				float[] plain, shaped;
+				try
+				{
+					plain = chart.AScan.Samples;
+					// A click on the Shape Spread box.
+					var box = (System.Drawing.Rectangle)shape.GetType().GetMethod("RectCheckBox", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shape, null);
+					var click = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shape, new object[] { click });
+					typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shape, new object[] { click });
+					shaped = chart.AScan.Samples;
+				}
+				finally { Controller.FormAScan.Close(); }
+
+				// The probe hands the chart one beam, the centre of its spread, so its echoes keep their height.
+				Assert.True(chart.ShapeSpread);
+				Func<float[], float> echo = t => t.Skip(chart.PulseWidth).Max();
+				Assert.True(echo(plain) > 0);
+				Assert.Equal(echo(plain), echo(shaped), 4);
+			});
+		}
+
+		[Fact]
 		public void AScanNoiseIsDrawnAtTheLevelTheNoiseSliderShows()
 		{
 			OnView(view =>

@@ -1023,7 +1023,7 @@ namespace ZennoRia.AScan
                                        Math.Cos(2 * angle) * Math.Cos(2 * angle) -
                                        (toVelocityLong * toDensity) * Math.Cos(angle3) / 
                                        (velocityLong * fromDensity * Math.Cos(angle2));
-                    result.ReflectedLongitudinalAngle = numerator / denominator;
+                    result.ReflectedLongitudinalFactor = numerator / denominator;
                     result.TransmittedLongitudinalFactor = (-1 / denominator) * Math.Sin(4 * angle);
                     result.TransmittedTransverseFactor =
                         (2 * toVelocityLong * toDensity) * Math.Cos(angle3) * Math.Sin(2 * angle) /
@@ -1157,7 +1157,7 @@ namespace ZennoRia.AScan
 
                 double jarg = Math.Sin(angle) * velocityshear2 / velocityshear1;
                 if (jarg <= 1)
-                    angleAlpha = 0;
+                    angleAlpha = Math.Asin(jarg);
                 else
                 {
                     angleAlpha = Math.PI / 2;
@@ -1346,7 +1346,7 @@ namespace ZennoRia.AScan
                 else
                 {
                     angleGamma = Math.PI / 2;
-                    angleGammaImag = Math.Log(jarg3 + Math.Sqrt(jarg3 * jarg3 - 1), Math.Exp(2));
+                    angleGammaImag = Math.Log(jarg3 + Math.Sqrt(jarg3 * jarg3 - 1), Math.Exp(1));
                 }
 
                 double density1 = 7.85;
