@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace ZennoRia.CalBlock
 {
@@ -17,7 +18,7 @@ namespace ZennoRia.CalBlock
             {
                 aNum += aName.Substring(0, 1);
                 aName = aName.Substring(1);
-                aParse = Int32.TryParse(aName, out aTest);
+                aParse = Int32.TryParse(aName, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.CurrentCulture, out aTest);
             }
             string bName = b;
             string bNum = "";
@@ -27,7 +28,7 @@ namespace ZennoRia.CalBlock
             {
                 bNum += bName.Substring(0, 1);
                 bName = bName.Substring(1);
-                bParse = Int32.TryParse(bName, out bTest);
+                bParse = Int32.TryParse(bName, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.CurrentCulture, out bTest);
             }
 
             // Numeric order applies only when both tails parse and the prefixes match exactly. For
