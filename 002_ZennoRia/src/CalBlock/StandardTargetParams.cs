@@ -103,6 +103,7 @@ namespace ZennoRia.CalBlock {
                 HideLabelEdit();
             } else if ( e.KeyCode == Keys.Escape) {
                 e.Handled = true;
+                txtRename.Text = label.Text;
                 HideLabelEdit();
             } 
         }
