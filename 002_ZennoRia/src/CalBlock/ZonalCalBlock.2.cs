@@ -143,8 +143,8 @@ namespace ZennoRia.CalBlock {
 					hole2.ExtrudeZ = tBiz;
 					hole2.ExtrudeDepth = tkBi;
 					hole2.Matrix3DTransform = xform;
-					surface.Layers.CurrentLayer.Insert(0, hole);
-					surface.Layers.CurrentLayer.Insert(0, hole2);
+					surface.Layers.SystemLayer.Insert(0, hole);
+					surface.Layers.SystemLayer.Insert(0, hole2);
 				}
 			}
 			// Upstream wing from the end of the strip to usbhalfStart. Its depth loses the strip
