@@ -1501,8 +1501,9 @@ namespace ZennoRia.CalBlock
                 notchTopView.Width = targetFrameWidth;
                 notchTopView.Height = topViewHeight;
 
-                // Adds the target's own SideTarget object to this surface, not a copy.
-                notchTopView.CurrentLayer.Add(target.SideTarget);
+                // Adds a copy of the target's SideTarget object to this surface, so the flip below
+                // leaves the target's own geometry untouched.
+                notchTopView.CurrentLayer.Add(target.SideTarget.Clone() as esgGraphic);
                 target.RenderSideDims(notchTopView.CurrentLayer);
 
                 if (_zonalCalBlock.ShowWeld)
