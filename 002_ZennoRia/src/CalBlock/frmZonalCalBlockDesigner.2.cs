@@ -523,7 +523,7 @@ namespace ZennoRia.CalBlock
 			cmd3D.Checked = true;
 
 			Generate();
-			viewport3D.ZoomFit();
+			if (viewport3D != null) viewport3D.ZoomFit();
 		}
 
 		private void cmdCollapseDisplay_Click(object sender, EventArgs e)
@@ -655,7 +655,10 @@ namespace ZennoRia.CalBlock
 
 		private void SpacingLeave(object sender, EventArgs e)
 		{
-			ParameterChanged(sender, e);
+			var ce = new System.ComponentModel.CancelEventArgs();
+			SpacingValidating(sender, ce);
+			if (!ce.Cancel)
+				ParameterChanged(sender, e);
 		}
 
 
