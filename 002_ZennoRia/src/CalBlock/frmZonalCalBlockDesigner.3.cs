@@ -89,7 +89,7 @@ namespace ZennoRia.CalBlock
             }
 
             if (_calBlock.ShowHAZ)
-                Document.SubjectPiece.RenderHAZToLayer(surface.Layers.SystemLayer, false, true);
+                Document.SubjectPiece.RenderHAZToLayer(layer1, false, true);
 
             _calBlock.RenderSide(prSurface, true, true, false, false, true, true, true, true, true, true, true);
 
@@ -403,7 +403,12 @@ namespace ZennoRia.CalBlock
             // Special validation for Angle input
             if (column.DataPropertyName == "Angle")
             {
-                double angle = double.Parse(e.FormattedValue.ToString());
+                double angle;
+                if (!double.TryParse(e.FormattedValue.ToString(), out angle))
+                {
+                    e.Cancel = true;
+                    return;
+                }
                 if (target.Type == CalBlockTargetTypes.Center)
                 {
                     e.Cancel = angle != 0.0;
