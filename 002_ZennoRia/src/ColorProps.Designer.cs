@@ -191,7 +191,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTip(this.ColorText, "$1020 Text color");
             this.toolTipProvider.SetToolTipImage(this.ColorText, null);
             this.ColorText.Visible = false;
-            this.ColorText.CausesValidationChanged += new System.EventHandler(this.PropChanged);
+            this.ColorText.Changed += new System.EventHandler(this.PropChanged);
             // 
             // ColorProps
             // 
