@@ -339,9 +339,9 @@ namespace ZennoRia.Controls
                             g.FillRectangle(Brushes.Blue, intX + i * intSeparatorWidth, intY, intElementWidth, intElementHeight);
                     }
 
-                    // Indexes the Tx array with Rx positions, so an Rx array longer than the Tx
-                    // array throws.
-                    for (int i = 0; i < intTotalRxElements; i++)
+                    // Indexes the Tx array with Rx positions, so only positions present in both
+                    // arrays are drawn.
+                    for (int i = 0; i < Math.Min(intTotalRxElements, intTotalTxElements); i++)
                     {
                         if (ablnRxElementUsage[i])
                             if (ablnTxElementUsage[i])
