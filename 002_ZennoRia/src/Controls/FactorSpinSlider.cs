@@ -30,6 +30,7 @@ namespace ZennoRia.Controls
         private float _fltFactor = 0.5f;
         private float _fltVariableValue = 1;
         private FactorModes _FactorMode = FactorModes.Absolute;
+        private bool _blnFactorEditCancelled = false;
         #endregion
 
         #region Constructors
@@ -423,6 +424,7 @@ namespace ZennoRia.Controls
             _txtEditFactor.Location = rect.Location;
             _txtEditFactor.Size = rect.Size;
             _txtEditFactor.Text = _fltFactor.ToString(".0#");
+            _blnFactorEditCancelled = false;
             _txtEditFactor.Visible = true;
             _txtEditFactor.SelectAll();
             _txtEditFactor.Focus();
@@ -438,6 +440,7 @@ namespace ZennoRia.Controls
             }
             else if (e.KeyCode == Keys.Escape)
             {
+                _blnFactorEditCancelled = true;
                 _txtEditFactor.Visible = false;
             }
         }
@@ -471,6 +474,8 @@ namespace ZennoRia.Controls
 
         void _txtEditFactor_Leave(object sender, EventArgs e)
         {
+            if (_blnFactorEditCancelled)
+                return;
             _txtEditFactor.Visible = false;
             _fltFactor = SafeDataCaster.ToFloat(_txtEditFactor.Text, 0f);
             // Text that is empty, unparseable or zero falls back to a factor of 0.5.
