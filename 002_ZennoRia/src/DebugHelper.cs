@@ -22,6 +22,8 @@ namespace ZennoRia
 				
 				foreach (DataRow _row in table.Rows)
                 {
+                    if (_row.RowState == DataRowState.Deleted)
+                        continue;
                     if (_row[c].ToString().Length > widths[c])
                         widths[c] = _row[c].ToString().Length;
                 }
@@ -51,6 +53,8 @@ namespace ZennoRia
 			
 			foreach (DataRow _row in table.Rows)
             {
+                if (_row.RowState == DataRowState.Deleted)
+                    continue;
                 line = new StringBuilder();
 				
 				for (int c = 0; c < table.Columns.Count; c++)
@@ -76,6 +80,8 @@ namespace ZennoRia
 				// the view exposes, so filtering does not change the column widths.
 				foreach (DataRow _row in table.Rows)
                 {
+                    if (_row.RowState == DataRowState.Deleted)
+                        continue;
                     if (_row[c].ToString().Length > widths[c])
                         widths[c] = _row[c].ToString().Length;
                 }
@@ -127,8 +133,9 @@ namespace ZennoRia
                 widths[c] = table.Columns[c].ColumnName.Length;
 				
                 // Only this one row is measured, so widths fit this row and its headers.
-                if (row[c].ToString().Length > widths[c])
-                    widths[c] = row[c].ToString().Length;
+                object value = row.RowState == DataRowState.Deleted ? row[c, DataRowVersion.Original] : row[c];
+                if (value.ToString().Length > widths[c])
+                    widths[c] = value.ToString().Length;
             }
 			
 			StringBuilder line;
@@ -220,6 +227,8 @@ namespace ZennoRia
 				
 				foreach (DataRow _row in table.Rows)
                 {
+                    if (_row.RowState == DataRowState.Deleted)
+                        continue;
                     if (_row[c].ToString().Length > widths[c])
                         widths[c] = _row[c].ToString().Length;
                 }
