@@ -134,7 +134,7 @@ namespace ZennoRia.Defects
 
         private void dataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (dataGridView.Columns[e.ColumnIndex].ReadOnly) return;
+            if (e.ColumnIndex < 0 || dataGridView.Columns[e.ColumnIndex].ReadOnly) return;
             // Header clicks report row -1 and have no cell to edit.
             if (e.RowIndex == -1) return;
             dataGridView.CurrentCell = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
