@@ -20,8 +20,18 @@ namespace ZennoRia.Defects
         /// </summary>
         const int WM_DRAWCLIPBOARD = 0x0308;
 
+        const int WM_CHANGECBCHAIN = 0x030D;
+
         [DllImport("user32.dll", EntryPoint = "SetClipboardViewer", SetLastError = true)]
         private static extern IntPtr SetClipboardViewer(IntPtr hWndNewViewer);
+
+        [DllImport("user32.dll", EntryPoint = "ChangeClipboardChain", SetLastError = true)]
+        private static extern bool ChangeClipboardChain(IntPtr hWndRemove, IntPtr hWndNewNext);
+
+        [DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
+
+        private IntPtr _nextClipboardViewer = IntPtr.Zero;
 
         private List<MiraRa.esgGraphic> _highlightedGraphics = new List<MiraRa.esgGraphic>();
 
@@ -35,7 +45,7 @@ namespace ZennoRia.Defects
             // receiving notification when changes occur to the Clipboard. Only Windows has
             // the chain; elsewhere Paste stays enabled and checks the clipboard text itself.
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-                SetClipboardViewer(Handle);
+                _nextClipboardViewer = SetClipboardViewer(Handle);
             else
                 cmdPaste.Enabled = true;
 
@@ -425,7 +435,17 @@ namespace ZennoRia.Defects
 
             switch (m.Msg)
             {
+                case WM_CHANGECBCHAIN:
+                    if (m.WParam == _nextClipboardViewer)
+                        _nextClipboardViewer = m.LParam;
+                    else if (_nextClipboardViewer != IntPtr.Zero)
+                        SendMessage(_nextClipboardViewer, m.Msg, m.WParam, m.LParam);
+                    break;
+
                 case WM_DRAWCLIPBOARD:
+
+                    if (_nextClipboardViewer != IntPtr.Zero)
+                        SendMessage(_nextClipboardViewer, m.Msg, m.WParam, m.LParam);
 
                     IDataObject iData = Clipboard.GetDataObject();
                     cmdPaste.Enabled = false;
@@ -769,6 +789,8 @@ namespace ZennoRia.Defects
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && IsHandleCreated && Environment.OSVersion.Platform == PlatformID.Win32NT)
+                ChangeClipboardChain(Handle, _nextClipboardViewer);
             if (disposing && (components != null))
             {
                 components.Dispose();
