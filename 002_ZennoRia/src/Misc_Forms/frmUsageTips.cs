@@ -107,8 +107,8 @@ namespace ZennoRia.Misc_Forms
 			// advance the same counter.
 			int TipIndex = sytarexRegistry.AppSetting.LoadInt("TipIndex", 0);
 			// Wraps the last tip to the first: with 5 tips, index 4 becomes 0. With no tips, -1
-			// never matches and ShowTip ignores each index.
-			if (TipIndex == NumberOfTips - 1)
+			// always matches, so the index stays 0 and ShowTip ignores it.
+			if (TipIndex >= NumberOfTips - 1)
 				TipIndex = 0;
 			else
 				TipIndex++;
