@@ -104,7 +104,7 @@ namespace ZennoRia.Modules.FocalLaw
         }
         public esgLine VectorToLine(esgPoint vector)
         {
-            return new esgLine(_originPoint, new esgPoint(_pointLineVector.X + vector.X, _pointLineVector.Y + vector.Y));
+            return new esgLine(_originPoint, new esgPoint(_originPoint.X + vector.X, _originPoint.Y + vector.Y));
         }
 
         public bool GetIntersectionScalar(esgLine otherLine, out double scalar)
@@ -169,14 +169,15 @@ namespace ZennoRia.Modules.FocalLaw
             return GetIntersection(myLine, out vector, out scalar);
         }
         /// <summary>
-        /// Rotation is applied before translation so the polygon turns about the coordinate origin,
+        /// The centre is first moved to the coordinate origin so the polygon turns about its centre,
         /// then moves so its centre lands on the ray origin.
         /// </summary>
         public void TransformFromMyCoordinates(esgPolygon poly, esgPoint polyCenter)
         {
             var transform = new Matrix2();
+            transform.Translate(-polyCenter.X, -polyCenter.Y, MatrixOrder.Append);
             transform.Rotate(_angle, MatrixOrder.Append);
-            transform.Translate(_originPoint.X - polyCenter.X, _originPoint.Y - polyCenter.Y, MatrixOrder.Append);
+            transform.Translate(_originPoint.X, _originPoint.Y, MatrixOrder.Append);
             poly.Transform(transform);
         }
     }
