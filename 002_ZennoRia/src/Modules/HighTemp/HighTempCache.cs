@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -63,12 +64,13 @@ namespace ZennoRia.Modules.HighTemp {
         }
         private static XmlElement LoadCatalogCellData(string PartNo, float AirTemp, float PieceTemp) {
             using (OleDbConnection cn = Controller.GetHighTempCatalogConnection()) {
-                var strSQL = $"select CellData from HighTempCells where PartNo=? and TempAir={AirTemp} and TempPiece={PieceTemp}";
+                var strSQL = $"select CellData from HighTempCells where PartNo=? and TempAir={AirTemp.ToString(CultureInfo.InvariantCulture)} and TempPiece={PieceTemp.ToString(CultureInfo.InvariantCulture)}";
                 OleDbCommand cmd = new OleDbCommand(strSQL, cn);
                 // A null part number is sent as an empty string.
                 cmd.Parameters.AddWithValue("@PartNo", (object)PartNo ?? string.Empty);
                 OleDbDataReader rdr = cmd.ExecuteReader();
-                rdr.Read();
+                if (!rdr.Read())
+                    return null;
                 var xml = new XmlDocument();
                 xml.LoadXml(rdr.GetString(0));
                 return (XmlElement)xml.SelectSingleNode($"//Cells");
@@ -102,9 +104,9 @@ namespace ZennoRia.Modules.HighTemp {
                     dtPiece = drv.GetFloat("TempPiece", 0);
             }
             if (!float.IsNaN(dtAir)) {
-                dv.RowFilter = $"PartNo='{filterPartNo}' and TempAir={dtAir} and TempPiece={dtPiece}";
+                dv.RowFilter = $"PartNo='{filterPartNo}' and TempAir={dtAir.ToString(CultureInfo.InvariantCulture)} and TempPiece={dtPiece.ToString(CultureInfo.InvariantCulture)}";
                 var cells = LoadCatalogCellData(WedgePartNo, dtAir, dtPiece);
-                if (cells.HasAttribute("GridType") && cells.GetAttribute("GridType") == "Square") {
+                if (cells != null && cells.HasAttribute("GridType") && cells.GetAttribute("GridType") == "Square") {
                     // build the interpolation grids
                     BuildInterpolationGrids(probe, cells, out temperatureGrid, out velocityGrid);
                     // The requested temperatures are stored here, not the catalog ones, so later
