@@ -241,8 +241,8 @@ namespace ZennoRia.Modules.HighTemp
 				thetaCalc.Add(phi);
 				vel = _velocities.CalcValue(x);
 				_thisTrace.AddIteration(ref x, vel, phi);
-				// No outline test on this branch; the loop ends only once Y is at or below 0.
-				while (x.Y > 0)
+				// The loop ends once Y is at or below 0, or once a step after the first leaves the outline.
+				while (x.Y > 0 && (i == 0 || _boundaries.IsPointInPolygon(x.X, x.Y)))
 				{
 					_velocities.CalcAll(x.X, x.Y, ref vel, ref gradX, ref gradY);
 					x.X = x.X + vel * Math.Cos(phi) * eta;
