@@ -139,12 +139,12 @@ namespace ZennoRia.Modules.Visualizations
 			else positionSlider.Value = positionSlider.Max;
 
 			double divisions = distanceToTravel / (_animatedObject.NumFrames - 1);
-			int frame = (int)Math.Round(positionSlider.Value / divisions);
+			int frame = (int)Math.Round((positionSlider.Value - positionSlider.HardMin) / divisions);
 			// Outside the chosen playback range, playback jumps back to the range start.
 			if (frame > scrRange.End || frame < scrRange.Start)
 			{
 				frame = scrRange.Start;
-				positionSlider.Value = (float)(frame * divisions);
+				positionSlider.Value = (float)(positionSlider.HardMin + frame * divisions);
 			}
 
 			PositionChanged();
@@ -155,7 +155,7 @@ namespace ZennoRia.Modules.Visualizations
 			if (_animatedObject == null) return;
 			float distanceToTravel = positionSlider.HardMax - positionSlider.HardMin;
 			float divisions = distanceToTravel / (_animatedObject.NumFrames - 1);
-			int frame = (int)Math.Round(positionSlider.Value / divisions);
+			int frame = (int)Math.Round((positionSlider.Value - positionSlider.HardMin) / divisions);
 			_animatedObject?.UpdatePosition(frame, positionSlider.Value, _playing);
 		}
 
