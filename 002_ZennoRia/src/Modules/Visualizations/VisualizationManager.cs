@@ -40,7 +40,7 @@ namespace ZennoRia.Modules.Visualizations
         /// </summary>
         public void RunNew(object sender, Action<BackgroundWorker> action, esgLayer drawLayer, bool isAnimation, BackgroundWorker task = null)
         {
-            task = task ?? new BackgroundWorker();
+            task = task ?? new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             task.DoWork += (object o, DoWorkEventArgs args) => action(task);
             task.ProgressChanged += new ProgressChangedEventHandler(HandleProgress);
 
