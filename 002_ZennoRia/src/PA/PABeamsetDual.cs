@@ -73,7 +73,9 @@ namespace ZennoRia.PA {
         }
 
         public override void FitToTransducer() {
-            // With no receive beamset there is nothing to fit.
+            base.FitToTransducer();
+
+            // With no receive beamset there is nothing more to fit.
             if (_rx == null) return;
 
             _rx.FitToTransducer();
