@@ -192,6 +192,8 @@ namespace ZennoRia.PA
                 {
                     used[i] = true;
                 }
+                int startIndex = (int)StartElement - 1;
+                if (startIndex >= 0 && startIndex < TotalElements) used[startIndex] = true;
                 return used;
             }
         }
