@@ -535,7 +535,7 @@ namespace ZennoRia
                     ArcOD.Reflective = true;
                     Layer.Add(ArcOD);
 
-                    esgArc3pt ArcID = new esgArc3pt();
+                    esgArc3pt ArcID = new esgArc3pt(IDODCenter, ID / 2, IDODCenter.Angle(Arc202.Start), IDODCenter.Angle(Arc201.End));
                     ArcID.Reflective = true;
                     Layer.Add(ArcID);
                 }
