@@ -200,6 +200,7 @@ namespace ZennoRia
 				e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 				if (Type.GetType("Mono.Runtime") != null) e.Graphics.ScaleTransform(monoScale, monoScale, MatrixOrder.Append);
 				e.Graphics.DrawImage(printBitmap, new Rectangle(0, 0, drawingRenderer.Width, drawingRenderer.Height), new Rectangle(0, 0, printBitmap.Width, printBitmap.Height), GraphicsUnit.Pixel);
+				printBitmap.Dispose();
 				e.Graphics.ResetTransform();
 				e.Graphics.TranslateTransform(x, y);
 
