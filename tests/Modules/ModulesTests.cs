@@ -513,6 +513,19 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void AReportShowsTheWorkspaceInformationAsTyped()
+		{
+			OnView(view =>
+			{
+				// The project number and part ID as typed in the workspace information window.
+				Document.DrawingInfo.ProjectNo = "0815";
+				Document.DrawingInfo.PartID = "12.345";
+				string html = BuildReport("[[ProjectNo]] / [[PartID]]");
+				Assert.Contains("0815 / 12.345", html);
+			});
+		}
+
+		[Fact]
 		public void AScanNoiseIsDrawnAtTheLevelTheNoiseSliderShows()
 		{
 			OnView(view =>

@@ -160,9 +160,9 @@ namespace ZennoRia.Reporting
 
             //format numbers to 2 decimals max
             double dumb;
-            // Any text that parses as a double in the current culture, including string values, is
+            // Any non-string value whose text parses as a double in the current culture is
             // rounded to at most 2 decimals. "3.14159" becomes "3.14" and "2.50" becomes "2.5".
-            if (double.TryParse(sText, out dumb))
+            if (!(value is string) && double.TryParse(sText, out dumb))
                 sText = dumb.ToString("0.##");
 
             return sText;
