@@ -20,7 +20,7 @@ namespace SYTAREX.UI.Popups
             get { return _Text; }
             // Every assignment measures the text again, so the control resizes as soon as the
             // caption changes.
-            set { _Text = value; AutoSize(); }
+            set { _Text = value; AutoSize(); Invalidate(); }
         } private string _Text = "Caption";
 
         public sytarexWrapLabel()
