@@ -1377,8 +1377,8 @@ namespace ZennoRia
             p2 = new esgGraphics.esgPoint(sx, 0);
             var rPolylineTopRight = new esgGraphics.esgPolyline(new esgGraphics.esgPoint[] { p0, p2 });
 
-            // This step needs only its three values to be positive.
-            if (SlopeTopRightHeight > 0 && SlopeTopRightWidth > 0 && SlopeTopRightOffset > 0)
+            // Like the top-left step, this needs SlopesShow set and its three values positive.
+            if (SlopesShow && SlopeTopRightHeight > 0 && SlopeTopRightWidth > 0 && SlopeTopRightOffset > 0)
             {
                 var pSlope = p0.Offset(SlopeTopRightOffset - calcXTopRight, 0);
                 var p1 = pSlope.Offset(SlopeTopRightWidth, SlopeTopRightHeight);
@@ -1428,7 +1428,7 @@ namespace ZennoRia
             p2 = new esgGraphics.esgPoint(-sx, -Thickness);
             var rPolylineBottomLeft = new esgGraphics.esgPolyline(new esgGraphics.esgPoint[] { p0, p2 });
 
-            if (SlopeBottomLeftHeight > 0 && SlopeBottomLeftWidth > 0 && SlopeBottomLeftOffset > 0)
+            if (SlopesShow && SlopeBottomLeftHeight > 0 && SlopeBottomLeftWidth > 0 && SlopeBottomLeftOffset > 0)
             {
                 var pSlope = p0.Offset(-SlopeBottomLeftOffset - calcXBottomLeft, 0);
                 var p1 = pSlope.Offset(-SlopeBottomLeftWidth, -SlopeBottomLeftHeight);
@@ -1474,7 +1474,7 @@ namespace ZennoRia
             p2 = new esgGraphics.esgPoint(sx, -Thickness);
             var rPolylineBottomRight = new esgGraphics.esgPolyline(new esgGraphics.esgPoint[] { p0, p2 });
 
-            if (SlopeBottomRightHeight > 0 && SlopeBottomRightWidth > 0 && SlopeBottomRightOffset > 0)
+            if (SlopesShow && SlopeBottomRightHeight > 0 && SlopeBottomRightWidth > 0 && SlopeBottomRightOffset > 0)
             {
                 var pSlope = p0.Offset(SlopeBottomRightOffset - calcXBottomRight, 0);
                 var p1 = pSlope.Offset(SlopeBottomRightWidth, -SlopeBottomRightHeight);
@@ -2756,6 +2756,7 @@ namespace ZennoRia
             // ID 290 with Thickness 20 gives OD 330.
             ID = node.GetAttributeFloat("ID", 290);
             Sweep = node.GetAttributeFloat("Sweep", 100);
+            PieceMode = (PieceTypeEnum)node.GetAttributeInt("PieceMode", (int)PieceMode);
 
             // The HAZ percent above was converted using the cap width of the weld held before this
             // point. The weld from the file replaces it only from here.

@@ -118,6 +118,45 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void AnExportedPieceImportsInItsOwnPieceType()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "piecetest-mode.xml");
+			OnUI(() =>
+			{
+				NewWorkspace();
+				Document.SubjectPiece.PieceMode = PieceTypeEnum.Axial;
+				Document.SubjectPiece.XMLFileSave(file);
+				Document.SubjectPiece.PieceMode = PieceTypeEnum.Plate;
+				Document.SubjectPiece.XMLFileLoad(file);
+				Assert.Equal(PieceTypeEnum.Axial, Document.SubjectPiece.PieceMode);
+				NewWorkspace();
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void WithSlopesOffNoFaceOfThePlateIsStepped()
+		{
+			OnUI(() =>
+			{
+				NewWorkspace();
+				var piece = Document.SubjectPiece;
+				piece.SlopeTopLeftHeight = piece.SlopeTopRightHeight = piece.SlopeBottomLeftHeight = piece.SlopeBottomRightHeight = 5;
+				// The faces outside the slopes' offset, as reflectors.
+				Func<double[]> faceYs = () => piece.ReflectiveGeometry().OfType<esgPolyline>().SelectMany(p => p.Points)
+					.Where(p => Math.Abs(p.X) > piece.SlopeTopLeftOffset + 0.5).Select(p => p.Y).ToArray();
+
+				piece.SlopesShow = true;
+				Assert.Contains(5.0, faceYs().Select(y => Math.Round(y, 4)));
+				Assert.Contains(-piece.Thickness - 5.0, faceYs().Select(y => Math.Round(y, 4)));
+
+				piece.SlopesShow = false;
+				Assert.All(faceYs(), y => Assert.InRange(y, -piece.Thickness - 1e-4, 1e-4));
+				NewWorkspace();
+			});
+		}
+
+		[Fact]
 		public void NewAfterImportingAPieceFileAsksToSaveIt()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "piecetest-import.xml");
