@@ -206,6 +206,7 @@ namespace ZennoRia.UTObjects.CalBlock
 			}
 			else if (e.KeyCode == Keys.Escape) {
 				e.Handled = true;
+				txtRename.Text = label.Text;
 				HideLabelEdit();
 			}
 		}
