@@ -640,6 +640,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 			// The beamset's own Delete runs before it is removed from the probe's list.
 			beamset.Delete();
 			_probe.Beamsets.Remove(beamset);
+			DoLayout();
 			LayoutProbeBoxes();
 			Invalidate();
 			RequestRender();
