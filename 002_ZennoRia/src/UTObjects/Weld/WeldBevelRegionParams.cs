@@ -175,11 +175,11 @@ namespace ZennoRia.UTObjects.Weld
 			base.OnMouseUp(e);
 			
 			// determine if we are over a button
-			if(RegionDeleteButton.Contains(_ptMouse)){
+			if(_blnShowDelete && RegionDeleteButton.Contains(_ptMouse)){
 				if(DeleteClicked != null)DeleteClicked(this);
-			}else if(RegionMoveUpButton.Contains(_ptMouse)){
+			}else if(_blnShowMove && RegionMoveUpButton.Contains(_ptMouse)){
 				if(MoveUpClicked != null)MoveUpClicked(this);
-			}else if(RegionMoveDownButton.Contains(_ptMouse))if(MoveDownClicked != null)MoveDownClicked(this);
+			}else if(_blnShowMove && RegionMoveDownButton.Contains(_ptMouse))if(MoveDownClicked != null)MoveDownClicked(this);
 			
 			_blnMouseDown = false;
 			Invalidate();		
