@@ -246,8 +246,8 @@ namespace ZennoRia.UTObjects.Weld
         {
             set
             {
-                valHeight.Max = value;
                 valRadius.Max = value;
+                valHeight.Max = Math.Min(value, valRadius.Value);
                 this.Refresh();
             }
         }
