@@ -81,6 +81,30 @@ namespace Tests.Piece
 		}
 
 		[Fact]
+		public void FractionalZoneDepthsOfTheWeldSurviveTheWorkspace()
+		{
+			OnUI(() =>
+			{
+				NewWorkspace();
+				var weld = Document.SubjectPiece.AdvancedWeldBevel;
+				weld.TopVolDepth = 2.5;
+				weld.BottomVolDepth = 3.25;
+				weld.CapZoneDepth = 1.5;
+				weld.HotPassAngle = 47.5;
+				string workspace = Document.WorkspaceXML;
+				NewWorkspace();
+				Document.WorkspaceXML = workspace;
+
+				var loaded = Document.SubjectPiece.AdvancedWeldBevel;
+				Assert.NotSame(weld, loaded);
+				Assert.Equal(2.5, loaded.TopVolDepth);
+				Assert.Equal(3.25, loaded.BottomVolDepth);
+				Assert.Equal(1.5, loaded.CapZoneDepth);
+				Assert.Equal(47.5, loaded.HotPassAngle);
+			});
+		}
+
+		[Fact]
 		public void NewAfterAnEditInThePieceEditorAsksToSaveIt()
 		{
 			OnUI(() =>

@@ -1820,15 +1820,15 @@ namespace ZennoRia.UTObjects.Weld
 
             this._numFillZones = Node.GetAttributeInt("NumFillZones", 5);
             this._numVolZones = Node.GetAttributeInt("NumVolZones", 5);
-            this._hotPassOverlap = Node.GetAttributeInt("HotPassOverlap", 0);
-            this._hotPassAngle = Node.GetAttributeInt("HotPassAngle", 50);
+            this._hotPassOverlap = Node.GetAttributeDouble("HotPassOverlap", 0);
+            this._hotPassAngle = Node.GetAttributeDouble("HotPassAngle", 50);
 
-            this._topVolDepth = Node.GetAttributeInt("TopVolDepth", 3);
+            this._topVolDepth = Node.GetAttributeDouble("TopVolDepth", 3);
             // "BottonVolDepth" is the attribute name written by BuildXMLNode. Both names must
             // change together, or saved files lose the value.
-            this._bottomVolDepth = Node.GetAttributeInt("BottonVolDepth", 3);
-            this._capZoneDepth = Node.GetAttributeInt("CapZoneDepth", 2);
-            this._rootZoneDepth = Node.GetAttributeInt("RootZoneDepth", 2);
+            this._bottomVolDepth = Node.GetAttributeDouble("BottonVolDepth", 3);
+            this._capZoneDepth = Node.GetAttributeDouble("CapZoneDepth", 2);
+            this._rootZoneDepth = Node.GetAttributeDouble("RootZoneDepth", 2);
 
             // Files that have TargetSize override the newer max-length attributes read above.
             if (sytarexXML.AttributeExists(Node, "TargetSize")) // Old Pre-save format
