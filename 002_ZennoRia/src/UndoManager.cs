@@ -94,9 +94,10 @@ namespace ZennoRia
         public string Redo(int Steps)
         {
             Undoing = true;
-            _intUndoPos += Steps;
-            if(RedoCount>0)
+            // Like UndoCount, RedoCount counts the current state too, so 1 means nothing to redo.
+            if(RedoCount>1)
             {
+                _intUndoPos = Math.Min(_intUndoPos + Steps, stackUndo.Count);
                 UndoItem item = stackUndo[_intUndoPos - 1];
                 return item.XMLState;
             }
