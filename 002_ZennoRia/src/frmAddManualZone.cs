@@ -214,7 +214,7 @@ namespace ZennoRia
 			cmdOK.ButtonType = ToolButton.ToolButtonType.Normal;
 			cmdOK.Checked = false;
 			cmdOK.CustomDraw = null;
-			cmdOK.DialogResult = DialogResult.Cancel;
+			cmdOK.DialogResult = DialogResult.None;
 			cmdOK.DropArrowBehaviour = ToolButton.ToolButtonDropStyle.None;
 			cmdOK.DropDownControl = null;
 			cmdOK.DropDownMenu = null;
