@@ -41,17 +41,17 @@ namespace ZennoRia
                         }
                     }
                 }
-                else
+                else if (data.Length == 3)
                 {
                     // Horizontal layout
                     string[] xsec = data[1].Split(',');
                     string[] ysec = data[2].Split(',');
                     // Column 0 of each row is skipped, so point values start at index 1 in both
                     // rows.
-                    for (int i = 1; i < xsec.Length; i++)
+                    for (int i = 1; i < xsec.Length && i < ysec.Length; i++)
                     {
-                        // ysec is indexed by the x row's length, so the y row must have at least
-                        // as many fields as the x row.
+                        // Points stop at the end of the shorter row, so unmatched trailing
+                        // fields in either row are ignored.
                         if (!string.IsNullOrEmpty(xsec[i]) && !string.IsNullOrEmpty(ysec[i]))
                         {
                             p.Append(SafeDataCaster.ToDouble(xsec[i]), SafeDataCaster.ToDouble(ysec[i]));
