@@ -552,12 +552,12 @@ namespace ZennoRia
         #region "New / Open / Save / Print Operations"
 
         /// <summary>
-        /// Whatever SaveChanges returns is ignored, so the file opens even if saving was declined.
+        /// The file is opened only when SaveChanges returns true; a cancelled save prompt keeps the current workspace.
         /// </summary>
         private void OpenRecentFile(string FileName)
         {
             // Save the changes
-            SaveChanges();
+            if (!SaveChanges()) return;
             WorkspaceOpen(FileName);
         }
 
@@ -704,9 +704,8 @@ namespace ZennoRia
 
             objWeldEditor.UpdateReadoutUnits();
             objPieceEditor.UpdateReadoutUnits();
-            // This line dereferences objDefectsForm directly, unlike the DefectForm property, so
-            // it needs the defect table to have been created before InitFormOptions runs.
-            objDefectsForm.UpdateReadoutUnits();
+            // The defect table is updated only if it has already been created.
+            if (objDefectsForm != null) objDefectsForm.UpdateReadoutUnits();
             ProbeList.BroadcastUpdateReadoutUnits(null);
 
             // The drawing scale comes from the options separately, and the status bar unit icon
@@ -738,15 +737,15 @@ namespace ZennoRia
             // The calibration block thickness follows the piece thickness on every weld change,
             // before it is regenerated, so the block always matches the part.
             Program.ZonalCalBlock.Thickness = Program.Piece.Thickness;
-            // The Generate call relies on the designer field whenever ShowOnMainSurface is set, so
-            // the block can only be shown on the main surface once its designer has been created.
-            if ((_objZonalCalBlockDesigner != null && _objZonalCalBlockDesigner.Visible) || Program.ZonalCalBlock.ShowOnMainSurface)
+            // The Generate call relies on the designer field, so the block is regenerated only once
+            // its designer has been created.
+            if (_objZonalCalBlockDesigner != null && (_objZonalCalBlockDesigner.Visible || Program.ZonalCalBlock.ShowOnMainSurface))
                 _objZonalCalBlockDesigner.Generate();
 
             Program.StandardCalBlock.Thickness = Program.Piece.Thickness;
             // The same rule applies to the standard block: its thickness is synced first, and then
-            // it is regenerated only if it is visible in its designer or on the main surface.
-            if ((_objStandardCalBlockDesigner != null && _objStandardCalBlockDesigner.Visible) || Program.StandardCalBlock.ShowOnMainSurface)
+            // it is regenerated only if its designer exists and it is visible in its designer or on the main surface.
+            if (_objStandardCalBlockDesigner != null && (_objStandardCalBlockDesigner.Visible || Program.StandardCalBlock.ShowOnMainSurface))
                 _objStandardCalBlockDesigner.Generate();
             BroadcastUpdateAll();
         }
