@@ -150,10 +150,10 @@ namespace ZennoRia
                 grpAxial.Location = grpPlate.Location;
                 grpCustom.Location = grpPlate.Location;
                 UpdateView();
-                // The layout is always built for Custom here, whatever the piece mode. This sets
+                // The layout is built here for the piece's current mode. This sets
                 // the index-offset button, the toolbar buttons and the group visibility after the
                 // switch above has run.
-                UpdatePieceModeState(PieceTypeEnum.Custom);
+                UpdatePieceModeState(Document.SubjectPiece.PieceMode);
                 // Trial mode disables import and export. UpdatePieceModeState only changes their
                 // visibility, so the disabled state holds across mode switches.
                 if (Controller.TrialMode)
