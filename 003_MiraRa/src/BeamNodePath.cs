@@ -213,8 +213,9 @@ namespace MiraRa
                     segment = iSegment;
                     // distanceRemaining is zero or negative here, so adding the segment length
                     // back gives the offset into the segment; for a segment of length 5 and 2
-                    // units remaining beforehand, the offset is 2.
-                    point = getPoint(seg, distanceRemaining + getLength(seg));
+                    // units remaining beforehand, the offset is 2. When backwards, that offset
+                    // is taken from the segment end instead, which is -distanceRemaining from its start.
+                    point = getPoint(seg, backwards ? -distanceRemaining : distanceRemaining + getLength(seg));
                     return true;
                 }
             }
@@ -233,7 +234,7 @@ namespace MiraRa
                 if (distanceRemaining <= 0)
                 {
                     segment = iSegment;
-                    point = getPoint(iSegment, distanceRemaining + getLength(iSegment));
+                    point = getPoint(iSegment, backwards ? -distanceRemaining : distanceRemaining + getLength(iSegment));
                     return true;
                 }
             }
@@ -251,12 +252,12 @@ namespace MiraRa
                 // each segment.
                 if (!segments.Contains(seg)) continue;
                 var currentNode = this[seg + 1];
-                // A straight segment is timed as length divided by the velocity of its start node;
+                // A straight segment is timed as length divided by the velocity of its end node;
                 // a curved one uses the time stored on its end node.
                 if (currentNode.IncomingBeamIsStraightLine)
                 {
                     double dist = getSegmentLine(seg).Length;
-                    double vel = this[seg].Velocity;
+                    double vel = currentNode.Velocity;
                     double time = dist / vel;
                     retVal += time;
                 }
@@ -278,7 +279,7 @@ namespace MiraRa
                 if (currentNode.IncomingBeamIsStraightLine)
                 {
                     double dist = getSegmentLine(seg).Length;
-                    double vel = this[seg].Velocity;
+                    double vel = currentNode.Velocity;
                     currentTime = dist / vel;
                 }
                 else

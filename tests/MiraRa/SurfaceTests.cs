@@ -35,6 +35,19 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void TravelTimeUsesTheVelocityOfEachSegmentsEnd()
+		{
+			// The root has no velocity; each segment's velocity is held by its end node.
+			var path = new BeamNodePath(null, new List<BeamNode> {
+				new BeamNode(new esgPoint(0, 0)),
+				new BeamNode(new esgPoint(0, -10)) { Velocity = 2 },
+				new BeamNode(new esgPoint(0, -30)) { Velocity = 4 },
+			});
+			Assert.Equal(10, path.CalcTravelTime(), 6);
+			Assert.Equal(10, path.CalcTravelTime(new[] { 0, 1 }), 6);
+		}
+
+		[Fact]
 		public void ZoomFitFramesTheExtents()
 		{
 			var rs = new RenderSurface { Size = new Size(200, 100) };
