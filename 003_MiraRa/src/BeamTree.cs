@@ -899,7 +899,7 @@ namespace MiraRa
             BeamNode secondBeamNode = null;
             if (velocityMode == VelocityModes.Shear) {
                 secondBeamNode = firstRefractBeamNode.RefractShearNode;
-            } else if (velocityMode == VelocityModes.Shear) {
+            } else if (velocityMode == VelocityModes.Longitudinal) {
                 secondBeamNode = firstRefractBeamNode.RefractCompressNode;
             }
             if (secondBeamNode == null) {
