@@ -420,23 +420,41 @@ namespace MiraRa
             return this.surface.ScaleDistanceWorldToUser(Value);
         }
 
+        private bool _blnSyncingSize;
+
         private void txtWidth_TextChanged(object sender, EventArgs e)
         {
-            if (lockSize.Checked)
+            if (lockSize.Checked && !_blnSyncingSize)
             {
                 // Height follows width through the stored ratio, rounded to two places. With a
                 // ratio of 2, typing width 30 gives height 15.
-                txtHeight.Text = Math.Round(Services.SafeDataCaster.ToDouble(txtWidth.Text, 0) / lockSize.LockRatio, 2).ToString();
+                _blnSyncingSize = true;
+                try
+                {
+                    txtHeight.Text = Math.Round(Services.SafeDataCaster.ToDouble(txtWidth.Text, 0) / lockSize.LockRatio, 2).ToString();
+                }
+                finally
+                {
+                    _blnSyncingSize = false;
+                }
             }
         }
 
         private void txtHeight_TextChanged(object sender, EventArgs e)
         {
-            if (lockSize.Checked)
+            if (lockSize.Checked && !_blnSyncingSize)
             {
                 // Width follows height by multiplying by the ratio. With a ratio of 2, height 7.5
                 // gives width 15.
-                txtWidth.Text = Math.Round(Services.SafeDataCaster.ToDouble(txtHeight.Text, 0) * lockSize.LockRatio, 2).ToString();
+                _blnSyncingSize = true;
+                try
+                {
+                    txtWidth.Text = Math.Round(Services.SafeDataCaster.ToDouble(txtHeight.Text, 0) * lockSize.LockRatio, 2).ToString();
+                }
+                finally
+                {
+                    _blnSyncingSize = false;
+                }
             }
         }
 
@@ -547,8 +565,8 @@ namespace MiraRa
                     esgPoint tmpSelAlignPoint = tmpExtents.GetLocation(this.alignSelected.Alignment);
                     // Each factor is the target size over the current selection size. A selection
                     // 40 wide with 60 typed scales by 1.5.
-                    double zdXFactor = tmpPoint.X / tmpExtents.Width;
-                    double zdYFactor = tmpPoint.Y / tmpExtents.Height;
+                    double zdXFactor = tmpExtents.Width == 0 ? 1 : tmpPoint.X / tmpExtents.Width;
+                    double zdYFactor = tmpExtents.Height == 0 ? 1 : tmpPoint.Y / tmpExtents.Height;
                     foreach (esgGraphic tmpGraphic in this.surface.Layers.Selection)
                     {
                         // Scaling is about the alignment point, so that point stays fixed while

@@ -35,6 +35,21 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void LockedWidthKeepsTheTypedValue()
+		{
+			using (var cad = new CADSurface { Size = new Size(400, 300) })
+			{
+				var lockSize = ProgramFixture.Field<SYTAREX.UI.Plastic.LockBar>(cad, "lockSize");
+				lockSize.Checked = true;
+				lockSize.LockRatio = 3;
+				var width = ProgramFixture.Field<TextBox>(cad, "txtWidth");
+				width.Text = "10";
+				Assert.Equal("10", width.Text);
+				Assert.Equal(3.33, double.Parse(ProgramFixture.Field<TextBox>(cad, "txtHeight").Text), 2);
+			}
+		}
+
+		[Fact]
 		public void TravelTimeUsesTheVelocityOfEachSegmentsEnd()
 		{
 			// The root has no velocity; each segment's velocity is held by its end node.
