@@ -37,11 +37,11 @@ namespace MiraRa
             int cs_G = ColorStart.G;
             int cs_B = ColorStart.B;
 
-            // Divided by Steps, not Steps - 1, so the entry before the end falls short: from 0 to
-            // 100 in 5 steps gives 0, 20, 40, 60, 100.
-            float deltaR = (float)(ColorEnd.R - cs_R) / Steps;
-            float deltaG = (float)(ColorEnd.G - cs_G) / Steps;
-            float deltaB = (float)(ColorEnd.B - cs_B) / Steps;
+            // Divided by Steps - 1, so the entries are evenly spaced: from 0 to
+            // 100 in 5 steps gives 0, 25, 50, 75, 100.
+            float deltaR = (float)(ColorEnd.R - cs_R) / (Steps - 1);
+            float deltaG = (float)(ColorEnd.G - cs_G) / (Steps - 1);
+            float deltaB = (float)(ColorEnd.B - cs_B) / (Steps - 1);
 
             list[0] = ColorStart;
             list[Steps - 1] = ColorEnd;
