@@ -279,9 +279,9 @@ namespace MiraRa.Controls
         {
             _nodeRename = e.Node as GeometryTreeNode;
             if (_nodeRename == null) return;
-            // The edit starts from the node's Name, which this tree sets after each rename, rather
-            // than from the shown text, which may be the bracketed type placeholder.
-            _nodeRename.Text = _nodeRename.Name;
+            // The edit starts from the geometry's name rather than from the shown text, which may
+            // be the bracketed type placeholder.
+            _nodeRename.Text = _nodeRename.Geometry.Name;
 
             // Label editing is switched on only here; BeginEdit fails while LabelEdit is off.
             tree.LabelEdit = true;
@@ -291,14 +291,15 @@ namespace MiraRa.Controls
         //Process after node edit event on the tree
         private void tree_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
-            // Label edits not started by a double-click on a geometry are ignored.
-            if (_nodeRename == null) return;
+            // Label edits not started by a double-click on a geometry are cancelled.
+            if (_nodeRename == null) { e.CancelEdit = true; tree.LabelEdit = false; return; }
             // Label is null when the edit is cancelled or left unchanged; the current geometry
             // name is then written back, which also restores the shown text.
             string label = e.Label ?? _nodeRename.Geometry.Name;
             _nodeRename.SetName(label);
             _nodeRename.Name = label;
             _nodeRename = null;
+            tree.LabelEdit = false;
 
             tree.SelectedNode = null;
         }
