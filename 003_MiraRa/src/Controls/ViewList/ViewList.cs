@@ -152,7 +152,8 @@ namespace MiraRa.Controls.ViewList
             if (e.KeyCode == Keys.Return)
             {
                 SelectedView.Name = txtRename.Text;
-                SelectedView.ViewPort.Text = SelectedView.Name;
+                if (SelectedView.ViewPort != null)
+                    SelectedView.ViewPort.Text = SelectedView.Name;
                 txtRename.Visible = false;
                 if (RefreshDrawing != null)
                     RefreshDrawing(this);
