@@ -32,10 +32,10 @@ namespace MiraRa
         }
 
         /// <summary>
-        /// Static, so shared by every DynamicDimension. An end that is not copied in Draw keeps
-        /// whatever the last drawn instance left there.
+        /// Held per instance. An end that is not copied in Draw keeps
+        /// whatever this instance last left there.
         /// </summary>
-        public static esgDimension _dimLinear = new esgDimension();
+        public esgDimension _dimLinear = new esgDimension();
 
 
     }
