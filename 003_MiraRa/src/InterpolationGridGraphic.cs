@@ -19,6 +19,8 @@ namespace MiraRa
             _pixelsX =  other._pixelsX;
             _pixelsY = other._pixelsY;
             _imageTrans = other._imageTrans;
+            _zerooneFunc = other._zerooneFunc;
+            _buildImageDirect = other._buildImageDirect;
 
         }
 
@@ -29,6 +31,8 @@ namespace MiraRa
         protected int _pixelsX;
         protected int _pixelsY;
         private Matrix2 _imageTrans;
+        private bool _zerooneFunc;
+        private bool _buildImageDirect;
 
         public MiraRa.Utilities.InterpolationGrid Grid
         {
@@ -46,6 +50,8 @@ namespace MiraRa
         {
             _grid = grid;
             _colorFunc = colorFunc;
+            _zerooneFunc = zerooneFunc;
+            _buildImageDirect = buildImageDirect;
             _pixelsX = pixelsX;
             _pixelsY = pixelsY;
 
@@ -93,6 +99,7 @@ namespace MiraRa
             _pixelsX = pixelsX;
             _pixelsY = pixelsY;
             Bitmap bmp;
+            _buildImageDirect = buildImageDirect;
             if (buildImageDirect) bmp = _grid.BuildImageDirect(_colorFunc, out _imageTrans, true);
             else
                  bmp = _grid.BuildImage(_pixelsX, _pixelsY, _colorFunc, out _imageTrans, true);
@@ -112,9 +119,21 @@ namespace MiraRa
         {
             if(_imageChanged)
             {
-                // The rebuild always uses the pixel-count builder, whatever builder the
-                // constructor used.
-                LoadImage(_grid.BuildImage(_pixelsX, _pixelsY, _colorFunc, out _imageTrans, true));
+                // The rebuild uses the same builder the constructor used.
+                if (_buildImageDirect)
+                {
+                    if (_zerooneFunc)
+                        LoadImage(_grid.BuildImage0To1RangeDirect(_colorFunc, out _imageTrans));
+                    else
+                        LoadImage(_grid.BuildImageDirect(_colorFunc, out _imageTrans, true));
+                }
+                else
+                {
+                    if (_zerooneFunc)
+                        LoadImage(_grid.BuildImage0To1Range(_pixelsX, _pixelsY, _colorFunc, out _imageTrans));
+                    else
+                        LoadImage(_grid.BuildImage(_pixelsX, _pixelsY, _colorFunc, out _imageTrans, true));
+                }
                 _imageChanged = false;
             }
             base.Draw(Surface, dc);
