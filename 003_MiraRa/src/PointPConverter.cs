@@ -62,7 +62,7 @@ namespace MiraRa
                 {
                     // Every part is parsed before the count is checked, so malformed numbers throw
                     // the double converter's error first.
-                    values[i] = (double)converter.ConvertFromString(context, culture, strValues[i]);
+                    values[i] = (double)converter.ConvertFromString(context, CultureInfo.InvariantCulture, strValues[i]);
                 }
 
 
@@ -98,12 +98,12 @@ namespace MiraRa
                     }
 
                     string sep = ",";
-                    // An int converter is used on the double coordinates.
-                    TypeConverter converter = TypeDescriptor.GetConverter(typeof(int));
+                    // Coordinates are written as invariant doubles so the comma stays unambiguous.
+                    TypeConverter converter = TypeDescriptor.GetConverter(typeof(double));
                     string[] strValues = new string[2];
                     int i = 0;
-                    strValues[i++] = converter.ConvertToString(context, culture, point.X);
-                    strValues[i++] = converter.ConvertToString(context, culture, point.Y);
+                    strValues[i++] = converter.ConvertToString(context, CultureInfo.InvariantCulture, point.X);
+                    strValues[i++] = converter.ConvertToString(context, CultureInfo.InvariantCulture, point.Y);
                     return string.Join(sep, strValues);
                 }
 
@@ -112,13 +112,14 @@ namespace MiraRa
 
                     esgPoint point = (esgPoint)value;
 
-                    ConstructorInfo ctorInfo = typeof(esgPoint).GetConstructor(new Type[] { typeof(int), typeof(int)} );
+                    ConstructorInfo ctorInfo = typeof(esgPoint).GetConstructor(new Type[] { typeof(double), typeof(double), typeof(PointTypes)} );
 
                     if (ctorInfo != null)
                     {
                         return new System.ComponentModel.Design.Serialization.InstanceDescriptor(ctorInfo, new object[]{
                             point.X,
-                            point.Y});
+                            point.Y,
+                            PointTypes.Vertex});
                     }
                 }
             }
