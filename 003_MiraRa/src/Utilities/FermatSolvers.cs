@@ -131,7 +131,7 @@ namespace MiraRa.Utilities
             // When the two points are horizontally within the tolerance, the crossing is taken
             // straight below p1 and no solve is done.
             if (tolerance - Math.Abs(totalX) > 0)
-            {  xValue = p1.X;
+            {  xValue = 0.0;
                 
             
             }
@@ -376,6 +376,8 @@ namespace MiraRa.Utilities
                 double ffx = c1 * Math.Sqrt(x1 * x1 + y1 * y1) / x1;
                 x3 = y3 / Math.Sqrt(1.0 / (c3 * c3) * ffx * ffx - 1.0);
                 x2 = xtotal - x1 - x3;
+
+                swap(ref x2, ref x3);
 
             }
             catch (Exception)
