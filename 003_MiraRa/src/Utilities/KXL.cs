@@ -67,6 +67,7 @@ namespace MiraRa.Utilities
             }
 
             // Process each line in the file
+            using (myFileReader)
             while (ReadLine(myFileReader, out Command, out strLine))
             {
                 esgGraphic lastGraphic = null;
@@ -237,8 +238,8 @@ namespace MiraRa.Utilities
             } while (strBuffer.Length == 0);
 
             // A trailing backslash joins the next line onto this one. If the file ends in
-            // mid-continuation, the next ReadLine returns null and this throws.
-            while (strBuffer.Trim().EndsWith("\\"))
+            // mid-continuation, the text read so far is used.
+            while (strBuffer != null && strBuffer.Trim().EndsWith("\\"))
             {
                 sbLine.Append(strBuffer.Substring(0, strBuffer.Length - 1).Trim());
                 strBuffer = reader.ReadLine();
