@@ -66,6 +66,8 @@ namespace MiraRa
             _TextScale = Source._TextScale;                                    
             _Text = Source._Text;
             LineScale = Source.LineScale;
+            LegendID = Source.LegendID;
+            _TextLevelled = Source._TextLevelled;
         }
         public override void FlipH(esgPoint Center)
         {
@@ -246,6 +248,7 @@ namespace MiraRa
             bool blnText = true;
             System.Drawing.Font theFont = new System.Drawing.Font("Arial Unicode MS", fltGlobalScale * fltTextScale * Surface.TextScale, System.Drawing.GraphicsUnit.Pixel);
             System.Drawing.SizeF theSize = dc.MeasureString(strLegend, theFont);
+            theFont.Dispose();
             double h1 = Surface.TransWorldToView(base1).Length;
             double h2 = Surface.TransWorldToView(0.5);
             // The text only goes on the bisector when its height fits within the chord length less
@@ -394,8 +397,8 @@ namespace MiraRa
         public override void XMLNodeLoad(XmlElement Node)
         {
             base.XMLNodeLoad(Node);
-            // Center must already hold a point when this runs; on an angle made with the default
-            // constructor and never given a Center, this line dereferences null.
+            // Center is a value, so it always holds a point to read into, also on an angle made
+            // with the default constructor.
             Center.XMLString = (Node.GetAttribute("PointCenter"));
             LegendID = (Node.GetAttribute("LegendID"));
             _TextScale = (Node.GetAttributeFloat("TextScale"));
@@ -449,7 +452,7 @@ namespace MiraRa
 	}
     public string DimensionCaption(RenderSurface Surface)
     {
-        return string.Format("{0:0.0}°", Sweep);
+        return string.Format("{0:0.0}°", Math.Min(Sweep, 360 - Sweep));
 
     }
 
