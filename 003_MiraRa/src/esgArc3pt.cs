@@ -378,14 +378,15 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
     }
 
     public override esgPolyline Polyline() {
-        // Samples every 0.5 degrees, stepping downward from Start (clockwise) with the center on
-        // the -90 side. The exact End point is appended after the loop.
+        // Samples every 0.5 degrees from Start in the arc's direction, with the center on the
+        // same side as CenterCircle. The exact End point is appended after the loop.
         double AngleStep = 0.5;
 
         esgLine TheLine = new esgLine( Start , End , GeometryCategories.None );
         esgPoint ptCenter = TheLine.Center;
         double Radius = (Math.Pow( TheLine.Length , 2 ) + 4 * Math.Pow(_Height , 2)) / ( 8 * _Height );
-        esgPoint ptCircleCenter = esgMath.OffsetDistanceDegrees(  ptCenter , Radius - _Height , TheLine.Angle - 90  );
+        esgPoint ptCircleCenter = esgMath.OffsetDistanceDegrees(  ptCenter , Radius - _Height , TheLine.Angle - ( ( int )ArcDirection ) * 90  );
+        double Step = ArcDirection == ArcDirections.Clockwise ? AngleStep : -AngleStep;
 
         esgPolyline Poly = new esgPolyline( Start );
         Poly.LineStyle = Pens.LightBlue;
@@ -395,15 +396,23 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
         double Angle = esgMath.Angle( ptCircleCenter , Start );
 
         double Sweep;
-        if( AngleStart > AngleEnd )
-            Sweep = AngleStart - AngleEnd;
-        else
-            Sweep = AngleStart + ( 360 - AngleEnd );
+        if( ArcDirection == ArcDirections.Clockwise ) {
+            if( AngleStart > AngleEnd )
+                Sweep = AngleStart - AngleEnd;
+            else
+                Sweep = AngleStart + ( 360 - AngleEnd );
+        }
+        else {
+            if( AngleEnd > AngleStart )
+                Sweep = AngleEnd - AngleStart;
+            else
+                Sweep = AngleEnd + ( 360 - AngleStart );
+        }
         // The start and end points are already there, just add the ones in between
 
-        Angle += AngleStep;     // Sweep the angles down the arc split up
+        Angle += Step;     // Sweep the angles along the arc split up
         while( Sweep > 0) {
-            Angle -= AngleStep;
+            Angle -= Step;
             Sweep -= AngleStep;
             Poly.Points.Add( ptCircleCenter.Project( Radius , Angle ) );
         }
