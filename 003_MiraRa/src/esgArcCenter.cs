@@ -484,10 +484,10 @@ namespace MiraRa
         {
             esgPoint ptIntercept;
             esgPoint ptIntercept2;
-            esgPoint ctrPoint = new esgPoint();
+            esgPoint ctrPoint = Center;
 
-            double SweepAngleStart = 0;
-            double SweepDegrees = 0;
+            double SweepAngleStart = AngleStart;
+            double SweepDegrees = Sweep;
 
             // Candidates are intersections of the infinite line with the full circle. Each one is
             // then kept only if it lies on the segment and within the angular range tested here.

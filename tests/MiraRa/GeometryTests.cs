@@ -69,6 +69,18 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void AnArcOffTheOriginMeetsALineWhereItCrosses()
+		{
+			// A quarter arc about (5, 0) from 0 to 90 degrees; the line x = 10 crosses its circle at y = +/-8.66,
+			// only the upper crossing lying on the arc.
+			var arc = new esgArcCenter(new esgPoint(5, 0), 10, 0, 90, ArcDirections.CounterClockwise);
+			esgPoint p1 = esgPoint.EmptyPoint, p2 = esgPoint.EmptyPoint;
+			Assert.True(arc.Intersect(new esgLine(10, 20, 10, -20), ref p1, ref p2));
+			Near(10, p1.X); Near(Math.Sqrt(75), p1.Y);
+			Assert.False(p2.IsValid);
+		}
+
+		[Fact]
 		public void GraphicsSurviveXmlSaveAndLoadThroughALayer()
 		{
 			esgLayer layer = new esgLayer("Piece");
