@@ -196,8 +196,8 @@ namespace MiraRa
 		public override void XMLNodeLoad(XmlElement Node)
 		{
 			base.XMLNodeLoad(Node);
-			// When the Scale attribute is missing it defaults to 0, unlike the field default of 1.
-			this.TextScale = Node.GetAttributeFloat("Scale", 0);
+			// When the Scale attribute is missing it defaults to 1, matching the field default.
+			this.TextScale = Node.GetAttributeFloat("Scale", 1);
 			this.TextColor = Node.GetAttributeColor("TextColor");
 			this.Text = Node.GetAttribute("Text");
 			this.HandleHeight = Node.GetAttributeDouble("HandleHeight", 10);
