@@ -160,12 +160,15 @@ namespace MiraRa
             float HeadSize = (float)(Surface.TransformScale * 1.2);
 
             // The clone lets the caps be changed without altering the stored LineStyle. The clone
-            // is not disposed.
+            // is disposed before Draw returns.
             Pen FinalPen = (Pen)LineStyle.Clone();
 
             if (ShowArrow)
             {
-                FinalPen.CustomStartCap = new AdjustableArrowCap(HeadSize, HeadSize, false);
+                using (AdjustableArrowCap ArrowCap = new AdjustableArrowCap(HeadSize, HeadSize, false))
+                {
+                    FinalPen.CustomStartCap = ArrowCap;
+                }
                 FinalPen.EndCap = LineCap.Flat;
             }
 
@@ -182,6 +185,7 @@ namespace MiraRa
             // Text is skipped for lines shorter than one world unit.
             if (Length < 1)
             {
+                FinalPen.Dispose();
                 return;
             }
 
@@ -224,12 +228,12 @@ namespace MiraRa
                             {
                                 // With a fill, the text sits on a filled, outlined box from End,
                                 // with the width widened by twice the pad. For leftward lines the
-                                // X is shifted back by the text width only.
-                                Rectangle DividerRectangle = new Rectangle((int)TextLocation.X, (int)(TextLocation.Y - TextSize.Height / 2), (int)(TextSize.Width + Pad * 2), (int)TextSize.Height);
+                                // X is shifted back by the box width.
+                                Rectangle DividerRectangle = new Rectangle((int)TextLocation.X, (int)(TextLocation.Y - TextSize.Height / 2), (int)(TextSize.Width + Math.Abs(Pad) * 2), (int)TextSize.Height);
 
                                 if (this.End.X < this.Start.X)
                                 {
-                                    DividerRectangle.X -= (int)TextSize.Width;
+                                    DividerRectangle.X -= DividerRectangle.Width;
                                 }
                                 dc.FillRectangle(FillStyle, DividerRectangle);
                                 dc.DrawRectangle(LinePen, DividerRectangle);
@@ -243,9 +247,14 @@ namespace MiraRa
                         dc.DrawString(_Text, Label, HilightBrush, TextLocation.X + Pad, TextLocation.Y, SF);
                     }
 
-                    dc.DrawString(_Text, Label, new SolidBrush(_TextColor), TextLocation.X + Pad, TextLocation.Y, SF);
+                    using (SolidBrush TextBrush = new SolidBrush(_TextColor))
+                    {
+                        dc.DrawString(_Text, Label, TextBrush, TextLocation.X + Pad, TextLocation.Y, SF);
+                    }
                 }
             }
+
+            FinalPen.Dispose();
         }
 
         /// <summary>
@@ -326,9 +335,9 @@ namespace MiraRa
         {
             base.XMLNodeLoad(Node);
             _Text = Node.GetAttribute("Text");
-            // A missing TextScale loads as 0, which sizes the font by zero. Missing ShowArrow or
+            // A missing TextScale loads as the field default of 1. Missing ShowArrow or
             // ShowDivider load as false, not the constructor defaults of true.
-            _TextScale = Node.GetAttributeFloat("TextScale", 0);
+            _TextScale = Node.GetAttributeFloat("TextScale", 1.0F);
             _TextColor = Node.GetAttributeColor("TextColor");
             ShowArrow = Node.GetAttributeBool("ShowArrow", false);
             ShowDivider = Node.GetAttributeBool("ShowDivider", false);
