@@ -121,10 +121,10 @@ namespace MiraRa
                // V2, V3 this gives one arc V0-A1-V2 and one line V2-V3.
                for (int i = 0; i < Points.Count - 1;i++ )
                {
-                   if (Points[i+1].PointType == PointTypes.Arc)
+                   if (Points[i+1].PointType == PointTypes.Arc && i + 2 < Points.Count)
                    {
-                       // An Arc point in the last position has no point after it, so Points[i + 2]
-                       // is out of range here.
+                       // An Arc point in the last position has no point after it, so it is joined
+                       // by a line instead and Points[i + 2] is in range here.
                        list.Add(new esgArc3pt(Points[i], Points[i + 2], Points[i + 1]));
                        i++;
                    }
