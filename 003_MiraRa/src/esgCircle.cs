@@ -670,7 +670,7 @@ namespace MiraRa
 
             Buffer.AppendLine("40");
             // DXF group 40 is the radius.
-            Buffer.AppendLine(((double)(this.Width / 2)).ToString());
+            Buffer.AppendLine(((double)(this.Width / 2)).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         #endregion
