@@ -807,13 +807,16 @@ namespace MiraRa
 		/// </summary>
 		public void AddRelativePoint(double Distance, float Angle)
 		{
-			// On an empty list Points[0] throws, so this branch never adds a point.
+			// With no point there is nothing to be relative to, so nothing is added.
 			if (Points.Count == 0)
+				return;
+			// A single point has no segment, so the angle is taken as given from that point.
+			if (Points.Count == 1)
 			{
 				this.AddPoint(Points[0].Project(Distance, Angle, PointTypes.Vertex));
 				return;
 			}
-			// With a single point LastSegment returns null and the next line throws.
+			// With two or more points LastSegment returns the last segment.
 			esgLine LastLine = LastSegment();
 			// Angle is taken relative to the direction of the last segment, so 0 goes straight on
 			// and the new point is not validated.
