@@ -479,6 +479,7 @@ namespace MiraRa
             // save and load.
             Node.AddAttribute("Height", _BarHeight);
             Node.AddAttribute("Scale", _TextScale);
+            Node.AddAttribute("LineScale", _LineScale);
             Node.AddAttribute("TextColor", _TextColor);
             Node.AddAttribute("Text", _Text);
             Node.AddAttribute("TextOnBar", _TextOnBar);
@@ -497,6 +498,7 @@ namespace MiraRa
             _BarHeight = Node.GetAttributeDouble("Height", 0);
             // A missing Scale attribute loads as 0, which gives a zero font size in Draw.
             _TextScale = Node.GetAttributeFloat("Scale", 0);
+            _LineScale = Node.GetAttributeFloat("LineScale", 1.0f);
             _TextColor = Node.GetAttributeColor("TextColor");
             _Text = Node.GetAttribute("Text");
             _TextOnBar = Node.GetAttributeBool("TextOnBar", true);

@@ -94,7 +94,7 @@ namespace Tests.MiraRa
 			ellipse.ExtrudeDepth = 3;
 			layer.Add(poly);
 			layer.Add(ellipse);
-			layer.Add(new esgDimension(0, 0, 10, 0) { NegativeValue = true });   // as the program puts on a plate's negative index
+			layer.Add(new esgDimension(0, 0, 10, 0) { NegativeValue = true, LineScale = 0.5f });   // as the program puts on a plate's negative index
 
 			XmlDocument doc = new XmlDocument();
 			XmlElement node = layer.XMLLayerElement(doc);
@@ -120,6 +120,7 @@ namespace Tests.MiraRa
 			Assert.True(double.IsNaN(e.ExtrudeZ));
 			Near(4, e.Width);
 			Assert.True(Assert.IsType<esgDimension>(copy[2]).NegativeValue);
+			Assert.Equal(0.5f, ((esgDimension)copy[2]).LineScale);   // the program draws its piece dimensions with half-size arrows
 		}
 
 		[Fact]
