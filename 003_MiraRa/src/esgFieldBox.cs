@@ -267,8 +267,8 @@ namespace MiraRa
             _Caption = Node.GetAttribute("Caption");
             _FieldName = Node.GetAttribute("FieldName");
             _FieldValue = Node.GetAttribute("FieldValue");
-            // A missing Scale attribute loads as 0, which gives a zero font size.
-            _TextScale = Node.GetAttributeFloat("Scale", 0f);
+            // A missing Scale attribute loads as 1.
+            _TextScale = Node.GetAttributeFloat("Scale", 1f);
             _TextColor = Node.GetAttributeColor("TextColor");
             _ShowCaption = Node.GetAttributeBool("ShowCaption", true);
         }
