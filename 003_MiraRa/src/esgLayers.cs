@@ -1341,6 +1341,7 @@ namespace MiraRa
                     layer.Locked = false;
                     this.Add(layer);
                 }
+                return;
             }
 
             // Every child is cast to XmlElement. A comment or text node directly under the root

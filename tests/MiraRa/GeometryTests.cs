@@ -124,6 +124,20 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void AnOlderWorkspacesRedlinesLoadOnce()
+		{
+			// Workspaces of older versions keep the side view's graphics loose under a "Redlines" element.
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<Redlines><Line /></Redlines>");
+			new esgLine(0, 0, 10, 5).XMLNodeSave((XmlElement)doc.DocumentElement.FirstChild);
+
+			var layers = new esgLayers();
+			layers.XMLLoad(doc.DocumentElement);
+
+			Assert.Single(layers.Graphics.OfType<esgLine>());
+		}
+
+		[Fact]
 		public void ArcsAndArcDimensionsAreKeptInACopiedDrawing()
 		{
 			// The program's drawings take their layers as a copy, which goes through the layers' XML.
