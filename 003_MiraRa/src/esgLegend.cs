@@ -215,8 +215,8 @@ namespace MiraRa
         {
             base.XMLNodeLoad(Node);
             _Text = Node.GetAttribute("Text");
-            // A missing TextScale loads as 0, not the default of 1.
-            _TextScale = Node.GetAttributeFloat("TextScale", 0);
+            // A missing TextScale loads as the default of 1.
+            _TextScale = Node.GetAttributeFloat("TextScale", 1f);
             _TextColor = Node.GetAttributeColor("TextColor");
             // A missing LegendLayers value loads as AllLayers.
             _LegendLayers = (FromLayers)Node.GetAttributeInt("LegendLayers", (int)FromLayers.AllLayers);
