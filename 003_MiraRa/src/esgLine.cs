@@ -781,7 +781,7 @@ namespace MiraRa
         /// </returns>
         public bool LeftSide(ref esgPoint thePoint)
         {
-            return thePoint.Y - this.Start.Y - this.m_A / this.m_B * (thePoint.X - this.Start.X) < 0;
+            return -this.m_B * (thePoint.Y - this.Start.Y) - this.m_A * (thePoint.X - this.Start.X) < 0;
         }
 
         /// <summary>
@@ -1079,6 +1079,11 @@ namespace MiraRa
                 // This solves the two equations A x + B y = C by Cramer's rule. The determinant is
                 // zero when the lines are parallel or either line has zero length.
                 double det = (((TheLine.m_A * this.m_B) - (TheLine.m_B * this.m_A)));
+                if (det == 0)
+                {
+                    ThePoint = esgPoint.EmptyPoint;
+                    return false;
+                }
                 // Rounding to 13 decimals removes floating-point noise from the solved point, so
                 // the later rounded bounds checks in OnSegment see a stable value.
                 esgPoint retPoint = new esgPoint((Math.Round(((TheLine.m_C * this.m_B) - (TheLine.m_B * this.m_C)) / det,13)),
@@ -1275,9 +1280,10 @@ namespace MiraRa
                             ptIntersection = BestArcPoint(this, ptIntersection, ptIntersection2);
                             if (ptIntersection.IsValid)
                             {
-                                ClcDistance = esgMath.Distance(Start, ptIntersection);
-                                if (ClcDistance < CloseDistance && esgMath.Distance(ptIntersection, End) < this.Length && esgMath.Distance(ptIntersection, Start) >= BUFFER)
+                                double arcDistance = esgMath.Distance(Start, ptIntersection);
+                                if (arcDistance < CloseDistance && esgMath.Distance(ptIntersection, End) < this.Length && esgMath.Distance(ptIntersection, Start) >= BUFFER)
                                 {
+                                    ClcDistance = arcDistance;
                                     CloseDistance = ClcDistance;
                                     IntersectLine = arc.AngleCord(ptIntersection);
                                     IntersectPoint = ptIntersection;
@@ -1709,6 +1715,7 @@ namespace MiraRa
         {
             this.Start = Source.Start;
             this.End = Source.End;
+            this.SetUpABC();
             base.Copy(Source);
         }
         /// <summary>
