@@ -57,9 +57,11 @@ namespace MiraRa
 
         public void Copy(esgMarker Source)
         {
-            // Only Center and Radius are assigned here; the rest comes from base.Copy.
+            // Center, Radius, Scaled and Style are assigned here; the rest comes from base.Copy.
             Center = Source.Center;
             Radius = Source.Radius;
+            Scaled = Source.Scaled;
+            Style = Source.Style;
             base.Copy(Source);
         }
 
@@ -148,6 +150,7 @@ namespace MiraRa
             Node.AddAttribute("Center", Center.XMLString);
             Node.AddAttribute("Radius", Radius);
             Node.AddAttribute("Style", (int)Style);
+            Node.AddAttribute("Scaled", Scaled ? 1 : 0);
         }
 
         public override void XMLNodeLoad(XmlElement Node)
@@ -161,6 +164,7 @@ namespace MiraRa
             Radius = Node.GetAttributeFloat("Radius", 0f);
             // Style is read as a float and truncated to an int before the cast.
             Style = (MarkerDrawStyles)(int)Node.GetAttributeFloat("Style", 5f);
+            Scaled = Node.GetAttributeFloat("Scaled", 0f) != 0f;
         }
 
         #endregion
