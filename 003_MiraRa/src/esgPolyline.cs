@@ -590,12 +590,13 @@ namespace MiraRa
         }
 
         /// <summary>
-        /// With no points the Points[0] call throws. Otherwise the angle is relative to the
+        /// With no points there is no start to project from and the call throws. With one point
+        /// the angle is used as given. Otherwise the angle is relative to the
         /// direction of the last segment, which needs at least two points.
         /// </summary>
         public void AddRelativePoint(double Distance, float Angle)
         {
-            if (Points.Count == 0)
+            if (Points.Count == 1)
                 AddPoint(Points[0].Project(Distance, Angle, PointTypes.Vertex));
             else
             {
