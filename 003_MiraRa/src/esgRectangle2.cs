@@ -51,12 +51,13 @@ namespace MiraRa
         public esgRectangle2(RectangleF rect)
         {
             CanRayTrace = true;
-            // Start and End are set as the top and bottom corners of the given RectangleF rather
-            // than as edge midpoints, and the height is left at its default.
+            // Start and End are set as the left and right edge midpoints of the given RectangleF,
+            // and the height is taken from it.
             this.Start.X = rect.X;
-            this.Start.Y = rect.Y;
+            this.Start.Y = rect.Y + rect.Height / 2;
             this.End.X = rect.X + rect.Width;
-            this.End.Y = rect.Y + rect.Height;
+            this.End.Y = rect.Y + rect.Height / 2;
+            this._Height = rect.Height;
         }
 
         //-----------------------------
