@@ -127,8 +127,8 @@ namespace MiraRa
             
             // The corner offsets place each end point relative to the rectangle's centre. These
             // points ignore the rotation Angle.
-            esgPoint BoundingPoint1 = new esgPoint(Rectangle.TopLeft.X + Width + ArcStartWidth1 , Rectangle.TopLeft.Y - Height + ArcStartHeight1);
-            esgPoint BoundingPoint2 = new esgPoint(Rectangle.BottomRight.X - Width + ArcEndWidth1, Rectangle.BottomRight.Y + Height + ArcEndHeight1);
+            esgPoint BoundingPoint1 = new esgPoint(Rectangle.TopLeft.X + Width + ArcStartWidth1 , Rectangle.TopLeft.Y - Height - ArcStartHeight1);
+            esgPoint BoundingPoint2 = new esgPoint(Rectangle.BottomRight.X - Width + ArcEndWidth1, Rectangle.BottomRight.Y + Height - ArcEndHeight1);
             List<esgPoint> BoundingPoints = new List<esgPoint>();
             BoundingPoints.Add(BoundingPoint1);
             BoundingPoints.Add(BoundingPoint2);
@@ -155,6 +155,7 @@ namespace MiraRa
         {
             Center.X += deltaX;
             Center.Y += deltaY;
+            Rectangle.Move(deltaX, deltaY, surface);
             Invalidate();
         }
         public override void Rotate(esgPoint RefPoint, double Degrees, ArcDirections Direction)
@@ -199,7 +200,7 @@ namespace MiraRa
             this.Center.Y = FlipCenter.Y + (FlipCenter.Y - this.Center.Y);
 
             //we need to flip the start and end angles
-            this.StartAngle = 180 - StartAngle;
+            this.StartAngle = -StartAngle;
             this.SweepAngle = -SweepAngle;
 
             Invalidate();
@@ -211,7 +212,7 @@ namespace MiraRa
         {
             esgPoint[] StrokePoints = GetStrokePoints(StrokeStep);
             esgPolyline Polyline = new esgPolyline(StrokePoints);
-            Polyline.Rotate(Ellipse.Center, Angle);
+            Polyline.Rotate(Center, Angle);
             Polyline.ExtrudeDepth = ExtrudeDepth;
             Polyline.ExtrudeZ = ExtrudeZ;
             Polyline.LineStyle = LineStyle;
@@ -220,6 +221,9 @@ namespace MiraRa
         public esgPolygon GetPolygon(float StrokeStep = 1.0f)
         {
             esgPoint[] StrokePoints = GetStrokePoints(StrokeStep);
+            for (int i = 0; i < StrokePoints.Length; i++)
+                StrokePoints[i] = Center.Project(Center.Distance(StrokePoints[i]), esgMath.FixAngle(Center.Angle(StrokePoints[i]) + Angle),
+                            PointTypes.Vertex);
             return new esgPolygon(StrokePoints);
         }
         private esgPoint[] GetStrokePoints(float StrokeStep)
@@ -234,17 +238,17 @@ namespace MiraRa
             double b = Rectangle.Height / 2;
             double CenterX = Rectangle.Center.X;
             double CenterY = Rectangle.Center.Y;
-            // This is the focal distance. If b > a it is NaN, the bounds become NaN, and every
-            // point is then kept.
-            double c = Math.Sqrt(Math.Pow(a,2)-Math.Pow(b,2));                  //distance from center to focus
-            double alternaterect_lowerbound = CenterX - c;
-            double alternaterect_upperbound = CenterX + c;
-            double StartAngleRadians = (Math.PI / 180) * StartAngle;
-            double EndAngleRadians = (Math.PI / 180) * (StartAngle + SweepAngle);
-            // The absolute values are subtracted, so the step is only meaningful when both angles
-            // have the same sign. A zero or negative step would make the loop never end, or end at
-            // once.
-            double angleStep = (Math.Abs(EndAngleRadians) - Math.Abs(StartAngleRadians)) / Iterations;
+            // This is the half width, the furthest any point's X lies from the center. The bounds
+            // are rounded as the points are, so no point on the ellipse falls outside them.
+            double c = Math.Abs(a);                  //distance from center to the side
+            double alternaterect_lowerbound = (CenterX - c).ToFloat();
+            double alternaterect_upperbound = (CenterX + c).ToFloat();
+            // A negative sweep (as after a flip) covers the same points from its far end.
+            double StartAngleRadians = (Math.PI / 180) * Math.Min(StartAngle, StartAngle + SweepAngle);
+            double EndAngleRadians = (Math.PI / 180) * Math.Max(StartAngle, StartAngle + SweepAngle);
+            // The step is the sweep divided by the iteration count. For a zero sweep it is zero,
+            // and the loop ends when the array is full.
+            double angleStep = (EndAngleRadians - StartAngleRadians) / Iterations;
             int PointCounter = 0;
             // The parameter runs from minus the end angle to minus the start angle, because the Y
             // axis is flipped relative to the GDI+ angles.
@@ -252,7 +256,7 @@ namespace MiraRa
             {
                 Location = new System.Drawing.PointF(((CenterX + (a * Math.Cos(t)))).ToFloat(),
                                                     ((CenterY + (b * (Math.Sin(t)).ToFloat())).ToFloat()));
-                // Only points whose X lies between the two foci are kept. The rest are dropped,
+                // Only points whose X lies within the bounds are kept. The rest are dropped,
                 // and the result is trimmed to the points kept.
                 if (!(Location.X > alternaterect_upperbound || Location.X < alternaterect_lowerbound))
                 {
