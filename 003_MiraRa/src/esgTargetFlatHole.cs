@@ -26,7 +26,8 @@ namespace MiraRa
              clone.Copy(this);
              // The dynamics are recomputed on this instance, not on the clone; the clone receives
              // the line references copied from this instance.
-             UpdateDynamics(_primaryRenderLayer);
+             if (_primaryRenderLayer != null)
+                 UpdateDynamics(_primaryRenderLayer);
              return clone;
         }
 
