@@ -31,8 +31,9 @@ namespace MiraRa
         {
             esgTargetNotch eg = new esgTargetNotch();
             eg.Copy(this);
-            // This updates this instance, not the clone, from the stored render layer.
-            UpdateDynamics(_primaryRenderLayer);
+            // This updates the clone from the stored render layer, giving it its own boundary geometry.
+            if (_primaryRenderLayer != null)
+                eg.UpdateDynamics(_primaryRenderLayer);
             return eg;
         }
 
