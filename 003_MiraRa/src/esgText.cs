@@ -16,8 +16,8 @@ namespace MiraRa
         public string FontName = "Arial Unicode MS";
        
         /// <summary>
-        /// Copy assigns this reference rather than cloning it, so a copied text shares its anchor
-        /// point with the source.
+        /// Copy gives the copied text its own anchor point holding the same values as the
+        /// source's.
         /// </summary>
         public esgPoint Point;
         public TextScaleModes ScaleMode;
@@ -99,6 +99,9 @@ namespace MiraRa
             this.Angle = Source.Angle;
             this.Alignment = Source.Alignment;
             this.Scale = Source.Scale;
+            this.AutoOrient = Source.AutoOrient;
+            this.FontName = Source.FontName;
+            this.ScaleMode = Source.ScaleMode;
         }
 
         public override string GeometryTypeName
