@@ -8,8 +8,8 @@ using SYTAREX.Services;
 namespace MiraRa
 {
     /// <summary>
-    /// Framed rectangle with wrapped text. _TextScale sets the font size and _Scale holds the last
-    /// horizontal scale factor applied.
+    /// Framed rectangle with wrapped text. _TextScale sets the font size and _Scale holds the
+    /// horizontal scale factors applied so far, multiplied together.
     /// </summary>
     public class esgTextBox : esgRectangle , IGeometryText, IEditableText
     {
@@ -83,7 +83,7 @@ namespace MiraRa
         public override void Scale(esgPoint RefPoint, double ScaleX, double ScaleY)
         {
             base.Scale(RefPoint, ScaleX, ScaleY);
-            this._Scale = ScaleX;
+            this._Scale *= ScaleX;
         }
 
         /// <summary>
@@ -109,8 +109,8 @@ namespace MiraRa
         {
             base.XMLNodeLoad(Node); // Sets up the base geometry load
             this._Text = Node.GetAttribute("Text");
-            // A missing Scale loads as 0, giving a zero-size font.
-            this._TextScale = (float)Node.GetAttributeFloat("Scale", 0);
+            // A missing Scale keeps the current text scale.
+            this._TextScale = (float)Node.GetAttributeFloat("Scale", this._TextScale);
             this._TextColor = Node.GetAttributeColor("TextColor");
         }
         #endregion
