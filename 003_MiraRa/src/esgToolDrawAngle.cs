@@ -165,6 +165,8 @@ namespace MiraRa
                     else if (Parameter == "BaseLinePoint")
                     {
                         esgPoint thePoint = CLIProcessPointComand(Command, PointPlacementTypes.Relative);
+                        if (thePoint.IsEmpty)
+                            return;
                         // Typed points take the same path as mouse moves: the base point sets both
                         // arms, then the angle point sets only End.
                         theDimension.MoveHandleTo(Surface, thePoint, 2);
@@ -175,6 +177,8 @@ namespace MiraRa
                     else if (Parameter == "AnglePoint")
                     {
                         esgPoint thePoint = CLIProcessPointComand(Command, PointPlacementTypes.Relative);
+                        if (thePoint.IsEmpty)
+                            return;
                         theDimension.MoveHandleTo(Surface, thePoint, 3);                        
                         intPoints = 3;
                         this.EndDraw();
