@@ -196,10 +196,14 @@ namespace MiraRa
                     else if (Parameter == "PointEnd")
                     {
                         esgPoint lastpnt = CLIProcessPointComand(Command);
-                        theArc.End = lastpnt;
 
-                        intPoint = 2;
-                        UpdatePrompt(Surface);
+                        if (!lastpnt.IsEmpty)
+                        {
+                            theArc.End = lastpnt;
+
+                            intPoint = 2;
+                            UpdatePrompt(Surface);
+                        }
                     }
                     else if (Parameter == "Radius")
                     {
