@@ -158,10 +158,13 @@ namespace MiraRa
 				else if (Parameter == "PointEnd")
 				{
 					esgPoint p = this.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
-					// Unlike the start point, an empty result here is not rejected.
-					this.theArc.End = p;
-					this.intPoint = 2;
-					this.UpdatePrompt();
+					// As with the start point, an empty result here is rejected.
+					if (!p.IsEmpty)
+					{
+						this.theArc.End = p;
+						this.intPoint = 2;
+						this.UpdatePrompt();
+					}
 				}
 				else if (Parameter == "Radius")
 				{
