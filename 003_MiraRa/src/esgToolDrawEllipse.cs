@@ -207,10 +207,7 @@ namespace MiraRa
                     
                     if (!theEllipse.End.IsEmpty)
                     {
-                        // End is offset by ptStart, with X added and Y subtracted.
-                        theEllipse.End.X += ptStart.X;
-                        theEllipse.End.Y -= ptStart.Y;
-
+                        // End was read relative to the start point, so it needs no further offset.
                         theEllipse.ConstructEllipse(theEllipse.Start, theEllipse.End);
 
                         // Finalize runs before the ellipse is marked selected and the change is

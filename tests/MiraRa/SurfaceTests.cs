@@ -35,6 +35,22 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void TypedEllipseEndIsMeasuredFromItsTypedStart()
+		{
+			using (var cad = new CADSurface { Size = new Size(400, 300) })
+			{
+				cad.RenderSurface.RetainTool = true;
+				cad.RenderSurface.DrawEllipse();
+				Type(cad, "50,60");
+				Type(cad, "5,5");   // the tool starts again for the next ellipse
+				Type(cad, "2,3 10,5");
+				var ellipse = cad.RenderSurface.CurrentLayer.OfType<esgEllipse>().ElementAt(1);
+				Assert.Equal(new esgPoint(2, 3), ellipse.Start);
+				Assert.Equal(new esgPoint(12, 8), ellipse.End);
+			}
+		}
+
+		[Fact]
 		public void LockedWidthKeepsTheTypedValue()
 		{
 			using (var cad = new CADSurface { Size = new Size(400, 300) })
