@@ -210,10 +210,7 @@ namespace MiraRa
                     
                     if (!theRectangle.End.IsEmpty)
                     {
-                        // End is shifted by ptStart, with X added and Y subtracted.
-                        theRectangle.End.X += ptStart.X;
-                        theRectangle.End.Y -= ptStart.Y;
-
+                        // End was read relative to the start point, so it needs no further offset.
                         theRectangle.ConstructRectangle(theRectangle.Start, theRectangle.End, 0);
 
                         // Finalize comes before selection and the change event, matching the
@@ -229,6 +226,8 @@ namespace MiraRa
 
 
                     }
+                    // Without an end the start prompt stays, so the start is not counted.
+                    intPoints = 0;
                 }
             }
             return false;
