@@ -249,6 +249,7 @@ namespace MiraRa
                         Surface.RaiseGeometriesChanged("Add Line", true);
                         return true;
                     }
+                    intPoints = 0;
                 }
 
             }
