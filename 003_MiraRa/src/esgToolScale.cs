@@ -107,12 +107,12 @@ namespace MiraRa
                 // at most double the selection.
                 dlg.Distance.Value = (float)theDimension.Length;
                 dlg.Distance.Max = dlg.Distance.Value * 2f;
-                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK && theDimension.Length != 0)
                 {
                     Surface.Layers.CurrentLayer.Remove(theDimension);
                     // Scale factor is entered length over measured length, e.g. measured 50 and
                     // entered 100 gives s = 2. A zero-length pick (both clicks on the same point)
-                    // divides by zero.
+                    // is handled like a cancel.
                     double s = dlg.Distance.ValueMM / theDimension.Length;
                     foreach (esgGraphic v in Surface.Layers.Selection)
                     {
