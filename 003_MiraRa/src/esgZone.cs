@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -217,6 +218,7 @@ namespace MiraRa
                 Node.AddAttribute("Target", XMLString);
                 Node.AddAttribute("Label", _label);
                 Node.AddAttribute("FaceLength", _faceLength);
+                Node.AddAttribute("FaceAlign", _faceAlign.ToString());
             }
 
             public override void XMLNodeLoad(XmlElement Node)
@@ -228,6 +230,8 @@ namespace MiraRa
                 _label = Node.GetAttribute("Label");
                 // A missing FaceLength loads as 0, which collapses the face bar onto the target.
                 _faceLength = Node.GetAttributeDouble("FaceLength", 0);
+                HorizontalAlign align;
+                _faceAlign = Enum.TryParse(Node.GetAttribute("FaceAlign"), out align) ? align : HorizontalAlign.Center;
             }
 
         #endregion
