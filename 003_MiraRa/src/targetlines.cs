@@ -21,7 +21,7 @@ namespace MiraRa
 
 		public override esgGraphic Clone()
 		{
-			esgTargetNotch newTargetNotch = new esgTargetNotch();
+			esgTargetLine newTargetNotch = new esgTargetLine();
 
 			newTargetNotch.Copy(this);
 			return newTargetNotch;

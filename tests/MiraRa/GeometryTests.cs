@@ -177,6 +177,17 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void CalibrationTargetsCopyAsTheirOwnKind()
+		{
+			// As the calibration block builds its wall-thickness strip and its notches.
+			var strip = new esgTargetLine { Start = new esgPoint(5, -10), End = new esgPoint(5, 0), BoreSize = 2 };
+			Assert.IsType<esgTargetLine>(strip.Clone());
+			var notch = new esgTargetNotch { Start = new esgPoint(0, -5), End = new esgPoint(0, -3), BoreSize = 1 };
+			esgTargetNotch copy = Assert.IsType<esgTargetNotch>(notch.Clone());
+			Assert.Equal(notch.End, copy.End);
+		}
+
+		[Fact]
 		public void LayerExtentsFollowItsGraphicsWhenRead()
 		{
 			esgLayer layer = new esgLayer("");
