@@ -104,7 +104,7 @@ namespace SYTAREX.UI.Graphite
                 lstNames.Sort();
 
                 if (ShowPreview)
-                    AddField("Preview");
+                    rfi = AddField("Preview");
 
                 foreach (string Name in lstNames)
                 {
@@ -112,7 +112,8 @@ namespace SYTAREX.UI.Graphite
                 }
 
                 // The break after the last tile makes the next object's label start a new row.
-                this.SetFlowBreak(rfi, true);
+                if (rfi != null)
+                    this.SetFlowBreak(rfi, true);
             }
             // The Global label is always added last, even with no source objects. Tiles added
             // later through AddField append after it.
