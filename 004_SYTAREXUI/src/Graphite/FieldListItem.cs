@@ -67,9 +67,9 @@ namespace SYTAREX.UI.Graphite
         {
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             
-            // When drawing into the cursor bitmap, the clip bounds are the whole bitmap, so the
-            // tile fills the image.
-            RectangleF rect = g.ClipBounds;
+            // The tile covers the whole control area, which is also the size of the cursor
+            // bitmap, so the tile fills the image.
+            RectangleF rect = new RectangleF(0, 0, this.Width, this.Height);
             // One pixel narrower keeps the right edge of the outline inside the drawn area.
             rect.Width--;
             g.DrawBox(rect, Color.FromArgb(230, 235, 240), Color.FromArgb(205, 213, 221),8, 1);
