@@ -206,11 +206,15 @@ namespace SYTAREX.UI.Graphite
         public void ClearCriteria(bool Disposing = false)
         {
             // Each row's reference back to this builder is cleared before it is removed.
+            List<Control> removedItems = new List<Control>();
             foreach (FilterBuilderItem itemFilter in Controls)
             {
                 itemFilter._filterBuilder = null;
+                removedItems.Add(itemFilter);
             }
             Controls.Clear();
+            foreach (Control removedItem in removedItems)
+                removedItem.Dispose();
 
             // No new add-new row is made while disposing.
             if (!Disposing)
