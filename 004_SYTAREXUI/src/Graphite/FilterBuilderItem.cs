@@ -181,13 +181,13 @@ namespace SYTAREX.UI.Graphite
                         ResetOperator();
                         return;
                     }
-                    // This path starts with "//", so it searches the whole document rather than
-                    // just nodeType, and can match an operator under a different type.
-                    XmlElement nodeOp = (XmlElement)nodeType.SelectSingleNode("//Operator[@Name='" + value + "']");
+                    // This path is relative, so it searches only the operators directly under
+                    // nodeType.
+                    XmlElement nodeOp = (XmlElement)nodeType.SelectSingleNode("Operator[@Name='" + value + "']");
                     // A saved filter may hold either the operator's full name or its short name,
                     // so both are tried before giving up.
                     if (nodeOp == null)
-                        nodeOp = (XmlElement)nodeType.SelectSingleNode("//Operator[@ShortName='" + value + "']");
+                        nodeOp = (XmlElement)nodeType.SelectSingleNode("Operator[@ShortName='" + value + "']");
                     if (nodeOp == null)
                         ResetOperator();
                     else
@@ -476,6 +476,7 @@ namespace SYTAREX.UI.Graphite
             _nodeOperator = null;
             if (_cboValue1 != null)
                 _cboValue1.Visible = false;
+            Value2TextHide();
         }
 
         private void UpdateOperatorState(XmlElement node)
@@ -644,7 +645,7 @@ namespace SYTAREX.UI.Graphite
             // The attribute name is read exactly as spelled here; operator XML must use this same
             // spelling to override the type.
             string strValidationType = _nodeOperator.GetAttribute("ValitionType");
-            if (strValidationType.Length == 0) strValidationType = _field.Type.ToString();
+            if (strValidationType.Length == 0) strValidationType = (_field.Type == FieldTypes.DateInt || _field.Type == FieldTypes.DateType) ? "Date" : _field.Type.ToString();
             if (strValidationType == "Date")
             {
                 // An empty box is not shown as an error, but still fails validation so the row
@@ -655,7 +656,8 @@ namespace SYTAREX.UI.Graphite
                     return false;
                 }
                 DateTime dteTest;
-                if (!DateTime.TryParse(ctl.Text, out dteTest))
+                int intTest;
+                if (!DateTime.TryParse(ctl.Text, out dteTest) && !(_strUnit.Length > 0 && int.TryParse(ctl.Text, out intTest)))
                 {
                     ctl.BackColor = Color.MistyRose;
                     return false;
@@ -789,8 +791,8 @@ namespace SYTAREX.UI.Graphite
                 }
                 catch
                 {
-                    // An unparseable date gives an empty value, so the criteria is built with an
-                    // empty literal.
+                    // An unparseable date gives an empty value; Validate refuses such text in a
+                    // visible box first, so Where adds no criteria for it.
                     return "";
                 }
             }
