@@ -184,7 +184,7 @@ namespace SYTAREX.UI.Graphite
                 _LastFilterItem.ShowRemove = true;
             }
             _LastFilterItem = new FilterItem(this);
-            _LastFilterItem.ShowRemove = true;
+            _LastFilterItem.ShowRemove = this.panelFields.Controls.Count > 0;
             _LastFilterItem.UpdateCriteria();
             _LastFilterItem.Dock= DockStyle.Top;
             
@@ -251,6 +251,7 @@ namespace SYTAREX.UI.Graphite
         {
             panelFields.SuspendLayout();
             panelFields.Controls.Remove(Item);
+            if (panelFields.Controls.Count == 1) ((FilterItem)panelFields.Controls[0]).ShowRemove = false;
             Item.Terminate();
             Item.Dispose();
             OnChanged();
