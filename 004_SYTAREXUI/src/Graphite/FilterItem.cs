@@ -135,6 +135,8 @@ namespace SYTAREX.UI.Graphite
                     // get the operator xml code
 
                     XmlElement Op = (XmlElement)Type.SelectSingleNode("Operator[@Name='" + cboOperator.Text + "']");
+                    if (Op == null)
+                        return "";
                     // check if it's just a value list
 
                     if (Op.GetAttribute("ValueList") == "1")
@@ -177,7 +179,7 @@ namespace SYTAREX.UI.Graphite
 
                         return string.Format(
                             Criteria,
-                            _CurrentField.Name,
+                            _CurrentField.WhereName,
                             TextValue(txtValue1),
                             TextValue(txtValue2));
                     }
