@@ -198,6 +198,7 @@ namespace SYTAREX.UI.Graphite
       base.OnMouseClick (e);
       // With AllowEmptySelection, a click that lands on no item leaves nothing selected. Otherwise
       // the previous selection is kept.
+      RowListItem previous = _selectedItem;
       if (_allowEmptySelection) _selectedItem = null;
       if (!_ptMouse.IsEmpty)
       {
@@ -213,6 +214,7 @@ namespace SYTAREX.UI.Graphite
           }
         }
       }
+      if (_selectedItem == null && previous != null && Changed != null) Changed (this);
       // Layout is rebuilt after every click because the item order depends on the selection.
       LayoutItems ();
     }
