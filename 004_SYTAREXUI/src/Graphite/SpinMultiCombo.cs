@@ -166,8 +166,8 @@ namespace SYTAREX.UI.Graphite
         {
             get { return _valueTags; }
             // Texts are rebuilt from the menu items whose tag string matches one of the new tags.
-            // Tags are matched by ToString, so every menu item needs a non-null Tag, and so does
-            // every element passed in.
+            // Tags are matched by ToString; an item without a Tag keeps its text only if it is
+            // already among Values.
             set
             {
                 List<string> NewValues = new List<string>();
@@ -177,13 +177,13 @@ namespace SYTAREX.UI.Graphite
                 foreach (Object V in value)
                 {
                     NewTags.Add(V);
-                    NewTagsStrings.Add(V.ToString());
+                    if (V != null) NewTagsStrings.Add(V.ToString());
                     if (!_valueTags.Contains(V)) blnDirty = true;
                 }
                 if (NewTags.Count != _valueTags.Count) blnDirty = true;
                 _valueTags = NewTags;
                 foreach (ToolStripMenuItem tsi in MenuItems)
-                    if (NewTagsStrings.Contains(tsi.Tag.ToString())) NewValues.Add(tsi.Text);
+                    if (tsi.Tag == null ? _values.Contains(tsi.Text) : NewTagsStrings.Contains(tsi.Tag.ToString())) NewValues.Add(tsi.Text);
                 // Values is set before the dirty check, so texts stay in step with the tags even
                 // when the tag set did not change.
                 Values = NewValues;
@@ -203,7 +203,7 @@ namespace SYTAREX.UI.Graphite
                 // Only tags that belong to some menu item are kept. Unknown parts of the string
                 // are dropped.
                 foreach (ToolStripMenuItem tsi in MenuItems)
-                    if (a.Contains(tsi.Tag.ToString())) js.Add(tsi.Tag);
+                    if (tsi.Tag != null && a.Contains(tsi.Tag.ToString())) js.Add(tsi.Tag);
                 ValueTags = js;
             }
         }
@@ -269,8 +269,8 @@ namespace SYTAREX.UI.Graphite
         #endregion
         #region public methods
         /// <summary>
-        /// Every item added here shares the toggle handler, so it takes part in the multi-select. A
-        /// null Tag makes later tag lookups throw.
+        /// Every item added here shares the toggle handler, so it takes part in the multi-select. An
+        /// item with a null Tag is matched by its text only.
         /// </summary>
         public ToolStripMenuItem AddMenuItem(String Name, Object Tag = null)
         {
@@ -291,7 +291,7 @@ namespace SYTAREX.UI.Graphite
             Rectangle r = RectSpinner;
             if (!r.Contains(e.Location)) return;
             foreach (ToolStripMenuItem tsi in MenuItems)
-                tsi.Checked = _values.Contains(tsi.Text) || _valueTags.Contains(tsi.Tag.ToString());
+                tsi.Checked = _values.Contains(tsi.Text) || (tsi.Tag != null && _valueTags.Contains(tsi.Tag.ToString()));
             menu.Show(PointToScreen(new Point(r.X, r.Bottom)));
         }
         #endregion
