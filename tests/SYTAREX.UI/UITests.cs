@@ -223,6 +223,28 @@ namespace Tests.UI
 			Assert.Equal("Approved", copy.States["Done"].Description);
 		}
 
+		[Fact]
+		public void AWheelNotchStepsAnImperialTemperatureByOneShownIncrementAndLeavesAReadoutAlone()
+		{
+			UnitsSystem before = StaticLocalization.UnitSystem;
+			var wheel = typeof(SpinSlider).GetMethod("OnMouseWheel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			try
+			{
+				StaticLocalization.UnitSystem = UnitsSystem.Imperial;
+				SpinSlider slider = new SpinSlider { UnitMode = UnitModes.Temperature, Value = 20 };
+				wheel.Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120) });
+				Assert.Equal(68.1f, slider.ScaleValue, 3);
+
+				SpinSlider readout = new SpinSlider { DisplayMode = SpinSlider.SpinSliderDisplayModes.Readout, Value = 20 };
+				wheel.Invoke(readout, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120) });
+				Assert.Equal(20f, readout.Value);
+			}
+			finally
+			{
+				StaticLocalization.UnitSystem = before;
+			}
+		}
+
 		static System.Xml.XmlElement NewTransition(string verb, string to, int type)
 		{
 			System.Xml.XmlElement node = new System.Xml.XmlDocument().CreateElement("Transition");

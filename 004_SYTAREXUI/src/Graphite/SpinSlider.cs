@@ -399,7 +399,7 @@ namespace SYTAREX.UI.Graphite
             {
                 if (UnitSystem == UnitsSystem.Imperial)
                 {
-                    _fltScaleFactor = 25.4f;
+                    _fltScaleFactor = 5f / 9f;
                     Format = "0.0";
                     _fltIncrement = 0.1f;
                     _strUnits = "°F";
@@ -606,6 +606,8 @@ namespace SYTAREX.UI.Graphite
 		protected override void OnMouseWheel(MouseEventArgs e)
 		{
 			base.OnMouseWheel(e);
+			if (_Mode == SpinSliderDisplayModes.Readout || _Mode == SpinSliderDisplayModes.SmallReadout)
+				return;
 
 			// Delta is divided by 120 in integer arithmetic, so one notch moves one increment and
 			// 240 moves two. The step is scaled into base units, e.g. 0.1 in imperial is 2.54 mm.
@@ -801,7 +803,7 @@ namespace SYTAREX.UI.Graphite
 						// instead, so snapping in DoChangeValue cannot pull it back to the same
 						// value.
 						if (_fltTicSpace > _fltIncrement)
-							fltTempValue = fltTempValue - _fltTicSpace * _fltScaleFactor;
+							fltTempValue = fltTempValue - _fltTicSpace;
 						else
 							fltTempValue = _fltValue - _fltIncrement * _fltScaleFactor;
 						if (fltTempValue < _fltMin)
@@ -816,7 +818,7 @@ namespace SYTAREX.UI.Graphite
 					{
 						float fltTempValue = _fltValue;
 						if (_fltTicSpace > _fltIncrement)
-							fltTempValue = fltTempValue + _fltTicSpace * _fltScaleFactor;
+							fltTempValue = fltTempValue + _fltTicSpace;
 						else
 							fltTempValue = fltTempValue + _fltIncrement * _fltScaleFactor;
 						if (fltTempValue > _fltMax)
@@ -1099,7 +1101,7 @@ namespace SYTAREX.UI.Graphite
 
             if (Validate != null)
             {
-                ValidationEventArgs args = new ValidationEventArgs(_fltValue, NewValue);
+                ValidationEventArgs args = new ValidationEventArgs(fltPriorValue, _fltValue);
                 Validate(this, args);
                 if (args.Cancel)
                     _fltValue = fltPriorValue;
