@@ -115,7 +115,7 @@ namespace SYTAREX.UI.HTML
 
 			/// remove html anchor tags from the rendered document
 			string innerHtmlTemp;
-			string regex = "<a.*>(.*)</a>";
+			string regex = "<a[^>]*>(.*?)</a>";
 			innerHtmlTemp = System.Text.RegularExpressions.Regex.Replace(html, regex, "$1");
 
 			string htmlFormatted = "Version:1.0\r\n" +
@@ -128,7 +128,7 @@ namespace SYTAREX.UI.HTML
 
 			int headerCharLength = code.Length;
 			code.Append(innerHtmlTemp);
-			int footerCharLength = code.Length;
+			int footerCharLength = headerCharLength + Encoding.UTF8.GetByteCount(innerHtmlTemp);
 
 			code.Replace("<<<<<<<1", To8CharsString(headerCharLength));
 			code.Replace("<<<<<<<2", To8CharsString(footerCharLength));
