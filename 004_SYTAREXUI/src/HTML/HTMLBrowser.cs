@@ -698,6 +698,10 @@ namespace SYTAREX.UI.HTML
 
     public void AddTable(DataView source, string LinkFields = "", string UniqueFields = "", bool ShowHeader = true, bool HideUUIDFields = true)
     {
+      int startLength = strHTML.Length;
+      int startIndent = mintIndent;
+      bool startAlternateRow = _blnAlternateRow;
+
       try
       {
         var UniqueList = new Dictionary<string, List<string>>();
@@ -827,6 +831,9 @@ namespace SYTAREX.UI.HTML
       }
       catch (Exception)
       {
+        strHTML.Length = startLength;
+        mintIndent = startIndent;
+        _blnAlternateRow = startAlternateRow;
       }
     }
 
