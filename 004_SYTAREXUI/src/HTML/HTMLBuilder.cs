@@ -1028,7 +1028,7 @@ namespace SYTAREX.UI.HTML
                                       column.DataType == typeof(Int64)))
                                 this.TableCell(cellAttributes + Style, row[column.ColumnName].ToDateTime().ToString(_strDateFormat));
                             else if (IsNumeric(strValue))
-                                this.TableCell(cellAttributes + Style, String.Format("{0:###,###,###,##0.##}", double.Parse(strValue)));
+                                this.TableCell(cellAttributes + Style, String.Format("{0:###,###,###,##0.##}", double.Parse(strValue, NumberStyles.Any, CultureInfo.CurrentCulture)));
                             else {
                                 strValue = EncodeValue(strValue);
                                 if (LinkFields_Split.Contains(column.ColumnName))
