@@ -185,7 +185,8 @@ namespace SYTAREX.UI.HTML
 
         private void cmdCancel_Click(object sender, EventArgs e)
         {
-            DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            if (this._Buttons == MessageBoxButtons.AbortRetryIgnore) DialogResult = System.Windows.Forms.DialogResult.Abort;
+            else DialogResult = System.Windows.Forms.DialogResult.Cancel;
             Close();
         }
 
