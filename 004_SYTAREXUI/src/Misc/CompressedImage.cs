@@ -223,6 +223,7 @@ namespace SYTAREX.UI.Misc
             _stream.Flush();
             fs.Close();
             CheckImageCompression();
+            ResetSize();
         }
 
         public void FileSave(string FileName)
@@ -292,7 +293,7 @@ namespace SYTAREX.UI.Misc
         private void CheckImageCompression()
         {
             var imSize = RAWImageSize();
-            if (_stream.Length > imSize * 0.4f)
+            if (imSize > 0 && _stream.Length > imSize * 0.4f)
             {
                 // Reading Image also caches the decoded bitmap, which stays valid because swapping
                 // the stream does not change the pixels.
