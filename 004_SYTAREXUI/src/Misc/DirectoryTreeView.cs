@@ -383,7 +383,15 @@ namespace SYTAREX.UI.Misc
             }
 
             UseWaitCursor = true;
-            _arrFolders = _infoParent.GetDirectories();
+            try
+            {
+                _arrFolders = _infoParent.GetDirectories();
+            }
+            catch
+            {
+                UseWaitCursor = false;
+                return false;
+            }
 
             IComparer _pathSorter = new DirTreeSorter();
             System.Array.Sort(_arrFolders, _pathSorter);
