@@ -42,7 +42,7 @@ namespace SYTAREX.UI.Misc
                 var borRect = new Rectangle(0, 0, Width - 1, Height - 1);
                 if (BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     GraphicsExtenders.DrawBox(e.Graphics, borRect, BackColor, _backColor2, _borderColor, 0f, 90f, 1f);
-                else if (BorderStyle == System.Windows.Forms.BorderStyle.None)
+                else
                     GraphicsExtenders.DrawBox(e.Graphics, this.ClientRectangle, BackColor, _backColor2, Color.Empty, 0f, 90f, 1f);
             }
         }
