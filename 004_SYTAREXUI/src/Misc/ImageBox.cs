@@ -373,7 +373,7 @@ namespace SYTAREX.UI.Misc
         {
             // Reports true while the background is transparent, matching the setter, which sets
             // transparent for true and white for false.
-            get { return Toolbar.BackColor != Color.Transparent; }
+            get { return Toolbar.BackColor == Color.Transparent; }
             set { if (value) Toolbar.BackColor = Color.Transparent; else Toolbar.BackColor = Color.White; }
         }
 
@@ -448,7 +448,6 @@ namespace SYTAREX.UI.Misc
             catch (System.Exception exp)
             {
                 MessageBox.Show(exp.Message, "Image", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                throw;
             }
         }
         #region supporting routines
