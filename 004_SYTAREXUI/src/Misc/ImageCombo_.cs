@@ -48,9 +48,9 @@ namespace SYTAREX.UI.Misc
 
             if (e.Index < 0)
             {
-                if (Items[e.Index].GetType() == typeof(ImageComboItem))
+                if (SelectedItem != null && SelectedItem.GetType() == typeof(ImageComboItem))
                 {
-                    ImageComboItem i = (ImageComboItem)Items[e.Index];
+                    ImageComboItem i = (ImageComboItem)SelectedItem;
                     e.Graphics.DrawString(Text, e.Font, new System.Drawing.SolidBrush(e.ForeColor), e.Bounds.Left + i.Image.Width, e.Bounds.Top);
                 }
                 else
