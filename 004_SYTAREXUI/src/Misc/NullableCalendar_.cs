@@ -223,11 +223,13 @@ namespace SYTAREX.UI.Misc
         {
             base.OnMouseDown(e);
             _blnMouseDown = true;
-            // A press in the clear area only sets the empty flag. The date is kept, so the next
+            // A press in the clear area sets the empty flag and raises Changed. The date is kept, so the next
             // popup opens on it. A press anywhere else opens the calendar on the current date.
             if (RegionClear().Contains(e.Location) == true)
             {
                 _blnIsNull = true;
+                if (Changed != null)
+                    Changed(this);
             }
             else
             {
