@@ -33,7 +33,7 @@ namespace SYTAREX.UI.Misc {
         e.Graphics.ReleaseHdc(hDC);
       }
       else {
-        ControlPaint.DrawBorder3D(e.Graphics, _tracker.Bounds.Width / 2, this.Height / 2 - 2, this.Width - _tracker.Bounds.Width, 4, Border3DStyle.SunkenOuter, Border3DSide.All);
+        ControlPaint.DrawBorder3D(e.Graphics, this.Width / 2 - 2, _tracker.Bounds.Height / 2, 4, this.Height - _tracker.Bounds.Height, Border3DStyle.SunkenOuter, Border3DSide.All);
         ControlPaint.DrawButton(e.Graphics, _tracker.Bounds, ButtonState.Normal);
       }
     }
