@@ -28,6 +28,7 @@ namespace SYTAREX.UI.Misc {
       set {
         _Text = value;
         AutoSize();
+        Invalidate();
 
       }
     }
