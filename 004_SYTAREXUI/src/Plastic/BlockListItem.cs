@@ -104,6 +104,7 @@ namespace SYTAREX.UI.Plastic
                 // Text starts after the image's full width, so a 16 pixel wide image moves the
                 // text from X+2 to X+18.
                 rectText.X += _Image.Width;
+                rectText.Width -= _Image.Width;
             }
 
             using (Font FR = new System.Drawing.Font(Parent.Font, FontStyle.Bold))
