@@ -47,7 +47,8 @@ namespace SYTAREX.UI.Plastic
         {
             // One frame is a fifth of the strip's height, e.g. a 24 by 110 strip gives a fixed 24
             // by 22 button.
-            MaximumSize = new Size(_bmpCustomDraw.Width, _bmpCustomDraw.Height / 5);
+            Bitmap bmp = _bmpCustomDraw ?? Properties.Resources.CustomButton;
+            MaximumSize = new Size(bmp.Width, bmp.Height / 5);
             MinimumSize = MaximumSize;
             Size = MaximumSize;
         }
@@ -96,8 +97,8 @@ namespace SYTAREX.UI.Plastic
             set
             {
                 _bmpCustomDraw = value;
-                // Assigning null here throws in AutoSizeToolbutton, although OnPaint itself copes
-                // with a null image.
+                // Assigning null here sizes and paints the button from the default image, as
+                // OnPaint does.
                 AutoSizeToolbutton();
                 Invalidate();
             }
