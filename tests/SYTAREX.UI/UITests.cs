@@ -12,6 +12,24 @@ namespace Tests.UI
 {
 	public class UITests
 	{
+		[Fact]
+		public void ADockLaysOutToolButtonsThatShareALeftEdge()
+		{
+			using (Form form = new Form())
+			{
+				var dock = new SYTAREX.UI.Plastic.Dock();
+				var first = new SYTAREX.UI.Plastic.ToolButton { Left = 10 };
+				var second = new SYTAREX.UI.Plastic.ToolButton { Left = 10 };
+				dock.Controls.Add(first);
+				dock.Controls.Add(second);
+				form.Controls.Add(dock);
+				dock.LayoutTools();
+				// Buttons on the same edge keep their order and are placed one after the other.
+				Assert.Equal(first.Top, first.Left);
+				Assert.True(second.Left >= first.Right);
+			}
+		}
+
 		const string LocaleXML =
 			"<Localization Default='en'>" +
 			"<Locale ID='en'><String ID='12' Value='Save'/><String ID='13' Value='Open'/></Locale>" +

@@ -87,7 +87,7 @@ namespace SYTAREX.UI.Plastic
             ToolButton objPrevious = null;
             ToolButton objCurrent = null;
 
-            System.Collections.Generic.SortedList<int, ToolButton> lstTools = new System.Collections.Generic.SortedList<int, ToolButton>();
+            System.Collections.Generic.List<ToolButton> lstTools = new System.Collections.Generic.List<ToolButton>();
 
             foreach (Control objCtl in Controls)
             {
@@ -96,14 +96,16 @@ namespace SYTAREX.UI.Plastic
                     if (!((objCtl.Anchor & AnchorStyles.Right) == AnchorStyles.Right))
                     {
                         objCurrent = (ToolButton)objCtl;
-                        // SortedList rejects duplicate keys, so two buttons sharing the same Left
-                        // make this throw.
-                        lstTools.Add(objCurrent.Left, objCurrent);
+                        // Insert in order of Left; buttons sharing the same Left keep their
+                        // order in Controls.
+                        int intIndex = lstTools.Count;
+                        while (intIndex > 0 && lstTools[intIndex - 1].Left > objCurrent.Left) { intIndex--; }
+                        lstTools.Insert(intIndex, objCurrent);
                     }
                 }
             }
 
-            foreach (ToolButton objTool in lstTools.Values)
+            foreach (ToolButton objTool in lstTools)
             {
                 if (objPrevious == null)
                 {
