@@ -277,7 +277,7 @@ namespace SYTAREX.UI.Plastic.Gallery
       {
         _dropDown.Close();
       }
-      else
+      else if (!ReadOnly)
       {
         ShowDropDown();
       }
