@@ -264,7 +264,8 @@ namespace SYTAREX.UI.Plastic.Gallery
 
     protected override void OnClick(EventArgs e)
     {
-      // Every click opens the drop-down; there is no toggle-to-close here.
+      // Every click opens the drop-down unless ReadOnly is set; there is no toggle-to-close here.
+      if (ReadOnly) return;
       ShowDropDown();
     }
 
