@@ -190,14 +190,17 @@ namespace SYTAREX.UI.Plastic.Gallery
           Graphics g = l.CreateGraphics();
           SizeF title = g.MeasureString(_strCaption, bold, Client.Width);
           SizeF body;
-          // With an image the description wraps in the width left after the image and one pad.
+          // The description wraps in the width Paint draws it in: the width left after the image
+          // and both pads, less the 4-pixel right margin.
           if (_imgImage != null)
-            body = g.MeasureString(_strDesciption, regular, Client.Width - _sizeImagePad.Width - _imgImage.Width);
+            body = g.MeasureString(_strDesciption, regular, Client.Width - _sizeImagePad.Width * 2 - _imgImage.Width - 4);
           else
-            body = g.MeasureString(_strDesciption, regular, Client.Width);
+            body = g.MeasureString(_strDesciption, regular, Client.Width - 4);
 
           // Caption plus description height plus 6 pixels of margin; e.g. 13 + 26 gives 45.
           contentHeight = (int)(title.Height + body.Height)+6;
+          g.Dispose();
+          l.Dispose();
         }
       }
       Client.Height = (contentHeight > imgHeight) ? contentHeight : imgHeight;
