@@ -210,7 +210,9 @@ namespace SYTAREX.UI.Plastic.Gallery
     public void Clear()
     {
       _selectedItem = null;
+      _itemSelected = null;
       Items.Clear();
+      Invalidate();
     }
 
     ///-------------------------------------------------------------------------------------------------
@@ -244,6 +246,7 @@ namespace SYTAREX.UI.Plastic.Gallery
       // Items with no layout need no scroll range, only the bar's visibility.
       if (_colItems.Count == 0)
       {
+        scrollBar.Value = 0;
         scrollBar.Visible = _blnShowScrollBar;
         return;
       }
@@ -263,10 +266,14 @@ namespace SYTAREX.UI.Plastic.Gallery
           scrollBar.SmallChange = 32;
         }
         else
+        {
+          scrollBar.Value = 0;
           scrollBar.Enabled = false;
+        }
       }
       else
       {
+        scrollBar.Value = 0;
         scrollBar.Visible = false;
       }
 
@@ -351,8 +358,8 @@ namespace SYTAREX.UI.Plastic.Gallery
     protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
     {
 
-      // Skips the search while still over the hovered item; this test uses unscrolled coordinates.
-      if (_itemSelected != null && _itemSelected.Client.Contains(e.Location)) 
+      // Skips the search while still over the hovered item; this test adds the scroll position to the pointer.
+      if (_itemSelected != null && _itemSelected.Client.Contains(e.X, e.Y + scrollBar.Value)) 
         return;
 
       Rectangle targetRect = new Rectangle(0, 0, Width, 32);
