@@ -30,6 +30,24 @@ namespace Tests.UI
 			}
 		}
 
+		[Fact]
+		public void AMenuBoxWithASeparatorOpensOnItsChoice()
+		{
+			using (Form form = new Form())
+			{
+				var box = new SYTAREX.UI.Plastic.MenuBox();
+				form.Controls.Add(box);
+				form.Show();
+				box.MenuItems.Add("Metric");
+				box.MenuItems.Add(new ToolStripSeparator());
+				var imperial = (ToolStripMenuItem)box.MenuItems.Add("Imperial");
+				box.Text = "Imperial";
+				box.ShowMenu();
+				Assert.True(imperial.Checked);
+				imperial.Owner.Hide();
+			}
+		}
+
 		const string LocaleXML =
 			"<Localization Default='en'>" +
 			"<Locale ID='en'><String ID='12' Value='Save'/><String ID='13' Value='Open'/></Locale>" +

@@ -138,8 +138,8 @@ namespace SYTAREX.UI.Plastic
             }
         }
         /// <summary>
-        /// Every item is cast to ToolStripMenuItem, so other item kinds such as separators give
-        /// null here. Checks the item whose text matches Text exactly, using a case-sensitive
+        /// Only ToolStripMenuItem entries are checked; other item kinds such as separators are
+        /// skipped. Checks the item whose text matches Text exactly, using a case-sensitive
         /// compare.
         /// </summary>
         public void ShowMenu()
@@ -148,17 +148,18 @@ namespace SYTAREX.UI.Plastic
             bool Found = false;
             foreach (var M in menu.Items)
             {
-                (M as ToolStripMenuItem).Checked = false;
+                if (M is ToolStripMenuItem)
+                    (M as ToolStripMenuItem).Checked = false;
             }
             foreach (var M in menu.Items)
             {
-                if (string.Compare((M as ToolStripMenuItem).Text, Text)==0)
+                if (M is ToolStripMenuItem && string.Compare((M as ToolStripMenuItem).Text, Text)==0)
                 {
                     (M as ToolStripMenuItem).Checked = true;
                     Found = true;
                     break;
                 }
-                Off += (M as ToolStripMenuItem).Height;
+                Off += (M as ToolStripItem).Height;
             }
 
             // Off adds up the heights of the items above the match, so the menu opens with the
