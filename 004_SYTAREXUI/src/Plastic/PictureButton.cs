@@ -43,8 +43,8 @@ namespace SYTAREX.UI.Plastic
         }
 
         /// <summary>
-        /// Disposes the assigned Picture as well, so a bitmap shared with other owners becomes
-        /// unusable after this control is disposed.
+        /// Releases the reference to the assigned Picture; the bitmap itself stays owned by the
+        /// code that assigned it.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -52,10 +52,7 @@ namespace SYTAREX.UI.Plastic
             base.Dispose(disposing);
             if (disposing)
             {
-                if (_ButtonGlyph != null)
-                {
-                    _ButtonGlyph.Dispose();
-                }
+                _ButtonGlyph = null;
             }
         }
 
@@ -151,9 +148,10 @@ namespace SYTAREX.UI.Plastic
             }
             if (_ButtonGlyph != null)
             {
-                // The glyph is centred on the whole button, yet intStart still moves the caption
-                // past the glyph width.
+                // The glyph is centred on the whole button when there is no caption; otherwise it
+                // starts at intStart and intStart moves the caption past the glyph width.
                 int intXOff = (Width / 2) - (_ButtonGlyph.Width / 2);
+                if (_strCaption.Length > 0) intXOff = intStart;
                 int intYOff = (Height / 2) - (_ButtonGlyph.Height / 2);
                 if (Enabled)
                     g.DrawImage(_ButtonGlyph, intXOff, intYOff);
