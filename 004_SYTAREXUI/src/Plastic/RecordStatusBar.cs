@@ -146,17 +146,20 @@ namespace SYTAREX.UI.Plastic {
                     r.Width -= x;
                 }
                 if (!Enabled) {
-                    e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Bold), Brushes.DarkGray,
+                    using (var itemFont = new Font(Font, FontStyle.Bold))
+                    e.Graphics.DrawString(item._Text, itemFont, Brushes.DarkGray,
                                                     r, GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                 }
                 else {
                     if (item == _itemSelected)
                     {
-                        e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Bold), Brushes.Black,
+                        using (var itemFont = new Font(Font, FontStyle.Bold))
+                        e.Graphics.DrawString(item._Text, itemFont, Brushes.Black,
                                                         r, GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                     }
                     else {
-                        e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Regular), Brushes.Black,
+                        using (var itemFont = new Font(Font, FontStyle.Regular))
+                        e.Graphics.DrawString(item._Text, itemFont, Brushes.Black,
                                                         r, GraphicsExtenders.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                     }
                 }
