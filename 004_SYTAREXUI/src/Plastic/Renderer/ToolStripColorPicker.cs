@@ -67,7 +67,7 @@ namespace SYTAREX.UI.Plastic.Renderer
       set 
       { 
         _bmpGlyph = value;
-        Invalidate();
+        ConstructImage();
       }
     }
 
@@ -172,7 +172,7 @@ namespace SYTAREX.UI.Plastic.Renderer
         if (Enabled)
         {
 
-          g.DrawImage(Resources.SMStyleColor,0,3);
+          if (_bmpGlyph != null) g.DrawImage(_bmpGlyph,0,3);
           // An empty colour stands for "none" and is drawn as a cross instead of a fill.
           if (_Color == Color.Empty)
           {       
@@ -212,7 +212,7 @@ namespace SYTAREX.UI.Plastic.Renderer
         }
         else
         {
-          ControlPaint.DrawImageDisabled(g, Resources.SMStyleColor,0,3, Color.Gray);
+          if (_bmpGlyph != null) ControlPaint.DrawImageDisabled(g, _bmpGlyph,0,3, Color.Gray);
         }
 
       }
