@@ -48,6 +48,29 @@ namespace Tests.UI
 			}
 		}
 
+		class PressedToolButton : SYTAREX.UI.Plastic.ToolButton
+		{
+			public void Press() { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 4, 4, 0)); }
+		}
+
+		[Fact]
+		public void AToolButtonWithADropDownControlOpensItAfterItsMenuIsCleared()
+		{
+			using (Form form = new Form())
+			{
+				var button = new PressedToolButton();
+				form.Controls.Add(button);
+				form.Show();
+				var content = new PopupContentControl { Size = new Size(80, 30) };
+				// In the designer's order: the control first, then no menu.
+				button.DropDownControl = content;
+				button.DropDownMenu = null;
+				button.Press();
+				Assert.True(content.Visible);
+				button.CloseDropDown();
+			}
+		}
+
 		const string LocaleXML =
 			"<Localization Default='en'>" +
 			"<Locale ID='en'><String ID='12' Value='Save'/><String ID='13' Value='Open'/></Locale>" +

@@ -341,7 +341,7 @@ namespace SYTAREX.UI.Plastic
                     // Each assignment of the same menu adds another Closed handler.
                     _DropDownMenu.Closed += DropDownClosed;
                 }
-                else
+                else if (_DropDownControl == null)
                 {
                     _Popup = null;
                 }
@@ -431,9 +431,10 @@ namespace SYTAREX.UI.Plastic
             }
             else if (_TextAlignment == TextAlignments.Right)
             {
-                // Right alignment ignores the glyph offset, and the glyph is still added to the
-                // caption position below.
-                captionX = (int) (Width - SizeCaption.Width);
+                // Right alignment takes off the glyph and its padding first, since the glyph is
+                // added to the caption position below.
+                captionX = (int) (Width - SizeCaption.Width) - (_bmpButtonGlyph != null ? intArrowX + PAD_GLYPH_CAPTION : 0);
+                offsetX = captionX;
             }
 
             if (_bmpButtonGlyph != null)
