@@ -37,8 +37,7 @@ namespace SYTAREX.UI.Plastic
         public event EventHandler OptionsClicked;
         public event EventHandler CaptionChanged;
         /// <summary>
-        /// Raised only from the constructor, before any handler can be attached, so subscribers
-        /// added afterwards are never called.
+        /// Raised when the control is first loaded, after its handle is created.
         /// </summary>
         public event EventHandler Load;
 
@@ -172,8 +171,14 @@ namespace SYTAREX.UI.Plastic
             base.OnLeave(e);
             UpdateOptionButtonState(0);
         }
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (Load != null) Load(this, e);
+        }
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             int intNewOptionButtonState = 0;
             if (RectOptionButton().Contains(e.Location))
             {
