@@ -170,7 +170,8 @@ namespace SYTAREX.UI.Popups
             }
             else if (this.Units == UnitModes.Temperature)
             {
-                if (this.System == UnitsSystem.Imperial)
+                if (this.System == UnitsSystem.Imperial
+                    || (this.System == UnitsSystem.UseStatic && StaticLocalization.UnitSystem == UnitsSystem.Imperial))
                 {
                     this._fltScaleFactor = 25.4f;
                     this._format = "0.0";
