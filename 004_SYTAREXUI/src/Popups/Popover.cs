@@ -223,6 +223,9 @@ namespace SYTAREX.UI.Popups
 
         private void ShowPopup()
         {
+            if (_dropDown != null)
+                return;
+
             // LoadContents is only consulted when no content is set. If it still leaves none, the
             // open is abandoned before any event fires.
             if (_content == null)
