@@ -349,21 +349,23 @@ namespace SYTAREX.UI.Popups
         }
 
         /// <summary>
-        /// Drops entries without unhooking their mouse handlers, unlike RemoveTip.
+        /// Drops entries and unhooks their mouse handlers through RemoveTip.
         /// </summary>
         public void RemoveControls(Control.ControlCollection controlsToRemove)
         {
             foreach (Control Control in controlsToRemove)
                 if (_components.ContainsKey(Control))
-                    _components.Remove(Control);
+                    RemoveTip(Control);
                 
         }
 
         /// <summary>
-        /// Drops entries without unhooking their mouse handlers, unlike RemoveTip.
+        /// Drops entries and unhooks their mouse handlers through RemoveTip.
         /// </summary>
         public void Clear()
         {
+            foreach (Component key in new ArrayList(_components.Keys))
+                RemoveTip(key);
             _components.Clear();
 
         }
