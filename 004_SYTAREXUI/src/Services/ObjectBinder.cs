@@ -111,13 +111,10 @@ namespace SYTAREX.UI.Services
 			if (_DataObject == null) return;
 			foreach(var kvp in _controls)
 			{
-				// A null field value leaves the control showing whatever it had before, so values
-				// can remain from a previously selected object.
+				// A null field value is passed on as DBNull, so the control is cleared instead of
+				// keeping a value from a previously selected object.
 				var theValue = Munger.GetValue(_DataObject,kvp.Value.DataFieldName);
-				if (theValue != null)
-				{
-					ControlSetValue(kvp.Key, theValue);
-				}
+				ControlSetValue(kvp.Key, theValue ?? DBNull.Value);
 			}
 		}
 		public void Update()
