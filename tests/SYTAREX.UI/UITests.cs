@@ -283,6 +283,18 @@ namespace Tests.UI
 		}
 
 		[Fact]
+		public void AStateMachinesInitialStateSurvivesAnXmlRoundTrip()
+		{
+			StateService service = new StateService();
+			service.AddState("Open", "Being written");
+			service.InitialState = service.AddState("Draft", "Not yet started");
+
+			StateService copy = new StateService();
+			copy.XML = service.XML;
+			Assert.Same(copy.States["Draft"], copy.InitialState);
+		}
+
+		[Fact]
 		public void AWheelNotchStepsAnImperialTemperatureByOneShownIncrementAndLeavesAReadoutAlone()
 		{
 			UnitsSystem before = StaticLocalization.UnitSystem;

@@ -30,6 +30,10 @@ namespace SYTAREX.UI.StateMachine
                 XmlDocument doc = new XmlDocument();
                 XmlElement nodeRoot = doc.CreateElement("StateMachine");
                 doc.AppendChild(nodeRoot);
+                if (InitialState != null)
+                {
+                    nodeRoot.SetAttribute("InitialState", InitialState.Name);
+                }
                 foreach (StateItem state in States.Values)
                 {
                     state.XmlAppend(nodeRoot);
