@@ -96,9 +96,13 @@ namespace SYTAREX.UI.StateMachine
             if (_strCurrentState.Length == 0)
                 knownState = false;
             
-            // Without a root, the current state is kept even if it is empty or unknown.
+            // Without a root, the current state is kept even if it is empty or unknown, and no
+            // state element is left to add buttons from.
             if (nodeRoot == null) 
+            {
+                nodeState = null;
                 return;
+            }
 
             if (nodeRoot.SelectSingleNode("State[@Name='" + _strCurrentState + "']") == null)
                 knownState = false;
@@ -276,9 +280,12 @@ namespace SYTAREX.UI.StateMachine
         {
             _xmlDoc = new XmlDocument();
             _xmlDoc.Load(FileName);
-            // ValidateState is not called here, so the buttons reflect the last state that was
-            // resolved, until CurrentState is set.
+            // InitXML builds the toolbar with the old nodeState, so the state is resolved and the
+            // toolbar built again afterwards.
             InitXML();
+            ValidateState();
+            BuildToolbar();
+            this.Invalidate();
         }
         #endregion
    
