@@ -21,6 +21,7 @@ namespace SYTAREX.UI.Style
             //This call is required by the Windows.Forms Designer.
             InitializeComponent();
 
+            InitFontList();
             UpdateScroll();
         }
 
@@ -182,6 +183,8 @@ namespace SYTAREX.UI.Style
                         // For example, at Value 0, row 1 and column 3 with 10 columns, this gives
                         // 10 + 3 + 33 = 46.
                         wch = (Scroll.Value + i) * intCols + j + CHAR_START;
+                        if (wch > CHAR_END)
+                            wch = -1;
                     }
 				}
 			}
