@@ -267,7 +267,17 @@ namespace Test.Prototype.BreadCrumb
                                     iOffset += SIZE_DIV;
                                 }
 
-                                SizeF stringSize = g.MeasureString(ci.Text, this.Font);
+                                SizeF stringSize;
+                                if (_Style == BreadCrumbBarStyles.Grey)
+                                {
+                                    using (Font font = new Font("Tahoma", 9, FontStyle.Bold))
+                                    {
+                                        g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+                                        stringSize = g.MeasureString(ci.Text, font);
+                                    }
+                                }
+                                else
+                                    stringSize = g.MeasureString(ci.Text, this.Font);
 
                                 // Text 40.6 wide gives (int)(40.6 + 6) = 46.
                                 iOffset += (int)(stringSize.Width + PAD_CAPTION * 2);
@@ -366,7 +376,7 @@ namespace Test.Prototype.BreadCrumb
                                         {
                                             bitmap = (Bitmap)(tn.TreeView as SYTAREX.UI.Graphite.GraphiteTree).GetNodeImage(tn);
                                         }
-                                        else
+                                        else if (tn.TreeView.ImageList != null)
                                         {
                                             bitmap = tn.TreeView.ImageList.Images[tn.ImageKey] as Bitmap;
                                         }
@@ -467,7 +477,8 @@ namespace Test.Prototype.BreadCrumb
                                     TreeNode tn = (TreeNode)ci.Tag;
                                     if (tn.TreeView != null)
                                     {
-                                        bitmap = tn.TreeView.ImageList.Images[tn.ImageKey] as Bitmap;
+                                        if (tn.TreeView.ImageList != null)
+                                            bitmap = tn.TreeView.ImageList.Images[tn.ImageKey] as Bitmap;
                                         r.Width += GLYPH_SIZE;
                                         rText.X += GLYPH_SIZE;
                                     }
