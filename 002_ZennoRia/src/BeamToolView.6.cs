@@ -725,13 +725,13 @@ namespace ZennoRia
 						}
 					}
 				}
-				else
+				else if (data.Length == 3)
 				{
-					// Horizontal layout; column 0 of each row is skipped, and the y row must have
-					// at least as many fields as the x row.
+					// Horizontal layout; column 0 of each row is skipped, and points stop at the
+					// end of the shorter row.
 					string[] xsec = data[1].Split(',');
 					string[] ysec = data[2].Split(',');
-					for (int i = 1; i < xsec.Length; i++)
+					for (int i = 1; i < xsec.Length && i < ysec.Length; i++)
 					{
 						if (!string.IsNullOrEmpty(xsec[i]) && !string.IsNullOrEmpty(ysec[i]))
 						{
