@@ -880,7 +880,7 @@ namespace ZennoRia
                     arcWallLeft.Reflective = true;
                     Layer.Add(arcWallLeft);
 
-                    var arcWallOD = new esgGraphics.esgArc3pt();
+                    var arcWallOD = new esgGraphics.esgArc3pt(IDODCenter, ID / 2, IDODCenter.Angle(arcIDRight.Start), IDODCenter.Angle(arcIDLeft.End));
                     arcWallOD.Reflective = true;
                     Layer.Add(arcWallOD);
                 }
