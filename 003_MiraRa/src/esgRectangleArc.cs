@@ -96,7 +96,7 @@ namespace MiraRa
                 deltax = ReferencePoint.X - reg.Center.X;
             else if (Mode == AlignmentModes.Right)
                 deltax = ReferencePoint.X - reg.Right;
-            Center.Move(deltax, deltay);
+            Move(deltax, deltay, null);
         }
         public override esgPoint[] BoundingPoints()
         {
