@@ -275,8 +275,8 @@ namespace MiraRa
         public override void Scale(esgPoint RefPoint, double ScaleX, double ScaleY)
         {
             base.Scale(RefPoint, ScaleX, ScaleY);
-            // Only ScaleX is kept. It replaces the previous factor rather than multiplying it.
-            _Scale = ScaleX;
+            // Only ScaleX is kept. It is multiplied into the previous factors, as the frame is.
+            _Scale *= ScaleX;
         }
         #endregion
 
