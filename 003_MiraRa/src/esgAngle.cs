@@ -393,6 +393,7 @@ namespace MiraRa
             Node.AddAttribute("TextScale", _TextScale);
             Node.AddAttribute("TextColor", _TextColor);
             Node.AddAttribute("LegendID", LegendID);
+            Node.AddAttribute("LineScale", _LineScale);
         }
         public override void XMLNodeLoad(XmlElement Node)
         {
@@ -401,8 +402,9 @@ namespace MiraRa
             // with the default constructor.
             Center.XMLString = (Node.GetAttribute("PointCenter"));
             LegendID = (Node.GetAttribute("LegendID"));
-            _TextScale = (Node.GetAttributeFloat("TextScale"));
+            _TextScale = (Node.GetAttributeFloat("TextScale", 3));
             _TextColor = (Node.GetAttributeColor("TextColor"));
+            _LineScale = Node.GetAttributeFloat("LineScale", 1);
         }
 
         //- Text Interface -----------------------------------------------------

@@ -496,8 +496,8 @@ namespace MiraRa
         {
             base.XMLNodeLoad(Node);
             _BarHeight = Node.GetAttributeDouble("Height", 0);
-            // A missing Scale attribute loads as 0, which gives a zero font size in Draw.
-            _TextScale = Node.GetAttributeFloat("Scale", 0);
+            // A missing Scale attribute loads as 1, matching the field default.
+            _TextScale = Node.GetAttributeFloat("Scale", 1.0f);
             _LineScale = Node.GetAttributeFloat("LineScale", 1.0f);
             _TextColor = Node.GetAttributeColor("TextColor");
             _Text = Node.GetAttribute("Text");
