@@ -107,8 +107,8 @@ namespace MiraRa
 
         public void AddRelativePoint(double Distance, float Angle, PointTypes PointType = PointTypes.Vertex)
         {
-            // The PointType argument is ignored and the point is always added as a vertex.
-            base.AddRelativePoint(Distance, Angle, PointTypes.Vertex);            
+            // The point is added with the given PointType.
+            base.AddRelativePoint(Distance, Angle, PointType);            
         }
 
         public List<esgGraphic> CompositeSegments
