@@ -24,10 +24,10 @@ namespace MiraRa
         {
              esgTargetFlatHole clone = new esgTargetFlatHole();
              clone.Copy(this);
-             // The dynamics are recomputed on this instance, not on the clone; the clone receives
-             // the line references copied from this instance.
+             // The dynamics are recomputed on the clone from the stored render layer, giving it its
+             // own outline lines.
              if (_primaryRenderLayer != null)
-                 UpdateDynamics(_primaryRenderLayer);
+                 clone.UpdateDynamics(_primaryRenderLayer);
              return clone;
         }
 
