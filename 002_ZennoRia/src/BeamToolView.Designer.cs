@@ -1,6 +1,6 @@
 namespace ZennoRia
 {
-	// The controls that InitializeComponent (BeamToolView.4.cs) creates.
+	// The controls that InitializeComponent (BeamToolView.InitializeComponent.cs) creates.
 	public partial class BeamToolView
 	{
 		private System.ComponentModel.IContainer components = null;
