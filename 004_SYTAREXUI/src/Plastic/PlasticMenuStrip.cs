@@ -95,16 +95,15 @@ namespace SYTAREX.UI.Plastic
 			
 			try
 			{
-				// 0x200 is WM_MOUSEMOVE; dropping it while the window lacks focus stops items from
-				// hot-tracking.
-				if (m.Msg == 0x200 && suppressHighlighting && !this.TopLevelControl.ContainsFocus)
+				// Dropping WM_MOUSEMOVE while the window lacks focus stops items from hot-tracking.
+				if (m.Msg == PlasticToolStrip.WinConst.WM_MOUSEMOVE && suppressHighlighting && !this.TopLevelControl.ContainsFocus)
 					return;
 				base.WndProc(ref m);
 
-				// 0x21 is WM_MOUSEACTIVATE. This must follow base.WndProc, which sets the reply.
+				// This must follow base.WndProc, which sets the WM_MOUSEACTIVATE reply.
 				// Changing "activate and eat" to "activate" lets the click that activates the
 				// window also press the item.
-				if (m.Msg == 0x21 && clickThrough && m.Result == (System.IntPtr)PlasticToolStrip.WinConst.MA_ACTIVATEANDEAT)
+				if (m.Msg == PlasticToolStrip.WinConst.WM_MOUSEACTIVATE && clickThrough && m.Result == (System.IntPtr)PlasticToolStrip.WinConst.MA_ACTIVATEANDEAT)
 					m.Result = (System.IntPtr)PlasticToolStrip.WinConst.MA_ACTIVATE;
 			}
 			catch (System.Exception ex)
