@@ -818,7 +818,7 @@ namespace UltravisionImport
 				// at least one channel is created.
 				int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.NumberOfBeamsets", _transmitProbeIndex)), out BeamsetCount);
 				// The arrays are indexed from 1 to BeamsetCount, so slot 0 is unused.
-				Channel[] dummyoal = new Channel[(BeamsetCount + 1)];
+				Channel[] channels = new Channel[(BeamsetCount + 1)];
 				ProbeMatrixParameters[] probematrix = new ProbeMatrixParameters[(BeamsetCount + 1)];
 				WedgeMatrixParameters[] wedgematrix = new WedgeMatrixParameters[(BeamsetCount + 1)];
 
@@ -836,7 +836,7 @@ namespace UltravisionImport
 					channel.AddBeam(beam);
 
 					channel.Name = GetWorkspaceValue(String.Format("Probe.{0}.Label", _transmitProbeIndex)) + "." + GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.Label", _transmitProbeIndex, i)) + " " + i;
-					dummyoal[i] = channel;
+					channels[i] = channel;
 					ultrasoundSetup.AddChannel(channel);
 
 					ProbeMatrixParameters probe = GetProbeMatrixParametersClone();
@@ -860,7 +860,7 @@ namespace UltravisionImport
 				
 				for (int i = 1; i <= BeamsetCount; i++)
 				{
-					Channel tmpch = dummyoal[i];
+					Channel tmpch = channels[i];
 
 					ultrasoundSettingsUI.CurrentSetup = ultrasoundManager.UltrasoundSetups[0];
 					ultrasoundSettingsUI.CurrentChannel = tmpch;
@@ -1223,16 +1223,16 @@ namespace UltravisionImport
         private ProbeMatrixParameters GetProbeMatrixParametersClone()
 		{
 			_PublicContainer.ConnectToObject<IOptionManager>("OptionManager", string.Empty);
-			ProbeMatrixParameters delme = new ProbeMatrixParameters(_PublicContainer);
-			delme.Frequency = _transmitProbeMatrixParameters.Frequency;
-			delme.NumberElementPrimaryAxis = _transmitProbeMatrixParameters.NumberElementPrimaryAxis;
-			delme.NumberElementSecondaryAxis = _transmitProbeMatrixParameters.NumberElementSecondaryAxis;
-			delme.SkewAngle = _transmitProbeMatrixParameters.SkewAngle;
-			delme.Name = _transmitProbeMatrixParameters.Name;
-			delme.PrimaryAxisElementPitch = _transmitProbeMatrixParameters.PrimaryAxisElementPitch;
-			delme.PrimaryAxisSize = _transmitProbeMatrixParameters.PrimaryAxisSize;
-			delme.ElementSymmetry = _transmitProbeMatrixParameters.ElementSymmetry;
-			return delme;
+			ProbeMatrixParameters clone = new ProbeMatrixParameters(_PublicContainer);
+			clone.Frequency = _transmitProbeMatrixParameters.Frequency;
+			clone.NumberElementPrimaryAxis = _transmitProbeMatrixParameters.NumberElementPrimaryAxis;
+			clone.NumberElementSecondaryAxis = _transmitProbeMatrixParameters.NumberElementSecondaryAxis;
+			clone.SkewAngle = _transmitProbeMatrixParameters.SkewAngle;
+			clone.Name = _transmitProbeMatrixParameters.Name;
+			clone.PrimaryAxisElementPitch = _transmitProbeMatrixParameters.PrimaryAxisElementPitch;
+			clone.PrimaryAxisSize = _transmitProbeMatrixParameters.PrimaryAxisSize;
+			clone.ElementSymmetry = _transmitProbeMatrixParameters.ElementSymmetry;
+			return clone;
 		}
 
         /// <summary>
@@ -1241,21 +1241,21 @@ namespace UltravisionImport
         /// </summary>
         private WedgeMatrixParameters GetWedgeMatrixParametersClone()
 		{
-			WedgeMatrixParameters delme = new WedgeMatrixParameters();
-			delme.Name = _transmitWedgeMatrixParameters.Name;
-			delme.FrontLength = _transmitWedgeMatrixParameters.FrontLength;
-			delme.Height = _transmitWedgeMatrixParameters.Height;
-			delme.SideLength = _transmitWedgeMatrixParameters.SideLength;
-			delme.WedgeAngle = _transmitWedgeMatrixParameters.WedgeAngle;
-			delme.ExtendBy = _transmitWedgeMatrixParameters.ExtendBy;
-			delme.PrimaryAxisWedgeReference = _transmitWedgeMatrixParameters.PrimaryAxisWedgeReference;
-			delme.PrimaryAxisWedgeOffset = _transmitWedgeMatrixParameters.PrimaryAxisWedgeOffset;
-			delme.SecondaryAxisWedgeReference = _transmitWedgeMatrixParameters.SecondaryAxisWedgeReference;
-			delme.FirstElementHeight = _transmitWedgeMatrixParameters.FirstElementHeight;
-			delme.FirstElementPrimaryAxisOffset = _transmitWedgeMatrixParameters.FirstElementPrimaryAxisOffset;
-			delme.FirstElementSecondaryAxisOffset = _transmitWedgeMatrixParameters.FirstElementSecondaryAxisOffset;
-			delme.Material = _transmitWedgeMatrixParameters.Material;
-			return delme;
+			WedgeMatrixParameters clone = new WedgeMatrixParameters();
+			clone.Name = _transmitWedgeMatrixParameters.Name;
+			clone.FrontLength = _transmitWedgeMatrixParameters.FrontLength;
+			clone.Height = _transmitWedgeMatrixParameters.Height;
+			clone.SideLength = _transmitWedgeMatrixParameters.SideLength;
+			clone.WedgeAngle = _transmitWedgeMatrixParameters.WedgeAngle;
+			clone.ExtendBy = _transmitWedgeMatrixParameters.ExtendBy;
+			clone.PrimaryAxisWedgeReference = _transmitWedgeMatrixParameters.PrimaryAxisWedgeReference;
+			clone.PrimaryAxisWedgeOffset = _transmitWedgeMatrixParameters.PrimaryAxisWedgeOffset;
+			clone.SecondaryAxisWedgeReference = _transmitWedgeMatrixParameters.SecondaryAxisWedgeReference;
+			clone.FirstElementHeight = _transmitWedgeMatrixParameters.FirstElementHeight;
+			clone.FirstElementPrimaryAxisOffset = _transmitWedgeMatrixParameters.FirstElementPrimaryAxisOffset;
+			clone.FirstElementSecondaryAxisOffset = _transmitWedgeMatrixParameters.FirstElementSecondaryAxisOffset;
+			clone.Material = _transmitWedgeMatrixParameters.Material;
+			return clone;
 		}
 
 		/// <summary>
