@@ -860,10 +860,8 @@ namespace UltravisionImport
 				
 				for (int i = 1; i <= BeamsetCount; i++)
 				{
-					Channel tmpch = channels[i];
-
 					ultrasoundSettingsUI.CurrentSetup = ultrasoundManager.UltrasoundSetups[0];
-					ultrasoundSettingsUI.CurrentChannel = tmpch;
+					ultrasoundSettingsUI.CurrentChannel = channels[i];
 					// The UT application is fetched after CurrentChannel is set, so each pass
 					// configures the application of that channel.
 					channelOptions = focalLawManager.CurrentUTApplication;
