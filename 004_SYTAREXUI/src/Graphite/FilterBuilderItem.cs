@@ -247,7 +247,7 @@ namespace SYTAREX.UI.Graphite
                     else
                         e.Graphics.DrawBox(_rectRemove, colorTop, colorBottom, Color.DimGray, _rectRemove.Height / 2, 90f, 1.5f);
 
-                    e.Graphics.FillRectangle(Brushes.DarkSlateGray, _rectRemove.X + 4, (int)_rectRemove.Y + 7, 9, 3);
+                    e.Graphics.FillRectangle(Brushes.DarkSlateGray, _rectRemove.X + 4, _rectRemove.Y + 7, 9, 3);
                     PaintCombo(e.Graphics, _rectField, Field.Caption);
                     PaintCombo(e.Graphics, _rectOperator, _strOperatorName);
                     if (_strUnit.Length > 0)

@@ -140,7 +140,7 @@ namespace SYTAREX.UI.HTML
             html.Width = this.ClientRectangle.Width - html.Left - 12;
             // Replace is used rather than string.Format, so braces elsewhere in the template need
             // no escaping. The message is inserted as markup, not as escaped text.
-            html.Text = (string)Properties.Resources.HTMLMessageBoxFormat.Replace("{0}", HTML);
+            html.Text = Properties.Resources.HTMLMessageBoxFormat.Replace("{0}", HTML);
             html.HtmlContainer.BackgroundColor = "WhiteSmoke";
             html.Height = (int)(html.HtmlContainer.ActualBottom + 10);
             // The form grows with the content. For example, ActualBottom 120 gives a 130px panel

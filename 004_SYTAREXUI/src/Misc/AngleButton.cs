@@ -144,7 +144,7 @@ namespace SYTAREX.UI.Misc
             // ring.
             e.Graphics.DrawEllipse(_pndge, Rectangle.Inflate(ClientRectangle, -1, -1));
             // 3×3 square marking the centre the angle is measured from.
-            e.Graphics.FillRectangle(Brushes.Black, (float)(Width / 2f - 1.5f), (float)(Height / 2f - 1.5f), 3, 3);
+            e.Graphics.FillRectangle(Brushes.Black, Width / 2f - 1.5f, Height / 2f - 1.5f, 3, 3);
         }
 
         protected void RaiseScroll()

@@ -167,7 +167,7 @@ namespace SYTAREX.UI.Style
         {
             // This is the inverse of MouseStyleAlignment: CR (5) is column 2, row 1, giving (22,
             // 11) for Big.
-            return new Point((int)(((int)alignment % 3) * this.CELL_SIZE), (int)(((int)alignment / 3) * this.CELL_SIZE));
+            return new Point(((int)alignment % 3) * this.CELL_SIZE, ((int)alignment / 3) * this.CELL_SIZE);
         }
 
         private void StyleAlignment_MouseEnter(object sender, EventArgs e)
