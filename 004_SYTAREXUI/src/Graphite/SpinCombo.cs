@@ -236,7 +236,7 @@ namespace SYTAREX.UI.Graphite
 			}
 
 			Rectangle rSpinner = RectSpinner;
-			Rectangle rText = new Rectangle(0, 0, rSpinner.Left - 2, rSpinner.Height);
+			Rectangle rText = new Rectangle(0, 0, rSpinner.Left - PAD, rSpinner.Height);
 				using (StringFormat FrmtText = GraphicsExtenders.FormatFromContentAlignment(_TextAlign))
 					using (StringFormat FrmtValue = GraphicsExtenders.FormatFromContentAlignment(_ValueTextAlign)) {
 						if (Enabled) {
@@ -267,8 +267,8 @@ namespace SYTAREX.UI.Graphite
 			get
 			{
 				if (_blnShowUnits)
-					return new Rectangle((this.Width - _intUnitWidth) - _intSpinWidth - 2, 0, _intSpinWidth, SPIN_HEIGHT);
-				else return new Rectangle(this.Width - _intSpinWidth - 2, 0, _intSpinWidth, SPIN_HEIGHT);
+					return new Rectangle((this.Width - _intUnitWidth) - _intSpinWidth - PAD, 0, _intSpinWidth, SPIN_HEIGHT);
+				else return new Rectangle(this.Width - _intSpinWidth - PAD, 0, _intSpinWidth, SPIN_HEIGHT);
 			}
 		}
 

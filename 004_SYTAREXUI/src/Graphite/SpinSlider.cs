@@ -627,7 +627,7 @@ namespace SYTAREX.UI.Graphite
 				Rectangle rct;
 				if (_Mode == SpinSliderDisplayModes.Edit)
 				{
-					rct = new Rectangle(0, 0, RectSlider.X - 2, SPIN_HEIGHT);
+					rct = new Rectangle(0, 0, RectSlider.X - PAD, SPIN_HEIGHT);
 				}
 				else
 				{
