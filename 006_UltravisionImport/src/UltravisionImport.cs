@@ -384,7 +384,7 @@ namespace UltravisionImport
 		public void SetSpecimen()
 		{
 			double velocity;
-			double velocityVW;
+			double velocityShear;
 			double velocityWelding;
 			double velocityShearWelding;
 			double thickness;
@@ -423,11 +423,11 @@ namespace UltravisionImport
 					Velocity tempVelocity = Velocity.CreateFrom((velocity*1000),Velocity.MeterPerSecond);
 					material.SoundVelocityLongitudinal = tempVelocity;
 					WeldSpecimenPieceTwo.SoundVelocityLongitudinal = tempVelocity;
-					double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out velocityVW);
+					double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out velocityShear);
 					// tempVelocity is one object that is changed and assigned again. Whether the
 					// materials keep separate values depends on whether Velocity is copied on
 					// assignment.
-					tempVelocity.Value = velocityVW*1000;
+					tempVelocity.Value = velocityShear*1000;
 					material.SoundVelocityTransversal = tempVelocity;
 					WeldSpecimenPieceTwo.SoundVelocityTransversal = tempVelocity;
 					switch (materialCheck.State)
