@@ -82,8 +82,8 @@ namespace SYTAREX.UI
         /// </summary>
         public static void MakeDoubleBuffered(this Control control, bool setting)
         {
-            Type dgvType = control.GetType();
-            PropertyInfo pi = dgvType.GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic);
+            Type controlType = control.GetType();
+            PropertyInfo pi = controlType.GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic);
             pi.SetValue(control, setting, null);
         }
 
