@@ -122,8 +122,8 @@ namespace SYTAREX.UI.Plastic
             g.ResetClip();
 
             // Draw Border
-            Pen pError = new Pen(Parent._colorBlockBorder, 1.0f);
-            g.DrawPath(pError, path);
+            Pen penBorder = new Pen(Parent._colorBlockBorder, 1.0f);
+            g.DrawPath(penBorder, path);
         }
 
     }
