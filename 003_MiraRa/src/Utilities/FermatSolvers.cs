@@ -176,13 +176,13 @@ namespace MiraRa.Utilities
             if (!double.IsNaN(minX) && !double.IsNaN(maxX) && p2.Y < -1)
             {
                 // The bounds become offsets from p1, put in ascending order.
-                double minXNix = Math.Abs(minX - p1.X);
-                double maxXNax = Math.Abs(maxX - p1.X);
-                if (minXNix > maxXNax)
+                double minOffset = Math.Abs(minX - p1.X);
+                double maxOffset = Math.Abs(maxX - p1.X);
+                if (minOffset > maxOffset)
                 {
-                    double tempx = minXNix;
-                    minXNix = maxXNax;
-                    maxXNax = tempx;
+                    double tempx = minOffset;
+                    minOffset = maxOffset;
+                    maxOffset = tempx;
                 }
                 allc++;
                 double xValue;
@@ -192,7 +192,7 @@ namespace MiraRa.Utilities
                 }
                 else
                 {
-                    bool z = FermatSolveTest(out xValue, p1.Y, Math.Abs(p2.Y), Math.Abs(p2.X - p1.X), c1, c2, minXNix, maxXNax, tolerance, test);
+                    bool z = FermatSolveTest(out xValue, p1.Y, Math.Abs(p2.Y), Math.Abs(p2.X - p1.X), c1, c2, minOffset, maxOffset, tolerance, test);
 
                     if (z)
                     {
@@ -420,7 +420,7 @@ namespace MiraRa.Utilities
 
         }
 
-        public static bool FermatSolveTest(out double RRR, double y1, double y2,
+        public static bool FermatSolveTest(out double root, double y1, double y2,
                        double xtotal, double c1, double c2, double min, double max, double tolerance, bool test = true)
         {
 
@@ -467,7 +467,7 @@ namespace MiraRa.Utilities
                 
                 };
 
-            bool retVal = MathNet.Numerics.RootFinding.NewtonRaphson.TryFindRoot(fermat, derivative, (max+min)/2, min, max, tolerance, 100, out RRR);
+            bool retVal = MathNet.Numerics.RootFinding.NewtonRaphson.TryFindRoot(fermat, derivative, (max+min)/2, min, max, tolerance, 100, out root);
             return retVal;
 
          
