@@ -952,15 +952,15 @@ namespace MiraRa
             double nx = deltaY;
             double ny = -deltaX;
 
-            double Maga = Math.Sqrt(nx * nx + ny * ny);
+            double magnitude = Math.Sqrt(nx * nx + ny * ny);
             //unit
-            nx = nx / Maga;
-            ny = ny / Maga;
+            nx = nx / magnitude;
+            ny = ny / magnitude;
             nx = nx * Offset;
             ny = ny * Offset;
             esgPoint start = this.Start;
             esgPoint end = this.End;
-            // A zero-length line gives Maga = 0 and NaN components. In that case the copy keeps
+            // A zero-length line gives magnitude = 0 and NaN components. In that case the copy keeps
             // the original points instead of taking NaN coordinates.
             if (!(double.IsNaN(nx) || double.IsNaN(ny)))
             {
