@@ -41,8 +41,8 @@ namespace ES3DViewport
 
         esgPoint _revolveOriginEsg;
         IList<Entity> _lstZoomGeometries = new List<Entity>();
-        Point3D _reloveOrigin = null;
-        Vector3D _reloveVector = null;
+        Point3D _revolveOrigin = null;
+        Vector3D _revolveVector = null;
         bool _doRevolve = false; 
 
         /// <summary>Initializes 3D Window</summary>
@@ -77,8 +77,8 @@ namespace ES3DViewport
         public void SetupRevolve(esgPoint center)
         {
             _revolveOriginEsg = center;
-            _reloveOrigin = new Point3D(center.X, 0, center.Y);
-            _reloveVector = new Vector3D(1, 0, 0);
+            _revolveOrigin = new Point3D(center.X, 0, center.Y);
+            _revolveVector = new Vector3D(1, 0, 0);
             _doRevolve = true;
         }
 
@@ -185,19 +185,19 @@ namespace ES3DViewport
                 // through the origin and the revolve center, and converts it to degrees. Example:
                 // center at distance 10 gives a circumference of about 62.83, so an ExtrudeZ of
                 // 15.71 becomes a 90 degree rotation.
-                double percent = tree.ExtrudeZ / circ * 360.0;
+                double degrees = tree.ExtrudeZ / circ * 360.0;
 
                 Transformation trans = new Transformation();
                 // The rotation turns around an axis through the world origin, so the line is moved
                 // to put the revolve center at the origin, rotated, then moved back. Changing this
                 // order rotates around the wrong point.
-                trans.Translation(-_reloveOrigin.X, -_reloveOrigin.Y, -_reloveOrigin.Z);
+                trans.Translation(-_revolveOrigin.X, -_revolveOrigin.Y, -_revolveOrigin.Z);
                 line.TransformBy(trans);
 
-                trans.Rotation(esgMath.Radians(percent), _reloveVector);
+                trans.Rotation(esgMath.Radians(degrees), _revolveVector);
                 line.TransformBy(trans);
 
-                trans.Translation(_reloveOrigin.X, _reloveOrigin.Y, _reloveOrigin.Z);
+                trans.Translation(_revolveOrigin.X, _revolveOrigin.Y, _revolveOrigin.Z);
                 line.TransformBy(trans);
             }
             else
@@ -223,18 +223,18 @@ namespace ES3DViewport
                 double circ = Math.PI * 2 * dist;
                 // Same distance-to-degrees rule as the beam lines: degrees = distance / (2 * pi *
                 // radius) * 360, with the radius measured from (0,0) to the revolve center.
-                double percent = distToTranslate / circ * 360.0;
+                double degrees = distToTranslate / circ * 360.0;
 
                 Transformation trans = new Transformation();
                 // Move to the revolve center, rotate, move back; the three steps reuse one
                 // Transformation and must stay in this order.
-                trans.Translation(-_reloveOrigin.X, -_reloveOrigin.Y, -_reloveOrigin.Z);
+                trans.Translation(-_revolveOrigin.X, -_revolveOrigin.Y, -_revolveOrigin.Z);
                 mesh.TransformBy(trans);
 
-                trans.Rotation(esgMath.Radians(percent), _reloveVector);
+                trans.Rotation(esgMath.Radians(degrees), _revolveVector);
                 mesh.TransformBy(trans);
 
-                trans.Translation(_reloveOrigin.X, _reloveOrigin.Y, _reloveOrigin.Z);
+                trans.Translation(_revolveOrigin.X, _revolveOrigin.Y, _revolveOrigin.Z);
                 mesh.TransformBy(trans);
 
             }
@@ -283,16 +283,16 @@ namespace ES3DViewport
                     esgPoint pt = new esgPoint(0, 0, PointTypes.Normal);
                     double dist = esgMath.Distance(pt, _revolveOriginEsg);
                     double circ = Math.PI * 2 * dist;
-                    double percent = translate / circ * 360.0;
+                    double degrees = translate / circ * 360.0;
 
                     Transformation trans = new Transformation();
-                    trans.Translation(-_reloveOrigin.X, -_reloveOrigin.Y, -_reloveOrigin.Z);
+                    trans.Translation(-_revolveOrigin.X, -_revolveOrigin.Y, -_revolveOrigin.Z);
                     mesh.TransformBy(trans);
 
-                    trans.Rotation(esgMath.Radians(percent), _reloveVector);
+                    trans.Rotation(esgMath.Radians(degrees), _revolveVector);
                     mesh.TransformBy(trans);
 
-                    trans.Translation(_reloveOrigin.X, _reloveOrigin.Y, _reloveOrigin.Z);
+                    trans.Translation(_revolveOrigin.X, _revolveOrigin.Y, _revolveOrigin.Z);
                     mesh.TransformBy(trans);
                 }
                 else
@@ -302,7 +302,7 @@ namespace ES3DViewport
                     // 100 slices.
                     int iStart = 0;
                     int iSweep = 120;
-                    mesh = Mesh.Revolve(curve, dwSweep, esgMath.Radians(iStart - (iSweep/2)), esgMath.Radians(iSweep), _reloveVector, _reloveOrigin, 100, false, Mesh.natureType.PlainWithSharpEdges);
+                    mesh = Mesh.Revolve(curve, dwSweep, esgMath.Radians(iStart - (iSweep/2)), esgMath.Radians(iSweep), _revolveVector, _revolveOrigin, 100, false, Mesh.natureType.PlainWithSharpEdges);
                 }
             }
             else
@@ -488,14 +488,14 @@ namespace ES3DViewport
         CompositeCurve BuildArcXZ(Point3D center, Point3D start, Point3D end, esgGraphic import)
         {
             // The radius is the distance from center to start, and the angles come from the X and
-            // Y parts of the points, so only circular arcs are supported; width*2 is passed as the
+            // Y parts of the points, so only circular arcs are supported; radius*2 is passed as the
             // diameter.
-            double width = center.DistanceTo(start);
+            double radius = center.DistanceTo(start);
 
             double startAngle = Math.Atan2(start.Y - center.Y, start.X - center.X);
             double endAngle = Math.Atan2(end.Y - center.Y,  end.X - center.X);
 
-            return BuildEllipse(width*2, width*2, import, startAngle, endAngle, 400);
+            return BuildEllipse(radius*2, radius*2, import, startAngle, endAngle, 400);
         }
 
         private void LoadGraphic(esgCircle import)
