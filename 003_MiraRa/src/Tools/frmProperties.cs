@@ -20,7 +20,7 @@ namespace MiraRa.Tools
     {
         /// <summary>
         /// The text scale is shown as tenths, so a scale of 1.2 appears as "12" and "12" is read
-        /// back as 1.2. LoadGraphics multiplies by a literal 10, which must match this value.
+        /// back as 1.2.
         /// </summary>
         private const int TEXT_SCALE_FACTOR = 10;
 
@@ -206,7 +206,7 @@ namespace MiraRa.Tools
                     panelText.Visible = true;
                     IGeometryText T = (IGeometryText)G;
                     TextColor.Color = T.TextColor;
-                    TextScale.Text = ((T.TextScale * 10.0F).ToString("0"));
+                    TextScale.Text = ((T.TextScale * TEXT_SCALE_FACTOR).ToString("0"));
                 }
 
                 // esgImage2 is tested first so such a graphic is cloned, while a plain esgImage is
