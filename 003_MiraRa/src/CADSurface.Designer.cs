@@ -234,7 +234,7 @@ namespace MiraRa
 			//
 			// menuCommands
 			//
-			this.menuCommands.Font = new System.Drawing.Font("Calibri", TEXT_SCALE_FACTOR, System.Drawing.FontStyle.Bold);
+			this.menuCommands.Font = new System.Drawing.Font("Calibri", 10F, System.Drawing.FontStyle.Bold);
 			this.menuCommands.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.cmdZoomFit,
 				this.toolStripMenuItem1,
@@ -335,7 +335,7 @@ namespace MiraRa
 			//
 			// menuGeometries
 			//
-			this.menuGeometries.Font = new System.Drawing.Font("Calibri", TEXT_SCALE_FACTOR, System.Drawing.FontStyle.Bold);
+			this.menuGeometries.Font = new System.Drawing.Font("Calibri", 10F, System.Drawing.FontStyle.Bold);
 			this.menuGeometries.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.toolStripMenuItem4,
 				this.toolStripSeparator1,
@@ -456,7 +456,7 @@ namespace MiraRa
 			//
 			// menuAlign
 			//
-			this.menuAlign.Font = new System.Drawing.Font("Calibri", TEXT_SCALE_FACTOR, System.Drawing.FontStyle.Bold);
+			this.menuAlign.Font = new System.Drawing.Font("Calibri", 10F, System.Drawing.FontStyle.Bold);
 			this.menuAlign.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.cmdGeometriesAlignLeft,
 				this.cmdGeometriesAlignCenter,
@@ -549,7 +549,7 @@ namespace MiraRa
 			//
 			// menuTransform
 			//
-			this.menuTransform.Font = new System.Drawing.Font("Calibri", TEXT_SCALE_FACTOR, System.Drawing.FontStyle.Bold);
+			this.menuTransform.Font = new System.Drawing.Font("Calibri", 10F, System.Drawing.FontStyle.Bold);
 			this.menuTransform.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.cmdGeometriesFlipVertically,
 				this.cmdGeometriesFlipHorizontally,
@@ -631,7 +631,7 @@ namespace MiraRa
 			//
 			// menuOrdering
 			//
-			this.menuOrdering.Font = new System.Drawing.Font("Calibri", TEXT_SCALE_FACTOR, System.Drawing.FontStyle.Bold);
+			this.menuOrdering.Font = new System.Drawing.Font("Calibri", 10F, System.Drawing.FontStyle.Bold);
 			this.menuOrdering.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.cmdGeometriesMoveToFront,
 				this.cmdGeometriesMoveToBack});
