@@ -37,8 +37,7 @@ namespace MiraRa
 
             //Open DXF as StreamReader
 
-            string FileName = DXFFileName;
-			FileInfo dxfFile=new FileInfo(FileName);
+			FileInfo dxfFile=new FileInfo(DXFFileName);
 			lngFileSize=dxfFile.Length;
 			StreamReader reader=null;
 			try
