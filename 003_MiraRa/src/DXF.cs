@@ -425,9 +425,9 @@ namespace MiraRa
 			{
 				foreach (esgGraphic Grphc in Layer)
 				{
-					if (((Object)Grphc) is IDXF)
+					if (Grphc is IDXF)
 					{
-						((IDXF)((Object)Grphc)).DxfExport(sbText);
+						((IDXF)Grphc).DxfExport(sbText);
 					}
 				}
 			}

@@ -698,7 +698,7 @@ namespace MiraRa
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, (string)"Export Layers", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, "Export Layers", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
         }

@@ -218,8 +218,8 @@ namespace MiraRa
                 // long.
                 esgLine l1 = new esgLine(Start, Start.Project(BoreSize / 2, Angle + 90), GeometryCategories.None);
                 esgLine l2 = new esgLine(Start, Start.Project(BoreSize / 2, Angle - 90), GeometryCategories.None);
-                ep1 = (esgPoint)l1.End;
-                sp2 = (esgPoint)l2.End;
+                ep1 = l1.End;
+                sp2 = l2.End;
 
                 if (l1.IntersectClosest(Targets, l1.Start, out u))
                 {
@@ -241,13 +241,13 @@ namespace MiraRa
                 // For a V notch the leg angle from the line is 90 minus the notch angle, and the
                 // leg is stretched so its offset across the line stays half the bore. Example:
                 // bore 4, notch 30 gives an angle of 60 and a length of 2/sin 60, about 2.31.
-                double dblA = 90 - (double)_notchAngle;
+                double dblA = 90 - _notchAngle;
                 double dblLLength = (BoreSize / 2) / Math.Sin(esgMath.Radians(dblA));
 
                 esgLine l1 = new esgLine(Start, Start.Project(dblLLength, Angle + dblA), GeometryCategories.None);
                 esgLine l2 = new esgLine(Start, Start.Project(dblLLength, Angle - dblA), GeometryCategories.None);
-                ep1 = (esgPoint)l1.End;
-                sp2 = (esgPoint)l2.End;
+                ep1 = l1.End;
+                sp2 = l2.End;
 
                 if (l1.IntersectClosest(Targets, l1.Start, out u))
                 {
