@@ -1571,7 +1571,7 @@ namespace MiraRa
             node.AddAttribute("x2", ptEnd.X);
             node.AddAttribute("y2", ptEnd.Y);
 
-            SGVStyle(node);
+            SVGStyle(node);
 
             return node.OuterXml;
         }

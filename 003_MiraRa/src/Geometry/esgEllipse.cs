@@ -170,7 +170,7 @@ namespace MiraRa
             node.AddAttribute("cy", c.Y);
             node.AddAttribute("rx", RadiusX);
             node.AddAttribute("ry", RadiusY);
-            SGVStyle(node);
+            SVGStyle(node);
         }
     }
 }

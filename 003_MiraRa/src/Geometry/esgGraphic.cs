@@ -772,7 +772,7 @@ namespace MiraRa
 
         public virtual void SVGNodeSave(XmlElement node)
         {
-            SGVStyle(node);
+            SVGStyle(node);
         }
 
         public virtual void SVGNodeLoad(XmlElement node)
@@ -780,7 +780,7 @@ namespace MiraRa
         }
 
         // Writes stroke and fill as SVG presentation attributes.
-        protected void SGVStyle(XmlElement node)
+        protected void SVGStyle(XmlElement node)
         {
             Color c = LineColor;
             node.SetAttribute("stroke", ColorTranslator.ToHtml(Color.FromArgb(c.R, c.G, c.B)));
