@@ -238,7 +238,7 @@ namespace MiraRa
 			g.AddRange(surface.Layers.Selection);
 			surface.Layers.DeleteSelected();
 			g.Selected = true;
-			((esgGroup)g)._Graphics.UnselectAll();
+			g._Graphics.UnselectAll();
 			RaiseGeometriesChanged("Group");
 		}
 

@@ -46,7 +46,7 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
     
         // SPECIAL CASE 3: If height is 0, then it's not an arc at all, just draw a line
         if( _Height == 0 ) {
-            ( (Graphics)dc ).DrawLine( LineStyle , Surface.TransWorldToView( Start ) , Surface.TransWorldToView( End ) );
+            dc.DrawLine( LineStyle , Surface.TransWorldToView( Start ) , Surface.TransWorldToView( End ) );
             return;
         }
 
@@ -76,7 +76,7 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
             StartAngle = (float)esgMath.FixAngle( 360.0 - StartAngle );
 
             if( _Hilighted == true )
-                ((Graphics) dc ).DrawArc( HilightPen , rect, (float)StartAngle, (float)SweepAngle );
+                dc.DrawArc( HilightPen , rect, (float)StartAngle, (float)SweepAngle );
             dc.DrawArc( GetDrawLineStyle( Surface ), rect, (float)StartAngle, (float)SweepAngle );
             if( FillStyle != null ) {
                 // Get the start and end points in view coordinates
@@ -92,7 +92,7 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
                     ArcPath.AddLine( (Point)EndView , (Point)CircleCenter );
                     ArcPath.AddLine( (Point)CircleCenter , (Point)StartView );
                 }
-                ( (Graphics)dc ).FillPath( GetDrawFillStyle( Surface ) , ArcPath );
+                dc.FillPath( GetDrawFillStyle( Surface ) , ArcPath );
             }
         }
 

@@ -193,8 +193,8 @@ namespace MiraRa
 			double angle;
 			// The extension lines get 2 extra units past the label arc, the same overshoot Draw
 			// uses for a positive HandleHeight.
-			l1 = (esgLine)Surface.TransWorldToView(new esgLine(c.Project(this.Radius, this.StartAngle, PointTypes.Vertex), c.Project(this.Radius + this.HandleHeight / 2 + 2, this.StartAngle, PointTypes.Vertex), GeometryCategories.None));
-			l2 = (esgLine)Surface.TransWorldToView(new esgLine(c.Project(this.Radius, this.EndAngle, PointTypes.Vertex), c.Project(this.Radius + this.HandleHeight / 2 + 2, this.EndAngle, PointTypes.Vertex), GeometryCategories.None));
+			l1 = Surface.TransWorldToView(new esgLine(c.Project(this.Radius, this.StartAngle, PointTypes.Vertex), c.Project(this.Radius + this.HandleHeight / 2 + 2, this.StartAngle, PointTypes.Vertex), GeometryCategories.None));
+			l2 = Surface.TransWorldToView(new esgLine(c.Project(this.Radius, this.EndAngle, PointTypes.Vertex), c.Project(this.Radius + this.HandleHeight / 2 + 2, this.EndAngle, PointTypes.Vertex), GeometryCategories.None));
 			AreaPath.AddLine((System.Drawing.Point)l1.Start, (System.Drawing.Point)l1.End);
 			if (this.ArcDirection == ArcDirections.Clockwise)
 				angle = c.Angle(this.Start);

@@ -63,17 +63,17 @@ namespace MiraRa
 			{
 				if (this._Hilighted)
 				{
-					dc.DrawLine(HilightPen, (PointF)Surface.TransWorldToView(l1.Start), (PointF)Surface.TransWorldToView(l1.End));
+					dc.DrawLine(HilightPen, Surface.TransWorldToView(l1.Start), Surface.TransWorldToView(l1.End));
 				}
-				dc.DrawLine(this.LineStyle, (PointF)Surface.TransWorldToView(l1.Start), (PointF)Surface.TransWorldToView(l1.End));
+				dc.DrawLine(this.LineStyle, Surface.TransWorldToView(l1.Start), Surface.TransWorldToView(l1.End));
 			}
 			if (!this.HideEndHandle)
 			{
 				if (this._Hilighted)
 				{
-					dc.DrawLine(HilightPen, (PointF)Surface.TransWorldToView(l2.Start), (PointF)Surface.TransWorldToView(l2.End));
+					dc.DrawLine(HilightPen, Surface.TransWorldToView(l2.Start), Surface.TransWorldToView(l2.End));
 				}
-				dc.DrawLine(this.LineStyle, (PointF)Surface.TransWorldToView(l2.Start), (PointF)Surface.TransWorldToView(l2.End));
+				dc.DrawLine(this.LineStyle, Surface.TransWorldToView(l2.Start), Surface.TransWorldToView(l2.End));
 			}
 			esgPoint c = (esgPoint)Surface.TransWorldToView(this.Center);
 			float r = (float)Surface.TransWorldToView(this.Radius + this.HandleHeight / 2);
@@ -113,7 +113,7 @@ namespace MiraRa
 				// The font size follows the view scale, so text keeps its world size when zooming.
 				Font font = new Font("Arial Unicode MS", scale * sf * Surface.TextScale, GraphicsUnit.Pixel);
 				SizeF stringSize = dc.MeasureString(l2t, font);
-				PointF p = (PointF)Surface.TransWorldToView(this.Center.Project(this.Radius + this.HandleHeight / 2, this.ArcCenterAngle, PointTypes.Vertex));
+				PointF p = Surface.TransWorldToView(this.Center.Project(this.Radius + this.HandleHeight / 2, this.ArcCenterAngle, PointTypes.Vertex));
 				Matrix m = dc.Transform;
 				dc.TranslateTransform((float)p.X, (float)p.Y);
 				// The label is turned to run along the tangent and flipped by 180 degrees through

@@ -453,7 +453,7 @@ namespace MiraRa
             {
                 // Setting the centre moves the whole line by the difference between the new and
                 // old centres. Length and angle are unchanged.
-                esgPoint offset = (esgPoint)(value - (this.Center));
+                esgPoint offset = value - (this.Center);
                 this.Move(offset.X, offset.Y);
             }
         }

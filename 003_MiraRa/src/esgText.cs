@@ -330,7 +330,7 @@ namespace MiraRa
             base.XMLNodeLoad(Node);
             this.Text = Node.GetAttribute("Text");
             // A missing Scale loads as the field default of 1.
-            this.Scale = (float)Node.GetAttributeFloat("Scale", 1);
+            this.Scale = Node.GetAttributeFloat("Scale", 1);
             this.Angle = (double)Node.GetAttributeFloat("Angle", 0);
             this.AutoOrient = Node.GetAttributeBool("AutoOrient", false);
             // Writes into the existing Point, so Point must already be set, as with the

@@ -110,7 +110,7 @@ namespace MiraRa
             base.XMLNodeLoad(Node); // Sets up the base geometry load
             this._Text = Node.GetAttribute("Text");
             // A missing Scale keeps the current text scale.
-            this._TextScale = (float)Node.GetAttributeFloat("Scale", this._TextScale);
+            this._TextScale = Node.GetAttributeFloat("Scale", this._TextScale);
             this._TextColor = Node.GetAttributeColor("TextColor");
         }
         #endregion

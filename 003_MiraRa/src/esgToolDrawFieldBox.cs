@@ -24,7 +24,7 @@ namespace MiraRa
             intPoints = 0;
             _blnLeftMouseDown = false;
             theFieldBox = new esgFieldBox();
-            ((esgGraphic)theFieldBox).Copy(Surface.DefaultGraphicProperties);
+            theFieldBox.Copy(Surface.DefaultGraphicProperties);
             theFieldBox.InEdit = true;
             Surface.Layers.CurrentLayer.Add(theFieldBox);
             Surface.RaisePrompt("Select the start point of the field box.");

@@ -29,7 +29,7 @@ namespace MiraRa
 
             Surface.ClearSelection();
 
-            theLine = (esgPolyDimension)new esgPolyDimension();
+            theLine = new esgPolyDimension();
             theLine.Copy(Surface.DefaultGraphicProperties);
 
             theLine.LineStyle = new System.Drawing.Pen(Color.Green);
