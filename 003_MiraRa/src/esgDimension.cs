@@ -571,10 +571,10 @@ namespace MiraRa
                 var stringSize = dc.MeasureString(caption, font);
                 // The caption goes on the bar only if it fits within the bar length less half the
                 // gap to the handle and is shorter than the extension lines.
-                var textizable = stringSize.Width <
+                var fitsHorizontally = stringSize.Width <
                             Surface.TransWorldToView(lineBar).Length - Surface.TransWorldToView(mid);
-                var fitVerticalzable = stringSize.Height < Surface.TransWorldToView(lineBase).Length;
-                var labelOnBar = _TextOnBar && textizable && fitVerticalzable;
+                var fitsVertically = stringSize.Height < Surface.TransWorldToView(lineBase).Length;
+                var labelOnBar = _TextOnBar && fitsHorizontally && fitsVertically;
 
                 //need these to restore graphic state later.
                 var prevMatrix = dc.Transform;
