@@ -2451,27 +2451,27 @@ namespace ZennoRia
                 polyLeft.AddPoint(arcTop.CenterArc);
             }
 
-            var HydpTop = new esgGraphics.esgCompositPolygon();
+            var hazPolygon = new esgGraphics.esgCompositPolygon();
 
-            HydpTop.Points.AddRange(polyLeft.Points);
-            HydpTop.Points.AddRange(polyRight.Points);
+            hazPolygon.Points.AddRange(polyLeft.Points);
+            hazPolygon.Points.AddRange(polyRight.Points);
 
-            HydpTop.ClosePolygon();
-            HydpTop.Name = "HAZ";
-            HydpTop.Snappable = false;
+            hazPolygon.ClosePolygon();
+            hazPolygon.Name = "HAZ";
+            hazPolygon.Snappable = false;
 
             if (showColor == true)
             {
                 // Gray at alpha 20 out of 255 gives a faint tint.
-                HydpTop.FillStyle = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(20, System.Drawing.Color.Gray));
-                HydpTop.Color = System.Drawing.Color.White;
+                hazPolygon.FillStyle = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(20, System.Drawing.Color.Gray));
+                hazPolygon.Color = System.Drawing.Color.White;
             }
             else
             {
-                HydpTop.LineColor = System.Drawing.Color.LightGray;
+                hazPolygon.LineColor = System.Drawing.Color.LightGray;
             }
 
-            Layer.Add(HydpTop);
+            Layer.Add(hazPolygon);
         }
 
         /// <summary>
