@@ -163,10 +163,10 @@ namespace ZennoRia
             // rad. A zero radius gives an infinite or undefined angle.
             var theta = arcLength / radius;
 
-            double py = radius * Math.Sin(theta) + center.X;
-            double px = radius * Math.Cos(theta) + center.Y;
+            double px = radius * Math.Sin(theta) + center.X;
+            double py = radius * Math.Cos(theta) + center.Y;
 
-            return new esgPoint(py, px);
+            return new esgPoint(px, py);
         }
 
         #endregion
