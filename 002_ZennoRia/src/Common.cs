@@ -141,7 +141,7 @@ namespace ZennoRia
 
         }
 
-        public static esgArcDimension AddArcDimension(esgLayer layer, esgPoint centerPoint, esgPoint startPoint, esgPoint endPoint, double offset, double scale = 0.8f)
+        public static esgArcDimension AddArcDimension(esgLayer layer, esgPoint centerPoint, esgPoint startPoint, esgPoint endPoint, double offset, double scale = SCALE_DIMENSTION)
         {
             esgArcDimension gfAngle = new esgArcDimension(centerPoint, startPoint, endPoint)
             {
