@@ -143,7 +143,7 @@ namespace ZennoRia
 
         public static esgArcDimension AddArcDimension(esgLayer layer, esgPoint centerPoint, esgPoint startPoint, esgPoint endPoint, double offset, double scale = SCALE_DIMENSTION)
         {
-            esgArcDimension gfAngle = new esgArcDimension(centerPoint, startPoint, endPoint)
+            esgArcDimension arcDimension = new esgArcDimension(centerPoint, startPoint, endPoint)
             {
                 HandleHeight = offset,
                 Color = Controller.Options.DimensionLineColor,
@@ -152,9 +152,9 @@ namespace ZennoRia
                 FillStyle = new SolidBrush(Color.White)
             };
 
-            layer.Add(gfAngle);
+            layer.Add(arcDimension);
 
-            return gfAngle;
+            return arcDimension;
         }
 
         public static esgPoint ConvertArcLengthToPoint(double arcLength, esgPoint center, double radius)
