@@ -89,18 +89,18 @@ namespace ZennoRia.CalBlock {
 				// The bracket runs from BracketOffsetTop above the surface down to
 				// BracketOffsetBottom above the bottom face. Its height is tkBi below, and tBiz is
 				// its bottom y.
-				double tolerance = BracketOffsetTop;
+				double bracketTop = BracketOffsetTop;
 				double thickMinus = Thickness- BracketOffsetBottom;
-				var usUp = new esgRectangle(usLeft, tolerance, dsRight, -thickMinus);
+				var usUp = new esgRectangle(usLeft, bracketTop, dsRight, -thickMinus);
 				usUp.ExtrudeZ = usaEnd;
 				usUp.ExtrudeDepth = BracketLength;
-				var usDown = new esgRectangle(usLeft, tolerance, usRight, -thickMinus);
+				var usDown = new esgRectangle(usLeft, bracketTop, usRight, -thickMinus);
 				usDown.ExtrudeZ = usastart-BracketLength;
 				usDown.ExtrudeDepth = BracketLength;
-				var dsUp = new esgRectangle(dsLeft,  tolerance, dsRight, -thickMinus);
+				var dsUp = new esgRectangle(dsLeft,  bracketTop, dsRight, -thickMinus);
 				dsUp.ExtrudeZ = usbEnd;
 				dsUp.ExtrudeDepth = BracketLength;
-				var dsDown = new esgRectangle(dsLeft,  tolerance, usRight, -thickMinus);
+				var dsDown = new esgRectangle(dsLeft,  bracketTop, usRight, -thickMinus);
 				dsDown.ExtrudeZ = usbhalfStart - BracketLength;
 				dsDown.ExtrudeDepth = BracketLength;
 				foreach (var r in new esgRectangle[] { usUp, usDown, dsUp, dsDown })
@@ -125,7 +125,7 @@ namespace ZennoRia.CalBlock {
 				var xform = (Matrix3.RotateX(Angle.FromDegree(-90)) * Matrix3.RotateY(Angle.FromDegree(180))).AsArray;
 
 				double tkBi = Thickness + BracketOffsetTop - BracketOffsetBottom;
-				double tBiz = tolerance - tkBi;
+				double tBiz = bracketTop - tkBi;
 
 				// The inner hole is offset from the left edge when Right is set and from the right
 				// edge otherwise. The outer hole is offset from the opposite edge. Both are
