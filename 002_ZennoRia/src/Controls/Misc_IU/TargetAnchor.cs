@@ -57,32 +57,32 @@ namespace ZennoRia.Controls.Misc_IU
 			this._arrowTL.AddPolygon(new Point[]
 			{
 				drawRectangle.TL(0, 0),
-				drawRectangle.TL(30, 0),
-				drawRectangle.TL(0, 30)
+				drawRectangle.TL(ARROW_SIZE, 0),
+				drawRectangle.TL(0, ARROW_SIZE)
 			});
 			this._arrowTL.CloseFigure();
 			this._arrowTR = new GraphicsPath();
 			this._arrowTR.AddPolygon(new Point[]
 			{
 				drawRectangle.TR(0, 0),
-				drawRectangle.TR(-30, 0),
-				drawRectangle.TR(0, 30)
+				drawRectangle.TR(-ARROW_SIZE, 0),
+				drawRectangle.TR(0, ARROW_SIZE)
 			});
 			this._arrowTR.CloseFigure();
 			this._arrowBL = new GraphicsPath();
 			this._arrowBL.AddPolygon(new Point[]
 			{
 				drawRectangle.BL(0, 0),
-				drawRectangle.BL(30, 0),
-				drawRectangle.BL(0, -30)
+				drawRectangle.BL(ARROW_SIZE, 0),
+				drawRectangle.BL(0, -ARROW_SIZE)
 			});
 			this._arrowBL.CloseFigure();
 			this._arrowBR = new GraphicsPath();
 			this._arrowBR.AddPolygon(new Point[]
 			{
 				drawRectangle.BR(0, 0),
-				drawRectangle.BR(-30, 0),
-				drawRectangle.BR(0, -30)
+				drawRectangle.BR(-ARROW_SIZE, 0),
+				drawRectangle.BR(0, -ARROW_SIZE)
 			});
 			this._arrowBR.CloseFigure();
 		}
