@@ -103,17 +103,17 @@ namespace ZennoRia
 				float monoScale = MiraRa.Printing.PrintPreviewDialog.MonoPageScale(e.Graphics, IsPreview, 0.25f);
 				_printArgs = e;
 				RectangleF pb = GetPrintableRectangle();
-				int width = (int)pb.Width * 4;
-				int height = (int)pb.Height * 4;
-				int x = (int)pb.Left * 4;
-				int y = (int)pb.Top * 4;
+				int width = (int)pb.Width * _SCALE;
+				int height = (int)pb.Height * _SCALE;
+				int x = (int)pb.Left * _SCALE;
+				int y = (int)pb.Top * _SCALE;
 
 				RenderSurface layoutRenderer = new RenderSurface();
 				layoutRenderer.ShowRulers = false;
 				layoutRenderer.Width = width;
 				layoutRenderer.Height = height;
-				int absWidth = width / 4;
-				int absHeight = height / 4;
+				int absWidth = width / _SCALE;
+				int absHeight = height / _SCALE;
 
 				esgLayers printLayers = new esgLayers();
 				printLayers.Import(_frameTemplate, true);
