@@ -233,7 +233,7 @@ namespace ZennoRia.CalBlock
             layers.SetFields(_zonalCalBlock.Details);
             
             // Scaling comes before the move, so the offset below uses the scaled extents.
-            layers.Scale(new esgPoint(0, 0), 4);
+            layers.Scale(new esgPoint(0, 0), _SCALE);
             layers.RefreshExtents();
             // Places the frame's left and bottom edges on x = 0 and y = 0.
             layers.Move(-layers.Extents.Left, -layers.Extents.Bottom, surface);
