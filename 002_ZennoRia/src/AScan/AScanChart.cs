@@ -161,7 +161,7 @@ namespace ZennoRia.AScan
             }
         }
 
-        int _timebaseMax = 100000;
+        int _timebaseMax = TIMELINEMAXINDEX;
         /// <summary>
         /// Sets the timeline length in elements. At one element per ns, the default 100000 equals
         /// TIMELINEMAXINDEX.
