@@ -305,8 +305,8 @@ namespace ZennoRia.Misc_Forms
              XmlElement catalog = doc.CreateElement("Cells");
             doc.AppendChild(catalog);
             catalog.AddAttribute("WedgePartNo", partno);
-            catalog.AddAttribute("TemperaturePiece", (int)0);
-            catalog.AddAttribute("TemperatureAir", (int)0);
+            catalog.AddAttribute("TemperaturePiece", 0);
+            catalog.AddAttribute("TemperatureAir", 0);
             catalog.AddAttribute("GridType", "Square");
             catalog.AddAttribute("SpacingX", gridSpacing);
             catalog.AddAttribute("SpacingY", gridSpacing);
@@ -366,8 +366,8 @@ namespace ZennoRia.Misc_Forms
             System.Xml.XmlDocument doc = new XmlDocument();
 
             XmlElement catalog = doc.CreateElement("HighTempSolution");
-            catalog.AddAttribute("TemperaturePiece" , (int)0);
-            catalog.AddAttribute("TemperatureAir", (int)0);
+            catalog.AddAttribute("TemperaturePiece" , 0);
+            catalog.AddAttribute("TemperatureAir", 0);
             catalog.AddAttribute("CellSize", gridSpacing);
             catalog.AddAttribute("WedgePartNo", partno);
          
