@@ -133,19 +133,14 @@ namespace ZennoRia {
 		/// the software
 		/// </summary>
 		public void UpdateToolbarState() {
-			var bViewTop = cmdViewTop;
-			var bViewSide = cmdViewSide;
-			var bView3D = cmdView3D;
-			var bProbeBarState = cmdProbeBarState;
-			var bAddProbe = cmdAddProbe;
 			// These view and editing buttons show only while no drawing of the drawing set is
 			// current.
 			this.sepPiece.Visible = this.sepUndo.Visible =
-																 bAddProbe.Visible =
-																 bProbeBarState.Visible =
-																 bView3D.Visible =
-																 bViewSide.Visible =
-																 bViewTop.Visible = (Document.DrawingSet.CurrentDrawing == null);
+																 cmdAddProbe.Visible =
+																 cmdProbeBarState.Visible =
+																 cmdView3D.Visible =
+																 cmdViewSide.Visible =
+																 cmdViewTop.Visible = (Document.DrawingSet.CurrentDrawing == null);
 			mnuToolsZonalCalibrationBlockDesigner.Visible = Controller.ModuleZonalCalBlockValid(true);
 			// Undo is offered only when the manager holds two or more entries. The drop-down below
 			// lists entries 1 to UndoCount-1, so with a single entry both the menu and the list
