@@ -755,11 +755,11 @@ namespace ZennoRia
         {
             var clip = new List<esgGraphics.ClipObject>();
 
-            var ri = Document.SubjectPiece.OD / 2;
-            var ro = Document.SubjectPiece.ID / 2;
+            var ro = Document.SubjectPiece.OD / 2;
+            var ri = Document.SubjectPiece.ID / 2;
 
-            var cto = new esgGraphics.esgCircle(new esg.esgPoint(0, -ri), ri);
-            var cit = new esgGraphics.esgCircle(new esg.esgPoint(0, -ri), ro);
+            var cto = new esgGraphics.esgCircle(new esg.esgPoint(0, -ro), ro);
+            var cit = new esgGraphics.esgCircle(new esg.esgPoint(0, -ro), ri);
 
             var sweptPath = new System.Drawing.Drawing2D.GraphicsPath();
             sweptPath.AddPie((float)cto.BottomLeft.X, (float)cto.BottomLeft.Y, OD, OD, 90 - (Sweep / 2), Sweep);
