@@ -109,7 +109,7 @@ namespace ZennoRia.PA {
 
                 RenderTx(Layer, txBeamTree, catchTransducerPoint, catchWedgePoint);
 
-                rxBeamTree = ((PABeamset)_rx).CalculateBeam((double)_rx.BeamCenter, _rx.NumSkips, _rx.RefractedAngle, _rx.Probe.SidePosition);
+                rxBeamTree = _rx.CalculateBeam((double)_rx.BeamCenter, _rx.NumSkips, _rx.RefractedAngle, _rx.Probe.SidePosition);
                 if (rxBeamTree == null) return;
 
                 _rxBeamPath = (_rx.VelocityMode == VelocityModes.Compression ? rxBeamTree.GetCompressBeamPath() : rxBeamTree.GetShearBeamPath());
@@ -147,7 +147,7 @@ namespace ZennoRia.PA {
                 b.VelocityMode = VelocityModes.Longitudinal;
                 b.VelocityModePrimary = VelocityMode;
 
-                BeamTree bevelTree = ((PABeamset)b).CalculateBeam((double)b.BeamCenter, TxMaxSkips, b.RefractedAngle, b.Probe.SidePosition);
+                BeamTree bevelTree = b.CalculateBeam((double)b.BeamCenter, TxMaxSkips, b.RefractedAngle, b.Probe.SidePosition);
                 if (bevelTree == null) return;
 
                 // Select to auto-render the original Shear beam or the converted Compression beam
@@ -260,7 +260,7 @@ namespace ZennoRia.PA {
                         // Copied explicitly so the receive beam matches the transmit beam's
                         // ghosting.
                         _rx.Ghosted = base.Ghosted;
-                        rxBeamTree = ((PABeamset)_rx).CalculateBeam((double)_rx.BeamCenter, _rx.NumSkips, _rx.RefractedAngle, _rx.Probe.SidePosition);
+                        rxBeamTree = _rx.CalculateBeam((double)_rx.BeamCenter, _rx.NumSkips, _rx.RefractedAngle, _rx.Probe.SidePosition);
                         if (rxBeamTree == null) return;
 
                         _rxBeamPath = (_rx.VelocityMode == VelocityModes.Compression ? rxBeamTree.GetCompressBeamPath() : rxBeamTree.GetShearBeamPath());

@@ -344,7 +344,7 @@ namespace ZennoRia.PA
         private void RenderWeldRefAngle(esgLayer Layer, esgPolyline FirstBeam)
         {
             esgText dim;
-            esgPoint RayPosition = ((esgLine)FirstBeam.LastSegment()).PercentAlongLine(.70f);
+            esgPoint RayPosition = FirstBeam.LastSegment().PercentAlongLine(.70f);
             esgPolyline RefLine = FirstBeam;
 
             esgRayTrace trace = new esgRayTrace();
@@ -387,7 +387,7 @@ namespace ZennoRia.PA
 
             if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinOD)
             {
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], (esgPoint)FirstBeam.Points[index]) { TextColor = Controller.Options.DimensionTextColor };
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, FirstBeam.Points[1], FirstBeam.Points[index]) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleCenter;
@@ -395,7 +395,7 @@ namespace ZennoRia.PA
             }
             else if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinID)
             {
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], (esgPoint)FirstBeam.Points[index]) { TextColor = Controller.Options.DimensionTextColor };
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, FirstBeam.Points[1], FirstBeam.Points[index]) { TextColor = Controller.Options.DimensionTextColor };
                 ;
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = 6;
@@ -406,7 +406,7 @@ namespace ZennoRia.PA
             {
                 // The end point is projected onto Y = 0, so the dimension spans only the
                 // horizontal gap.
-                esgDimension dim = new esgDimension((esgPoint)FirstBeam.Points[1], new esgPoint(((esgPoint)FirstBeam.Points[index]).X, 0), 0, 0.8f, "") { LineStyle = new System.Drawing.Pen(Controller.Options.DimensionLineColor), TextColor = Controller.Options.DimensionTextColor };
+                esgDimension dim = new esgDimension(FirstBeam.Points[1], new esgPoint(FirstBeam.Points[index].X, 0), 0, 0.8f, "") { LineStyle = new System.Drawing.Pen(Controller.Options.DimensionLineColor), TextColor = Controller.Options.DimensionTextColor };
                 dim.TextScale = 0.8f;
                 dim.BarHeight = 3;
                 // Rotated 180° about its center when the probe is not mirrored.
@@ -422,9 +422,9 @@ namespace ZennoRia.PA
             // needed.
             if (FirstBeam.Points.Count < 4) return;
 
-            esgPoint triangleFrontOD = (esgPoint)FirstBeam.Points[1];
-            esgPoint triangleBackOD = (esgPoint)FirstBeam.Points[2];
-            esgPoint triangleFrontID = (esgPoint)FirstBeam.Points[3];
+            esgPoint triangleFrontOD = FirstBeam.Points[1];
+            esgPoint triangleBackOD = FirstBeam.Points[2];
+            esgPoint triangleFrontID = FirstBeam.Points[3];
             int offset = 7;
             int vpathOffset = 5;
             int textoffset = vpathOffset;
@@ -483,8 +483,8 @@ namespace ZennoRia.PA
             }
 
             string text = "Vpath Distance = " + Common.FormatMeasurement(CalcVPathDistance(FirstBeam));
-            double centerX = ((esgPoint)FirstBeam.Points[2]).X;
-            double centerY = ((esgPoint)FirstBeam.Points[2]).Y + textoffset;
+            double centerX = FirstBeam.Points[2].X;
+            double centerY = FirstBeam.Points[2].Y + textoffset;
             Layer.Add(new esgText(Controller.Options.DimensionTextColor, centerX, centerY, text, TextAlignmentEnum.MiddleCenter, 0d, 0.8f));
         }
 
@@ -495,7 +495,7 @@ namespace ZennoRia.PA
 
             //Dimension arc (probe center)
             esgPoint pCenter = SubjectPiece.IDODCenter;
-            esgPoint point1 = (esgPoint)FirstBeam.Points[1];
+            esgPoint point1 = FirstBeam.Points[1];
             esgPoint point2 = new esgPoint(Probe.FrontPositionWithOffset, point1.Y);
 
             if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinOD)
@@ -508,7 +508,7 @@ namespace ZennoRia.PA
             }
             else if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinID)
             {
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], Probe.Wedge.PointFrontBottom) { TextColor = Controller.Options.DimensionTextColor };
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, FirstBeam.Points[1], Probe.Wedge.PointFrontBottom) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleCenter;
@@ -541,7 +541,7 @@ namespace ZennoRia.PA
 
         protected void AddDimBeamExitWeld(esgLayer Layer, esgPolyline FirstBeam)
         {
-            esgPoint a = (esgPoint)FirstBeam.Points[1];
+            esgPoint a = FirstBeam.Points[1];
             esgPoint a2 = new esgPoint();
             esgPoint pCenter = SubjectPiece.IDODCenter;
 
@@ -550,7 +550,7 @@ namespace ZennoRia.PA
                 double r = Document.SubjectPiece.OD / 2;
                 // The arc ends at the point on the OD at 90° from the piece center. The ID branch
                 // uses the same angle on the ID.
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), pCenter, (esgPoint)FirstBeam.Points[1], pCenter.Project(r, 90)) { TextColor = Controller.Options.DimensionTextColor };
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), pCenter, FirstBeam.Points[1], pCenter.Project(r, 90)) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleCenter;
@@ -559,7 +559,7 @@ namespace ZennoRia.PA
             else if (SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode == ProbePinModes.PinID)
             {
                 double r = Document.SubjectPiece.ID / 2;
-                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, (esgPoint)FirstBeam.Points[1], pCenter.Project(r, 90)) { TextColor = Controller.Options.DimensionTextColor };
+                esgArcDimension dim = new esgArcDimension(new System.Drawing.Pen(Controller.Options.DimensionLineColor), SubjectPiece.IDODCenter, FirstBeam.Points[1], pCenter.Project(r, 90)) { TextColor = Controller.Options.DimensionTextColor };
                 if (Probe.Mirrored) dim.Direction = ArcDirections.Right;
                 dim.HandleHeight = 6;
                 dim.Alignment = TextAlignmentEnum.BottomRight;
@@ -588,8 +588,8 @@ namespace ZennoRia.PA
             // (Points[3]). For 20 mm at 60° this is 2 × 20 × tan 60°, about 69.3 mm. Paths with
             // fewer than four points give 0.
             if (FirstBeam.Points.Count < 4) return 0;
-            esgPoint Focus = (esgPoint)FirstBeam.Points[1];
-            esgPoint ReflectPoint = (esgPoint)FirstBeam.Points[3];
+            esgPoint Focus = FirstBeam.Points[1];
+            esgPoint ReflectPoint = FirstBeam.Points[3];
             return Focus.Distance(ReflectPoint);
         }
         protected double CalcVPathDistance(esgPolyline FirstBeam)

@@ -265,7 +265,7 @@ namespace ZennoRia.PA
         internal void RenderDimensions(esgLayer Layer, esgPolyline path)
         {
             if (!ShowSurfaceDistance || Ghosted || path == null || path.Points.Count < 4) return;
-            Common.AddStandardDimension(Layer, (esgPoint)path.Points[1], (esgPoint)path.Points[3], 10, 0.8f, "");
+            Common.AddStandardDimension(Layer, path.Points[1], path.Points[3], 10, 0.8f, "");
         }
 
         internal void RenderElements(esgLayer Layer)

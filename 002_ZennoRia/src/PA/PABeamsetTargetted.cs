@@ -768,7 +768,7 @@ namespace ZennoRia.PA
             if (node.AttributeExists("Target"))
             {
                 // Base parameters
-                _target.XMLString = (string)node.GetAttribute("Target");
+                _target.XMLString = node.GetAttribute("Target");
                 _targetAngle = node.GetAttributeDouble("TargetAngle", 0);
 
 
