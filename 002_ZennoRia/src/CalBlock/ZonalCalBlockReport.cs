@@ -258,7 +258,7 @@ namespace ZennoRia.CalBlock
 
             // A clone, so clearing FillStyle for a colourless report leaves the document's bevel
             // untouched. The same clone is then added to several surfaces on this page.
-            esgWeldBevel weldBevel = (esgWeldBevel)(Document.SubjectPiece.AdvancedWeldBevel.Clone() as esgGraphic);
+            esgWeldBevel weldBevel = (esgWeldBevel)Document.SubjectPiece.AdvancedWeldBevel.Clone();
 
             if (_zonalCalBlock.ShowReportColors == false)
                 weldBevel.FillStyle = null;
@@ -599,7 +599,7 @@ namespace ZennoRia.CalBlock
             int width = surface.Width;
             int height = surface.Height;
 
-            esgWeldBevel weldBevel = (esgWeldBevel)(Document.SubjectPiece.AdvancedWeldBevel.Clone() as esgGraphic);
+            esgWeldBevel weldBevel = (esgWeldBevel)Document.SubjectPiece.AdvancedWeldBevel.Clone();
 
             if (_zonalCalBlock.ShowReportColors == false)
                 weldBevel.FillStyle = null;
@@ -1503,12 +1503,12 @@ namespace ZennoRia.CalBlock
 
                 // Adds a copy of the target's SideTarget object to this surface, so the flip below
                 // leaves the target's own geometry untouched.
-                notchTopView.CurrentLayer.Add(target.SideTarget.Clone() as esgGraphic);
+                notchTopView.CurrentLayer.Add(target.SideTarget.Clone());
                 target.RenderSideDims(notchTopView.CurrentLayer);
 
                 if (_zonalCalBlock.ShowWeld)
                 {
-                    esgWeldBevel weldOrientationLayer = (esgWeldBevel)(Document.SubjectPiece.AdvancedWeldBevel.Clone() as esgGraphic);
+                    esgWeldBevel weldOrientationLayer = (esgWeldBevel)Document.SubjectPiece.AdvancedWeldBevel.Clone();
 
                     if (_zonalCalBlock.ShowReportColors == false)
                         weldOrientationLayer.FillStyle = null;
