@@ -71,8 +71,7 @@ namespace ZennoRia
                 XmlElement xmlGeometry = X.CreateElement("WeldGeometry");
                 xmlGeometry.InnerText = " ";
 
-                // In plate mode the weld geometry must be an esgPolyline, or this cast throws.
-                xmlGeometry.SetAttribute("Points", ((esgPolyline)Document.SubjectPiece.WeldGeometry).PointsString);
+                xmlGeometry.SetAttribute("Points", Document.SubjectPiece.WeldGeometry.PointsString);
                 RootElement.AppendChild(xmlGeometry);
             }
             else
