@@ -145,7 +145,7 @@ namespace ZennoRia.Controls
         /// </summary>
         public static int GetMinWidth(int numElements)
         {
-            int width = (int)Math.Max(90f, (float)(numElements * 2));
+            int width = (int)Math.Max(90f, numElements * 2);
 
             return width;
         }
@@ -201,21 +201,21 @@ namespace ZennoRia.Controls
             // Leaves 20 pixels below the bars for the end numbers, but never less than 5.
             int intElementHeight = (int)Math.Max(MINELEMENTHEIGHT, (float)(Height * Scale - 20 /* for numbers*/));
 
-            using (Font ftNumbers = new Font("Tahoma", (float)(8 * Scale)))
+            using (Font ftNumbers = new Font("Tahoma", 8 * Scale))
             {
                 using (StringFormat sfNumbers = new StringFormat())
                 {
                     g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
                     int intElementWidth = intMaxElementWidth;
-                    int intSeparatorWidth = (int)(intElementWidth);
+                    int intSeparatorWidth = intElementWidth;
 
                     // Shrinks the element until one element per slot fits the bounds; the width
                     // can reach zero when there are more elements than pixels.
                     while (intSeparatorWidth * TotalElements > Bounds.Width && intElementWidth > 0 )
                     {
                         intElementWidth -= 1;
-                        intSeparatorWidth = (int)(intElementWidth);
+                        intSeparatorWidth = intElementWidth;
                     }
                     if (intElementWidth > (MAXELEMENTWIDTH * Scale))
                         intElementWidth = (MAXELEMENTWIDTH * Scale);
@@ -282,15 +282,15 @@ namespace ZennoRia.Controls
             // Same layout rules as DoRenderMarker, but the number strip here is 15 pixels times
             // Scale.
             int intMaxElementWidth = (int)Math.Max(1f, (float)(Width * Scale * 2 / 3) / intTotalTxElements);
-            int intElementHeight = (int)Math.Max(5f, (float)(Height * Scale - 15 * Scale /* for numbers*/));
+            int intElementHeight = (int)Math.Max(5f, Height * Scale - 15 * Scale /* for numbers*/);
 
             int intElementWidth = intMaxElementWidth;
-            int intSeparatorWidth = (int)(intElementWidth);
+            int intSeparatorWidth = intElementWidth;
 
             while (intSeparatorWidth * intTotalTxElements > Bounds.Width)
             {
                 intElementWidth -= 1;
-                intSeparatorWidth = (int)(intElementWidth);
+                intSeparatorWidth = intElementWidth;
             }
 
             if (intElementWidth > (MAXELEMENTWIDTH * Scale))
@@ -309,7 +309,7 @@ namespace ZennoRia.Controls
 
             int intX = (Bounds.Width / 2 - (intSeparatorWidth * intTotalTxElements) / 2)  + intWidthToBeUsed /2;
 
-            using (Font ftNumbers = new Font("Tahoma", (float)(8 * Scale)))
+            using (Font ftNumbers = new Font("Tahoma", 8 * Scale))
             {
                 SizeF sizeText = g.MeasureString("0", ftNumbers);
 
