@@ -135,7 +135,7 @@ namespace ZennoRia
         public float HAZPercent
         {
             set { _HAZWidth = (float)(value * WeldGeometry.CapWidth) / 100.0f; }
-            get { return (WeldGeometry.CapWidth > 0 ? (float)(_HAZWidth) / (float)(WeldGeometry.CapWidth) * 100.0f : 0); }
+            get { return (WeldGeometry.CapWidth > 0 ? _HAZWidth / (float)(WeldGeometry.CapWidth) * 100.0f : 0); }
         }
 
         public TPlateSides TPlateSide { set; get; }

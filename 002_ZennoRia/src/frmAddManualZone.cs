@@ -56,7 +56,7 @@ namespace ZennoRia
 
 		    // Y may range from minus the piece thickness up to the designer's HardMax of 0. For a
 		    // thickness of 25 that is -25 to 0.
-		    valY.HardMin = -(float)Document.SubjectPiece.Thickness;
+		    valY.HardMin = -Document.SubjectPiece.Thickness;
 		}
 
 	    /// <summary>

@@ -482,7 +482,7 @@ namespace ZennoRia.Controls
             if (_fltFactor == 0)
                 _fltFactor = 0.5f;
             // Assigning through the property is what recomputes the factored value.
-            Factor = (float) _fltFactor;
+            Factor = _fltFactor;
             FactorBoxHide();
             RaiseChanged();
         }

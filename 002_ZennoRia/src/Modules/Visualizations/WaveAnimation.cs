@@ -31,7 +31,7 @@ namespace ZennoRia.Modules.Visualizations
             foreach (esgAnimatedImage2 image in _myTempLayer.OfType<esgAnimatedImage2>())
                 image.SetImageFrame(frameIndex);
 
-            ((System.Windows.Forms.Control)Controller.View.CadSurface.RenderSurface).Invalidate();
+            Controller.View.CadSurface.RenderSurface.Invalidate();
         }
 
         public double StartPosition

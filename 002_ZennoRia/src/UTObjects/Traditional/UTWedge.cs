@@ -194,7 +194,7 @@ namespace ZennoRia.UTObjects.Traditional
             if (!IsValid(Outline, Mirror))
             {
                 Outline.LineStyle = new Pen(Color.Red, 5);
-                ((Pen)(Outline.LineStyle)).DashStyle = DashStyle.Dot;
+                Outline.LineStyle.DashStyle = DashStyle.Dot;
                 Outline.FillStyle = new HatchBrush(HatchStyle.OutlinedDiamond, Color.Red, FillColor);
             }
             else
