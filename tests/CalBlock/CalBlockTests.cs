@@ -222,13 +222,14 @@ namespace Tests.CalBlock
 				var designer = Controller.ZonalCalBlockEditor;
 				designer.Generate(true);
 				var surface = ProgramFixture.Field<RenderSurface>(designer, "surface");
-				int designerHAZ = surface.Layers.AllLayers.Where(l => l != null).SelectMany(l => l.Cast<esgGraphic>()).Count(g => g.Name == "HAZ");
+				Func<int> designerHAZ = () => surface.Layers.AllLayers.Where(l => l != null).SelectMany(l => l.Cast<esgGraphic>()).Count(g => g.Name == "HAZ");
+				int before = designerHAZ();
 
 				// The designer's Add to Drawing Set puts a side and a top drawing of the block in the set.
 				Call(designer, "cmdAddDrawingSet_Click", designer, EventArgs.Empty);
 				Drawing side = Document.DrawingSet.Last(d => d.Name == "Calibration Block - Side");
 				Assert.Contains(side.Layers.Graphics, g => g.Name == "HAZ");
-				Assert.Equal(designerHAZ, surface.Layers.AllLayers.Where(l => l != null).SelectMany(l => l.Cast<esgGraphic>()).Count(g => g.Name == "HAZ"));
+				Assert.Equal(before, designerHAZ());
 			});
 		}
 

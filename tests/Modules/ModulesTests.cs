@@ -26,6 +26,19 @@ namespace Tests.Modules
 
 		// Builds the report of a template whose footer holds tags in the report window's preview, as the
 		// report window does, and returns the report's HTML.
+		// A UT probe on a straight (0°) delay wedge, longitudinal, and the chart of the A-scan window that the probe
+		// panel's "A Scan" item opens, with the module the test's own call unlocks.
+		static ZennoRia.AScan.AScanChart OpenAScanOfAStraightProbe(BeamToolView view, out UTProbe probe)
+		{
+			probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
+			probe.Wedge.Angle = 0;
+			probe.VelocityMode = VelocityModes.Longitudinal;
+			Controller.RequestRender();
+			Controller.MODULE_AScan = true;
+			Controller.AttachAScan(probe);
+			return Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+		}
+
 		static string BuildReport(string tags)
 		{
 			var template = new XmlDocument();
@@ -60,17 +73,10 @@ namespace Tests.Modules
 			OnView(view =>
 			{
 				// A straight (0°) delay wedge on the 20 mm plate, longitudinal; then the same probe in contact.
-				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
-				probe.Wedge.Angle = 0;
-				probe.VelocityMode = VelocityModes.Longitudinal;
-				Controller.RequestRender();
+				UTProbe probe;
+				var chart = OpenAScanOfAStraightProbe(view, out probe);
 				double plateTime = Document.SubjectPiece.Thickness / Document.SubjectPiece.VelocityLong;
 				double expected = 2 * (probe.FirstBeamLength() / probe.Wedge.Velocity + plateTime) * 1000;
-
-				// The probe panel's "A Scan" item, with the module the test's own call unlocks.
-				Controller.MODULE_AScan = true;
-				Controller.AttachAScan(probe);
-				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
 				float[] samples, contact;
 				try
 				{
@@ -451,13 +457,8 @@ namespace Tests.Modules
 		{
 			OnView(view =>
 			{
-				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
-				probe.Wedge.Angle = 0;
-				probe.VelocityMode = VelocityModes.Longitudinal;
-				Controller.RequestRender();
-				Controller.MODULE_AScan = true;
-				Controller.AttachAScan(probe);
-				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+				UTProbe probe;
+				var chart = OpenAScanOfAStraightProbe(view, out probe);
 				var attenuation = Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.FormAScan, "spinMaterialAttenuationPercent");
 				float shown = attenuation.Value;
 				float[] opened, after;
@@ -483,13 +484,8 @@ namespace Tests.Modules
 		{
 			OnView(view =>
 			{
-				var probe = (UTProbe)view.AddProbe(ProbeTypes.UT, false);
-				probe.Wedge.Angle = 0;
-				probe.VelocityMode = VelocityModes.Longitudinal;
-				Controller.RequestRender();
-				Controller.MODULE_AScan = true;
-				Controller.AttachAScan(probe);
-				var chart = Field<ZennoRia.AScan.AScanChart>(Controller.FormAScan, "chart");
+				UTProbe probe;
+				var chart = OpenAScanOfAStraightProbe(view, out probe);
 				var shape = Field<SYTAREX.UI.Graphite.SpinCheckbox>(Controller.FormAScan, "chkShapeReflections");
 				float[] plain, shaped;
 				try
