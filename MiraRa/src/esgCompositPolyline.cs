@@ -286,11 +286,11 @@ namespace MiraRa
             // arc after its handle moves.
             if (Points[handleNumber - 1].PointType == PointTypes.Arc)
                 point.PointType = PointTypes.Arc;
-            bool _closed = handleNumber == 1 && Points[0] == LastPoint;
+            bool closed = handleNumber == 1 && Points[0] == LastPoint;
             Points[handleNumber - 1] = point;
             // The first and last points of a closed shape are kept equal when the first handle
             // moves, so a closed shape stays closed.
-            if (_closed)
+            if (closed)
                 Points[Points.Count - 1] = point;
 
             CleanArcPoints();
@@ -351,9 +351,9 @@ namespace MiraRa
         {
             // The base call adds the point; its type is then set to PointType.
             base.AddRelativePoint(Distance, Angle);
-            esgPoint _pt = Points[Points.Count - 1];
-            _pt.PointType = PointType;
-            Points[Points.Count - 1] = _pt;
+            esgPoint pt = Points[Points.Count - 1];
+            pt.PointType = PointType;
+            Points[Points.Count - 1] = pt;
         }
 
         /// <summary>

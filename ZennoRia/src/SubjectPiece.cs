@@ -876,13 +876,13 @@ namespace ZennoRia
 
                 if (!HasAdvancedWeld)
                 {
-                    var arcWallLeft = new esgGraphics.esgArc3pt(IDODCenter, OD / 2, IDODCenter.Angle(arcODRight.Start), IDODCenter.Angle(arcODLeft.End));
-                    arcWallLeft.Reflective = true;
-                    Layer.Add(arcWallLeft);
-
-                    var arcWallOD = new esgGraphics.esgArc3pt(IDODCenter, ID / 2, IDODCenter.Angle(arcIDRight.Start), IDODCenter.Angle(arcIDLeft.End));
+                    var arcWallOD = new esgGraphics.esgArc3pt(IDODCenter, OD / 2, IDODCenter.Angle(arcODRight.Start), IDODCenter.Angle(arcODLeft.End));
                     arcWallOD.Reflective = true;
                     Layer.Add(arcWallOD);
+
+                    var arcWallID = new esgGraphics.esgArc3pt(IDODCenter, ID / 2, IDODCenter.Angle(arcIDRight.Start), IDODCenter.Angle(arcIDLeft.End));
+                    arcWallID.Reflective = true;
+                    Layer.Add(arcWallID);
                 }
 
             }
