@@ -1594,6 +1594,8 @@ namespace ZennoRia
         /// </summary>
         public override void RenderSideView(esgGraphics.esgLayer Layer, bool simple = false)
         {
+            // The piece's own depth along the weld, which the indication table's depth slider reads.
+            SetExtrudeProperties(this);
             if (PieceMode == PieceTypeEnum.Axial)
                 RenderSideViewIDOD(Layer, simple);
             else if (PieceMode == PieceTypeEnum.Plate)
