@@ -698,5 +698,30 @@ namespace Tests.Shell
 				Assert.Equal(0, drawn.BoundingRectangle().Bottom, 4);
 			});
 		}
+
+		[Fact]
+		public void TheCadWindowsZoomWindowButtonZoomsToTheDraggedWindow()
+		{
+			OnUI(() =>
+			{
+				using (var window = new CADWindow())
+				{
+					window.Show();
+					var rs = window.Drawing.RenderSurface;
+					double scale = rs.ScaleFactor;
+					Field<ToolStripButton>(window, "cmdToolWindow").PerformClick();
+					Assert.IsType<esgToolWindow>(rs.ActiveTool);
+
+					// A drag over the middle quarter of the drawing zooms in on it.
+					var mouse = typeof(Control).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic);
+					Action<string, int, int> send = (name, x, y) => mouse.Single(m => m.Name == name && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(MouseEventArgs))
+						.Invoke(rs, new object[] { new MouseEventArgs(MouseButtons.Left, name == "OnMouseUp" ? 0 : 1, x, y, 0) });
+					send("OnMouseDown", rs.Width / 4, rs.Height / 4);
+					send("OnMouseMove", rs.Width * 3 / 4, rs.Height * 3 / 4);
+					send("OnMouseUp", rs.Width * 3 / 4, rs.Height * 3 / 4);
+					Assert.True(rs.ScaleFactor > scale * 1.5);
+				}
+			});
+		}
 	}
 }

@@ -65,7 +65,7 @@ namespace ZennoRia.Misc_Forms
 
 		private void cmdToolWindow_Click(object sender, System.EventArgs e)
 		{
-			Drawing.StartToolArrow();
+			Drawing.StartToolWindow();
 		}
 
 		private void cmdToolZoomIn_Click(object sender, System.EventArgs e)
