@@ -712,7 +712,7 @@ namespace Tests.Shell
 					Field<ToolStripButton>(window, "cmdToolWindow").PerformClick();
 					Assert.IsType<esgToolWindow>(rs.ActiveTool);
 
-					// A drag over the middle quarter of the drawing zooms in on it.
+					// A drag over the middle half of the drawing zooms in on it.
 					var mouse = typeof(Control).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic);
 					Action<string, int, int> send = (name, x, y) => mouse.Single(m => m.Name == name && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(MouseEventArgs))
 						.Invoke(rs, new object[] { new MouseEventArgs(MouseButtons.Left, name == "OnMouseUp" ? 0 : 1, x, y, 0) });
