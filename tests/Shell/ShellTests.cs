@@ -723,5 +723,25 @@ namespace Tests.Shell
 				}
 			});
 		}
+
+		[Fact]
+		public void APieceTypeChosenInThePickersDropDownShowsOnThePicker()
+		{
+			OnUI(() =>
+			{
+				var view = ProgramFixture.NewWorkspace();
+				var picker = new ZennoRia.Controls.DropDown.PieceType.PieceTypePicker();
+				view.Controls.Add(picker);
+				int changed = 0;
+				picker.Changed += (s, e) => changed++;
+				typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+				var dropDown = Field<ZennoRia.Controls.DropDown.PieceType.PieceTypeDropDown>(picker, "_FocusDropDown");
+				typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Control>(dropDown, "cmdAxial"), new object[] { EventArgs.Empty });
+				view.Controls.Remove(picker);
+				Assert.Equal(PieceTypeEnum.Axial, Document.SubjectPiece.PieceMode);
+				Assert.Equal(PieceTypeEnum.Axial, picker.PieceType);
+				Assert.Equal(1, changed);
+			});
+		}
 	}
 }

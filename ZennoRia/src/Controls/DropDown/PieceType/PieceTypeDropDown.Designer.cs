@@ -22,10 +22,14 @@ namespace ZennoRia.Controls.DropDown.PieceType
             SYTAREX.UI.Services.StaticLocalization.LocalizeControls(this, null);
         } // PieceTypeDropDown
 
+        public delegate void PieceTypeChangedDelegate(PieceTypeEnum PieceType);
+        public event PieceTypeChangedDelegate PieceTypeChanged;
+
         private void OnPieceTypeChanged(PieceTypeEnum PieceType)
         {
             Controller.View.SetPieceMode(PieceType);
             ClosePopup();
+            if (PieceTypeChanged != null) PieceTypeChanged(PieceType);
         } // OnPieceTypeChanged
 
         private void cmdPlate_Click(object sender, EventArgs e)

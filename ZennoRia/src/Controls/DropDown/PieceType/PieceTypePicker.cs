@@ -88,6 +88,7 @@ namespace ZennoRia.Controls.DropDown.PieceType
         {
             _FocusDropDown = new PieceTypeDropDown();
             _Popup = new Popup(_FocusDropDown);
+            _FocusDropDown.PieceTypeChanged += PieceTypeChanged;
 
             // Subscribe before showing, so a close that happens straight away still clears the
             // fields.
