@@ -116,8 +116,10 @@ namespace MiraRa
 			if (surface.Layers.SingleItemSelected) {
 				esgPolyline pline = (esgPolyline)surface.Layers.FirstSelected;
 				// PointOnHandle returns a 1-based handle index, so subtracting 1 gives the index
-				// in Points. A miss gives -1 or less, and RemoveAt would then throw.
+				// in Points. A miss gives -1, and then nothing is removed.
 				int intIndexRemoving = pline.PointOnHandle(surface._LastToolEventArgs.World, surface) - 1;
+				if (intIndexRemoving < 0)
+					return;
 				if (pline is esgPolygon) {
 					// For a polygon the last point repeats the first point. After the first point
 					// is removed, the closing point is rewritten so the shape stays closed.

@@ -34,6 +34,39 @@ namespace Tests.MiraRa
 			}
 		}
 
+		// The surface's own mouse handler, as the mouse gives it a move, press or release.
+		static void Mouse(RenderSurface rs, string handler, esgPoint world, MouseButtons button = MouseButtons.None)
+		{
+			PointF view = rs.TransWorldToView(world);
+			var e = new MouseEventArgs(button, 1, (int)System.Math.Round(view.X), (int)System.Math.Round(view.Y), 0);
+			typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(rs, new object[] { e });
+		}
+
+		[Fact]
+		public void ARemovePointWithTheMouseOffEveryPointLeavesThePolyline()
+		{
+			using (var cad = new CADSurface { Size = new Size(400, 300) })
+			{
+				var rs = cad.RenderSurface;
+				var pline = new esgPolyline();
+				pline.AddPoint(new esgPoint(0, 0));
+				pline.AddPoint(new esgPoint(50, 0));
+				pline.AddPoint(new esgPoint(50, 40));
+				rs.CurrentLayer.Add(pline);
+				rs.ZoomFit(FitAlignment.Center, 0, false, true);
+				pline.Selected = true;
+				// Right-click on the middle point opens the menu with Remove Point; the mouse then
+				// crosses the drawing, off every point, before the entry is clicked.
+				Mouse(rs, "OnMouseMove", new esgPoint(50, 0));
+				typeof(ToolStripDropDown).GetMethod("OnOpening", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(rs.MenuGeometries, new object[] { new System.ComponentModel.CancelEventArgs() });
+				var remove = rs.MenuGeometries.Items["mnuGeometriesPolylineRemovePoint"];
+				Assert.True(remove.Available);
+				Mouse(rs, "OnMouseMove", new esgPoint(25, 20));
+				remove.PerformClick();
+				Assert.Equal(3, pline.Points.Count);
+			}
+		}
+
 		[Fact]
 		public void TypedEllipseEndIsMeasuredFromItsTypedStart()
 		{
