@@ -557,9 +557,11 @@ namespace MiraRa
 
                     // Corner handles keep the aspect ratio by using the larger of the two ratios
                     // on both axes. For example, a 10 x 10 box dragged to 15 x 12 gives scaleX 1.5
-                    // and scaleY 1.2, and both become 1.5.
-                    scaleX = mbrPoint.Width / mbrHandle.Width;
-                    scaleY = mbrPoint.Height / mbrHandle.Height;
+                    // and scaleY 1.2, and both become 1.5. A group flat on one axis has no ratio
+                    // there; that axis takes 0 so the other axis's ratio is used, and its members
+                    // all lie on the reference point's line, so they stay on it.
+                    scaleX = mbrHandle.Width > 0 ? mbrPoint.Width / mbrHandle.Width : 0;
+                    scaleY = mbrHandle.Height > 0 ? mbrPoint.Height / mbrHandle.Height : 0;
                     if (scaleY < scaleX)
                         scaleY = scaleX;
                     else
@@ -569,8 +571,9 @@ namespace MiraRa
                     refpoint = this.GetHandle(6);
                     // Edge handles scale only one axis, by the ratio of the new to the old
                     // distance from the opposite edge. A top edge 20 units away that is dragged to
-                    // 30 units away gives scaleY 1.5.
-                    scaleY = refpoint.Distance(point) / refpoint.Distance(p1);
+                    // 30 units away gives scaleY 1.5. A group flat on that axis keeps scale 1.
+                    if (refpoint.Distance(p1) > 0)
+                        scaleY = refpoint.Distance(point) / refpoint.Distance(p1);
                     break;
                 case 3: //top right
                     refpoint = this.GetHandle(7); //bottom left
@@ -578,8 +581,8 @@ namespace MiraRa
                     mbrHandle = new esgRectangle(refpoint, p1);
                     mbrPoint = new esgRectangle(refpoint, point);
 
-                    scaleX = mbrPoint.Width / mbrHandle.Width;
-                    scaleY = mbrPoint.Height / mbrHandle.Height;
+                    scaleX = mbrHandle.Width > 0 ? mbrPoint.Width / mbrHandle.Width : 0;
+                    scaleY = mbrHandle.Height > 0 ? mbrPoint.Height / mbrHandle.Height : 0;
                     if (scaleY < scaleX)
                         scaleY = scaleX;
                     else
@@ -587,7 +590,8 @@ namespace MiraRa
                     break;
                 case 4: //middle right
                     refpoint = this.GetHandle(8);
-                    scaleX = refpoint.Distance(point) / refpoint.Distance(p1);
+                    if (refpoint.Distance(p1) > 0)
+                        scaleX = refpoint.Distance(point) / refpoint.Distance(p1);
                     break;
                 case 5: //bottom right
                     refpoint = this.GetHandle(1); //top left
@@ -595,8 +599,8 @@ namespace MiraRa
                     mbrHandle = new esgRectangle(refpoint, p1);
                     mbrPoint = new esgRectangle(refpoint, point);
 
-                    scaleX = mbrPoint.Width / mbrHandle.Width;
-                    scaleY = mbrPoint.Height / mbrHandle.Height;
+                    scaleX = mbrHandle.Width > 0 ? mbrPoint.Width / mbrHandle.Width : 0;
+                    scaleY = mbrHandle.Height > 0 ? mbrPoint.Height / mbrHandle.Height : 0;
                     if (scaleY < scaleX)
                         scaleY = scaleX;
                     else
@@ -604,7 +608,8 @@ namespace MiraRa
                     break;
                 case 6: //bottom middle
                     refpoint = this.GetHandle(2);
-                    scaleY = refpoint.Distance(point) / refpoint.Distance(p1);
+                    if (refpoint.Distance(p1) > 0)
+                        scaleY = refpoint.Distance(point) / refpoint.Distance(p1);
                     break;
                 case 7: //bottom left
                     refpoint = this.GetHandle(3); //top right
@@ -612,8 +617,8 @@ namespace MiraRa
                     mbrHandle = new esgRectangle(refpoint, p1);
                     mbrPoint = new esgRectangle(refpoint, point);
 
-                    scaleX = mbrPoint.Width / mbrHandle.Width;
-                    scaleY = mbrPoint.Height / mbrHandle.Height;
+                    scaleX = mbrHandle.Width > 0 ? mbrPoint.Width / mbrHandle.Width : 0;
+                    scaleY = mbrHandle.Height > 0 ? mbrPoint.Height / mbrHandle.Height : 0;
                     if (scaleY < scaleX)
                         scaleY = scaleX;
                     else
@@ -621,7 +626,8 @@ namespace MiraRa
                     break;
                 case 8: //middle left
                     refpoint = this.GetHandle(4);
-                    scaleX = refpoint.Distance(point) / refpoint.Distance(p1);
+                    if (refpoint.Distance(p1) > 0)
+                        scaleX = refpoint.Distance(point) / refpoint.Distance(p1);
                     break;
                 case 9: //middle (centroid) drag the selection
                     // Dragging the centre handle moves the group instead of scaling it. The offset

@@ -68,6 +68,37 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void DraggingTheEndOfAFlatSelectionStretchesItAlongItsLine()
+		{
+			using (var cad = new CADSurface { Size = new Size(800, 600) })
+			{
+				var rs = cad.RenderSurface;
+				// Two lines end to end on one horizontal line, both selected: the selection box has no height.
+				var left = new esgLine(0, 0, 40, 0);
+				var right = new esgLine(40, 0, 100, 0);
+				rs.CurrentLayer.Add(left);
+				rs.CurrentLayer.Add(right);
+				rs.CurrentLayer.Add(new esgLine(200, -60, 200, 60));
+				rs.ZoomFit(FitAlignment.Center, 0, false, true);
+				left.Selected = true;
+				right.Selected = true;
+				// The right end of the box is dragged 50 further right, then 60 back towards the left end.
+				Mouse(rs, "OnMouseMove", new esgPoint(100, 0));
+				Mouse(rs, "OnMouseDown", new esgPoint(100, 0), MouseButtons.Left);
+				Mouse(rs, "OnMouseMove", new esgPoint(150, 0), MouseButtons.Left);
+				Assert.Equal(150, right.End.X, 0);
+				Assert.Equal(60, left.End.X, 0);
+				Assert.Equal(0, right.End.Y, 6);
+				Mouse(rs, "OnMouseMove", new esgPoint(90, 0), MouseButtons.Left);
+				Mouse(rs, "OnMouseUp", new esgPoint(90, 0), MouseButtons.Left);
+				Assert.Equal(90, right.End.X, 0);
+				Assert.Equal(36, left.End.X, 0);
+				Assert.Equal(0, left.Start.X, 6);
+				Assert.Equal(0, left.Start.Y, 6);
+			}
+		}
+
+		[Fact]
 		public void TypedEllipseEndIsMeasuredFromItsTypedStart()
 		{
 			using (var cad = new CADSurface { Size = new Size(400, 300) })
