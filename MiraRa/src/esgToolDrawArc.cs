@@ -244,9 +244,9 @@ namespace MiraRa
 
                         if (CMDS.Length > 2)
                         {
-                            // Unlike the typed Radius prompt, this value is used without
-                            // conversion to base units.
-                            theArc.Radius = CMDS[2].ToDouble();
+                            // As at the typed Radius prompt, the value is in display units and is
+                            // converted to base units.
+                            theArc.Radius = ConvertToBaseUnit(CMDS[2].ToDouble());
 
                             Finalize(Cancel);
 

@@ -99,6 +99,34 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void AnArcCommandWithItsRadiusTakesTheDisplayUnitsAsTheRadiusPromptDoes()
+		{
+			var units = RenderSurface.LinearUnits;
+			try
+			{
+				RenderSurface.LinearUnits = SYTAREX.UI.UnitsScales.Imperial;
+				using (var cad = new CADSurface { Size = new Size(400, 300) })
+				{
+					var rs = cad.RenderSurface;
+					// The whole command at once, then the same arc typed at the prompts: inches.
+					rs.DrawArc("0,0 10,0 8");
+					rs.DrawArc();
+					Type(cad, "0,0");
+					Type(cad, "10,0");
+					Type(cad, "8");
+					var arcs = rs.CurrentLayer.OfType<esgArc3pt>().ToList();
+					Assert.Equal(2, arcs.Count);
+					Assert.Equal(8 * 25.4, arcs[1].Radius, 6);
+					Assert.Equal(8 * 25.4, arcs[0].Radius, 6);
+				}
+			}
+			finally
+			{
+				RenderSurface.LinearUnits = units;
+			}
+		}
+
+		[Fact]
 		public void TypedEllipseEndIsMeasuredFromItsTypedStart()
 		{
 			using (var cad = new CADSurface { Size = new Size(400, 300) })
