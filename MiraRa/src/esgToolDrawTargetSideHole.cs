@@ -44,12 +44,13 @@ namespace MiraRa
 
         public override void OnMouseMove(ToolEventArgs e)
 		{
-            // The circle follows the cursor as a preview until it is placed.
-            theCircle.Center = e.Snap;
+            // The circle follows the cursor as a preview until its centre is placed.
+            if (intPoints == 0)
+                theCircle.Center = e.Snap;
 
             if (intPoints == 1)
 			{
-                // Center was set to e.Snap just above, so this distance is always 0.
+                // At the radius prompt the radius follows the cursor from the typed centre.
                 theCircle.Radius = (float)theCircle.Center.Distance(e.Snap);
 				
                 //TOOLTIP READOUT

@@ -127,6 +127,24 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void ASideHoleKeepsItsTypedCentreWhileTheMouseMovesAtTheRadiusPrompt()
+		{
+			using (var cad = new CADSurface { Size = new Size(400, 300) })
+			{
+				var rs = cad.RenderSurface;
+				rs.CurrentLayer.Add(new esgLine(0, 0, 100, 50));
+				rs.ZoomFit(FitAlignment.Center, 0, false, true);
+				rs.DrawTargetSideHole();
+				Type(cad, "20,30");
+				Mouse(rs, "OnMouseMove", new esgPoint(60, 10));
+				Type(cad, "3");
+				var hole = Assert.Single(rs.CurrentLayer.OfType<esgTargetSideHole>());
+				Assert.Equal(new esgPoint(20, 30), hole.Center);
+				Assert.Equal(3, hole.Radius, 6);
+			}
+		}
+
+		[Fact]
 		public void TypedEllipseEndIsMeasuredFromItsTypedStart()
 		{
 			using (var cad = new CADSurface { Size = new Size(400, 300) })
