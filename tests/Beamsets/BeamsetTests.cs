@@ -512,5 +512,28 @@ namespace Tests.Beamsets
 				finally { Controller.Options.PromptDeleteProbe = prompt; ProgramFixture.Field<ToolStripItem>(view, "cmdProbeBarStateCompact").PerformClick(); }
 			});
 		}
+
+		[Fact]
+		public void AnFMCBeamsetCroppedOnceKeepsItsSkipsWhenTheCropIsTakenOff()
+		{
+			PAProbe probe = NewProbe();
+			var fmc = new PABeamsetFMC(Document.SubjectPiece, probe);
+			// Renders with the crop type picked in the beam set's Crop menu; returns the legs of the first beam.
+			int RenderCropped(PABeamset.CroppingTypeEnum crop)
+			{
+				using (var form = (frmBSFMC)fmc.NewBeamsetPropertiesForm())
+				{
+					form.Beamset = fmc;
+					form.LoadBeamsetProperties();
+					ProgramFixture.Field<ToolStripDropDownButton>(form, "cmdCropMode").DropDownItems.Cast<ToolStripItem>().Single(i => crop.Equals(i.Tag)).PerformClick();
+				}
+				fmc.RenderToLayer(new esgLayer(""));
+				return fmc.Beams[0].LastRenderedBeamTree.GetShearBeamPath().NumSegments;
+			}
+			int legs = RenderCropped(PABeamset.CroppingTypeEnum.None);
+			RenderCropped(PABeamset.CroppingTypeEnum.Distance);
+			Assert.Equal(1, fmc.NumSkips);
+			Assert.Equal(legs, RenderCropped(PABeamset.CroppingTypeEnum.None));
+		}
 }
 }

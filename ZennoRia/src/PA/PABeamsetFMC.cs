@@ -478,9 +478,6 @@ namespace ZennoRia.PA
             _transDistance = transDistance / (Segments - 1);
             _refractDistance = refractDistance / (Segments - 1);
             _beamPen = pen;
-            // This overwrites the stored NumSkips whenever a crop type is chosen, so the value
-            // persists after rendering. GenerateBeam keeps its own local copy instead.
-            if ((int)this.BeamCropType != 0) NumSkips = 8;
             Parallel.For(0, Segments, GenerateBeamParallel);
             // Amplitude ramps from 0.2 up to 1.0 at the middle ray and back down. Example: with
             // 100 segments the step is 0.016, ray 50 gets 1.0 and ray 99 gets 0.216.
@@ -518,8 +515,9 @@ namespace ZennoRia.PA
             if (Angle2 != 0.0)
                 Angle = Angle2;
 
-            // Fill rays are traced one skip further than the beams.
-            var localSkips = NumSkips + 1;
+            // Fill rays are traced one skip further than the beams, which trace 8 skips with
+            // any crop type.
+            var localSkips = ((int)this.BeamCropType != 0 ? 8 : NumSkips) + 1;
             BeamTree B = Controller.srvRayTrace.ProjectRay(point1, Angle, localSkips, Controller.ReflectiveGeometries);
             B.LineStyle = _beamPen;
             B.LineStyle2 = _beamPen;
