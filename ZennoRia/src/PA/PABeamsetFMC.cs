@@ -36,6 +36,7 @@ namespace ZennoRia.PA
         private esgLayer _tempLayer;
         private double _nearFieldMin;
         private double _nearFieldMax;
+        private readonly object _nearFieldLock = new object();
         private double _refractionAngleShear;
         private double _incrementRefractionShear;
         private double _refractionAngleCompress;
@@ -575,10 +576,14 @@ namespace ZennoRia.PA
 
 
             double thisNearField = NearFieldCorrected(_beamTrees[index].FirstBeam().Length, MyAngle, AlphaAngle);
-            if (thisNearField > _nearFieldMax)
-                _nearFieldMax = thisNearField;
-            if (thisNearField < _nearFieldMin)
-                _nearFieldMin = thisNearField;
+            // GenerateBeam runs for every beam at once, so the limits are updated under a lock.
+            lock (_nearFieldLock)
+            {
+                if (thisNearField > _nearFieldMax)
+                    _nearFieldMax = thisNearField;
+                if (thisNearField < _nearFieldMin)
+                    _nearFieldMin = thisNearField;
+            }
 
             if (ShowNearField) _beamTrees[index].EnableNearField(thisNearField, Controller.Options.NearFieldColor);
             if (GateShow) _beamTrees[index].EnableGateMarker(GateStart, GateLength, HasWedge, Controller.Options.GateColor);
