@@ -535,5 +535,19 @@ namespace Tests.Beamsets
 			Assert.Equal(1, fmc.NumSkips);
 			Assert.Equal(legs, RenderCropped(PABeamset.CroppingTypeEnum.None));
 		}
+
+		[Fact]
+		public void ACroppedBeamSpreadKeepsTheBeamsSkipCount()
+		{
+			PAProbe probe = NewProbe();
+			var linear = new PABeamsetLinear(Document.SubjectPiece, probe) { RefractedAngle = 60 };
+			linear.RenderToLayer(new esgLayer(""));
+			BeamTree tree = linear.Beams[0].LastRenderedBeamTree;
+			// The spread boundaries of a cropped beam are traced long and cut; the beam's own skip count stays.
+			var beam = new UTBeam { Skips = 2, CropType = BeamCropTypes.AT_DISTANCE, CurrentWedge = probe.Wedge };
+			beam.BeamSpreadBoundaries(ref tree, 5, 5, 5, out BeamTree top, out BeamTree bottom);
+			Assert.NotNull(top);
+			Assert.Equal(2, beam.Skips);
+		}
 }
 }

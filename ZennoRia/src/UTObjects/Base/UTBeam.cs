@@ -604,12 +604,12 @@ namespace ZennoRia.UTObjects.Base
             var origin = beamTree.RootNode.Point;
             var segment1 = beamTree.RootNode.RefractCompressNode.Point;
 
-            // This writes the Skips field itself, so later ProjectBeam calls also trace 8 skips,
-            // plus one with a wedge.
+            // A cropped boundary is traced to 8 skips and cut afterwards; the Skips field is kept.
+            var skips = Skips;
             if(CropType != BeamCropTypes.NONE) 
-                Skips = 8;
+                skips = 8;
 
-            var numberSkips = Skips;
+            var numberSkips = skips;
             var projectionAngle = origin.Angle(segment1);
 
             double refactorShear = 0;
@@ -637,7 +637,7 @@ namespace ZennoRia.UTObjects.Base
 
                 refactorShear = segment1.Angle(segment2)+PieceSpreadShear;
 
-                if (numberSkips == Skips)
+                if (numberSkips == skips)
                 {
                     projectionAngle += ProbeSpread;
                     numberSkips += 1;
@@ -784,6 +784,7 @@ namespace ZennoRia.UTObjects.Base
             // built first.
             if (CropType != BeamCropTypes.NONE) 
                 _numberSkips = 8;
+            var skips = _numberSkips;
 
             // Calculate projection angles (for lines between root node and compression node)
             var initialOriginAngle = outerOriginPoint.Angle(innerOriginPoint);
@@ -836,7 +837,7 @@ namespace ZennoRia.UTObjects.Base
                     _refractionAngleShear = originRefract;
                     _incrementRefractionShear = projectionAdvanceRefract / segments;
 
-                    if (_numberSkips == Skips)
+                    if (_numberSkips == skips)
                         _numberSkips += 1;
                 }
             }
