@@ -193,7 +193,8 @@ namespace ZennoRia.Modules.FocalLaw
 				int delaysStart = beam.StartElement;
                 var rbtree = beam.LastRenderedBeamTree ?? throw new FocalLawExportException(FocalLawExportException.ErrorTypes.NoBeamTree);
                 BeamNodePath path = rbtree.GetBeamNodePathFromBeamset(beamset.VelocityMode);
-                // One-way travel time in ns. The else branches below double it for the round trip.
+                // One-way travel time in ns. A rendered catch beam tree adds its own path's time;
+                // otherwise the else branches below double it for the round trip.
                 res = getNanoSeconds(path.CalcTravelTime(new int[] { 0 }));
 
 				if (fCatchDelays != null) 
@@ -211,7 +212,7 @@ namespace ZennoRia.Modules.FocalLaw
 
                     if (beam.LastRenderedCatchBeamTree != null)
                     {
-                        res += getNanoSeconds(path.CalcTravelTime(new int[] { 0 }));
+                        res += getNanoSeconds(beam.LastRenderedCatchBeamTree.GetBeamNodePathFromBeamset(beamset.VelocityMode).CalcTravelTime(new int[] { 0 }));
                     }
                     else
                     {
