@@ -287,7 +287,7 @@ namespace ZennoRia.Modules.FocalLaw
                 law.GlobalDelay = daqStart + res + gateStart;
                 // 0 when the catch beam is shown, 1 otherwise.
                 law.Mode = set.ShowCatch ? 0 : 1;
-                law.NumElements = beam.ApertureElements;
+                law.NumElements = numElements;
                 // Scaled by 1000 and truncated, so 3.2 becomes 3200.
                 if(set.VelocityMode == VelocityModes.TransverseOnly)
                     law.PieceVelocity = (int)(Document.CurrentPiece.VelocityShear * 1000);
@@ -296,7 +296,7 @@ namespace ZennoRia.Modules.FocalLaw
 
                 // The dialog enables this override only for spread beamsets on axial pieces.
                 law.RAngle = options.SetRefractedAngleToZero ? 0 : createLawAngle(beam.RefractedAngle);
-                law.RXFirstElement = beam.StartElement;
+                law.RXFirstElement = delaysStart;
 
 
                 if (version == LawFileVersion.V2)
@@ -311,7 +311,7 @@ namespace ZennoRia.Modules.FocalLaw
                     law.BeamSkew = 0;
                 }
                 law.SumGain = 28;
-                law.TXFirstElement = beam.StartElement;
+                law.TXFirstElement = delaysStart;
 
 
             }
