@@ -228,6 +228,40 @@ namespace Tests.Modules
 		}
 
 		[Fact]
+		public void TheReportDrawsAZonalBeamOnAPieceWithASimpleWeld()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "report-simpleweld.xml");
+			OnView(view =>
+			{
+				File.Delete(Controller.TempPath() + "report.htm");
+				// A piece file whose weld is a simple bevel, not an advanced one, imported as the piece editor does.
+				Document.SubjectPiece.XMLFileSave(file);
+				var doc = new XmlDocument();
+				doc.Load(file);
+				((XmlElement)doc.SelectSingleNode("//WeldGeometry")).RemoveAttribute("Type");
+				doc.Save(file);
+				Document.SubjectPiece.XMLFileLoad(file);
+				Assert.False(Document.SubjectPiece.HasAdvancedWeld);
+
+				// A zonal beam set with a beam added by hand, then File > Report.
+				Controller.MODULE_Zonal = true;
+				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
+				var zonal = new PABeamsetZonal(Document.SubjectPiece, probe) { AutoSolve = false, Label = "ZN 1" };
+				probe.Beamsets.Add(zonal);
+				zonal.AddBeam();
+				Field<ToolStripItem>(view, "mnuFileReport").PerformClick();
+				Application.OpenForms.OfType<ZennoRia.Modules.Reports.frmReport>().Single().Close();
+
+				// The beam's picture follows the beam set's heading.
+				string html = File.ReadAllText(Controller.TempPath() + "report.htm");
+				string beamset = html.Substring(html.IndexOf("Zonal Beamset: ZN 1"));
+				Assert.Contains("class='noprint'", beamset);
+				Assert.DoesNotContain("[[BeamPreview", beamset);
+			});
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void TDScanExportHoldsTheProbeAndBeamsetValues()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "modules_test.tdsx");

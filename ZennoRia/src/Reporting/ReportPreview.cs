@@ -407,20 +407,20 @@ namespace ZennoRia.Reporting
                                                 TempLayer.CopyGraphicsToLayer(SaveLayer);
                                                 TempLayer.RefreshExtents();
                                                 Beam.RenderToLayer(SaveLayer);
-                                                // This branch requires the weld geometry to be an
-                                                // esgAdvancedWeldBevel; the cast throws otherwise.
                                                 // The weld zones go into a separate layer so their
                                                 // extents can serve as the weld region for
-                                                // "ZoomWeld" and "ZoomProbe".
-                                                esgAdvancedWeldBevel AWB = (esgAdvancedWeldBevel)Document.SubjectPiece.WeldGeometry;                                                
+                                                // "ZoomWeld" and "ZoomProbe". A simple weld has no
+                                                // zones; its own outline is the weld region then, as
+                                                // for the other beamsets.
                                                 esgLayer WeldLayer = new esgLayer("");
-                                                AWB.AddWeldZonesToLayer(WeldLayer, false);                                                
+                                                if (Document.SubjectPiece.HasAdvancedWeld)
+                                                    Document.SubjectPiece.AdvancedWeldBevel.AddWeldZonesToLayer(WeldLayer, false);
                                                 WeldLayer.CopyGraphicsToLayer(SaveLayer);                                                
                                                 WeldLayer.RefreshExtents();
                                                 renderPreview.ZoomFit(FitAlignment.AutoFit, 0, true, true);
                                                 ReplaceBeamPreviewTag(ref HTML, 300, 200,
                                                     TempLayer.Extents,
-                                                    WeldLayer.Extents,
+                                                    Document.SubjectPiece.HasAdvancedWeld ? WeldLayer.Extents : new esgRegion(Document.SubjectPiece.WeldGeometry),
                                                     REGEX_BEAMPREVIEW);
                                             }
 
