@@ -38,15 +38,16 @@ namespace MiraRa
             //Open DXF as StreamReader
 
 			FileInfo dxfFile=new FileInfo(DXFFileName);
-			lngFileSize=dxfFile.Length;
 			StreamReader reader=null;
 			try
 			{
+				lngFileSize=dxfFile.Length;
 				reader=dxfFile.OpenText();
 			}
 			catch (System.IO.FileNotFoundException FNFExc)
 			{
 				MessageBox.Show(FNFExc.FileName + " cannot be found");
+				return false;
 			}
 			catch (Exception Exc)
 			{

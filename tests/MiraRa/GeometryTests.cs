@@ -260,5 +260,24 @@ namespace Tests.MiraRa
 			esgPolyline outline = layer.OfType<esgGroup>().Single().Graphics.OfType<esgPolyline>().Single();
 			Assert.Equal(new[] { new esgPoint(0, 0), new esgPoint(10, 0), new esgPoint(10, 5), new esgPoint(0, 0) }, outline.Points.ToArray());
 		}
+
+		[Fact]
+		public void ADxfFileThatIsGoneIsReportedAndNotImported()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GeometryTests.gone.dxf");
+			System.IO.File.Delete(file);
+			var layer = new esgLayer("");
+			bool told = false, imported = true;
+			// The units are asked first; then the missing file is told in a message box.
+			ProgramFixture.Answering(f =>
+			{
+				if (f is frmDXFImport) f.DialogResult = System.Windows.Forms.DialogResult.OK;
+				else if (f.GetType().Name.Contains("MessageBox")) { told = true; f.DialogResult = System.Windows.Forms.DialogResult.OK; }
+			}, () => imported = new DXF().ImportDXF(layer, file));
+
+			Assert.False(imported);
+			Assert.True(told);
+			Assert.Empty(layer);
+		}
 	}
 }
