@@ -454,16 +454,16 @@ namespace MiraRa
 			if (SwapXY)
 			{
 				sb.AppendLine(string.Format("1{0}",PointIndex));
-				sb.AppendLine(string.Format("{0}",point.Y));
+				sb.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}",point.Y));
 				sb.AppendLine(string.Format("2{0}",PointIndex));
-				sb.Append(string.Format("{0}",point.X));
+				sb.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}",point.X));
 			}
 			else
 			{
 				sb.AppendLine(string.Format("1{0}",PointIndex));
-				sb.AppendLine(string.Format("{0}",point.X));
+				sb.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}",point.X));
 				sb.AppendLine(string.Format("2{0}",PointIndex));
-				sb.Append(string.Format("{0}",point.Y));	
+				sb.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}",point.Y));	
 			}
 			return sb.ToString();
 		}

@@ -279,5 +279,25 @@ namespace Tests.MiraRa
 			Assert.True(told);
 			Assert.Empty(layer);
 		}
+
+		[Fact]
+		public void ADxfExportedUnderACommaCultureWritesDecimalPoints()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GeometryTests.comma.dxf");
+			var rs = new RenderSurface();
+			rs.Layers = new esgLayers(new esgLayer("Piece"));
+			rs.CurrentLayer.Add(new esgLine(1.5, 2.25, 30, 40.75));
+			var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				rs.ExportDXF(file);
+			}
+			finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+
+			List<string> lines = System.IO.File.ReadAllLines(file).Select(l => l.Trim()).ToList();
+			int start = lines.IndexOf("10", lines.IndexOf("LINE"));
+			Assert.Equal(new[] { "10", "1.5", "20", "2.25", "11", "30", "21", "40.75" }, lines.Skip(start).Take(8).ToArray());
+		}
 	}
 }
