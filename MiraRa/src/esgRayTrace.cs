@@ -958,7 +958,7 @@ namespace MiraRa
                         }
                     }
                 }
-                return (dblIntersectDistance > 0);
+                return (IntersectLine != null);
             }
 
             // If polyline...

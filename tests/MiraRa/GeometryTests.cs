@@ -299,5 +299,26 @@ namespace Tests.MiraRa
 			int start = lines.IndexOf("10", lines.IndexOf("LINE"));
 			Assert.Equal(new[] { "10", "1.5", "20", "2.25", "11", "30", "21", "40.75" }, lines.Skip(start).Take(8).ToArray());
 		}
+
+		[Fact]
+		public void ABeamLeavingAnArcOfACompositeOutlineMeetsNothingBehindIt()
+		{
+			// A quarter circle about the origin through (7.0714, 7.0714); the beam starts a hair (0.0011) inside
+			// the arc's middle.
+			double r = 7.0714 * Math.Sqrt(2);
+			var outline = new esgCompositPolyline();
+			outline.AddPoint(r, 0); outline.AddPoint(7.0714, 7.0714, PointTypes.Arc); outline.AddPoint(0, r);
+			var tracer = new esgRayTrace();
+			esgPoint hit; esgLine surface;
+
+			// Heading away from the arc, towards the centre, it meets nothing.
+			Assert.False(tracer.FindIntersection(tracer.Beam(new esgPoint(7.0706, 7.0706), 225), outline, out hit, out surface));
+			Assert.Null(surface);
+
+			// Heading towards the arc, it meets it just ahead.
+			Assert.True(tracer.FindIntersection(tracer.Beam(new esgPoint(7.0706, 7.0706), 45), outline, out hit, out surface));
+			Assert.Equal(7.0714, hit.X, 4); Assert.Equal(7.0714, hit.Y, 4);
+			Assert.NotNull(surface);
+		}
 	}
 }
