@@ -620,20 +620,20 @@ public class esgArc3pt : esgLine , IDXF , IGeometryFill{
         // for the radius.
         Buffer.AppendLine( DXF.ExportPoint( 0 , CenterCircle ) );
         Buffer.AppendLine("40");
-        Buffer.AppendLine( Radius.ToString() );
+        Buffer.AppendLine( Radius.ToString(System.Globalization.CultureInfo.InvariantCulture) );
         // DXF arcs always run counterclockwise from angle 50 to angle 51, so a clockwise arc is
         // written with End as its start angle.
         if( ArcDirection == ArcDirections.Clockwise) {
             Buffer.AppendLine("50");
-            Buffer.AppendLine( CenterCircle.Angle( End ).ToString());
+            Buffer.AppendLine( CenterCircle.Angle( End ).ToString(System.Globalization.CultureInfo.InvariantCulture));
             Buffer.AppendLine("51");
-            Buffer.AppendLine( CenterCircle.Angle( Start ).ToString());
+            Buffer.AppendLine( CenterCircle.Angle( Start ).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         else {
             Buffer.AppendLine("50");
-            Buffer.AppendLine( CenterCircle.Angle( Start ).ToString());
+            Buffer.AppendLine( CenterCircle.Angle( Start ).ToString(System.Globalization.CultureInfo.InvariantCulture));
             Buffer.AppendLine("51");
-            Buffer.AppendLine( CenterCircle.Angle( End ).ToString());
+            Buffer.AppendLine( CenterCircle.Angle( End ).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
     #endregion

@@ -287,6 +287,7 @@ namespace Tests.MiraRa
 			var rs = new RenderSurface();
 			rs.Layers = new esgLayers(new esgLayer("Piece"));
 			rs.CurrentLayer.Add(new esgLine(1.5, 2.25, 30, 40.75));
+			rs.CurrentLayer.Add(new esgArc3pt(new esgPoint(0, 0), 2.5, 0, 90));
 			var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 			try
 			{
@@ -298,6 +299,7 @@ namespace Tests.MiraRa
 			List<string> lines = System.IO.File.ReadAllLines(file).Select(l => l.Trim()).ToList();
 			int start = lines.IndexOf("10", lines.IndexOf("LINE"));
 			Assert.Equal(new[] { "10", "1.5", "20", "2.25", "11", "30", "21", "40.75" }, lines.Skip(start).Take(8).ToArray());
+			Assert.Equal("2.5", lines[lines.IndexOf("40", lines.IndexOf("ARC")) + 1]);
 		}
 
 		[Fact]
