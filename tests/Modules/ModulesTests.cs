@@ -680,7 +680,7 @@ namespace Tests.Modules
 				send.FrontPosition = -10;
 				receive.Mirrored = true;
 				receive.FrontPosition = 10;
-				var beamset = new PABeamsetLinear(Document.SubjectPiece, send) { RefractedAngle = 45, NumBeams = 1, StartElement = 10, NumSkips = 2, IgnoreWeld = true, ShowCatch = true };
+				var beamset = new PABeamsetLinear(Document.SubjectPiece, send) { RefractedAngle = 45, NumBeams = 1, StartElement = 20, NumSkips = 2, IgnoreWeld = true, ShowCatch = true };
 				send.Beamsets.Add(beamset);
 				Controller.RequestRender();
 				LawFile laws;
@@ -695,6 +695,16 @@ namespace Tests.Modules
 				var rx = laws[0].Where(d => d.RxDelay != 65535).Select(d => d.RxDelay).ToList();
 				Assert.Equal(16, rx.Count);
 				Assert.True(rx.First() < rx.Max() && rx.Last() < rx.Max(), string.Join(" ", rx));
+
+				// The beam is caught on lower elements than it is sent on. The law holds every element from the first
+				// catch element to the last send element, and its header names that span: law element 1 is the
+				// first catch element, and the first element that transmits is the beam's first send element.
+				var beam = beamset.Beams[0];
+				Assert.True(beam.CatchElementStart < beam.StartElement, beam.CatchElementStart + ".." + beam.CatchElementEnd);
+				Assert.Equal(beam.EndElement - beam.CatchElementStart + 1, laws[0].Count);
+				Assert.Equal(laws[0].Count, laws[0].NumElements);
+				Assert.Equal(new[] { beam.CatchElementStart, beam.CatchElementStart }, new[] { laws[0].TXFirstElement, laws[0].RXFirstElement });
+				Assert.Equal(beam.StartElement, laws[0].TXFirstElement + laws[0].First(d => d.TxDelay != 65535).Element - 1);
 			});
 		}
 

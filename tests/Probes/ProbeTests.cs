@@ -356,39 +356,5 @@ namespace Tests.Probes
 				Assert.Equal(30f, Assert.Single(Document.Probes).FrontPosition);
 			});
 		}
-
-		[Fact]
-		public void APitchCatchFocalLawNamesTheSpanOfSendAndCatchElementsItHolds()
-		{
-			ProgramFixture.OnUI(() =>
-			{
-				// A linear beam, sent on elements 20 to 35, caught after its skip on lower elements of a mirrored probe across the weld.
-				var view = ProgramFixture.NewWorkspace();
-				var send = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
-				var receive = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
-				send.FrontPosition = -10;
-				receive.Mirrored = true;
-				receive.FrontPosition = 10;
-				var beamset = new PABeamsetLinear(Document.SubjectPiece, send) { RefractedAngle = 45, NumBeams = 1, StartElement = 20, NumSkips = 2, IgnoreWeld = true, ShowCatch = true };
-				send.Beamsets.Add(beamset);
-				Controller.RequestRender();
-				FocalLaw law;
-				using (var options = new frmSaveFocalLaw())
-				{
-					options.LoadBeamset(beamset);
-					law = FocalLawHelper.MakeFocalLaws(beamset, options.MyOptions, LawFileVersion.LX1000, 20)[0];
-				}
-
-				// The law holds every element from the first catch element to the last send element, and its
-				// header names that span: law element 1 is the first catch element, and the first element that
-				// transmits is the beam's first send element.
-				var beam = beamset.Beams[0];
-				Assert.True(beam.CatchElementStart < beam.StartElement, beam.CatchElementStart + ".." + beam.CatchElementEnd);
-				Assert.Equal(beam.EndElement - beam.CatchElementStart + 1, law.Count);
-				Assert.Equal(law.Count, law.NumElements);
-				Assert.Equal(new[] { beam.CatchElementStart, beam.CatchElementStart }, new[] { law.TXFirstElement, law.RXFirstElement });
-				Assert.Equal(beam.StartElement, law.TXFirstElement + law.First(d => d.TxDelay != 65535).Element - 1);
-			});
-		}
 	}
 }
