@@ -229,12 +229,8 @@ namespace Tests.MiraRa
 			rs.DrawDimLinear();
 			// The surface's own mouse handling: a move, press and release about 1 mm from each corner.
 			foreach (var near in new[] { new esgPoint(1, 1), new esgPoint(99, 1) })
-			{
-				PointF view = rs.TransWorldToView(near);
-				var e = new MouseEventArgs(MouseButtons.Left, 1, (int)view.X, (int)view.Y, 0);
 				foreach (string handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-					typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(rs, new object[] { e });
-			}
+					Mouse(rs, handler, near, MouseButtons.Left);
 			var dimension = Assert.Single(rs.CurrentLayer.OfType<esgDimension>());
 			Assert.Equal(new esgPoint(0, 0), dimension.Start);
 			Assert.Equal(new esgPoint(100, 0), dimension.End);
