@@ -1,7 +1,7 @@
 namespace MiraRa
 {
     /// <summary>
-    /// Absolute is the only member and is also the default value.
+    /// Absolute is the default value.
     /// </summary>
     public enum DymanicDimensionPointProjections
     {
