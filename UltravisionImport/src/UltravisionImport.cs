@@ -957,7 +957,7 @@ namespace UltravisionImport
 						if (_pitchCatch == true)
 						{
 							probMatrixTransmitter = new ProbeMatrix(probematrix[i], ProbeDirection.Transmitter, 0);
-							probMatrixReceiver = new ProbeMatrix(probematrix[i], ProbeDirection.Receiver, 0);
+							probMatrixReceiver = new ProbeMatrix(_receiveProbeMatrixParameters, ProbeDirection.Receiver, 0);
 						}
 						else
 						{
@@ -1087,7 +1087,7 @@ namespace UltravisionImport
 						if (_pitchCatch == true)
 						{
 							probMatrixTransmitter = new ProbeMatrix(probematrix[i], ProbeDirection.Transmitter, 0);
-							probMatrixReceiver = new ProbeMatrix(probematrix[i], ProbeDirection.Receiver, 0);
+							probMatrixReceiver = new ProbeMatrix(_receiveProbeMatrixParameters, ProbeDirection.Receiver, 0);
 						}
 						else
 						{

@@ -121,13 +121,14 @@ namespace Tests.UltravisionImport
 		[Fact]
 		public void APitchCatchProbeWithTwoCatchingBeamsetsIsImported()
 		{
-			// Both scanning beamsets of the first probe catch on a second PA probe, as the program
-			// writes them when each shows its catch.
+			// Both scanning beamsets of the first probe catch on a second PA probe, a 5L16, as the
+			// program writes them when each shows its catch.
 			Host host = ImportEdited(doc =>
 			{
 				XmlElement probe = (XmlElement)doc.SelectSingleNode("//Probe");
 				XmlElement receiver = (XmlElement)probe.ParentNode.AppendChild(probe.CloneNode(true));
 				receiver.SetAttribute("ID", "P2");
+				((XmlElement)receiver.SelectSingleNode("Transducer")).SetAttribute("PartNumber", "5L16");
 				foreach (XmlElement beamset in probe.SelectNodes("Beamset[@BeamsetType!='utBeamsetReference']"))
 				{
 					beamset.SetAttribute("CatchProbeID", "P2");
@@ -139,6 +140,7 @@ namespace Tests.UltravisionImport
 			var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
 			Assert.Equal(new[] { "PA1.L60 1", "PA1.S40-70 2" }, channels.ConvertAll(c => c.Name));
 			Assert.All(channels, c => Assert.True(host.FocalLawCalculator.Applications[c].ProbeUsage.PitchAndCatch));
+			Assert.All(channels, c => Assert.Equal("5L16", host.FocalLawCalculator.Applications[c].LawGenerator.ReceiverProbe.Parameters.Name));
 		}
 
 		[Fact]
