@@ -1174,7 +1174,7 @@ namespace UltravisionImport
 
 		/// <summary>
 		/// Returns the upper weld bevel angle in degrees. It falls back to 20 when the weld points
-		/// cannot be read.
+		/// cannot be read or the first point's X exceeds the thickness.
 		/// </summary>
 		private double GetWeldAngle()
 		{
@@ -1196,11 +1196,11 @@ namespace UltravisionImport
 				// empty or malformed, Parse throws, the empty catch swallows it, and the 20 degree
 				// default is returned.
 				double half1Height = Math.Abs(double.Parse(half1[0]));
-				// The asin ratio must lie within [-1, 1], so the first X of WeldGeometry.Points
-				// must not exceed the thickness in magnitude. For example, a point X of 5 on a 10
-				// mm plate gives asin(0.5) = 30 degrees.
-				weldAngle = Math.Asin(half1Height / thickness);
-				weldAngle = RadianToDegree(weldAngle);
+				// The asin ratio must lie within [-1, 1]; a first X of WeldGeometry.Points larger
+				// than the thickness gives NaN, and the 20 degree default is kept. For example, a
+				// point X of 5 on a 10 mm plate gives asin(0.5) = 30 degrees.
+				double asin = Math.Asin(half1Height / thickness);
+				if (!double.IsNaN(asin)) weldAngle = RadianToDegree(asin);
 			}
 			catch
 			{

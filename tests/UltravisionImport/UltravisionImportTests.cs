@@ -102,6 +102,16 @@ namespace Tests.UltravisionImport
 		}
 
 		[Fact]
+		public void AWeldPointWiderThanThePlateGivesTheDefaultWeldAngle()
+		{
+			// The first weld point's X of 30 on the 20 mm plate has no arcsine.
+			Host host = ImportEdited(doc => ((XmlElement)doc.SelectSingleNode("//WeldGeometry")).SetAttribute("Points", "30,20;1,0;-1,0;-30,20"));
+
+			SpecimenShapePlateButtWeld weld = Assert.IsType<SpecimenShapePlateButtWeld>(host.Specimen.SpecimenShapeParameters);
+			Assert.Equal(20, weld.WeldParameter.UpperWeldAngle.Value);
+		}
+
+		[Fact]
 		public void EachGateIsTimedAtTheVelocityOfItsBeamsetsWaveType()
 		{
 			// The program writes the piece's VelocityMode as 0, as nothing in it sets another; the
