@@ -93,6 +93,8 @@ namespace ZennoRia.PA
         {
             base.Copy(source);
             this._ghosted = source._ghosted;
+            this._parallelSpreadWidth = source._parallelSpreadWidth;
+            this._showParallelBeams = source._showParallelBeams;
         }
         public override bool IsValid()
         {
