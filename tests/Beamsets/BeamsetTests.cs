@@ -422,10 +422,11 @@ namespace Tests.Beamsets
 			{
 				BeamToolView view = ProgramFixture.NewWorkspace();
 				var probe = (PAProbe)view.AddProbe(ProbeTypes.PA, false);
-				probe.Beamsets.Add(new PABeamsetFMC(Document.SubjectPiece, probe) { SpreadFactor = 0.5f });
+				probe.Beamsets.Add(new PABeamsetFMC(Document.SubjectPiece, probe) { SpreadFactor = 0.5f, CatchNumBeams = 4 });
 				var copy = CloneFromToolsMenu(view);
 				Assert.NotSame(probe, copy);
 				Assert.Equal(0.5f, ((PABeamsetFMC)copy.Beamsets.Single()).SpreadFactor);
+				Assert.Equal(4, ((PABeamsetFMC)copy.Beamsets.Single()).CatchNumBeams);
 			});
 		}
 

@@ -82,10 +82,12 @@ namespace ZennoRia.PA
         public override PABeamset Clone()
         {
             PABeamsetFMC theClone = new PABeamsetFMC(SubjectPiece, Probe);
-            // Copy does not carry the step values or the spread factor, so Clone sets them here.
+            // Copy does not carry the step values, the catch beam count or the spread factor, so
+            // Clone sets them here.
             theClone.Copy(this);
             theClone.ElementStep = ElementStep;
             theClone.CatchElementStep = CatchElementStep;
+            theClone.CatchNumBeams = CatchNumBeams;
             theClone.SpreadFactor = SpreadFactor;
             return theClone;
         }
