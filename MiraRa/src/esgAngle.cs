@@ -394,6 +394,7 @@ namespace MiraRa
             Node.AddAttribute("TextColor", _TextColor);
             Node.AddAttribute("LegendID", LegendID);
             Node.AddAttribute("LineScale", _LineScale);
+            Node.AddAttribute("TextLevelled", _TextLevelled);
         }
         public override void XMLNodeLoad(XmlElement Node)
         {
@@ -405,6 +406,7 @@ namespace MiraRa
             _TextScale = (Node.GetAttributeFloat("TextScale", 3));
             _TextColor = (Node.GetAttributeColor("TextColor"));
             _LineScale = Node.GetAttributeFloat("LineScale", 1);
+            _TextLevelled = Node.GetAttributeBool("TextLevelled", false);
         }
 
         //- Text Interface -----------------------------------------------------

@@ -95,6 +95,7 @@ namespace Tests.MiraRa
 			layer.Add(poly);
 			layer.Add(ellipse);
 			layer.Add(new esgDimension(0, 0, 10, 0) { NegativeValue = true, LineScale = 0.5f });   // as the program puts on a plate's negative index
+			layer.Add(new esgAngle(new esgPoint(0, 0), new esgPoint(0, 5), new esgPoint(5, 5)) { TextLevelled = true, LineScale = 0.5f });   // as the program puts on a weld bevel
 
 			XmlDocument doc = new XmlDocument();
 			XmlElement node = layer.XMLLayerElement(doc);
@@ -106,7 +107,7 @@ namespace Tests.MiraRa
 
 			Assert.Equal(layer.ID, copy.ID);
 			Assert.Equal("Piece", copy.Name);
-			Assert.Equal(3, copy.Count);
+			Assert.Equal(4, copy.Count);
 			esgPolygon p = Assert.IsType<esgPolygon>(copy[0]);
 			Assert.Equal("Block", p.Name);
 			Assert.Equal(poly.Points.Count, p.Points.Count);
@@ -121,6 +122,8 @@ namespace Tests.MiraRa
 			Near(4, e.Width);
 			Assert.True(Assert.IsType<esgDimension>(copy[2]).NegativeValue);
 			Assert.Equal(0.5f, ((esgDimension)copy[2]).LineScale);   // the program draws its piece dimensions with half-size arrows
+			Assert.True(Assert.IsType<esgAngle>(copy[3]).TextLevelled);
+			Assert.Equal(0.5f, ((esgAngle)copy[3]).LineScale);
 		}
 
 		[Fact]
