@@ -313,7 +313,7 @@ namespace MiraRa
         #endregion Draw
         #region Serialize
         /// <summary>
-        /// FontName and ScaleMode are not saved, so they return to their defaults on reload.
+        /// A file without FontName or ScaleMode loads them as their defaults.
         /// </summary>
         public override void XMLNodeSave(System.Xml.XmlElement Node)
         {
@@ -324,6 +324,8 @@ namespace MiraRa
             Node.AddAttribute("AutoOrient", this.AutoOrient);
             Node.AddAttribute("Point", this.Point.XMLString);
             Node.AddAttribute("Alignment", (int)this.Alignment);
+            Node.AddAttribute("FontName", this.FontName);
+            Node.AddAttribute("ScaleMode", (int)this.ScaleMode);
         }
         public override void XMLNodeLoad(System.Xml.XmlElement Node)
         {
@@ -337,6 +339,8 @@ namespace MiraRa
             // parameterless constructor.
             this.Point.XMLString = Node.GetAttribute("Point");
             this.Alignment = (TextAlignmentEnum)Node.GetAttributeInt("Alignment", 0);
+            this.FontName = Node.GetAttributeString("FontName", "Arial Unicode MS");
+            this.ScaleMode = (TextScaleModes)Node.GetAttributeInt("ScaleMode", (int)TextScaleModes.World);
         }
         #endregion Serialize
     }       

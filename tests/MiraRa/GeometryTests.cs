@@ -96,6 +96,7 @@ namespace Tests.MiraRa
 			layer.Add(ellipse);
 			layer.Add(new esgDimension(0, 0, 10, 0) { NegativeValue = true, LineScale = 0.5f });   // as the program puts on a plate's negative index
 			layer.Add(new esgAngle(new esgPoint(0, 0), new esgPoint(0, 5), new esgPoint(5, 5)) { TextLevelled = true, LineScale = 0.5f });   // as the program puts on a weld bevel
+			layer.Add(new esgText(Color.Blue, 1, 2, "A") { FontName = "Courier New", ScaleMode = TextScaleModes.Screen });
 
 			XmlDocument doc = new XmlDocument();
 			XmlElement node = layer.XMLLayerElement(doc);
@@ -107,7 +108,7 @@ namespace Tests.MiraRa
 
 			Assert.Equal(layer.ID, copy.ID);
 			Assert.Equal("Piece", copy.Name);
-			Assert.Equal(4, copy.Count);
+			Assert.Equal(5, copy.Count);
 			esgPolygon p = Assert.IsType<esgPolygon>(copy[0]);
 			Assert.Equal("Block", p.Name);
 			Assert.Equal(poly.Points.Count, p.Points.Count);
@@ -124,6 +125,9 @@ namespace Tests.MiraRa
 			Assert.Equal(0.5f, ((esgDimension)copy[2]).LineScale);   // the program draws its piece dimensions with half-size arrows
 			Assert.True(Assert.IsType<esgAngle>(copy[3]).TextLevelled);
 			Assert.Equal(0.5f, ((esgAngle)copy[3]).LineScale);
+			esgText t = Assert.IsType<esgText>(copy[4]);
+			Assert.Equal("Courier New", t.FontName);
+			Assert.Equal(TextScaleModes.Screen, t.ScaleMode);
 		}
 
 		[Fact]
