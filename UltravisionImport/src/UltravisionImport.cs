@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 using Microsoft.Win32;
 using System.Windows.Forms;
@@ -337,8 +338,8 @@ namespace UltravisionImport
 					// Populate an entry for 'BeamsetType'
 					_ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.Beamset.1.BeamsetType", ProbeCount.ToString()), "utConventional");
 					// Populate an entry for 'RefractedAngle'
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Angle", ProbeCount)), out angle);
-					_ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.Beamset.1.RefractedAngle", ProbeCount.ToString()), angle.ToString());
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Angle", ProbeCount)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out angle);
+					_ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.Beamset.1.RefractedAngle", ProbeCount.ToString()), angle.ToString(CultureInfo.InvariantCulture));
 					// Populate an entry for 'StartElement'
 					_ZennoRiaWorkspaceParameters.Add(String.Format("Probe.{0}.Beamset.1.StartElement", ProbeCount.ToString()), "1");
 					// Populate an entry for 'NumBeams'
@@ -418,12 +419,12 @@ namespace UltravisionImport
 					WeldSpecimenPieceTwo.MaterialDensity = materialCheck.MaterialDensity;
 					material.Name = materialCheck.Name;
 					WeldSpecimenPieceTwo.Name = materialCheck.Name;
-					double.TryParse(GetWorkspaceValue("Piece.Velocity2"), out velocity);
+					double.TryParse(GetWorkspaceValue("Piece.Velocity2"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out velocity);
 					// Piece.Velocity2 is in millimetres per microsecond, so scaled by 1000 it is metres per second.
 					Velocity tempVelocity = Velocity.CreateFrom((velocity*1000),Velocity.MeterPerSecond);
 					material.SoundVelocityLongitudinal = tempVelocity;
 					WeldSpecimenPieceTwo.SoundVelocityLongitudinal = tempVelocity;
-					double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out velocityShear);
+					double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out velocityShear);
 					// tempVelocity is one object that is changed and assigned again. Whether the
 					// materials keep separate values depends on whether Velocity is copied on
 					// assignment.
@@ -445,10 +446,10 @@ namespace UltravisionImport
 					Zetec.Core.SpecimenManager.Material WeldingMaterial = new Zetec.Core.SpecimenManager.Material();
 					WeldingMaterial.MaterialDensity = materialCheck.MaterialDensity;
 					WeldingMaterial.Name = materialCheck.Name;
-					double.TryParse(GetWorkspaceValue("WeldGeometry.VelocityLong"), out velocityWelding);
+					double.TryParse(GetWorkspaceValue("WeldGeometry.VelocityLong"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out velocityWelding);
 					tempVelocity.Value = velocityWelding * 1000;
 					WeldingMaterial.SoundVelocityLongitudinal = tempVelocity;
-					double.TryParse(GetWorkspaceValue("WeldGeometry.VelocityShear"), out velocityShearWelding);
+					double.TryParse(GetWorkspaceValue("WeldGeometry.VelocityShear"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out velocityShearWelding);
 					tempVelocity.Value = velocityShearWelding*1000;
 					WeldingMaterial.SoundVelocityTransversal = tempVelocity;
 					switch (materialCheck.State)
@@ -467,15 +468,15 @@ namespace UltravisionImport
 					{
 						//Get the specimen dimensions
 						SpecimenShapeFlat flatSpecimen = new SpecimenShapeFlat();
-						double.TryParse(GetWorkspaceValue("Piece.Thickness"), out thickness);
+						double.TryParse(GetWorkspaceValue("Piece.Thickness"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out thickness);
 						flatSpecimen.Height = Distance.CreateFrom(thickness, Distance.Millimeter);
 						// Piece.Width goes to the shape's Length and Piece.Length goes to its
 						// Width. The variable names follow that swap.
-						double.TryParse(GetWorkspaceValue("Piece.Width"), out length);
+						double.TryParse(GetWorkspaceValue("Piece.Width"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out length);
 						flatSpecimen.Length = Distance.CreateFrom(length, Distance.Millimeter);
 
 						// Get the scan length required for this dimension to determine the component frontlength. 
-						double.TryParse(GetWorkspaceValue("Piece.Length"), out width);
+						double.TryParse(GetWorkspaceValue("Piece.Length"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out width);
 						flatSpecimen.Width = Distance.CreateFrom(width, Distance.Millimeter);
 						flatSpecimen.PlateMaterial = material;
 						Offset = -length / 2 / 1000;
@@ -489,11 +490,11 @@ namespace UltravisionImport
 					{
 						SpecimenShapePlateButtWeld WeldPlateSpecimen = new SpecimenShapePlateButtWeld();
 						WeldPlateSpecimen.Plate1Material = material;
-						double.TryParse(GetWorkspaceValue("Piece.Length"), out width);
+						double.TryParse(GetWorkspaceValue("Piece.Length"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out width);
 						WeldPlateSpecimen.Plate1Width = Distance.CreateFrom(width, Distance.Millimeter);
 						WeldPlateSpecimen.Plate2Material = WeldSpecimenPieceTwo;
 						WeldPlateSpecimen.Plate2Width = Distance.CreateFrom(width, Distance.Millimeter);
-						double.TryParse(GetWorkspaceValue("Piece.Thickness"), out thickness);
+						double.TryParse(GetWorkspaceValue("Piece.Thickness"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out thickness);
 						WeldPlateSpecimen.PlatesThickness = Distance.CreateFrom(thickness, Distance.Millimeter);
 
 						//Get weld geometry 
@@ -501,9 +502,9 @@ namespace UltravisionImport
 						weldedPlateVShape.GapBetweenComponents = Distance.CreateFrom(0, Distance.Millimeter);
 						double angle = GetWeldAngle();
 						weldedPlateVShape.UpperWeldAngle = Angle.CreateFrom(angle,Angle.Degree);
-						double.TryParse(GetWorkspaceValue("WeldTopCapGeometry.Height"), out CapHeight);
+						double.TryParse(GetWorkspaceValue("WeldTopCapGeometry.Height"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out CapHeight);
 						weldedPlateVShape.WeldCapHeight = Distance.CreateFrom(CapHeight, Distance.Millimeter);
-						double.TryParse(GetWorkspaceValue("Piece.Width"), out length);
+						double.TryParse(GetWorkspaceValue("Piece.Width"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out length);
 						WeldPlateSpecimen.WeldLength = Distance.CreateFrom(length, Distance.Millimeter);
 						WeldPlateSpecimen.WeldParameter = weldedPlateVShape;
 						WeldPlateSpecimen.WeldMaterial = WeldingMaterial;
@@ -553,7 +554,7 @@ namespace UltravisionImport
 			try
 			{
 				int totalProbesInWorkspace = 0;
-				int.TryParse(GetWorkspaceValue("NumberOfProbes"), out totalProbesInWorkspace);
+				int.TryParse(GetWorkspaceValue("NumberOfProbes"), NumberStyles.Integer, CultureInfo.InvariantCulture, out totalProbesInWorkspace);
 
 				_pitchCatch = false;
 
@@ -621,7 +622,7 @@ namespace UltravisionImport
 
 				if (GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _transmitProbeIndex)).Length > 0)
 				{
-					uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _transmitProbeIndex)), out numElement);
+					uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _transmitProbeIndex)), NumberStyles.Integer, CultureInfo.InvariantCulture, out numElement);
 				}
 				else
 				{
@@ -634,19 +635,19 @@ namespace UltravisionImport
 				_Hardware.Receivers = numElement;
 
 				/* Transmit Probe Parameters */
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.Frequency", _transmitProbeIndex)), out probeFreq);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.Frequency", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out probeFreq);
 				_transmitProbeMatrixParameters.Frequency = Frequency.CreateFrom(probeFreq, Frequency.Megahertz);
 
 				_transmitProbeMatrixParameters.NumberElementPrimaryAxis = numElement;
 				_transmitProbeMatrixParameters.NumberElementSecondaryAxis = 1;
 				_transmitProbeMatrixParameters.SkewAngle = Angle.CreateFrom(0, Angle.Degree);
 				_transmitProbeMatrixParameters.Name = GetWorkspaceValue(String.Format("Probe.{0}.Transducer.PartNumber", _transmitProbeIndex));
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.ElementPitch", _transmitProbeIndex)), out qwPitch);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.ElementPitch", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out qwPitch);
 				if (qwPitch > 0.0)
 				{
 					_transmitProbeMatrixParameters.PrimaryAxisElementPitch = Distance.CreateFrom(qwPitch, Distance.Millimeter);
 				}
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.ElementWidth", _transmitProbeIndex)), out qwWidth);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.ElementWidth", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out qwWidth);
 				// A missing or zero element width defaults to 1 mm. A zero pitch is skipped
 				// instead, which leaves the default of the parameters object.
 				if (qwWidth == 0)
@@ -662,19 +663,19 @@ namespace UltravisionImport
 				/*****************************************************/
 				if (_pitchCatch == true)
 				{
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.Frequency", _receiveProbeIndex)), out probeFreq);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.Frequency", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out probeFreq);
 					_receiveProbeMatrixParameters.Frequency = Frequency.CreateFrom(probeFreq, Frequency.Megahertz);
 
 					// Unlike the transmit side, no default of 1 element is applied here, and a
 					// zero pitch or width is applied as it stands.
-					uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _receiveProbeIndex)), out numElement);
+					uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _receiveProbeIndex)), NumberStyles.Integer, CultureInfo.InvariantCulture, out numElement);
 					_receiveProbeMatrixParameters.NumberElementPrimaryAxis = numElement;
 					_receiveProbeMatrixParameters.NumberElementSecondaryAxis = 1;
 					_receiveProbeMatrixParameters.SkewAngle = Angle.CreateFrom(0, Angle.Degree);
 					_receiveProbeMatrixParameters.Name = GetWorkspaceValue(String.Format("Probe.{0}.Transducer.PartNumber", _receiveProbeIndex));
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.ElementPitch", _receiveProbeIndex)), out qwPitch);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.ElementPitch", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out qwPitch);
 					_receiveProbeMatrixParameters.PrimaryAxisElementPitch = Distance.CreateFrom(qwPitch, Distance.Millimeter);
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.ElementWidth", _receiveProbeIndex)), out qwWidth);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.ElementWidth", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out qwWidth);
 					_receiveProbeMatrixParameters.PrimaryAxisSize = Distance.CreateFrom(qwWidth, Distance.Millimeter);
 
 					_receiveProbeMatrixParameters.ReversePrimaryAxis = false;
@@ -696,7 +697,7 @@ namespace UltravisionImport
 				Zetec.MaterialManager.Material materialCheck = new Zetec.MaterialManager.Material();
 				materialCheck = materialManager.GetMaterial(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.MaterialName", _transmitProbeIndex)));
 				material.MaterialDensity = materialCheck.MaterialDensity;
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Velocity", _transmitProbeIndex)), out VsWedge);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Velocity", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out VsWedge);
 				// The wedge velocity is scaled by 1000 to metres per second, as the specimen
 				// velocities in SetSpecimen are. Both longitudinal and transversal are given the
 				// same value.
@@ -708,29 +709,29 @@ namespace UltravisionImport
 
 				/* Transmitter Wedge */
 				_transmitWedgeMatrixParameters.Name = GetWorkspaceValue(String.Format("Probe.{0}.Wedge.PartNumber", _transmitProbeIndex));
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Width", _transmitProbeIndex)), out wedgeWidth);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Width", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out wedgeWidth);
 				// The workspace Width is applied as the wedge FrontLength.
 				_transmitWedgeMatrixParameters.FrontLength = Distance.CreateFrom(wedgeWidth, Distance.Millimeter);
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Height", _transmitProbeIndex)), out wedgeHeight);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Height", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out wedgeHeight);
 				_transmitWedgeMatrixParameters.Height = Distance.CreateFrom(wedgeHeight, Distance.Millimeter);
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.X", _transmitProbeIndex)), out xPos);
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Xt", _transmitProbeIndex)), out xt);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.X", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out xPos);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Xt", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out xt);
 				_transmitWedgeMatrixParameters.SideLength = Distance.CreateFrom((xPos + xt), Distance.Millimeter);
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Angle", _transmitProbeIndex)), out wedgeAngle);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Angle", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out wedgeAngle);
 				_transmitWedgeMatrixParameters.WedgeAngle = Angle.CreateFrom(wedgeAngle, Degree.Instance);
 				_transmitWedgeMatrixParameters.ExtendBy = Distance.CreateFrom(0.0, Distance.Millimeter);
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.FrontPosition", _transmitProbeIndex)), out tempFrontPos);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.FrontPosition", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempFrontPos);
 				// The reference is moved back by X + Xt, the same length used for SideLength. For
 				// example, a front position of 40, X of 10 and Xt of 5 give 25 mm.
 				_transmitWedgeMatrixParameters.PrimaryAxisWedgeReference = Distance.CreateFrom(tempFrontPos - (xPos + xt), Distance.Millimeter);
 				_transmitWedgeMatrixParameters.PrimaryAxisWedgeOffset = Distance.CreateFrom(xt, Distance.Millimeter);
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.SidePosition", _transmitProbeIndex)), out SidePos);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.SidePosition", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out SidePos);
 				// The secondary reference centres the wedge across its width and then shifts it by
 				// the side position. For example, a width of 30 and a side position of 5 give -15
 				// - 5 = -20 mm.
 				offset = -(wedgeWidth / 2) - SidePos;
 				_transmitWedgeMatrixParameters.SecondaryAxisWedgeReference = Distance.CreateFrom(offset, Distance.Millimeter);
-				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Z", _transmitProbeIndex)), out firstElementHeight);
+				double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Z", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out firstElementHeight);
 				_transmitWedgeMatrixParameters.FirstElementHeight = Distance.CreateFrom(firstElementHeight, Distance.Millimeter);
 				_transmitWedgeMatrixParameters.FirstElementPrimaryAxisOffset = Distance.CreateFrom(xt, Distance.Millimeter);
 				_transmitWedgeMatrixParameters.FirstElementSecondaryAxisOffset = Distance.CreateFrom((wedgeWidth / 2), Distance.Millimeter);
@@ -743,23 +744,23 @@ namespace UltravisionImport
 				{
 					/* Receiver Wedge */
 					_receiveWedgeMatrixParameters.Name = GetWorkspaceValue(String.Format("Probe.{0}.Wedge.PartNumber", _receiveProbeIndex));
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Width", _receiveProbeIndex)), out wedgeWidth);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Width", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out wedgeWidth);
 					_receiveWedgeMatrixParameters.FrontLength = Distance.CreateFrom(wedgeWidth, Distance.Millimeter);
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Height", _receiveProbeIndex)), out wedgeHeight);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Height", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out wedgeHeight);
 					_receiveWedgeMatrixParameters.Height = Distance.CreateFrom(wedgeHeight, Distance.Millimeter);
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.X", _receiveProbeIndex)), out xPos);
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Xt", _receiveProbeIndex)), out xt);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.X", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out xPos);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Xt", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out xt);
 					_receiveWedgeMatrixParameters.SideLength = Distance.CreateFrom((xPos + xt), Distance.Millimeter);
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Angle", _receiveProbeIndex)), out wedgeAngle);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Angle", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out wedgeAngle);
 					_receiveWedgeMatrixParameters.WedgeAngle = Angle.CreateFrom(wedgeAngle, Degree.Instance);
 					_receiveWedgeMatrixParameters.ExtendBy = Distance.CreateFrom(0.0, Distance.Millimeter);
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.FrontPosition", _receiveProbeIndex)), out tempFrontPos);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.FrontPosition", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempFrontPos);
 					_receiveWedgeMatrixParameters.PrimaryAxisWedgeReference = Distance.CreateFrom(tempFrontPos - (xPos + xt), Distance.Millimeter);
 					_receiveWedgeMatrixParameters.PrimaryAxisWedgeOffset = Distance.CreateFrom(xt, Distance.Millimeter);
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.SidePosition", _receiveProbeIndex)), out SidePos);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.SidePosition", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out SidePos);
 					offset = -(wedgeWidth / 2) - SidePos;
 					_receiveWedgeMatrixParameters.SecondaryAxisWedgeReference = Distance.CreateFrom(offset, Distance.Millimeter);
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Z", _receiveProbeIndex)), out firstElementHeight);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Z", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out firstElementHeight);
 					_receiveWedgeMatrixParameters.FirstElementHeight = Distance.CreateFrom(firstElementHeight, Distance.Millimeter);
 					_receiveWedgeMatrixParameters.FirstElementPrimaryAxisOffset = Distance.CreateFrom(xt, Distance.Millimeter);
 					_receiveWedgeMatrixParameters.FirstElementSecondaryAxisOffset = Distance.CreateFrom((wedgeWidth / 2), Distance.Millimeter);
@@ -767,7 +768,7 @@ namespace UltravisionImport
 					materialCheck = materialManager.GetMaterial(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.MaterialName", _receiveProbeIndex)));
 					material = new Zetec.Core.SpecimenManager.Material();
 					material.MaterialDensity = materialCheck.MaterialDensity;
-					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Velocity", _receiveProbeIndex)), out VsWedge);
+					double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Wedge.Velocity", _receiveProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out VsWedge);
 					material.SoundVelocityLongitudinal = Velocity.CreateFrom((VsWedge * 1000), Velocity.MeterPerSecond);
 					material.SoundVelocityTransversal = Velocity.CreateFrom((VsWedge * 1000), Velocity.MeterPerSecond);
 					/* Should wedge material be fluid or solid ? Fluid = zero angle, solid = angle */
@@ -816,7 +817,7 @@ namespace UltravisionImport
 				int BeamsetCount = 0;
 				// ReadWorkspace stores at least 1 as NumberOfBeamsets for every probe, so normally
 				// at least one channel is created.
-				int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.NumberOfBeamsets", _transmitProbeIndex)), out BeamsetCount);
+				int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.NumberOfBeamsets", _transmitProbeIndex)), NumberStyles.Integer, CultureInfo.InvariantCulture, out BeamsetCount);
 				// The arrays are indexed from 1 to BeamsetCount, so slot 0 is unused.
 				Channel[] channels = new Channel[(BeamsetCount + 1)];
 				ProbeMatrixParameters[] probematrix = new ProbeMatrixParameters[(BeamsetCount + 1)];
@@ -917,29 +918,29 @@ namespace UltravisionImport
 
 						//Angulation - Fix angle to 1 beam only.
 						double startRefAngle;
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.RefractedAngle", _transmitProbeIndex, i)), out startRefAngle);
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.RefractedAngle", _transmitProbeIndex, i)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out startRefAngle);
 						linearGenerator.BeamAngleSelection.RefractedAngleStart = Angle.CreateFrom(startRefAngle, Degree.Instance);
 
 						//Transmit and Receive Element settings
 						uint startE;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _transmitProbeIndex, i)), out startE);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startE);
 						linearGenerator.TransmitterElementConnection.PrimaryAxisStartIndex = startE;
 						linearGenerator.ReceiverElementConnection.PrimaryAxisStartIndex = startE;
 
 						//Reconstruct a2dScan when: scanbyProbeMove
 						uint numBeams;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), out numBeams);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out numBeams);
 						((ElementConnectionLinear)linearGenerator.TransmitterElementConnection).PrimaryAxisStopIndex = numBeams;
 						linearGenerator.TransmitterElementConnection.SecondaryAxisAperture = 1;
 						linearGenerator.ReceiverElementConnection.SecondaryAxisAperture = 1;
 
 						//Aperture
 						uint ApertureElements;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), out ApertureElements);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out ApertureElements);
 						// uint.Parse throws on an empty or non-numeric aperture. The exception
 						// surfaces through ImportWorkspace's message box, unlike the TryParse
 						// calls around it.
-						uint WidthStep = uint.Parse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)));
+						uint WidthStep = uint.Parse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), CultureInfo.InvariantCulture);
 						linearGenerator.TransmitterElementConnection.PrimaryAxisAperture = WidthStep;
 						linearGenerator.ReceiverElementConnection.PrimaryAxisAperture = WidthStep;
 
@@ -948,7 +949,7 @@ namespace UltravisionImport
 
 						//Focus depth
 						double FocusLen;
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.FocusLength", _transmitProbeIndex, i)), out FocusLen);
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.FocusLength", _transmitProbeIndex, i)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out FocusLen);
 						linearGenerator.FocalPointSelection.StartEmissionFocus = Distance.CreateFrom(FocusLen, Distance.Millimeter);
 
 						//Pitch-and-Catch Setting through Focal Law
@@ -991,19 +992,19 @@ namespace UltravisionImport
 						double stopRefAngle;
 						// A spread beamset writes its angles as AngleStart and AngleEnd.
 						bool spread = BeamsetType == "utBeamsetSpread";
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.{2}", _transmitProbeIndex, i, spread ? "AngleStart" : "AngleMin")), out startRefAngle);
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.{2}", _transmitProbeIndex, i, spread ? "AngleEnd" : "AngleMax")), out stopRefAngle);
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.{2}", _transmitProbeIndex, i, spread ? "AngleStart" : "AngleMin")), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out startRefAngle);
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.{2}", _transmitProbeIndex, i, spread ? "AngleEnd" : "AngleMax")), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out stopRefAngle);
 
 						uint numBeams;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), out numBeams);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out numBeams);
 						generator.BeamAngleSelection.RefractedAngleStart = Angle.CreateFrom(startRefAngle, Degree.Instance);
 						generator.BeamAngleSelection.RefractedAngleStop = Angle.CreateFrom(stopRefAngle, Degree.Instance);
 
 						//Transmit and Receive Element settings
 						uint startE;
 						uint ApertureElements;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _transmitProbeIndex, i)), out startE);
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), out ApertureElements);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startE);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out ApertureElements);
 
 						if (numBeams == 1)
 						{
@@ -1026,12 +1027,12 @@ namespace UltravisionImport
 						// Without pitch-catch the receiver start element and aperture are the
 						// transmit probe's own; with it, the beamset's catch elements on the
 						// receive probe.
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _receiveProbeIndex, i)), out startE1);
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _receiveProbeIndex, i)), out ApertureElements1);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _receiveProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startE1);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _receiveProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out ApertureElements1);
 						if (_pitchCatch == true)
 						{
-							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementStart", _transmitProbeIndex, i)), out startE1);
-							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementEnd", _transmitProbeIndex, i)), out ApertureElements1);
+							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementStart", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startE1);
+							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementEnd", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out ApertureElements1);
 							ApertureElements1 = ApertureElements1 - startE1 + 1;
 						}
 
@@ -1041,11 +1042,11 @@ namespace UltravisionImport
 
 						//Setting Focusing technique per beamset
 						double FocusLen;
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.FocusLength", _transmitProbeIndex, i)), out FocusLen);
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.FocusLength", _transmitProbeIndex, i)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out FocusLen);
 
 						//Setting Focusing technique per beamset
 						int FocusingTechnique;
-						int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.FocusType", _transmitProbeIndex, i)), out FocusingTechnique);
+						int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.FocusType", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out FocusingTechnique);
 						switch (FocusingTechnique)
 						{
 							case 0:
@@ -1061,7 +1062,7 @@ namespace UltravisionImport
 							case 2:
 								generator.FocalPointSelection.FocusingType = FocusingType.FocalPlane;
 								double frontPosition = 0.0;
-								double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.FrontPosition", _transmitProbeIndex)), out frontPosition);
+								double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.FrontPosition", _transmitProbeIndex)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out frontPosition);
 								// For a focal plane, the offset is measured from the same origin
 								// as the probe front position, so the two values are added. For
 								// example, a front position of -30 and a focus length of 50 give
@@ -1131,8 +1132,8 @@ namespace UltravisionImport
 						UTGate gate = (UTGate)myBeam.Gates[0];
 						double GateStart;
 						double GateWidth;
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.GateStart",_transmitProbeIndex,i)), out GateStart);
-						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.GateLength", _transmitProbeIndex, i)), out GateWidth);
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.GateStart",_transmitProbeIndex,i)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out GateStart);
+						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.GateLength", _transmitProbeIndex, i)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out GateWidth);
 						string velocityMode = GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.VelocityMode", _transmitProbeIndex, i));
 						AcousticTime acousticStart = CalculateGateTime(GateStart, velocityMode);
 						AcousticTime acousticWidth = CalculateGateTime(GateWidth, velocityMode);
@@ -1182,7 +1183,7 @@ namespace UltravisionImport
 			try
 			{
 				double thickness;
-				double.TryParse(GetWorkspaceValue("Piece.Thickness"), out thickness);
+				double.TryParse(GetWorkspaceValue("Piece.Thickness"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out thickness);
 				// A zero or unparsable thickness is replaced by 1 so that the division in Asin
 				// cannot be by zero.
 				if (thickness == 0)
@@ -1195,7 +1196,7 @@ namespace UltravisionImport
 				// Only the first value of the first ";"-separated point is used. If the string is
 				// empty or malformed, Parse throws, the empty catch swallows it, and the 20 degree
 				// default is returned.
-				double half1Height = Math.Abs(double.Parse(half1[0]));
+				double half1Height = Math.Abs(double.Parse(half1[0], CultureInfo.InvariantCulture));
 				// The asin ratio must lie within [-1, 1]; a first X of WeldGeometry.Points larger
 				// than the thickness gives NaN, and the 20 degree default is kept. For example, a
 				// point X of 5 on a 10 mm plate gives asin(0.5) = 30 degrees.
@@ -1270,11 +1271,11 @@ namespace UltravisionImport
 			// SetBeamsets does.
 			if (velocityMode == "1")
 			{
-				double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), out TestVelocity);
+				double.TryParse(GetWorkspaceValue("Piece.VelocityShear"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out TestVelocity);
 			}
 			else
 			{
-				double.TryParse(GetWorkspaceValue("Piece.Velocity"), out TestVelocity);
+				double.TryParse(GetWorkspaceValue("Piece.Velocity"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out TestVelocity);
 			}
 			// The workspace velocity is taken as millimetres per microsecond, and the gate
 			// distance as millimetres. Scaling by 10^6 gives millimetres per second, so Distance /

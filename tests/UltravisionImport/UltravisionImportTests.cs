@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -99,6 +100,23 @@ namespace Tests.UltravisionImport
 			SpecimenShapePlateButtWeld weld = Assert.IsType<SpecimenShapePlateButtWeld>(host.Specimen.SpecimenShapeParameters);
 			Zetec.Core.Units.Velocity[] velocities = { weld.Plate1Material.SoundVelocityLongitudinal, weld.Plate1Material.SoundVelocityTransversal, weld.WeldMaterial.SoundVelocityTransversal };
 			Assert.Equal(new[] { "5920 m/s", "3240 m/s", "3240 m/s" }, Array.ConvertAll(velocities, v => Math.Round(v.Value, 6) + " " + v.Unit));
+		}
+
+		[Fact]
+		public void AWorkspaceImportedUnderACommaDecimalCultureKeepsItsDecimalValues()
+		{
+			// The program writes its workspace in the invariant culture, so under de-DE the
+			// wedge's 2.33 mm/us is still 2330 m/s and not 233000.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Host host = ImportEdited(doc => { });
+
+				var channels = host.UltrasoundService.Repository.UltrasoundManager.UltrasoundSetups[0].Channels;
+				Assert.Equal(2330, Math.Round(host.FocalLawCalculator.Applications[channels[0]].TransmitterWedge.Material.SoundVelocityLongitudinal.Value, 6));
+			}
+			finally { CultureInfo.CurrentCulture = culture; }
 		}
 
 		[Fact]
