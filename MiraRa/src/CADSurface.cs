@@ -266,8 +266,8 @@ namespace MiraRa
 			try {
 				Bitmap bmp = null;
 				if (surface.Layers.FirstSelected is esgImage2) {
-					// The cast assumes the stored image is a Bitmap. Any failure, including the
-					// save, is swallowed by the empty catch below.
+					// The stored image is decoded as a Bitmap. Any failure, including the save,
+					// is shown to the user in a message box.
 					bmp = (Bitmap)((esgImage2)surface.Layers.FirstSelected).Image.Image;
 				}
 				else if (surface.Layers.FirstSelected is esgImage) {
@@ -288,7 +288,8 @@ namespace MiraRa
 					bmp.Save(dlg.FileName, imgFormat);
 				}
 			}
-			catch (Exception) {
+			catch (Exception ex) {
+				MessageBox.Show(ex.Message, "Export Picture", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 

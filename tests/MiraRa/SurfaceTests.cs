@@ -256,6 +256,30 @@ namespace Tests.MiraRa
 		}
 
 		[Fact]
+		public void ExportingAPictureToAFolderThatIsNotThereIsReported()
+		{
+			using (var cad = new CADSurface())
+			{
+				var image = new esgImage(0, 10, 10, 0, new Bitmap(4, 4));
+				cad.RenderSurface.CurrentLayer.Add(image);
+				image.Selected = true;
+				string file = Path.Combine(Path.GetTempPath(), "SurfaceTests.gone", "picture.png");
+				bool told = false;
+				// Right-click > Export Picture: the name is typed in the save dialog, then the failure is told.
+				ProgramFixture.Answering(f =>
+				{
+					if (f.Text == "Save Image As")
+					{
+						f.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = file;
+						f.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+					}
+					else if (f.GetType().Name.Contains("MessageBox")) { told = true; f.DialogResult = DialogResult.OK; }
+				}, () => cad.RenderSurface.MenuGeometries.Items["cmdImageExport"].PerformClick());
+				Assert.True(told);
+			}
+		}
+
+		[Fact]
 		public void UnGroupInALayerThatIsNotCurrentLeavesNoGroupBehind()
 		{
 			using (var cad = new CADSurface())
