@@ -554,7 +554,7 @@ namespace UltravisionImport
 			try
 			{
 				int totalProbesInWorkspace = 0;
-				int.TryParse(GetWorkspaceValue("NumberOfProbes"), NumberStyles.Integer, CultureInfo.InvariantCulture, out totalProbesInWorkspace);
+				int.TryParse(GetWorkspaceValue("NumberOfProbes"), out totalProbesInWorkspace);
 
 				_pitchCatch = false;
 
@@ -622,7 +622,7 @@ namespace UltravisionImport
 
 				if (GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _transmitProbeIndex)).Length > 0)
 				{
-					uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _transmitProbeIndex)), NumberStyles.Integer, CultureInfo.InvariantCulture, out numElement);
+					uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _transmitProbeIndex)), out numElement);
 				}
 				else
 				{
@@ -668,7 +668,7 @@ namespace UltravisionImport
 
 					// Unlike the transmit side, no default of 1 element is applied here, and a
 					// zero pitch or width is applied as it stands.
-					uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _receiveProbeIndex)), NumberStyles.Integer, CultureInfo.InvariantCulture, out numElement);
+					uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Transducer.TotalElements", _receiveProbeIndex)), out numElement);
 					_receiveProbeMatrixParameters.NumberElementPrimaryAxis = numElement;
 					_receiveProbeMatrixParameters.NumberElementSecondaryAxis = 1;
 					_receiveProbeMatrixParameters.SkewAngle = Angle.CreateFrom(0, Angle.Degree);
@@ -817,7 +817,7 @@ namespace UltravisionImport
 				int BeamsetCount = 0;
 				// ReadWorkspace stores at least 1 as NumberOfBeamsets for every probe, so normally
 				// at least one channel is created.
-				int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.NumberOfBeamsets", _transmitProbeIndex)), NumberStyles.Integer, CultureInfo.InvariantCulture, out BeamsetCount);
+				int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.NumberOfBeamsets", _transmitProbeIndex)), out BeamsetCount);
 				// The arrays are indexed from 1 to BeamsetCount, so slot 0 is unused.
 				Channel[] channels = new Channel[(BeamsetCount + 1)];
 				ProbeMatrixParameters[] probematrix = new ProbeMatrixParameters[(BeamsetCount + 1)];
@@ -923,24 +923,24 @@ namespace UltravisionImport
 
 						//Transmit and Receive Element settings
 						uint startE;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startE);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _transmitProbeIndex, i)), out startE);
 						linearGenerator.TransmitterElementConnection.PrimaryAxisStartIndex = startE;
 						linearGenerator.ReceiverElementConnection.PrimaryAxisStartIndex = startE;
 
 						//Reconstruct a2dScan when: scanbyProbeMove
 						uint numBeams;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out numBeams);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), out numBeams);
 						((ElementConnectionLinear)linearGenerator.TransmitterElementConnection).PrimaryAxisStopIndex = numBeams;
 						linearGenerator.TransmitterElementConnection.SecondaryAxisAperture = 1;
 						linearGenerator.ReceiverElementConnection.SecondaryAxisAperture = 1;
 
 						//Aperture
 						uint ApertureElements;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out ApertureElements);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), out ApertureElements);
 						// uint.Parse throws on an empty or non-numeric aperture. The exception
 						// surfaces through ImportWorkspace's message box, unlike the TryParse
 						// calls around it.
-						uint WidthStep = uint.Parse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), CultureInfo.InvariantCulture);
+						uint WidthStep = uint.Parse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)));
 						linearGenerator.TransmitterElementConnection.PrimaryAxisAperture = WidthStep;
 						linearGenerator.ReceiverElementConnection.PrimaryAxisAperture = WidthStep;
 
@@ -996,15 +996,15 @@ namespace UltravisionImport
 						double.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.{2}", _transmitProbeIndex, i, spread ? "AngleEnd" : "AngleMax")), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out stopRefAngle);
 
 						uint numBeams;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out numBeams);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.NumBeams", _transmitProbeIndex, i)), out numBeams);
 						generator.BeamAngleSelection.RefractedAngleStart = Angle.CreateFrom(startRefAngle, Degree.Instance);
 						generator.BeamAngleSelection.RefractedAngleStop = Angle.CreateFrom(stopRefAngle, Degree.Instance);
 
 						//Transmit and Receive Element settings
 						uint startE;
 						uint ApertureElements;
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startE);
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out ApertureElements);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _transmitProbeIndex, i)), out startE);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _transmitProbeIndex, i)), out ApertureElements);
 
 						if (numBeams == 1)
 						{
@@ -1027,12 +1027,12 @@ namespace UltravisionImport
 						// Without pitch-catch the receiver start element and aperture are the
 						// transmit probe's own; with it, the beamset's catch elements on the
 						// receive probe.
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _receiveProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startE1);
-						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _receiveProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out ApertureElements1);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.StartElement", _receiveProbeIndex, i)), out startE1);
+						uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.ApertureElements", _receiveProbeIndex, i)), out ApertureElements1);
 						if (_pitchCatch == true)
 						{
-							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementStart", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out startE1);
-							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementEnd", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out ApertureElements1);
+							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementStart", _transmitProbeIndex, i)), out startE1);
+							uint.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.CatchElementEnd", _transmitProbeIndex, i)), out ApertureElements1);
 							ApertureElements1 = ApertureElements1 - startE1 + 1;
 						}
 
@@ -1046,7 +1046,7 @@ namespace UltravisionImport
 
 						//Setting Focusing technique per beamset
 						int FocusingTechnique;
-						int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.FocusType", _transmitProbeIndex, i)), NumberStyles.Integer, CultureInfo.InvariantCulture, out FocusingTechnique);
+						int.TryParse(GetWorkspaceValue(String.Format("Probe.{0}.Beamset.{1}.FocusType", _transmitProbeIndex, i)), out FocusingTechnique);
 						switch (FocusingTechnique)
 						{
 							case 0:
